@@ -1,0 +1,41 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace App.Interop
+{
+    class ComparableItem : IComparable
+    {
+        private SortableValue wrapped;
+
+        public ComparableItem(SortableValue value)
+        {
+            wrapped = value;
+        }
+
+        public int CompareTo(object o)
+        {
+            ComparableItem item = o as ComparableItem;
+            if (SortableValue.B(wrapped, null))
+                return wrapped.CompareTo(item.wrapped);
+            if (SortableValue.B(item.wrapped, null))
+                return -1;
+            return 0;
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore, Browsable(false)]
+        public SortableValue Wrapped
+        {
+            get
+            {
+                return wrapped;
+            }
+        }
+
+        [QL(Exclude = true)]
+        public override string ToString()
+        {
+            return wrapped.A;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System.Diagnostics.CodeAnalysis;
+using System;
+
+namespace App.Interop
+{
+	public sealed class DatabaseException : CydaRo.SDK.PSException
+	{
+        private DatabaseError error;
+
+        public DatabaseException(DatabaseError error)
+            : base(string.Empty)
+        {
+            this.error = error;
+        }
+
+        public DatabaseException(DatabaseError error, Exception innerException)
+            : base(string.Empty, innerException)
+        {
+            this.error = error;
+        }
+
+		public static string GetMessage(DatabaseError error)
+		{
+			switch (error)
+			{
+				case DatabaseError.A:
+					return ResourceStrings.sNoError;
+				case DatabaseError.B:
+					return ResourceStrings.sDBInvalidFileFormat;
+				case DatabaseError.C:
+					return ResourceStrings.sDBInvalidIndexFormat;
+				case DatabaseError.D:
+					return ResourceStrings.sDBInvalidRowIndex;
+				case DatabaseError.E:
+					return ResourceStrings.sDBInvalidTable;
+				case DatabaseError.F:
+					return ResourceStrings.sDBInvalidTableFormat;
+				case DatabaseError.G:
+					return ResourceStrings.sDBNoCurrentRow;
+			}
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.UnknownError);
+		}
+
+        public DatabaseError ErrorCode
+        {
+            get
+            {
+                return error;
+            }
+        }
+
+        public override string Message
+        {
+            get
+            {
+                string message = GetMessage(error);
+                return message;
+            }
+        }
+	}
+}

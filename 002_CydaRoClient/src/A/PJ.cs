@@ -1,0 +1,103 @@
+using System;
+
+
+using CydaRo.SDK;
+using CydaRo.SDK.Undo;
+using CydaRo.Client.CellTables;
+
+namespace A
+{
+  public class PJ : BaseUndo
+  {
+    PSList<OJ> m_arItemChanges = new PSList<OJ>();
+
+    public PJ( AllowUndoType nAllowUndo ) : base( nAllowUndo )
+    {
+    }
+
+    //--------------------------------------------------------------------
+
+    public override void GetInfo(bool bNew)
+    {
+      CellStrip cs = Object as CellStrip;
+      if (null != cs)
+        return;
+
+      throw new PSSDKException( PSSDKExceptionCode.UndoInvalidTable );
+    }
+
+    //--------------------------------------------------------------------
+
+    public OJ this[ int id ]
+    {
+      get
+      {
+        return m_arItemChanges[ id ];
+      }
+    }
+
+    //--------------------------------------------------------------------
+
+    public override void SetInfo(bool bNew)
+    {
+      NotifyObjectChange();
+
+      PG pg = Parent as PG;
+      CellStrip cs = Object as CellStrip;
+
+      if (null != cs && null != pg)
+      {
+        pg.EC( bNew, this );
+        NotifyObjectUpdate();
+      }
+      else throw new PSSDKException( PSSDKExceptionCode.UndoInvalidTable );
+    }
+
+    //--------------------------------------------------------------------
+
+    public void AddItem(CellNode itmParent, CellNode itmNew, CellNode itmChange)
+    {
+      OJ item = new OJ( itmParent, itmNew, itmChange );
+      m_arItemChanges.Add( item );
+    }
+
+    //--------------------------------------------------------------------
+
+    public static PJ BeginUndo(CellStrip cs, PG eg, string strLabel)
+    {
+      if (null == cs)
+        return null;
+
+      AllowUndoType nAllowUndo = Allow( eg );
+
+      if (AllowUndoType.None == nAllowUndo)
+        return null;
+
+      PJ result = null;
+
+      try
+      {
+        result = new PJ( nAllowUndo );
+
+        result.Object = cs;
+        result.Parent = eg;
+        result.MenuText = strLabel;
+
+        result.Begin();
+      }
+      catch (Exception e)
+      {
+        result = null;
+
+        if (!IgnoreError)
+          throw e;
+      }
+
+      return result;
+    }
+
+    //--------------------------------------------------------------------
+
+    public int UndoCount { get { return m_arItemChanges.Count; } }
+  }
+}

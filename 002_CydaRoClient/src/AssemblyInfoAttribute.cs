@@ -1,0 +1,11 @@
+using System;
+
+namespace CydaRo.Client
+{
+	public class AssemblyInfoAttribute : Attribute
+	{
+		public AssemblyInfoAttribute(string str)
+		{
+		}
+	}
+}

@@ -1,0 +1,780 @@
+using System;
+using System.IO;
+
+using System.Windows.Forms;
+using System.Drawing;
+
+using SdkObjects = CydaRo.SDK.Objects;
+using SdkMessages = CydaRo.SDK.Messages;
+using SdkPlugins = CydaRo.SDK.Plugins;
+
+namespace A {
+    public class ObjectLibrary : CydaRo.Client.Objects.NamedGroup, SdkObjects.IObjectLibrary {
+        private CydaRo.Client.Objects.ObjectTypeInfo[] objectTypes;
+        private string libraryFolder;
+
+        private EventHandler<ZF> objectAdded;
+        private EventHandler<ZF> objectRemoved;
+
+        public ObjectLibrary(string folder) {
+            libraryFolder = string.Empty;
+            this.objectTypes = new CydaRo.Client.Objects.ObjectTypeInfo[(uint)SdkObjects.ObjectType.Count];
+            libraryFolder = folder;
+            Name = DefaultName;
+
+            RegisterType(SdkObjects.ObjectType.Library, IH.sObjectLibrary, typeof(ObjectLibrary), YH.B, YH.C);
+            RegisterType(SdkObjects.ObjectType.Group, IH.sGroup, typeof(CydaRo.Client.Objects.GroupObject), YH.B, YH.C);
+
+            if (JJ.B(CydaRo.Client.ClientType.AnalyticObjects)) {
+                RegisterType(SdkObjects.ObjectType.Value, IH.sValue, typeof(CydaRo.Client.Objects.ValueObject), YH.N);
+                RegisterType(SdkObjects.ObjectType.Screen, IH.sScreen, typeof(CydaRo.Client.Objects.ScreenObject), YH.J);
+                RegisterType(SdkObjects.ObjectType.Signal, IH.sSignal, typeof(CydaRo.Client.Objects.SignalObject), YH.K);
+            }
+            if (JJ.B(CydaRo.Client.ClientType.GeneralObjects)) {
+                RegisterType(SdkObjects.ObjectType.Provider, IH.sProvider, typeof(CydaRo.Client.Objects.ProviderObject), YH.H);
+                RegisterType(SdkObjects.ObjectType.SymbolList, IH.sSymbolList, typeof(CydaRo.Client.Objects.SymbolListObject), YH.M);
+            }
+            JJ.B(CydaRo.Client.ClientType.CellObjects);
+            if (JJ.B(CydaRo.Client.ClientType.TradingObjects)) {
+                RegisterType(SdkObjects.ObjectType.Market, IH.sMarket, typeof(CydaRo.Client.Objects.MarketObject), YH.F);
+            }
+            if (JJ.B(CydaRo.Client.ClientType.WorkspaceObjects)) {
+                RegisterType(SdkObjects.ObjectType.Cell, IH.sCell, typeof(CydaRo.Client.Objects.CellObject), YH.D);
+                RegisterType(SdkObjects.ObjectType.Window, IH.sWindow, typeof(CydaRo.Client.Objects.WindowObject), YH.O);
+                RegisterType(SdkObjects.ObjectType.Workspace, IH.sWorkspace, typeof(CydaRo.Client.Objects.WorkspaceObject), YH.P);
+            }
+        }
+
+        internal CydaRo.Client.Objects.NamedObject NewObject(SdkObjects.ObjectType objectType) {
+            CydaRo.Client.Objects.ObjectTypeInfo e = GetTypeInfo(objectType);
+            return CydaRo.SDK.PSReflection.CreateInstance(e.Type) as CydaRo.Client.Objects.NamedObject;
+        }
+
+        public event EventHandler<ZF> ObjectAdded {
+            add { objectAdded += value; }
+            remove { objectAdded -= value; }
+        }
+
+        public event EventHandler<ZF> ObjectRemoved {
+            add { objectRemoved += value; }
+            remove { objectRemoved -= value; }
+        }
+
+        public override SdkMessages.MessageResult OnMessage(SdkMessages.MessageCode code, SdkMessages.MessageArgs m) {
+            SdkMessages.MessageResult result = null;
+
+            switch (code) {
+            case SdkMessages.MessageCode.IsObjectUsed:
+                SdkMessages.IsObjectUsedMessageArgs usedArgs = m as SdkMessages.IsObjectUsedMessageArgs;
+
+                SdkObjects.INamedObject obj = usedArgs.Object as SdkObjects.INamedObject;
+                if (IsObjectUsed(obj, usedArgs.ActiveOnly)) {
+                    result = CydaRo.SDK.PSSDK.TrueResult;
+                }
+
+                break;
+
+            default:
+                ZH children = Children;
+                int count = children.Count;
+
+                for (int pos = 0; pos < count; pos++) {
+                    SdkMessages.IMessageHandler handler = children[pos];
+
+                    if (handler != null) {
+                        result = handler.OnMessage(code, m);
+
+                        if (result != null) {
+                            break;
+                        }
+                    }
+                }
+
+                break;
+            }
+            return result;
+        }
+
+        protected override bool F() {
+            bool result = base.F();
+
+            if (result && objectTypes != null) {
+                for (int index = 0; index < objectTypes.Length; index++) {
+                    CydaRo.Client.Objects.ObjectTypeInfo typeInfo = objectTypes[index];
+
+                    if (typeInfo != null) {
+                        typeInfo.Dispose();
+                        objectTypes[index] = null;
+                    }
+                }
+                objectTypes = null;
+            }
+            return result;
+        }
+
+        private void RegisterType(SdkObjects.ObjectType objectType, string name, System.Type type, YH imageIndex, YH groupImageIndex) {
+            this.objectTypes[(uint)(int)objectType] = new CydaRo.Client.Objects.ObjectTypeInfo(objectType, name, type, imageIndex, groupImageIndex);
+        }
+
+        private void RegisterType(SdkObjects.ObjectType objectType, string name, System.Type type, YH imageIndex) {
+            this.objectTypes[(uint)(int)objectType] = new CydaRo.Client.Objects.ObjectTypeInfo(objectType, name, type, imageIndex, YH.A);
+        }
+
+        public SdkObjects.INamedObject CreateObject(SdkObjects.INamedObject parent, SdkObjects.ObjectType objectType, string sName) {
+            CydaRo.Client.Objects.NamedGroup parentGroup = parent as CydaRo.Client.Objects.NamedGroup;
+            ZH children;
+
+            if (parentGroup != null) {
+                children = parentGroup.Children;
+            } else if (sName != null) {
+                children = Children;
+            } else {
+                children = null;
+            }
+
+            if (!string.IsNullOrEmpty(sName)) {
+                CydaRo.Client.Objects.NamedObject existingObj = children.OH(SdkObjects.ObjectType.Named, sName);
+
+                if (existingObj != null) {
+                    throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NamedObjectAlreadyExists, sName);
+                }
+            }
+
+            CydaRo.Client.Objects.NamedObject newObject = NewObject(objectType);
+            newObject.Library = this;
+            newObject.Parent = parentGroup;
+            newObject.Clear();
+
+            if (string.IsNullOrEmpty(sName)) {
+                newObject.Name = newObject.DefaultName;
+            } else {
+                newObject.Name = sName;
+            }
+            if (children != null) {
+                children.PH(newObject, null);
+                OnObjectAdded(new ZF(newObject));
+            }
+
+            return newObject;
+        }
+
+        public SdkObjects.INamedObject CreateFromObject(SdkObjects.INamedObject parent, SdkObjects.INamedObject namedObject, string sNewName) {
+            CydaRo.Client.Objects.NamedObject obj = CreateObject(null, namedObject.ObjectType, null) as CydaRo.Client.Objects.NamedObject;
+            obj.LoadFrom(namedObject, false);
+            obj.Name = sNewName;
+            InsertObject(parent, obj, null);
+
+            return obj;
+        }
+
+        public bool EditObject(Control parent, SdkObjects.INamedObject namedObject, string sMenuText, bool bTotal) {
+            bool result = false;
+            
+            CydaRo.SDK.Plugins.ObjectEditPlugin editPlugin = null;
+            CydaRo.SDK.Undo.ObjectUndo undo = null;  
+
+            try {
+                undo = CydaRo.SDK.Undo.ObjectUndo.Start((CydaRo.SDK.Objects.ISettableObject)namedObject, (CydaRo.SDK.Undo.IUndoParent)CydaRo.SDK.PSSDK.PluginHost, sMenuText, bTotal, false);
+
+                QG plugMgr = CydaRo.SDK.PSSDK.PluginManager as QG;
+                editPlugin = plugMgr.OH((SdkPlugins.IPluginParent)null, 0, 0, SdkPlugins.PluginItems.ObjectEditor, CydaRo.SDK.TypeStyles.Full) as CydaRo.SDK.Plugins.ObjectEditPlugin;
+
+                if (editPlugin == null) {
+                    throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);
+                }
+                if (editPlugin.Edit(parent, namedObject)) {
+                    CydaRo.Client.Objects.NamedObject obj = namedObject as CydaRo.Client.Objects.NamedObject;
+                    obj.Modified = true;
+                    CydaRo.SDK.PSSDK.Modified = true;
+                    CydaRo.SDK.PSSDK.BroadcastMessage(SdkMessages.MessageCode.ObjectChanged, new CydaRo.SDK.Messages.ObjectChangedMessageArgs(namedObject, true));
+
+                    result = true;
+                }
+            } finally {
+                if (undo != null) {
+                    undo.Finish(result, true);
+                }
+                if (editPlugin != null) {
+                    editPlugin.Dispose();
+                }
+            }
+            return result;
+        }
+
+        public void ForEachObject(SdkObjects.ObjectType objectType, bool bAllowGroups, Action<SdkObjects.INamedObject> action) {
+            ForEachChild(Children, objectType, bAllowGroups, action);
+        }
+
+        public SdkObjects.INamedObject GetDefaultObject(SdkObjects.ObjectType objectType, CydaRo.SDK.TypeStyles typeStyles) {
+            string sDefaultName = CydaRo.SDK.PSSDK.GetDefaultObjectName(objectType, typeStyles);
+
+            if (!string.IsNullOrEmpty(sDefaultName)) {
+                SdkObjects.INamedObject obj = GetObject(objectType, sDefaultName);
+
+                if (obj != null && typeStyles.IsStyleAllowed(obj.InstanceStyle)) {
+                    return obj;
+                }
+            }
+            SdkObjects.INamedObject match = FindObject(Children, objectType, typeStyles, false);
+
+            if (match != null) {
+                return match;
+            }
+            return null;
+        }
+
+        public Bitmap GetObjectTypeImage(SdkObjects.ObjectType objectType) {
+            if (objectType < SdkObjects.ObjectType.Count) {
+                YH imageIndex = GetImageIndex(objectType);
+
+                if (imageIndex != YH.A) {
+                    return KF.OH(imageIndex);
+                }
+            }
+            return null;
+        }
+
+        public void InsertObject(SdkObjects.INamedObject parentGroup, SdkObjects.INamedObject namedObject, SdkObjects.INamedObject nextObject) {
+            InsertChild(parentGroup as CydaRo.Client.Objects.NamedGroup, namedObject as CydaRo.Client.Objects.NamedObject, nextObject as CydaRo.Client.Objects.NamedObject);
+        }
+
+        public Size ObjectImageSize {
+            get {
+                return KF.OH;
+            }
+        }
+
+        public bool PickObject(Control parent, SdkObjects.ObjectRef objectRef, SdkObjects.PickObjectType pickObjectType) {
+            switch (pickObjectType) {
+            case SdkObjects.PickObjectType.PickNamedGroup: {
+                return WF.A(parent, objectRef);
+            }
+            case SdkObjects.PickObjectType.PickObject: {
+                return LH.A(parent, objectRef);
+            }
+            case SdkObjects.PickObjectType.PickObject_Simple: {
+                return RH.A(parent, objectRef, false);
+            }
+            case SdkObjects.PickObjectType.PickObject_Styled: {
+                return RH.A(parent, objectRef, true);
+            }
+            default:
+                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ParameterCode);
+            }
+        }
+
+        public void RemoveObject(SdkObjects.INamedObject parentGroup, SdkObjects.INamedObject namedObject) {
+            RemoveChild(parentGroup as CydaRo.Client.Objects.NamedGroup, namedObject as CydaRo.Client.Objects.NamedObject);
+        }
+
+        public void SaveObjects() {
+            string sysFolder = GetFolder(JG.B);
+            string userFolder = GetFolder(JG.D);
+            ZH children = Children;
+            SaveModified(children, userFolder, string.Empty);
+            MoveDeletedObjects(children, userFolder, sysFolder);
+        }
+
+        public override void Clear() {
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);
+        }
+
+        public override void Copy(object o, bool bSet, bool bTotal) {
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);
+        }
+
+        private void LoadFolder(object parent, ZH children, string rootFolder, string subFolder, bool isUser) {
+            try {
+                string folderPath = Path.Combine(rootFolder, subFolder);
+                string searchPattern = DK.A(1477) + FileExtension;
+
+                if (!Directory.Exists(folderPath)) {
+                    return;
+                }
+                string[] fileList = Directory.GetFiles(folderPath, searchPattern, SearchOption.TopDirectoryOnly);
+
+                if (fileList.Length == 0) {
+                    return;
+                }
+                foreach (string file in fileList) {
+                    string fileName = AC.A(subFolder, Path.GetFileName(file));
+                    LoadFile(parent, children, rootFolder, fileName, isUser);
+                }
+            } catch {
+            }
+        }
+
+        private void LoadFile(object parent, ZH children, string rootFolder, string fileName, bool isUser) {
+            try {
+                string childFolderPath = Path.ChangeExtension(Path.Combine(rootFolder, fileName), null);
+                bool isDirectory = Directory.Exists(childFolderPath);
+                bool isModified = false;
+
+                CydaRo.Client.Objects.NamedObject obj = LoadObject(rootFolder, fileName, out isModified) as CydaRo.Client.Objects.NamedObject;
+
+                if (obj != null) {
+                    obj.Parent = parent;
+
+                    if (obj.Group) {
+                        if (!isDirectory) {
+                            AC.A(childFolderPath);
+                            isDirectory = true;
+                        }
+                    } else {
+                        isDirectory = false;
+                    }
+                    if (isUser) {
+                        string name = obj.Name;
+                        SdkObjects.ObjectType objectType = obj.ObjectType;
+                        CydaRo.Client.Objects.NamedObject objSys = children.OH(objectType, name);
+
+                        if (objSys == null) {
+                            children.OH(obj, (CydaRo.Client.Objects.NamedObject)null);
+                        } else if (objSys.System && objSys.ObjectType == objectType) {
+                            children.OH(obj, objSys);
+                            children.OH(objSys);
+                            obj.SystemObject = objSys;
+                        } else {
+                            CydaRo.SDK.PSSDK.AddMessage(string.Format(IH.sObjectNotUnique, name), Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                            return;
+                        }
+                        obj.System = false;
+                        obj.Modified = isModified;
+                    } else {
+                        children.OH(obj, (CydaRo.Client.Objects.NamedObject)null);
+                        obj.System = true;
+
+                        if (isModified) {
+                            CydaRo.SDK.PSSDK.AddMessage(string.Format(IH.sObjectLoadModified, obj.Name), Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                        }
+                    }
+                    if (isDirectory) {
+                        childFolderPath = Path.ChangeExtension(fileName, null);
+                        LoadFolder(obj, obj.Children, rootFolder, childFolderPath, isUser);
+                    }
+                }
+            } catch {
+            }
+        }
+
+        public object LoadObject(string folder, string fileName, out bool modified) {
+            object loaded = null;
+
+            try {
+                string msg = IH.sLoadingObjectPrefix + Path.ChangeExtension(fileName, null) + CydaRo.SDK.PSString.Ellipses;
+                loaded = LoadObject(folder, fileName, out modified, msg, false);
+            } catch (Exception ex) {
+                modified = false;
+                CydaRo.SDK.PSSDK.AddMessage(ex.Message, Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+            }
+            return loaded;
+        }
+
+        public object LoadObject(string folder, string fileName, out bool modified, string statusText, bool ignoreBadParameters) {
+            object obj = null;
+            string path = string.Empty;
+
+            modified = false;
+
+            try {
+                CydaRo.SDK.PSSDK.ShowStatus(statusText);
+                path = Path.Combine(folder, fileName);
+
+                if (File.Exists(path)) {
+                    TB args = new UB(typeof(object), CydaRo.SDK.PSSDK.ApplicationName, FileVersion);
+                    obj = GC.A(path, typeof(object), args);
+
+                    CydaRo.Client.Objects.NamedObject namedObj = obj as CydaRo.Client.Objects.NamedObject;
+
+                    if (namedObj != null) {
+                        namedObj.Library = this;
+                    }
+                    modified = UB.C;
+                }
+            } catch (Exception ex) {
+                CydaRo.SDK.PSSDKException sx = ex as CydaRo.SDK.PSSDKException;
+
+                if (!ignoreBadParameters || sx == null || sx.Code != CydaRo.SDK.PSSDKExceptionCode.BadParameters) {
+                    if (string.IsNullOrEmpty(path)) {
+                        path = fileName;
+                    }
+                    string sName = Path.ChangeExtension(path, null);
+                    CydaRo.SDK.PSSDK.AddMessage(ex.Message, sName, CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                }
+            }
+            return obj;
+        }
+
+        public void LoadObjects() {
+            ZH children = Children;
+            string sysFolder = GetFolder(JG.C);
+            string userFolder = GetFolder(JG.D);
+
+            LoadFolder(null, children, sysFolder, string.Empty, false);
+            LoadFolder(null, children, userFolder, string.Empty, true);
+        }
+
+        public string GetFolder(JG folder) {
+            switch (folder) {
+            case JG.B:
+                return Path.Combine(libraryFolder, IH.sDeletedFolder);
+            case JG.A:
+                return libraryFolder;
+            case JG.C:
+                return Path.Combine(libraryFolder, IH.sSystemFolder);
+            case JG.D:
+                return Path.Combine(libraryFolder, IH.sUserFolder);
+            default:
+                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ParameterCode);
+            }
+        }
+
+        public bool MoveFolder(string sourceFolder, string targetFolder) {
+            if (!Directory.Exists(sourceFolder)) {
+                return false;
+            }
+            bool result = true;
+
+            try {
+                AC.A(targetFolder);
+                string[] fileArray = Directory.GetFiles(sourceFolder, DK.A(1480), SearchOption.TopDirectoryOnly);
+
+                if (fileArray.Length > 0) {
+                    foreach (string sFileA in fileArray) {
+                        try {
+                            string sFileB = Path.Combine(targetFolder, Path.GetFileName(sFileA));
+                            JB.OH(sFileA, sFileB);
+
+                            string sFolderName = Path.GetFileNameWithoutExtension(sFileA);
+                            string sFolderA = Path.Combine(sourceFolder, sFolderName);
+
+                            if (Directory.Exists(sFolderA)) {
+                                string sFolderB = Path.Combine(targetFolder, sFolderName);
+
+                                if (!MoveFolder(sFolderA, sFolderB)) {
+                                    result = false;
+                                }
+                            }
+                        } catch {
+                            result = false;
+                        }
+                    }
+                }
+                if (result) {
+                    Directory.Delete(sourceFolder, false);
+                }
+            } catch {
+                result = false;
+            }
+            return result;
+        }
+
+        public void MoveDeletedObjects(ZH objects, string folder, string deletedFolder) {
+            try {
+                if (!Directory.Exists(folder)) {
+                    return;
+                }
+                if (!CydaRo.SDK.PSSDK.IsActive()) {
+                    return;
+                }
+                string[] fileList;
+
+                string searchPattern = DK.A(1477) + FileExtension;
+                fileList = Directory.GetFiles(folder, searchPattern, SearchOption.TopDirectoryOnly);
+
+                if (fileList.Length == 0) {
+                    return;
+                }
+                ZH children = null;
+                CydaRo.Client.Objects.NamedObject obj = null;
+                string sName = string.Empty;
+                string sNewFile = string.Empty;
+                string sSubFolder = string.Empty;
+                int count = objects.Count;
+
+                CydaRo.Client.Objects.NamedObject curObj;
+                int pos;
+
+                foreach (string sFile in fileList) {
+                    obj = null;
+                    sName = Path.GetFileNameWithoutExtension(sFile);
+
+                    for (pos = 0; pos < count; pos++) {
+                        curObj = objects[pos];
+
+                        if (string.Compare(sName, curObj.Name, true) == 0) {
+                            obj = curObj;
+                            break;
+                        }
+                    }
+                    if (obj == null) {
+                        AC.A(deletedFolder);
+                        sNewFile = Path.Combine(deletedFolder, Path.GetFileName(sFile));
+                        JB.OH(sFile, sNewFile);
+                    }
+                    sSubFolder = Path.Combine(folder, sName);
+
+                    if (Directory.Exists(sSubFolder)) {
+                        sNewFile = Path.Combine(deletedFolder, sName);
+                        children = (obj != null) ? obj.Children : null;
+
+                        if (children != null) {
+                            MoveDeletedObjects(children, sSubFolder, sNewFile);
+                        } else {
+                            MoveFolder(sSubFolder, sNewFile);
+                        }
+                    }
+                }
+            } catch {
+            }
+        }
+
+        private CydaRo.SDK.Objects.INamedObject FindObject(ZH objects, CydaRo.SDK.Objects.ObjectType objectType, CydaRo.SDK.TypeStyles typeStyles, bool bAllowGroups) {
+            ZH children;
+            CydaRo.Client.Objects.NamedGroup childGroup;
+            CydaRo.SDK.Objects.INamedObject curObject;
+
+            int count = objects.Count;
+            for (int i = 0; i < count; i++) {
+                curObject = objects[i];
+                if (curObject.Group) {
+                    if (bAllowGroups && typeStyles.IsStyleAllowed(curObject.InstanceStyle)) {
+                        return curObject;
+                    }
+                    childGroup = curObject as CydaRo.Client.Objects.NamedGroup;
+
+                    children = childGroup.Children;
+                    curObject = FindObject(children, objectType, typeStyles, bAllowGroups);
+
+                    if (curObject != null) {
+                        return curObject;
+                    }
+                } else if (objectType == SdkObjects.ObjectType.Named || objectType == curObject.ObjectType) {
+                    if (typeStyles.IsStyleAllowed(curObject.InstanceStyle)) {
+                        return curObject;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private void ForEachChild(ZH objects, SdkObjects.ObjectType objectType, bool bAllowGroups, Action<SdkObjects.INamedObject> action) {
+            ZH children;
+            CydaRo.Client.Objects.NamedGroup childGroup;
+            SdkObjects.INamedObject curObject;
+
+            int count = objects.Count;
+            for (int i = 0; i < count; i++) {
+                curObject = objects[i];
+                if (curObject.Group) {
+                    if (bAllowGroups) {
+                        action(curObject);
+                    }
+                    childGroup = curObject as CydaRo.Client.Objects.NamedGroup;
+
+                    children = childGroup.Children;
+                    ForEachChild(children, objectType, bAllowGroups, action);
+                } else if (objectType == curObject.ObjectType || objectType == SdkObjects.ObjectType.Named) {
+                    action(curObject);
+                }
+            }
+        }
+
+        public YH GetImageIndex(SdkObjects.ObjectType objectType) {
+            CydaRo.Client.Objects.ObjectTypeInfo t = GetTypeInfo(objectType);
+
+            if (t != null) {
+                return t.ImageIndex;
+            }
+            return YH.A;
+        }
+
+        public CydaRo.Client.Objects.ObjectTypeInfo GetTypeInfo(SdkObjects.ObjectType objectType) {
+            return this.objectTypes[(uint)objectType];
+        }
+
+        public string GetObjectTypeName(SdkObjects.ObjectType objectType) {
+            CydaRo.Client.Objects.ObjectTypeInfo t = GetTypeInfo(objectType);
+
+            if (t != null) {
+                return t.Name;
+            }
+            return string.Empty;
+        }
+
+        public void InsertChild(CydaRo.Client.Objects.NamedGroup parentGroup, CydaRo.Client.Objects.NamedObject namedObject, CydaRo.Client.Objects.NamedObject nextObject) {
+            ZH children;
+
+            if (parentGroup != null) {
+                children = parentGroup.Children;
+            } else {
+                children = Children;
+            }
+            namedObject.Library = this;
+            namedObject.Parent = parentGroup;
+            children.PH(namedObject, nextObject);
+            OnObjectAdded(new ZF(namedObject));
+        }
+
+        private void OnObjectAdded(ZF e) {
+            if (objectAdded != null) {
+                objectAdded(this, e);
+            }
+        }
+
+        private void OnObjectRemoved(ZF e) {
+            if (objectRemoved != null) {
+                objectRemoved(this, e);
+            }
+        }
+
+
+        public void RemoveChild(CydaRo.Client.Objects.NamedGroup parentGroup, CydaRo.Client.Objects.NamedObject namedObject) {
+            ZH children;
+
+            if (parentGroup != null) {
+                children = parentGroup.Children;
+            } else {
+                children = Children;
+            }
+            children.OH(namedObject);
+            OnObjectRemoved(new ZF(namedObject));
+        }
+
+        public override string DefaultName {
+            get {
+                return IH.sObjectLibrary;
+            }
+        }
+
+        public static string FileExtension {
+            get {
+                return DK.A(1487);
+            }
+        }
+
+        public override SdkObjects.ObjectType ObjectType {
+            get {
+                return SdkObjects.ObjectType.Library;
+            }
+        }
+
+        public override string ObjectTypeName {
+            get {
+                return IH.sObjectLibrary;
+            }
+        }
+
+        public string Folder {
+            get {
+                return libraryFolder;
+            }
+        }
+
+        public uint TypeCount {
+            get {
+                return (uint)this.objectTypes.Length;
+            }
+        }
+
+        private System.Version FileVersion {
+            get {
+                return CydaRo.SDK.PSSDK.Version;
+            }
+        }
+
+        public bool SaveObject(object item, string folder, string fileName, bool overwrite) {
+            bool result = false;
+
+            CydaRo.SDK.ChildObject namedObj = item as CydaRo.SDK.ChildObject;
+            object obj;
+
+            if (namedObj != null) {
+                obj = namedObj.Parent;
+                namedObj.Parent = null;
+            } else {
+                obj = null;
+            }
+            try {
+                string sMsg = string.Format(IH.sSavingObjectFormat, Path.ChangeExtension(fileName, null));
+                string path = Path.Combine(folder, fileName);
+
+                CydaRo.SDK.PSSDK.ShowStatus(sMsg);
+                TB args = new UB(item.GetType(), CydaRo.SDK.PSSDK.ApplicationName, FileVersion);
+                result = GC.A(item, path, overwrite, args);
+
+                CydaRo.Client.Objects.NamedObject namedObj2 = item as CydaRo.Client.Objects.NamedObject;
+                if (namedObj2 != null) {
+                    namedObj2.Modified = false;
+                }
+            } catch (Exception ex) {
+                CydaRo.SDK.PSSDK.ShowError(ex);
+            }
+            finally {
+                if (namedObj != null) {
+                    namedObj.Parent = obj;
+                }
+            }
+            return result;
+        }
+
+        public bool SaveObject(object item, string folder, string fileName, bool overwrite, string statusText) {
+            bool result = false;
+
+            try {
+                if (!CydaRo.SDK.PSSDK.IsActive()) {
+                    return true;
+                }
+                CydaRo.SDK.PSSDK.ShowStatus(statusText);
+                result = this.SaveObject(item, folder, fileName, overwrite);
+            } catch (Exception ex) {
+                CydaRo.SDK.PSSDK.AddMessage(ex.Message, Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+            }
+
+            return result;
+        }
+
+        private bool SaveModified(ZH objects, string folder, string subFolder) {
+            string path = string.Empty;
+            string childFolderPath = string.Empty;
+            bool result = false;
+
+            try {
+                if (!CydaRo.SDK.PSSDK.IsActive()) {
+                    return true;
+                }
+                bool value;
+                CydaRo.Client.Objects.NamedObject obj;
+
+                int count = objects.Count;
+                for (int index = 0; index < count; index++) {
+                    obj = objects[index];
+                    if (obj.ChildCount > 0) {
+                        childFolderPath = Path.Combine(subFolder, obj.Name);
+                        value = SaveModified(obj.Children, folder, childFolderPath);
+
+                        if (value) {
+                            result = true;
+                        }
+                    } else {
+                        value = false;
+                    }
+                    if (obj.Modified || (value && obj.System)) {
+                        path = Path.Combine(subFolder, obj.Name + FileExtension);
+
+                        if (this.SaveObject(obj, folder, path, true)) {
+                            result = true;
+                        }
+                    }
+                }
+            } catch (Exception ex) {
+                CydaRo.SDK.PSSDK.ShowError(ex);
+            }
+            return result;
+        }
+        public void NotifyObjectAdded(CydaRo.Client.Objects.NamedObject namedObject, object data)
+        {
+            OnObjectAdded(new ZF(namedObject, data));
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections;
+
+using CydaRo.SDK.Objects;
+
+namespace CydaRo.Client.Controls
+{
+    public class ObjectItemComparer : IComparer
+    {
+        public ObjectItemComparer()
+        { }
+
+        // IComparer
+        public int Compare(object x, object y)
+        {
+            ObjectItem fx = x as ObjectItem;
+            ObjectItem fy = y as ObjectItem;
+            Client.Objects.NamedGroup gx = fx.Obj as Client.Objects.NamedGroup;
+            Client.Objects.NamedGroup gy = fy.Obj as Client.Objects.NamedGroup;
+            if (gx != null)
+            {
+                if (gy == null)
+                {
+                    return -1;
+                }
+            }
+            else
+            if (gy != null)
+            {
+                return 1;
+            }
+            return string.Compare(fx.Text, fy.Text);
+        }
+    }
+}

@@ -1,0 +1,282 @@
+namespace A
+{
+    using System;
+    using System.ComponentModel;
+    using System.Xml.Serialization;
+    using CydaRo.SDK;
+    using CydaRo.SDK.Charting;
+    using CydaRo.SDK.Controls;
+    using CydaRo.SDK.Links;
+    using CydaRo.SDK.Objects;
+    using CydaRo.SDK.Plugins;
+    using CydaRo.Client.Objects;
+    
+    public class SymbolRow : CellRow
+    {
+        
+        private IDisplayInfo m_displayInfo;
+        
+        private WJ m_flags;
+        
+        private ISymbol m_symbol;
+        
+        public SymbolRow(ISymbol symbol, IMarketObject marketObject, IDataLink dataLink, IDataSourceSink dataSourceSink)
+        {
+            ClientManager clientManager = JJ.A;
+            this.m_displayInfo = clientManager.CreateDisplayInfo(true, false, false);
+            ((IProviderChildClient)this.m_displayInfo).ClientObject = this;
+            this.m_displayInfo.DataLink = dataLink;
+            ((IProviderChildClient)this.m_displayInfo).DataSourceSink = dataSourceSink;
+            CydaRo.Client.Symbol clientSymbol = (symbol as CydaRo.Client.Symbol);
+            clientSymbol.MarketObject = marketObject;
+            this.m_symbol = symbol;
+        }
+        
+        public override void Draw(CellDraw cellDraw)
+        {
+            BI bi = (cellDraw as BI);
+            bi.DisplayInfo = this.m_displayInfo;
+            base.Draw(cellDraw);
+        }
+        
+        public override void DrawColumn(CellDraw cellDraw, GridColumn column)
+        {
+            BI bi = (cellDraw as BI);
+            bi.DisplayInfo = this.m_displayInfo;
+            base.DrawColumn(cellDraw, column);
+        }
+        
+        public void SetUsage(CydaRo.SDK.Plugins.OverlayUsage overlayUsage, CydaRo.SDK.Analytics.Usage usage)
+        {
+            this.UsesFundamentals = (usage?.UsesFundamentals == true);
+            this.UsesQuotes = (usage?.UsesQuotes == true);
+            if (this.m_displayInfo != null)
+            {
+                this.m_displayInfo.SetBars(usage, BarScroll.Last);
+                this.m_displayInfo.ValuesCount = ((overlayUsage != null) ? overlayUsage.Values : 0);
+                this.m_displayInfo.RefreshValues();
+            }
+        }
+
+		protected override bool F()
+		{
+			bool flag = base.F();
+			if (flag)
+			{
+				if (this.m_displayInfo != null)
+				{
+					((IDisposable)this.m_displayInfo).Dispose();
+					this.m_displayInfo = null;
+				}
+				this.m_symbol = null;
+			}
+			return flag;
+		}
+		
+		[XmlIgnore]
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public IDataLink DataLink
+        {
+            get
+            {
+                IDataLink result;
+                if (this.m_displayInfo != null)
+                {
+                    result = this.m_displayInfo.DataLink;
+                }
+                else
+                {
+                    result = null;
+                }
+                return result;
+            }
+            set
+            {
+                if (this.m_displayInfo != null)
+                {
+                    this.m_displayInfo.DataLink = value;
+                }
+            }
+        }
+        
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore]
+		[Browsable(false)]
+        public IDataSourceSink DataSourceSink
+        {
+            get
+            {
+                IDataSourceSink result;
+                if (this.m_displayInfo != null)
+                {
+                    result = ((IProviderChildClient)this.m_displayInfo).DataSourceSink;
+                }
+                else
+                {
+                    result = null;
+                }
+                return result;
+            }
+            set
+            {
+                if (this.m_displayInfo != null)
+                {
+                    ((IProviderChildClient)this.m_displayInfo).DataSourceSink = value;
+                }
+            }
+        }
+        
+        public override IDisplayInfo DisplayInfo
+        {
+            get
+            {
+                return this.m_displayInfo;
+            }
+        }
+        
+        public ISymbol Symbol
+        {
+            get
+            {
+                return this.m_symbol;
+            }
+        }
+        
+        public string Ticker
+        {
+            get
+            {
+                string result;
+                if (this.m_symbol != null)
+                {
+                    result = this.m_symbol.Ticker;
+                }
+                else
+                {
+                    result = String.Empty;
+                }
+                return result;
+            }
+        }
+        
+        public void UpdateSorting(IChartDraw chartDraw)
+        {
+            BI bi = (chartDraw as BI);
+            GridColumnCollection columns = this.Columns;
+            bi.DisplayInfo = this.m_displayInfo;
+            this.Activate();
+            for (int i = 0; i < columns.ColumnCount; ++i)
+            {
+                GridColumn gridColumn = columns.GetColumn(i);
+                if (gridColumn.Sorting)
+                {
+                    gridColumn.UpdateSorting(bi);
+                }
+            }
+        }
+        
+        private void SetFlag(WJ flag, bool value)
+        {
+            if (value)
+            {
+                this.m_flags |= flag;
+            }
+            else
+            {
+                this.m_flags &= ~flag;
+            }
+        }
+        
+        [XmlIgnore]
+        public bool IsDirty
+        {
+            get
+            {
+                return (this.m_flags & WJ.B) != 0;
+            }
+            set
+            {
+                this.SetFlag(WJ.B, value);
+            }
+        }
+        
+        [XmlIgnore]
+        public bool NeedsRecalc
+        {
+            get
+            {
+                return (this.m_flags & WJ.C) != 0;
+            }
+            set
+            {
+                this.SetFlag(WJ.C, value);
+            }
+        }
+        
+        [XmlIgnore]
+        public bool UsesFundamentals
+        {
+            get
+            {
+                return (this.m_flags & WJ.D) != 0;
+            }
+            protected set
+            {
+                this.SetFlag(WJ.D, value);
+            }
+        }
+        
+        [XmlIgnore]
+        public bool UsesQuotes
+        {
+            get
+            {
+                return (this.m_flags & WJ.E) != 0;
+            }
+            protected set
+            {
+                this.SetFlag(WJ.E, value);
+            }
+        }
+        
+		public override void Activate()
+		{
+			base.Activate();
+			IDataLink iDataLink = this.DataLink;
+			if (iDataLink != null)
+			{
+				if (this.m_symbol != null)
+				{
+					iDataLink.SetSymbol(0, this.m_symbol);
+					iDataLink.SetSymbolLink(0, null);
+				}
+			}
+		}
+		
+		public bool HasBars(int index)
+		{
+			bool result;
+			if (this.m_displayInfo != null)
+			{
+				IBars bars = this.m_displayInfo.Bars(index);
+				result = (bars != null && bars.BarsFilled > 0);
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+		
+		public override void UpdateData(bool bSave)
+		{
+			base.UpdateData(bSave);
+			if (bSave)
+			{
+				this.IsDirty = true;
+				this.NeedsRecalc = true;
+			}
+		}
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.Plugins;
+using CydaRo.SDK;
+
+namespace A
+{
+    public class OverlayListBox : CellListBox
+	{
+        #region Fields
+
+        private List<IF> m_list = new List<IF>();
+
+        #endregion
+
+        //
+
+		#region Constructors
+		/// <summary>
+		/// Initialize a new instance of the <see cref="OverlayListBox"/> class.
+		/// </summary>
+        public OverlayListBox()
+		{ }
+
+        public OverlayListBox(PH outer, int defaultWidth, int maxItems)
+			: base(outer, defaultWidth, maxItems)
+		{ }
+		#endregion
+		//
+
+		#region Overrides
+
+		#region ComboBox Members
+		protected override void A(object sender, DrawItemEventArgs e)
+		{
+			int nItemIndex = e.Index;
+			if (nItemIndex < 0 || nItemIndex > m_list.Count)
+			{ return; }
+            IF item = m_list[nItemIndex];
+			Graphics g = e.Graphics;
+			ComboBoxItem.DrawItem(g, item.Text, e.Bounds, e.Font, e.ForeColor, e.BackColor,
+				e.State != DrawItemState.Disabled, e.State == DrawItemState.Focus);
+		}
+
+		protected override int B
+		{ get { return m_list.Count; } }
+        #endregion
+
+        //
+
+        #region CellComboBox Members
+
+        private OverlayCollection ChartOverlays
+        {
+            get
+            {
+                PH pcgd = Cell as PH;
+                DH cr = pcgd.ParentControl as DH;
+                return cr.ND;
+            }
+        }
+        #endregion
+
+        //
+
+        #region ICellComboBox Members
+
+        /// <summary>
+		/// 	<para>
+		/// Retrieves or sets the value of this <see cref="OverlayListBox"/>.
+		/// </para>
+		/// </summary>
+		/// <value>
+		/// The value of this <see cref="OverlayListBox"/>.
+		/// </value>
+		public override object Value
+		{
+            get { return SelectedItem; }
+			set
+			{
+                EI vi = value as EI;
+                CydaRo.SDK.Plugins.Overlay o = vi.MD;
+                if (o != null)
+                {
+                    SelectedValue = o;
+                }
+			}
+		}
+		#endregion
+
+		#endregion
+
+		#region Functions
+
+		/// <summary>
+		/// Called to initialize this <see cref="OverlayListBox"/> based on the
+		/// <see cref="Cell.ParentControl"/> value.
+		/// </summary>
+		public override void Initialize()
+		{
+            PH pcgd = Cell as PH;
+            OverlayCollection ocl = ChartOverlays;
+
+			BeginUpdate();
+            m_list.Clear();
+
+			bool useCaption = pcgd.UseCaption;
+			foreach (Overlay o in ocl)
+			{
+				if (o.Enabled)
+				{
+                    string strText = o.GetLabel(useCaption);
+                    m_list.Add(new IF(strText, o));
+				}
+			}
+
+			if (Sortable)
+			{
+                m_list.Sort();
+			}
+			D();
+            DataSource = m_list;
+
+            DisplayMember = DK.A(1496);
+            ValueMember = DK.A(8625);
+
+			EndUpdate();
+		}
+
+		#endregion
+	}
+}

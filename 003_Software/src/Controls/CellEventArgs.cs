@@ -1,0 +1,13 @@
+using System;
+
+
+
+namespace CydaRo.SDK.Controls
+{
+    public class CellEventArgs: EventArgs
+    {
+        public CellEventArgs()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace CydaRo.SDK.Messages
+{
+	/// <summary>
+	/// Provides the MessageServer message arguments.
+	/// </summary>
+	public abstract class MessageArgs
+	{
+		/// <summary>
+		/// The constructor.
+		/// </summary>
+		public MessageArgs()
+		{
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Reflection;
+
+namespace CydaRo.SDK.Controls
+{
+	/// <summary>
+	/// Summary description for Month.
+	/// </summary>
+	[Serializable, Obfuscation(Exclude = true)]
+	public enum Month
+	{
+		January = 1,
+		February = 2,
+		March = 3,
+		April = 4,
+		May = 5,
+		June = 6,
+		July = 7,
+		August = 8,
+		September = 9,
+		October = 10,
+		November = 11,
+		December = 12,
+	}
+}

@@ -1,0 +1,14 @@
+namespace CydaRo.SDK.Plugins
+{
+	/// <summary>
+	/// Summary description for INumericValuePlugin.
+	/// </summary>
+	public interface INumericValuePlugin : IValuePlugin
+	{
+		double			Value
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace CydaRo.SDK.Links
+{
+    public sealed class CellLinkRefListItem
+    {
+        public CellLinkRefListItem()
+        {
+        }
+    }
+}

@@ -1,0 +1,176 @@
+namespace CydaRo.SDK {
+    using A;
+
+	/// <summary>
+    /// This exception is raised by the CydaRo Software Development Kit (SDK) for exceptional situations that can be handled by the application.
+    /// </summary>
+    public sealed class PSSDKException : PSException {
+		//-----------------------------------------------------------------------------------------
+        //--- Public.
+
+        /// <exclude />
+        public PSSDKException(PSSDKExceptionCode code)
+			: base() {
+            _code = code;
+        }
+
+		/// <exclude />
+        public PSSDKException(PSSDKExceptionCode code, string sParam)
+			: base(sParam) {
+            _code = code;
+        }
+
+		/// <exclude />
+        public PSSDKException(PSSDKExceptionCode code, string sParam, string sParam2)
+			: base(sParam, sParam2) {
+            _code = code;
+        }
+
+		/// <exclude />
+        public PSSDKException(PSSDKExceptionCode code, System.Exception inner)
+			: base(inner) {
+            _code = code;
+        }
+
+		/// <exclude />
+        public PSSDKException(PSSDKExceptionCode code, string sParam, System.Exception inner)
+			: base(sParam, inner) {
+            _code = code;
+        }
+
+		/// <exclude />
+        public PSSDKException(PSSDKExceptionCode code, string sParam, string sParam2, System.Exception inner)
+			: base(sParam, sParam2, inner) {
+            _code = code;
+        }
+
+        //-----------------------------------------------------------------------------------------
+        //--- Public utility methods.
+
+        /// <exclude />
+        public static string GetMessageFormat(PSSDKExceptionCode code) {
+            switch (code) {
+            case PSSDKExceptionCode.None:                       return OM.sErrorNone;
+            case PSSDKExceptionCode.Aborted:                    return OM.sErrorAborted;
+            case PSSDKExceptionCode.AccountNotAllowed:          return OM.sErrorAccountNotAllowed;
+            case PSSDKExceptionCode.CantCopy:                   return OM.sErrorCantCopy;
+            case PSSDKExceptionCode.CantPaste:                  return OM.sErrorCantPaste;
+            case PSSDKExceptionCode.CircularReference:          return OM.sErrorCircularReference;
+            case PSSDKExceptionCode.FieldFormat:                return OM.sErrorFieldFormat;
+            case PSSDKExceptionCode.FileAccessDenied:           return OM.sErrorFileAccessDenied;
+            case PSSDKExceptionCode.FileBadPath:                return OM.sErrorFileBadPath;
+            case PSSDKExceptionCode.FileBadSeek:                return OM.sErrorFileBadSeek;
+            case PSSDKExceptionCode.FileDirFull:                return OM.sErrorFileDirFull;
+            case PSSDKExceptionCode.FileDiskFull:               return OM.sErrorFileDiskFull;
+            case PSSDKExceptionCode.FileEndOf:                  return OM.sErrorFileEndOf;
+            case PSSDKExceptionCode.FileFormat:                 return OM.sErrorFileFormat;
+            case PSSDKExceptionCode.FileGeneric:                return OM.sErrorFileGeneric;
+            case PSSDKExceptionCode.FileHardIO:                 return OM.sErrorFileHardIO;
+            case PSSDKExceptionCode.FileInvalid:                return OM.sErrorFileInvalid;
+            case PSSDKExceptionCode.FileLockViolation:          return OM.sErrorFileLockViolation;
+            case PSSDKExceptionCode.FileNotFound:               return OM.sErrorFileNotFound;
+            case PSSDKExceptionCode.FileOpen:                   return OM.sErrorFileOpen;
+            case PSSDKExceptionCode.FileRead:                   return OM.sErrorFileRead;
+            case PSSDKExceptionCode.FileRemoveDir:              return OM.sErrorFileRemoveDir;
+            case PSSDKExceptionCode.FileShareViolation:         return OM.sErrorFileShareViolation;
+            case PSSDKExceptionCode.FileTooManyOpen:            return OM.sErrorFileTooManyOpen;
+            case PSSDKExceptionCode.Generic:                    return OM.sErrorGeneric;
+            case PSSDKExceptionCode.InsufficientFunds:          return OM.sErrorInsufficientFunds;
+            case PSSDKExceptionCode.IntervalNotAvailable:       return OM.sErrorIntervalNotAvailable;
+            case PSSDKExceptionCode.InvalidCellLink:            return OM.sErrorInvalidCellLink;
+            case PSSDKExceptionCode.InvalidDataLink:            return OM.sErrorInvalidDataLink;
+            case PSSDKExceptionCode.InvalidIndex:               return OM.sErrorInvalidIndex;
+            case PSSDKExceptionCode.InvalidLogin:               return OM.sErrorInvalidLogin;
+            case PSSDKExceptionCode.InvalidObject:              return OM.sErrorInvalidObject;
+            case PSSDKExceptionCode.InvalidOperation:           return OM.sErrorInvalidOperation;
+            case PSSDKExceptionCode.InvalidOrder:               return OM.sErrorInvalidOrder;
+            case PSSDKExceptionCode.InvalidParameter:           return OM.sErrorInvalidParameter;
+            case PSSDKExceptionCode.InvalidPlugin:              return OM.sErrorInvalidPlugin;
+            case PSSDKExceptionCode.InvalidPluginItem:          return OM.sErrorInvalidPluginItem;
+            case PSSDKExceptionCode.InvalidPosition:            return OM.sErrorInvalidPosition;
+            case PSSDKExceptionCode.InvalidProperty:            return OM.sErrorInvalidProperty;
+            case PSSDKExceptionCode.InvalidString:              return OM.sErrorInvalidString;
+            case PSSDKExceptionCode.InvalidType:                return OM.sErrorInvalidType;
+            case PSSDKExceptionCode.InvalidValue:               return OM.sErrorInvalidValue;
+            case PSSDKExceptionCode.InvalidValueLength:         return OM.sErrorInvalidValueLength;
+            case PSSDKExceptionCode.InvalidVersion:             return OM.sErrorInvalidVersion;
+            case PSSDKExceptionCode.LibraryFunctionNotFound:    return OM.sErrorLibraryFunctionNotFound;
+            case PSSDKExceptionCode.LibraryNotFound:            return OM.sErrorLibraryNotFound;
+            case PSSDKExceptionCode.LockTimeout:                return OM.sErrorLockTimeout;
+            case PSSDKExceptionCode.MissingAccount:             return OM.sErrorMissingAccount;
+            case PSSDKExceptionCode.MissingOrder:               return OM.sErrorMissingOrder;
+            case PSSDKExceptionCode.MissingMarket:              return OM.sErrorMissingMarket;
+            case PSSDKExceptionCode.MissingPortfolio:           return OM.sErrorMissingPortfolio;
+            case PSSDKExceptionCode.MissingPosition:            return OM.sErrorMissingPosition;
+            case PSSDKExceptionCode.MissingTrade:               return OM.sErrorMissingTrade;
+            case PSSDKExceptionCode.NameNotUnique:              return OM.sErrorNameNotUnique;
+            case PSSDKExceptionCode.NameReserved:               return OM.sErrorNameReserved;
+            case PSSDKExceptionCode.NoPluginsFound:             return OM.sErrorNoPluginsFound;
+            case PSSDKExceptionCode.NotSupported:               return OM.sErrorNotSupported;
+            case PSSDKExceptionCode.NoWindowsDirectory:         return OM.sErrorNoWindowsDirectory;
+            case PSSDKExceptionCode.ObjectInit:                 return OM.sErrorObjectInit;
+            case PSSDKExceptionCode.ParameterRange:             return OM.sErrorParameterRange;
+            case PSSDKExceptionCode.PluginNotFound:             return OM.sErrorPluginNotFound;
+            case PSSDKExceptionCode.PropertyRange:              return OM.sErrorPropertyRange;
+            case PSSDKExceptionCode.ProviderConnect:            return OM.sErrorProviderConnect;
+            case PSSDKExceptionCode.ReadOnlyProperty:           return OM.sErrorReadOnlyProperty;
+            case PSSDKExceptionCode.TradeNotAllowed:            return OM.sErrorTradeNotAllowed;
+            case PSSDKExceptionCode.Unknown:                    return OM.sErrorUnknown;
+            case PSSDKExceptionCode.UnknownFormat:              return OM.sErrorUnknownFormat;
+            case PSSDKExceptionCode.UnknownProperty:            return OM.sErrorUnknownProperty;
+            default: throw new PSSDKException(PSSDKExceptionCode.InvalidType);
+            } // switch
+        } // GetMessageFormat
+
+        //-----------------------------------------------------------------------------------------
+        //--- Public properties.
+
+        /// <summary>
+        /// Returns the exception code.
+        /// </summary>
+        public PSSDKExceptionCode Code { get { return _code; } }
+
+        //-----------------------------------------------------------------------------------------
+        //--- Public utility methods.
+
+        /// <summary>
+        /// Returns True if the code of a CydaRo SDK exception is PSSDKExceptionCode.Aborted.
+        /// </summary>
+        public static bool IsAborted(System.Exception exception) {
+            PSSDKException pssdkException = exception as PSSDKException;
+            return ((pssdkException != null) && (pssdkException.Code == PSSDKExceptionCode.Aborted));
+        }
+
+        public override string Message {
+            get {
+                string message = GetMessageFormat(_code);
+
+                switch (_code) {
+                case PSSDKExceptionCode.FileBadPath:
+                case PSSDKExceptionCode.FileNotFound:
+                case PSSDKExceptionCode.LibraryNotFound:
+                case PSSDKExceptionCode.NameNotUnique:
+                case PSSDKExceptionCode.NameReserved:
+                case PSSDKExceptionCode.ProviderConnect:
+                    return ParseMessageFormat(message);
+
+                case PSSDKExceptionCode.LibraryFunctionNotFound:
+                case PSSDKExceptionCode.PluginNotFound:
+                case PSSDKExceptionCode.UnknownProperty:
+                    return ParseMessageFormat2(message);
+
+                case PSSDKExceptionCode.PropertyRange:
+                    return message;
+
+                default:
+                    return message;
+                } // switch
+            } // get Message
+        } // Message
+
+        //-----------------------------------------------------------------------------------------
+
+        // Data
+        PSSDKExceptionCode _code;
+    } // PSSDKException
+} // CydaRo.SDK

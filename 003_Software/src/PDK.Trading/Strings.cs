@@ -1,0 +1,6 @@
+namespace CydaRo.SDK.Trading
+{
+    public static class Strings
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using CydaRo.SDK;
+using CydaRo.SDK.Charting;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.MessageLog;
+using CydaRo.SDK.MessageLog.Application;
+using CydaRo.SDK.MessageLog.Library;
+using CydaRo.SDK.Objects;
+using CydaRo.SDK.Plugins;
+using CydaRo.SDK.Links;
+
+namespace CydaRo.SDK.Messages
+{
+	/// <summary>
+	/// Summary description for MessageResult.
+	/// </summary>
+	public delegate MessageResult	MHOnMessageCallback(MessageCode code, MessageArgs m);
+}

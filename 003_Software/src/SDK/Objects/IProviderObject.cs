@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+using System.Drawing.Design;
+using Microsoft.Win32;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.Expression;
+using CydaRo.SDK.Plugins;
+using CydaRo.SDK.Messages;
+using CydaRo.SDK.Serialization;
+
+namespace CydaRo.SDK.Objects
+{
+	/// <summary>
+	/// Summary description for IProviderObject.
+	/// </summary>
+	public interface IProviderObject		: INamedObject, IMessageHandler, ISettableObject, ILockObject
+	{
+		IProviderPlugin		Provider
+		{
+			get;
+		}
+	}
+}

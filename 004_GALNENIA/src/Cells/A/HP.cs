@@ -1,0 +1,115 @@
+using System;
+using System.Windows.Forms;
+using Fx0 = System.Windows.Forms.DataFormats.Format;
+
+using System.ComponentModel.Design.Serialization;
+
+using CydaRo.SDK;
+using CydaRo.SDK.Objects;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.Drawing;
+using CydaRo.SDK.Windows;
+using CydaRo.Client.Objects;
+
+namespace A
+{
+	public sealed class HP : ObjectItemList
+	{
+		public HP()
+		{
+            AddColumn(new TextColumn("I/O " + RN.sName + "I/O ", CellStyle.Flat | CellStyle.NoSaveBorder, 32));
+			AddColumn(new GQ(RN.sInputType));
+            AddColumn(new VariantColumn(RN.sDefault, GridColumnStyle.NoAddSelect));
+
+			BF();
+		}
+
+        public TextCell         NameCell            { get { return GetCell(0) as TextCell;            } }
+        public CheckboxCell     DefaultCheckboxCell { get { return GetCell(2) as CheckboxCell;        } }
+
+        protected override ObjectItem TB()
+        {
+            return new WO(this);
+        }
+
+        private static DataFormats.Format InputFormat = DataFormats.GetFormat(typeof(Input).FullName);
+        protected override DataFormats.Format VB { get { return InputFormat; } } 
+
+        public override object CreateObject(object nextObject)
+        {
+            IInput objNext = nextObject as IInput;
+            return Inputs.CreateObject(objNext);
+        }
+
+        public override void ForEachObject(System.Action<object> action)
+        {
+            InputManager inputs = this.Inputs;
+            { 
+                int nCount = inputs.ObjectCount;
+                for (int nObject = 0; nObject < nCount; nObject++)
+                {
+                    IInput objInput = inputs.GetObject(nObject);
+                    action(objInput);
+                }
+            }
+        }
+
+        public override object GetObject(int nObject)
+        {
+            return Inputs.GetObject(nObject);
+        }
+
+        public override int GetObjectIndex(object o)
+        {
+            IInput input = o as IInput;
+            return Inputs.GetObjectIndex(input);
+        }
+
+        public override void InsertObject(object o, object nextObject)
+        {
+            IInput input = o as IInput;
+            IInput objNext = nextObject as IInput;
+            Inputs.InsertObject(input, objNext);
+        }
+
+        public override void MoveObject(object o, object nextObject)
+        {
+            IInput input = o as IInput;
+            IInput objNext = nextObject as IInput;
+            Inputs.MoveObject(input, objNext);
+        }
+
+        public override int ObjectCount
+        {
+            get
+            {
+                InputManager inputs = this.Inputs;
+                return inputs.ObjectCount;
+            }
+        }
+        public override void RemoveObject(object o)
+        {
+            IInput input = o as IInput;
+            Inputs.RemoveObject(input);
+        }
+
+        public override void ReplaceObject(object oNew, object oOld)
+        {
+            IInput input = oNew as IInput;
+            IInput objOld = oOld as IInput;
+            Inputs.ReplaceObject(input, objOld);
+        }
+
+        public override void SetObjectEnabled(object o, bool bEnabled)
+        {
+            IInput input = o as IInput;
+            Inputs.SetObjectEnabled(input, bEnabled);
+        }
+
+        public IQ              InputTypeCell { get { return GetCell(1) as IQ;             } }
+        public InputManager    Inputs        { get { EvaluationObject eo = Object as EvaluationObject; return eo.OH(true);  } }
+        public override string ObjectName    { get { return Input.ObjectTypeName; } }
+        
+        public PluginCell      DefaultCell   { get { return GetCell(2) as PluginCell;     } }
+    }
+}

@@ -1,0 +1,12 @@
+using CydaRo.SDK.Controls;
+
+namespace A
+{
+    internal class KP : XN
+    {
+        public KP()
+            : base(CydaRo.SDK.Plugins.PluginType.RecipeStyles, new CydaRo.SDK.TypeStyles())
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using CydaRo.SDK.Links;
+using CydaRo.SDK;
+using GALNENIA.Cells.Charts.Chart;
+
+namespace A
+{
+	public interface IChartSymbolPageParent
+	{
+		CydaRo.SDK.PSList<ChartSymbolPage> ChartSymbolPages { get;}
+
+		DataLinkManager DataLinkManager { get;}
+
+		void UpdateObjectLinks();
+		
+		IDataLink SelfDataLink { get;}
+	}
+}

@@ -1,0 +1,154 @@
+namespace GALNENIA.Overlays.Basic.PointLine {
+	using System;
+	using A;
+	using CydaRo.SDK;
+	using CydaRo.SDK.Charting;
+	using CydaRo.SDK.Plugins;
+   
+	[Serializable]
+	public sealed class PointLineOverlayPluginList : PluginList {
+		
+		new internal static readonly PluginListItem[] A = new PluginListItem[] {
+
+													new PluginListItem(PluginType.Value,
+													   											PropertyCaption.Source,
+													    										PluginListItemStyle.Default,
+													    										new TypeStyles(15L)),
+
+													new PluginListItem(PluginType.Point, NW.sPoint,
+													                   		PluginListItemStyle.Default, TypeStyles.Full),
+
+													new PluginListItem(PluginType.Line, NW.sLine,
+													                   	PluginListItemStyle.Default, TypeStyles.Full),
+												 };
+
+		public PointLineOverlayPluginList() {
+		} // PointLineOverlayPluginList
+
+		public PointLineOverlayPluginList(IPluginListParent parent)
+			: base(parent) {
+		} // PointLineOverlayPluginList
+
+		internal void OH() {
+
+			ChartLinePlugin linePlugin = this.GetPlugin(2) as ChartLinePlugin;
+			linePlugin.AllowThickness = true;
+		} // OH
+
+		public void PH() {
+
+			this.SetPlugin(0, PluginItems.CloseValue);
+			this.SetPlugin(1, PluginItems.ChartPoint);
+			this.SetPlugin(2, PluginItems.ChartLine);
+		} // PH
+
+		public override void SetPlugin(int nIndex, Plugin plugin) {
+
+			base.SetPlugin(nIndex, plugin);
+
+			if (nIndex == 2)
+				this.OH();
+		} // SetPlugin
+
+		public string OH(OverlayInstance instance, IDisplayInfo displayInfo) {
+
+			OverlayPlugin overlay = this.Parent as OverlayPlugin;
+			string applyTo = overlay.BuildApplyToName(instance, displayInfo);
+			string shortName = overlay.ShortName;
+
+			if ( !string.IsNullOrEmpty(shortName))
+				shortName += PSString.ColonSpace;
+
+			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
+			return ( applyTo + shortName + text + NW.sPointLineSuffix);
+		} // OH
+
+		public string PH(OverlayInstance instance, IDisplayInfo displayInfo) {
+
+			if (instance == null || displayInfo == null)
+				return string.Empty;
+
+			OverlayPlugin overlay = instance.OverlayPlugin;
+			string shortName = overlay.ShortName;
+
+			if ( !string.IsNullOrEmpty(shortName))
+				return shortName;
+
+			string applyTo = overlay.BuildApplyToName(instance, displayInfo);
+			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
+			return ( applyTo + text);
+		} // PH
+
+		public string EH() {
+
+			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
+			return ( text + NW.sPointLineSuffix);
+		} // EH
+
+		/// <summary>
+		/// Scroll the specified bars.
+		/// </summary>
+		public void BG(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars) {
+
+			IPointLineOverlay overlay = instance.OverlayPlugin as IPointLineOverlay;
+			ValuePlugin value = this[0] as ValuePlugin;
+			instance.ScrollValues(displayInfo, 0, typeof(CydaRo.SDK.Analytics.DoubleSeries), value, barScroll, nNewBars);
+
+			ChartPointPlugin pointPlugin = this[1] as ChartPointPlugin;
+			PointFill pointFill = pointPlugin.PointFill;
+
+			if (pointFill != PointFill.Frame) {
+
+				value = pointPlugin.FillColorValue;
+				instance.ScrollColors(displayInfo, 1, value, 0, barScroll, nNewBars);
+			} // If
+
+			if (pointFill != PointFill.Fill) {
+
+				value = pointPlugin.FrameColorValue;
+				instance.ScrollColors(displayInfo, 2, value, 0, barScroll, nNewBars);
+			} // If
+
+			if (overlay.ShowLine) {
+
+				ChartLinePlugin linePlugin = this[2] as ChartLinePlugin;
+				value = linePlugin.ColorValue;
+				instance.ScrollColors(displayInfo, 3, value, 0, barScroll, nNewBars);
+			} // If
+		} // BG
+
+		/// <summary>
+		/// Update the specified bars.
+		/// </summary>
+		public void OH(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars) {
+
+			IPointLineOverlay overlay = instance.OverlayPlugin as IPointLineOverlay;
+			ValuePlugin value = this[0] as ValuePlugin;
+			instance.UpdateValues(displayInfo, 0, typeof(CydaRo.SDK.Analytics.DoubleSeries), value, nChangedBars);
+
+			ChartPointPlugin pointPlugin = this[1] as ChartPointPlugin;
+			PointFill pointFill = pointPlugin.PointFill;
+
+			if (pointFill != PointFill.Frame) {
+
+				value = pointPlugin.FillColorValue;
+				instance.UpdateColors(displayInfo, 1, value, 0, nChangedBars);
+			} // If
+
+			if (pointFill != PointFill.Fill) {
+
+				value = pointPlugin.FrameColorValue;
+				instance.UpdateColors(displayInfo, 2, value, 0, nChangedBars);
+			} // If
+
+			if (overlay.ShowLine) {
+
+				ChartLinePlugin linePlugin = this[2] as ChartLinePlugin;
+				value = linePlugin.ColorValue;
+				instance.UpdateColors(displayInfo, 3, value, 0, nChangedBars);
+			} // If
+		} // OH
+
+	} // PointLineOverlayPluginList
+
+} // GALNENIA.Overlays.Basic.PointLine

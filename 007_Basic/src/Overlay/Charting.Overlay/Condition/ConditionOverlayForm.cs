@@ -1,0 +1,56 @@
+using System.Drawing;
+using System.Windows.Forms;
+using CydaRo.SDK;
+using CydaRo.SDK.Charting;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.Plugins;
+
+namespace GALNENIA.Overlays.Basic.Condition
+{
+	internal class ConditionOverlayForm : PluginPropertyListForm
+	{
+		public ConditionOverlayForm()
+		{
+		}
+		
+		public ConditionOverlayForm(PluginList ploChanges)
+		{
+			SuspendLayout();
+			
+			// create the property list items
+			PropertyItem[] properties = new PropertyItem[4]
+			{	new SV(sFillType, NW.sFillType),
+			 	new PluginPropertyItem(ploChanges, 0),
+				new PluginPropertyItem(ploChanges, 1, PropertyCaption.Color2),
+				new PV(sHatchStyle, NW.sHatchStyle)
+			};
+
+			// create the plugin
+			PluginList = new FormPluginList(ploChanges, this, properties);
+			PropertyList pl = PropertyList;
+			pl.PluginList = PluginList;
+			pl.AddPropertyItems(properties);
+			Initialized = true;
+			MinimumSize = new Size(300, 50);
+			Size = new Size(300, 150);
+
+			ResumeLayout(true);
+
+			UpdateData(false);
+		}
+
+		public static readonly string sFillType = SR.GetString(SR.FillType);
+		public static readonly string sHatchStyle = SR.GetString(SR.HatchStyle);
+
+		#region base overrides
+		public override void EnableControls()
+		{
+			PropertyList pl = PropertyList;
+			ChartFillPlugin fill = Plugin as ChartFillPlugin;
+			FillType ftFillBackColor = fill.FillType;
+			pl.SetItemEnabled(2, ftFillBackColor != FillType.Solid);
+			pl.SetItemEnabled(3, ftFillBackColor == FillType.Hatch);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Windows.Forms;
+using CydaRo.SDK.Charting;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK;
+using CydaRo.SDK.Plugins;
+
+namespace A
+{
+    internal class KU : PluginPropertyListForm
+    {
+        const string m_sPluginName = "ShowEdge";
+
+        System.ComponentModel.IContainer components;
+
+        public KU()
+        {
+            InitializeComponent();
+        }
+
+        public KU(PluginList pluginList)
+		{
+			this.SuspendLayout();
+			InitializeComponent();
+            PropertyItem[] items = new PropertyItem[]
+                { 
+					new PluginPropertyItem(m_sPluginName,0),
+					 new ChartFillPropertyItem(m_sPluginName,1),
+					 new CheckboxPropertyItem(PSString.Edge,NW.sShowEdge),
+					 new ChartLinePropertyItem(m_sPluginName,2)
+				};
+
+			this.PluginList = new FormPluginList(m_sPluginName, this, items);
+
+            PropertyList propList = this.PropertyList;
+            propList.PluginList = this.PluginList;
+            propList.AddPropertyItems(items);
+
+            this.ResumeLayout(true);
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(Boolean disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        }
+
+
+        #endregion
+
+        public override void EnableControls()
+        {
+            IConditionFillOverlay conditionFillOverlay = this.Plugin as IConditionFillOverlay;
+            if (conditionFillOverlay != null)
+            {                
+                PropertyList propList = this.PropertyList;
+                propList.SetItemEnabled(3, conditionFillOverlay.ShowEdge);
+            }
+        }
+    }
+
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace GALNENIA.Providers.ASCII
+{
+	#region ASCIIProviderChild
+	#region ASCIISettingsType
+	[A.QL(Exclude = true)]
+	[System.Serializable]
+	public enum ASCIIFieldType
+	{
+		Close,
+		Date,
+		DateTime,
+		High,
+		Low,
+		Open,
+		OpenInterest,
+		Time,
+		Unused,
+		Volume
+	};
+	#endregion ASCIIProviderChild
+	#endregion ASCIISettingsType
+}

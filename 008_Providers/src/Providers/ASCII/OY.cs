@@ -1,0 +1,18 @@
+namespace A {
+    using CydaRo.SDK.Controls;
+
+    public class FieldColumn : GridColumn {
+        public FieldColumn() {
+            base.Cell = new YX();
+        }
+        public FieldColumn(string headerText) : base(headerText) {
+            base.Cell = new YX();
+        }
+        public FieldColumn(string headerText, GridColumnStyle style) : base(headerText, style) {
+            base.Cell = new YX();
+        }
+        public FieldColumn(string headerText, GridColumnStyle style, CellStyle cellStyle) : base(headerText, style) {
+            base.Cell = new YX(cellStyle);
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using A;
+using CydaRo.SDK;
+using CydaRo.SDK.Plugins;
+using System;
+
+namespace GALNENIA.Providers.IQFeed
+{
+	internal class AdminClient : ZZ
+	{
+		private static readonly string PortName = DBB.A(2509);
+
+		private static readonly string ClientStatsCommand = DBB.A(2520);
+
+		private static readonly string OffValue = DBB.A(2549);
+
+		private static readonly string StatsOffValue = DBB.A(2556);
+
+		private static readonly string OnValue = DBB.A(2563);
+
+		private static readonly string StatsOnValue = DBB.A(2568);
+
+		private CAB errorMessage = new CAB();
+
+		private HAB message = new HAB();
+
+		private LAB statsMessage = new LAB();
+
+		private TZ timeMessage = new TZ();
+
+		public AdminClient(int port)
+			: base(port, 8192, 2048)
+		{
+		}
+
+		protected override void HB()
+		{
+			base.HB();
+			RegisterClientApp();
+		}
+
+		public bool ProcessMessages()
+		{
+			bool result = false;
+			string line = string.Empty;
+			try
+			{
+				while (true)
+				{
+					line = base.PH();
+					if (string.IsNullOrEmpty(line))
+					{
+						break;
+					}
+					if (!message.fp(line))
+					{
+						continue;
+					}
+					if (message.fo(LAB.dc))
+					{
+						statsMessage.A(message, this);
+					}
+					else if (message.fo(TZ.ag))
+					{
+						timeMessage.A(message);
+					}
+					else if (message.fo(CAB.bi))
+					{
+						errorMessage.A(message);
+					}
+					else
+					{
+						IQFeedRequestManager.ShowStatus(string.Format(NZ.sUnknownMessage, message.A));
+					}
+					result = true;
+				}
+				base.OH();
+			}
+			catch (Exception ex)
+			{
+				IQFeedRequestManager.ShowError(ex);
+			}
+			return result;
+		}
+
+		public override bool HH => base.HH && statsMessage.A;
+
+		public CydaRo.SDK.Plugins.ConnectionStatus Status
+		{
+			get
+			{
+				return statsMessage.A;
+			}
+			set
+			{
+				statsMessage.A = value;
+			}
+		}
+
+		public bool IsActive => Status != CydaRo.SDK.Plugins.ConnectionStatus.Disconnected;
+
+		public bool IsConnected => Status == CydaRo.SDK.Plugins.ConnectionStatus.Connected;
+
+		public override string JB => PortName;
+
+		public void SendConnect()
+		{
+			base.PH(DBB.A(2229));
+		}
+
+		public void SendDisconnect()
+		{
+			base.PH(DBB.A(2252));
+		}
+
+		public bool RegisterClientApp()
+		{
+			if (Status != CydaRo.SDK.Plugins.ConnectionStatus.Connecting)
+			{
+				Status = CydaRo.SDK.Plugins.ConnectionStatus.Connecting;
+				string command = DBB.A(2281) + IQFeedRequestManager.ProductId + CydaRo.SDK.PSString.Comma + IQFeedRequestManager.ClientVersion + CydaRo.SDK.PSString.CRLF;
+				return base.OH(command);
+			}
+			return false;
+		}
+
+		public bool ReregisterClientApp()
+		{
+			if (Status != CydaRo.SDK.Plugins.ConnectionStatus.Connecting)
+			{
+				Status = CydaRo.SDK.Plugins.ConnectionStatus.Connecting;
+				string command = DBB.A(2326) + IQFeedRequestManager.ProductId + CydaRo.SDK.PSString.Comma + IQFeedRequestManager.ClientVersion + CydaRo.SDK.PSString.CRLF;
+				return base.OH(command);
+			}
+			return false;
+		}
+
+		public bool SetAutoConnect(bool enabled)
+		{
+			string command = DBB.A(2367) + (enabled ? OnValue : OffValue) + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool SetLoginId(string loginId)
+		{
+			string command = DBB.A(2404) + loginId + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool SetPassword(string password)
+		{
+			string command = DBB.A(2433) + password + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool SetSaveLoginInfo(bool enabled)
+		{
+			string command = DBB.A(2464) + (enabled ? OnValue : OffValue) + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool EnableClientStats()
+		{
+			string command = ClientStatsCommand + StatsOnValue + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool DisableClientStats()
+		{
+			string command = ClientStatsCommand + StatsOffValue + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+	}
+}

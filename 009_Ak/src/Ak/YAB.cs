@@ -1,0 +1,231 @@
+using A;
+using CydaRo.SDK;
+using System;
+
+namespace GALNENIA.Providers.IQFeed
+{
+	internal class Level1Client : ZZ
+	{
+		private static readonly string PortName = DBB.A(3315);
+
+		private CAB errorMessage = new CAB();
+
+		private HAB message = new HAB();
+
+		private PZ dataMessage = new PZ();
+
+		private HZ updateMessage = new HZ();
+
+		private WZ systemMessage = new WZ();
+
+		private TZ timeMessage = new TZ();
+
+		public Level1Client(int port)
+			: base(port, 16384, 2048)
+		{
+		}
+
+		public bool ProcessMessages()
+		{
+			bool result = false;
+			string line = string.Empty;
+			try
+			{
+				int count = 0;
+				while (true)
+				{
+					line = base.PH();
+					if (string.IsNullOrEmpty(line))
+					{
+						break;
+					}
+					if (message.fp(line))
+					{
+						if (message.fo(ZAB.ey))
+						{
+							ZAB.A(message);
+						}
+						else if (message.fo(HZ.a))
+						{
+							updateMessage.A(message);
+						}
+						else if (message.fo(TZ.ag))
+						{
+							timeMessage.A(message);
+						}
+						else if (message.fo(PZ.r))
+						{
+							dataMessage.A(message);
+						}
+						else if (message.fo(WZ.ak))
+						{
+							systemMessage.A(message, this);
+						}
+						else if (message.fo(JAB.da))
+						{
+							JAB.A(message);
+						}
+						else if (message.fo(JZ.c))
+						{
+							JZ.A(message);
+						}
+						else if (message.fo(CAB.bi))
+						{
+							errorMessage.A(message);
+						}
+						else
+						{
+							IQFeedRequestManager.ShowStatus(string.Format(NZ.sUnknownMessage, message.A));
+						}
+						result = true;
+						count++;
+						if (count == 100)
+						{
+							break;
+						}
+					}
+				}
+				base.OH();
+			}
+			catch (Exception ex)
+			{
+				IQFeedRequestManager.ShowError(ex);
+			}
+			return result;
+		}
+
+		public override bool HH => base.HH && systemMessage.A;
+
+		public override string JB => PortName;
+
+		public string[] UpdateFields
+		{
+			get
+			{
+				return ZAB.B;
+			}
+			set
+			{
+				ZAB.B = value;
+			}
+		}
+
+		public void RequestAllFieldNames()
+		{
+			base.PH(DBB.A(2858));
+		}
+
+		public void SendConnect()
+		{
+			base.PH(DBB.A(2229));
+		}
+
+		public void RequestCurrentFieldNames()
+		{
+			base.PH(DBB.A(2925));
+		}
+
+		public void SendDisconnect()
+		{
+			base.PH(DBB.A(2252));
+		}
+
+		public void RequestFundamentalFieldNames()
+		{
+			base.PH(DBB.A(3000));
+		}
+
+		public void SendLine(string text)
+		{
+			base.PH(text + CydaRo.SDK.PSString.CRLF);
+		}
+
+		public bool RefreshSymbol(CydaRo.SDK.ISymbol symbol)
+		{
+			string command = DBB.A(3069) + symbol.Ticker + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool SelectUpdateFields(string[] fields)
+		{
+			bool result = false;
+			try
+			{
+				ZAB.A = fields;
+				fields = ZAB.C;
+				if (fields != null && fields.Length > 0)
+				{
+					System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+					stringBuilder.Append(DBB.A(3072));
+					string separator = CydaRo.SDK.PSString.Comma;
+					foreach (string value in fields)
+					{
+						stringBuilder.Append(separator);
+						stringBuilder.Append(value);
+					}
+					stringBuilder.Append(CydaRo.SDK.PSString.CRLF);
+					base.PH(stringBuilder.ToString());
+					result = true;
+				}
+			}
+			catch
+			{
+			}
+			return result;
+		}
+
+		public bool TurnNewsOn()
+		{
+			return base.OH(DBB.A(3117));
+		}
+
+		public bool SendSymbolRequest(CydaRo.SDK.ISymbol symbol)
+		{
+			string command = DBB.A(3138) + symbol.Ticker + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool WatchSymbol(CydaRo.SDK.ISymbol symbol)
+		{
+			string command = DBB.A(3155) + symbol.Ticker + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool RequestStats()
+		{
+			return base.OH(DBB.A(3158));
+		}
+
+		public bool TurnNewsOff()
+		{
+			return base.OH(DBB.A(3193));
+		}
+
+		public bool SendSymbolQuery(CydaRo.SDK.ISymbol symbol)
+		{
+			string command = DBB.A(3216) + symbol.Ticker + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool UnwatchSymbol(CydaRo.SDK.ISymbol symbol)
+		{
+			string command = DBB.A(3235) + symbol.Ticker + CydaRo.SDK.PSString.CRLF;
+			return base.OH(command);
+		}
+
+		public bool RequestTimestamp()
+		{
+			return base.OH(DBB.A(3238));
+		}
+
+		public bool UnwatchAll()
+		{
+			return base.OH(DBB.A(3245));
+		}
+
+		public bool RequestWatches()
+		{
+			return base.OH(DBB.A(3276));
+		}
+	}
+}

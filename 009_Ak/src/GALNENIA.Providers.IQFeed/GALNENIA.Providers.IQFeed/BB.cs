@@ -1,0 +1,19 @@
+namespace A
+{
+    using CydaRo.SDK;
+    using CydaRo.SDK.Plugins;
+    using System.Runtime.CompilerServices;
+
+    internal class IQFeedStatusMessage
+    {
+        public static readonly string MessageId = DBB.A(1);
+
+        public void Parse(HAB message)
+        {
+            if (message.B < 11)
+            {
+                throw new PSSDKException(PSSDKExceptionCode.MismatchDataStreamVersion);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace A
+{
+    using CydaRo.SDK;
+    using System.Runtime.CompilerServices;
+
+    internal class IQFeedDebug
+    {
+        public static readonly string MessageId = DBB.A(0x269);
+
+        public void Parse(HAB message)
+        {
+            if (message.B < 6)
+            {
+                throw new PSSDKException(PSSDKExceptionCode.MismatchDataStreamVersion);
+            }
+        }
+    }
+}

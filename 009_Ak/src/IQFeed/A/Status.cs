@@ -1,0 +1,9 @@
+namespace A
+{
+    internal enum KAB
+    {
+        Connected = 0,
+        NotConnected = 1,
+        MaxCount = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace A
+{
+    internal enum UZ
+    {
+        Admin = 0,
+        Level1 = 1,
+        Level2 = 2,
+        Lookup = 3,
+        MaxType = 4
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using CydaRo.SDK;
+using CydaRo.SDK.Plugins;
+using CydaRo.SDK.Analytics;
+
+namespace GALNENIA.Values.Math.Statistics
+{
+	/// <summary>
+	/// The Skewness value is a statistical operator that computes the expected value
+	/// of the skewness of a floating-point source series.
+	/// </summary>
+	[Serializable]
+	public class SkewnessValue : SourceOffsetLengthValue
+	{
+		public const long SkewnessStyleId = 0x02;
+
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(SkewnessValue), PluginType.BinaryOperator, Strings.sSkewnessValue, SkewnessStyleId);
+		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
+			{
+				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
+				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F))
+			};
+
+		public override bool Evaluate(CydaRo.SDK.Analytics.Evaluation evaluation)
+		{
+			PluginList plugins = ChildPlugins;
+			EvaluationPlugin sourcePlugin = plugins[1] as EvaluationPlugin;
+
+			DoubleSeries resultSeries = evaluation.Results as DoubleSeries;
+			bool bResult = false;
+			DoubleSeries sourceSeries = null;
+			try
+			{
+				int nLength = this.GetLength(evaluation);
+				if (nLength > 0)
+				{
+					int nDefineLength = GetUsageLength(nLength) - 1 + evaluation.SeriesLength;
+					if (DoubleSeries.Fill(ref sourceSeries, evaluation, ref nDefineLength, sourcePlugin, Offset))
+						bResult = TA.Skewness(ref resultSeries, sourceSeries, nLength);
+					else
+						resultSeries.Filled = 0;
+				}
+				else
+					resultSeries.Filled = 0;
+			}
+			catch
+			{
+				resultSeries.Filled = 0;		// ensure result length is zero
+			}
+			finally
+			{
+				if (sourceSeries != null) sourceSeries.Dispose();
+			}
+			return bResult;
+		}
+
+		#region SeriesPlugin Members
+
+		public override PluginItem Item { get { return ItemInit; } }
+		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
+		protected override string TextFormat { get { return Strings.sSkewnessFormat; } }
+		public override int TopicId { get { return 8920; } }
+
+		#endregion
+	}
+}

@@ -1,0 +1,110 @@
+namespace GALNENIA.Values.Math.Statistics
+{
+	using System;
+	using CydaRo.SDK;
+	using CydaRo.SDK.Plugins;
+	using CydaRo.SDK.Analytics;
+	using GALNENIA.Values.Math.Resources;
+
+	#region KurtosisValue
+
+	[Serializable]
+	public class KurtosisValue : SourceOffsetLengthValue
+	{
+		#region Declaration
+	
+		public static readonly PluginItem PluginInfo = new PluginItem(typeof(KurtosisValue), PluginType.Math, MathStrings.sKurtosisValue, KurtosisValue.ResultType);
+		public const long ResultType = 2L;
+		private static readonly PluginListItem[] listItems = new PluginListItem[]	{new PluginListItem(PluginType.Math, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
+																		 new PluginListItem(PluginType.Math, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L))};
+		
+		#endregion
+		
+		#region EvaluationPlugin
+        
+        public override bool Evaluate(Evaluation evaluation)
+		{
+			PluginList evaluationPlugins = ChildPlugins;
+
+			EvaluationPlugin cSource = (evaluationPlugins[1] as EvaluationPlugin);
+			DoubleSeries mResultsSeries = evaluation.Results as DoubleSeries;
+			bool retVal = false;
+			DoubleSeries nextSeries = null;
+
+			try
+			{
+				int usageLength = this.GetLength(evaluation);
+				if (usageLength <= 0)
+				{
+					mResultsSeries.Filled = 0;
+				}
+				else
+				{
+					int lengthAndUsage = GetUsageLength(usageLength) + evaluation.SeriesLength - 1;
+
+					if (DoubleSeries.Fill(ref nextSeries, evaluation, ref lengthAndUsage, cSource, this.Offset))
+					{
+						retVal = TA.Kurtosis(ref mResultsSeries, nextSeries, usageLength);
+					}
+					else
+					{
+						mResultsSeries.Filled = 0;
+					}
+				}
+			}
+			catch
+			{
+				mResultsSeries.Filled = 0;
+			}
+			finally
+			{
+				if (nextSeries != null)
+				{
+					nextSeries.Dispose();
+				}
+			}
+
+			return retVal;
+		}
+
+        #endregion
+
+		#region PluginFormat
+
+		public override PluginItem Item
+		{
+			get
+            {
+                return KurtosisValue.PluginInfo;
+            }
+		}
+
+		public override PluginListItem[] ListItems
+		{
+			get
+            {
+                return KurtosisValue.listItems;
+            }
+		}
+
+		protected override string TextFormat
+        {
+			get
+            {
+                return MathStrings.sKurtosisFormat;
+            }
+		}
+
+		public override int TopicId
+		{
+			get
+            {
+                return 8840;
+            }
+		}
+
+		#endregion
+
+	}
+	#endregion
+}

@@ -1,0 +1,10 @@
+namespace A
+{
+	enum BFB
+	{
+		sAbsValue,
+		sAddValue,
+		sAreaValue,
+		sAverageValue,
+	}
+}

@@ -1,0 +1,10 @@
+namespace A
+{
+	enum CFB
+	{
+		sCosValue,
+		sCorrelationValue,
+		sCountValue,
+		sCumSumValue,
+	}
+}

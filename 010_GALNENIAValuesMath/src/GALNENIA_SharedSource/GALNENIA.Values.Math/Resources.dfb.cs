@@ -1,0 +1,9 @@
+namespace A
+{
+	enum DFB
+	{
+		sDerivedValue,
+		sDivValue,
+		sDragForce,
+	}
+}

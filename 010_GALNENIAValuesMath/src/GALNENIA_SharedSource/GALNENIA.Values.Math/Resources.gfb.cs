@@ -1,0 +1,10 @@
+namespace A
+{
+	enum GFB
+	{
+		sExpValue,
+		sPowerTime,
+		sGreater,
+		sGreaterOrEquals,
+	}
+}

@@ -1,0 +1,8 @@
+namespace A
+{
+	enum HFB
+	{
+		sHasValue,
+		sArcSecant,
+	}
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+	enum IFB
+	{
+		sIsTrue,
+		sIndeterminate,
+		sIntegral,
+	}
+}

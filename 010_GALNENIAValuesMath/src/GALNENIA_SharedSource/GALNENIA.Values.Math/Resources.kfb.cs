@@ -1,0 +1,11 @@
+namespace A
+{
+	enum KFB
+	{
+		sAdmitValue,
+		sEmaValue,
+		sFirstIntensity,
+		sLimitValue,
+		sTimeConst,
+	}
+}

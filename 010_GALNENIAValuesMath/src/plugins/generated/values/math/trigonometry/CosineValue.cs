@@ -1,0 +1,81 @@
+namespace GALNENIA.Values.Math.Trigonometry
+{
+    using System;
+    using A;
+    using CydaRo.SDK;
+    using CydaRo.SDK.Analytics;
+    using CydaRo.SDK.Plugins;
+    
+    /// <summary>
+    /// Value plugin which produces an output series of Cosine values
+    /// </summary>
+    [System.Serializable]
+    public class CosineValue : UnaryExpression
+    {
+        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(CosineValue), PluginType.Value, FFB.sCosineValue, CurrentAbilityId);
+
+        private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[] {
+                    new PluginListItem(PluginType.Value, PropertyCaption.Source, new TypeStyles(SourceTypeStyles))};
+
+        public const long SourceTypeStyles = 15L;
+
+        public const long CurrentAbilityId = 2L;
+
+        /// <summary>
+        /// Plugin item which describes this plugin
+        /// </summary>
+        public override PluginItem Item
+        {
+            get
+            {
+                return m_ThisPlugin;
+            }
+        }
+
+        /// <summary>
+        /// Enumeration containing the plugins which can be plugged into this one as child plugins,
+        ///            along with the item strings which describe each hole, together with the kind of plugin expected
+        ///            to be plugged in.
+        /// </summary>
+        public override PluginListItem[] ListItems
+        {
+            get
+            {
+                return m_PluginListItems;
+            }
+        }
+
+        /// <summary>
+        /// Text format string
+        /// </summary>
+        protected override string TextFormat
+        {
+            get
+            {
+                return FFB.sCosineFormat;
+            }
+        }
+
+        /// <summary>
+        /// Topic Id
+        /// </summary>
+        public override int TopicId
+        {
+            get
+            {
+                return 8970;
+            }
+        }
+
+        /// <summary>
+        /// Evaluate the derived function for this source data
+        /// </summary>
+        /// <param name="output">Series to hold the evaluation results</param>
+        /// <param name="source">the underlying Source series</param>
+        /// <returns>Evaluation result</returns>
+        public override bool Calculate(ref DoubleSeries output, ISeries source)
+        {
+            return TA.Cos(ref output, source);
+        }
+    }
+}
