@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using CydaRo.SDK.Application.Metadata;
 
 namespace CydaRo.SDK.Plugins
 {

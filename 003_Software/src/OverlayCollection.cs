@@ -3,22 +3,11 @@ using System.Drawing;
 using System.Xml.Serialization;
 
 using CydaRo.SDK.Analytics;
-using CydaRo.SDK.Application.Metadata;
 using CydaRo.SDK.Charting;
-using CydaRo.SDK.DataHandler;
-using CydaRo.SDK.Display;
-using CydaRo.SDK.Formulas;
-using CydaRo.SDK.Interfaces;
-using CydaRo.SDK.Key;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.Objects.Trackers;
-using CydaRo.SDK.Parser;
 using CydaRo.SDK.Resources;
-using CydaRo.SDK.Serialize;
-using CydaRo.SDK.Settings;
-using CydaRo.SDK.Symbol;
 
 
 namespace CydaRo.SDK.Plugins

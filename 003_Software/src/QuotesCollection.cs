@@ -1,17 +1,8 @@
 using System;
 using System.Xml.Serialization;
 
-using CydaRo.SDK.Application.Metadata;
-using CydaRo.SDK.DataHandler;
-using CydaRo.SDK.Display;
-using CydaRo.SDK.Views;
-using CydaRo.SDK.Key;
 using CydaRo.SDK.Links;
-using CydaRo.SDK.Objects.Trackers;
 using CydaRo.SDK.Resources;
-using CydaRo.SDK.Serialize;
-using CydaRo.SDK.Settings;
-using CydaRo.SDK.Symbol;
 
 namespace CydaRo.SDK.Plugins
 {

@@ -44,7 +44,7 @@ namespace A
             if (e.Name.StartsWith(embeddedName))
             {
                 Stream stream = executing.GetManifestResourceStream(embeddedName);
-                byte[] data = FN.A(0, stream);
+                byte[] data = ResourceDecoder.Decode(0, stream);
                 return Assembly.Load(data);
             }
             return null;

@@ -21,7 +21,7 @@ namespace A
         /// </remarks>
         internal static void Verify()
         {
-            string publicKeyToken = GN.A(21945);
+            string publicKeyToken = ResourceStringTable.GetString(21945);
 
             if (Environment.Version.Major >= 4)
             {
@@ -50,7 +50,7 @@ namespace A
                         {
                             if (expected[i] != actual[i])
                             {
-                                throw new Exception(GN.A(21970));
+                                throw new Exception(ResourceStringTable.GetString(21970));
                             }
                         }
                     }
@@ -70,7 +70,7 @@ namespace A
 
                     if (!verified)
                     {
-                        throw new Exception(string.Format(GN.A(22011), wasVerified, result, location));
+                        throw new Exception(string.Format(ResourceStringTable.GetString(22011), wasVerified, result, location));
                     }
                 }
             }
@@ -81,7 +81,7 @@ namespace A
 
             if (!verified)
             {
-                string message = GN.A(22151) + Assembly.GetExecutingAssembly().GetName().Name + GN.A(22234);
+                string message = ResourceStringTable.GetString(22151) + Assembly.GetExecutingAssembly().GetName().Name + ResourceStringTable.GetString(22234);
 
                 if (error != null)
                 {
@@ -126,7 +126,7 @@ namespace A
                             {
                                 if (expected[i] != actual[i])
                                 {
-                                    throw new Exception(GN.A(22341));
+                                    throw new Exception(ResourceStringTable.GetString(22341));
                                 }
                             }
                         }
@@ -143,7 +143,7 @@ namespace A
 
                         if (!verified)
                         {
-                            throw new Exception(GN.A(22382));
+                            throw new Exception(ResourceStringTable.GetString(22382));
                         }
                     }
                 }
@@ -154,7 +154,7 @@ namespace A
 
                 if (!verified)
                 {
-                    string message = GN.A(22151) + Assembly.GetExecutingAssembly().GetName().Name + GN.A(22234);
+                    string message = ResourceStringTable.GetString(22151) + Assembly.GetExecutingAssembly().GetName().Name + ResourceStringTable.GetString(22234);
 
                     if (error != null)
                     {
@@ -184,7 +184,7 @@ namespace A
                         metaHost = Marshal.GetObjectForIUnknown(pointer) as ICLRMetaHost;
                         Marshal.Release(pointer);
 
-                        string version = GN.A(22439) +
+                        string version = ResourceStringTable.GetString(22439) +
                             Environment.Version.ToString().Substring(0,
                             Environment.Version.ToString().LastIndexOf('.'));
                         pointer = IntPtr.Zero;

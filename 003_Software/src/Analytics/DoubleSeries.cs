@@ -4,7 +4,7 @@ namespace  CydaRo.SDK
 {
   using  CydaRo.SDK.Analytics;
 
-  internal static partial class PSMath
+  public static partial class PSMath
   {
 
     #region Synchronization/Period/Masking Methods

@@ -15,7 +15,7 @@ namespace CydaRo.SDK.Analytics
 
         public static bool CheckLength(ref ObjectSeries series, int nLength)
         {
-            return StaticCheckLength<ObjectSeries>(ref series, nLength);
+            return Series.CheckLength<ObjectSeries>(ref series, nLength);
         }
 
         public override int Compare(object x, object y)

@@ -32,7 +32,7 @@ namespace CydaRo.SDK.Analytics
 		/// <returns></returns>
 		public static bool CheckLength(ref DoubleSeries series, int nLength)
 		{
-			return Series.A<DoubleSeries>(ref series, nLength);
+			return Series.CheckLength<DoubleSeries>(ref series, nLength);
 		}
 
 		/// <summary>
@@ -168,7 +168,7 @@ namespace CydaRo.SDK.Analytics
 		/// <returns></returns>
 		public static bool CheckLength(ref ByteSeries series, int nLength)
 		{
-			return Series.A<ByteSeries>(ref series, nLength);
+			return Series.CheckLength<ByteSeries>(ref series, nLength);
 		}
 
 		/// <summary>

@@ -15,7 +15,7 @@ namespace CydaRo.SDK.Analytics
 
         public static bool CheckLength(ref UShortSeries series, int nLength)
         {
-            return StaticCheckLength<UShortSeries>(ref series, nLength);
+            return Series.CheckLength<UShortSeries>(ref series, nLength);
         }
 
         public override int Compare(ushort x, ushort y)

@@ -99,7 +99,7 @@ namespace CydaRo.SDK.Links
 				PSSDK.BroadcastMessage(MessageCode.UpdateDataLink, new ObjectMessageArgs(s_activeLink));
 			}
 		}
-		private static ReservedDataLink s_activeLink = new ReservedDataLink(OM.sActiveLink);
+		private static ReservedDataLink s_activeLink = new ReservedDataLink(global::A.OM.sActiveLink);
 
 		// read-only property that returns a link to the parent object's default link
 		[ReadOnly(true)]
@@ -136,7 +136,7 @@ namespace CydaRo.SDK.Links
 				return s_defaultLink;
 			}
 		}
-		private static ReservedDataLink s_defaultLink = new ReservedDataLink(OM.sDefaultLink);
+		private static ReservedDataLink s_defaultLink = new ReservedDataLink(global::A.OM.sDefaultLink);
 
 		// static property supporting a 'Default' DataLink to use a last resort
 		public static int DefaultIndex
@@ -1450,7 +1450,7 @@ namespace CydaRo.SDK.Links
 		#region IDataLinkOwner Members
 
 		// register this DataLink with the manager
-		protected override bool RegisterDataLink()
+		protected override bool UnlinkRelated()
 		{
 			DataLinkManager manager = this.DataLinkManager;
 			if (manager != null)
@@ -1462,7 +1462,7 @@ namespace CydaRo.SDK.Links
 		}
 
 		// register this DataLink with the manager under its new name
-		protected override bool RenameDataLink(string sOldName)
+		protected override bool ReplaceRelated(string sOldName)
 		{
 			DataLinkManager manager = this.DataLinkManager;
 			if (manager != null)
@@ -1474,7 +1474,7 @@ namespace CydaRo.SDK.Links
 		}
 
 		// check the wrapping of this DataLink with the manager
-		protected override bool WrapDataLink()
+		protected override bool SwapRelated()
 		{
 			DataLinkManager manager = this.DataLinkManager;
 			if (manager != null)

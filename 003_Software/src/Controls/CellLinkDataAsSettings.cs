@@ -12,7 +12,7 @@ namespace CydaRo.SDK.Plugins
         {
         }
 
-        protected override string LinkAsColorText
+        protected override string LinkColorAsPropertyName
         {
             get
             {
@@ -20,7 +20,7 @@ namespace CydaRo.SDK.Plugins
             }
         }
 
-        protected override string LinkAsNameText
+        protected override string LinkCellAsNameAsPropertyName
         {
             get
             {
@@ -28,7 +28,7 @@ namespace CydaRo.SDK.Plugins
             }
         }
 
-        protected override string LinkedText
+        protected override string AllowCellLinkingAsPropertyName
         {
             get
             {
@@ -36,7 +36,7 @@ namespace CydaRo.SDK.Plugins
             }
         }
 
-        protected override bool Linked
+        protected override bool NamesEditable
         {
             get
             {
@@ -55,7 +55,7 @@ namespace CydaRo.SDK.Plugins
         public override void UpdateData(bool bSave)
         {
             CellPlugin plugin = this.Plugin as CellPlugin;
-            if ((plugin != null) && (this.m_colorCell != null))
+            if ((plugin != null) && (this.colorCell != null))
             {
                 this.m_DataLink = plugin.SelfDataLink as DataLinkOwner;
                 if (this.m_DataLink != null)
@@ -63,18 +63,18 @@ namespace CydaRo.SDK.Plugins
                     IDataLink link = this.m_DataLink.Link;
                     if (bSave)
                     {
-                        string name = this.m_textCell.Text.Trim();
-                        this.m_textCell.Text = name;
+                        string name = this.nameTextBox.Text.Trim();
+                        this.nameTextBox.Text = name;
                         this.m_DataLink.Name = name;
-                        this.m_DataLink.Color = this.m_colorCell.Color;
-                        this.m_DataLink.Linked = this.m_eckCell.Checked;
-                        this.m_eckCell.Checked = this.Linked;
+                        this.m_DataLink.Color = this.colorCell.Color;
+                        this.m_DataLink.Linked = this.allowLinkingCheckBox.Checked;
+                        this.allowLinkingCheckBox.Checked = this.NamesEditable;
                     }
                     else
                     {
-                        this.m_eckCell.Checked = this.Linked;
-                        this.m_textCell.Text = this.m_DataLink.Name;
-                        this.m_colorCell.Color = this.m_DataLink.Color;
+                        this.allowLinkingCheckBox.Checked = this.NamesEditable;
+                        this.nameTextBox.Text = this.m_DataLink.Name;
+                        this.colorCell.Color = this.m_DataLink.Color;
                     }
                 }
                 this.EnableControls();

@@ -36,9 +36,9 @@ namespace CydaRo.SDK.Controls
 			get{return "GridRow";}
 		}
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			return base.F();
+			return base.PerformDisposeOperation();
 		}
 
 		#endregion

@@ -59,13 +59,13 @@ namespace CydaRo.SDK
 		{
 			switch (dayOfWeek)
 			{
-				case DayOfWeek.Friday: return (StringResources.sFriday);
-				case DayOfWeek.Monday: return (StringResources.sMonday);
-				case DayOfWeek.Saturday: return (StringResources.sSaturday);
-				case DayOfWeek.Sunday: return (StringResources.sSunday);
-				case DayOfWeek.Thursday: return (StringResources.sThursday);
-				case DayOfWeek.Tuesday: return (StringResources.sTuesday);
-				case DayOfWeek.Wednesday: return (StringResources.sWednesday);
+				case DayOfWeek.Friday: return (global::A.OM.sFriday);
+				case DayOfWeek.Monday: return (global::A.OM.sMonday);
+				case DayOfWeek.Saturday: return (global::A.OM.sSaturday);
+				case DayOfWeek.Sunday: return (global::A.OM.sSunday);
+				case DayOfWeek.Thursday: return (global::A.OM.sThursday);
+				case DayOfWeek.Tuesday: return (global::A.OM.sTuesday);
+				case DayOfWeek.Wednesday: return (global::A.OM.sWednesday);
 				default: throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 			}
 		}
@@ -106,18 +106,18 @@ namespace CydaRo.SDK
 		{
 			switch (nMonth)
 			{
-				case 1: return (StringResources.sJanuary);
-				case 2: return (StringResources.sFebruary);
-				case 3: return (StringResources.sMarch);
-				case 4: return (StringResources.sApril);
-				case 5: return (StringResources.sMay);
-				case 6: return (StringResources.sJune);
-				case 7: return (StringResources.sJuly);
-				case 8: return (StringResources.sAugust);
-				case 9: return (StringResources.sSeptember);
-				case 10: return (StringResources.sOctober);
-				case 11: return (StringResources.sNovember);
-				case 12: return (StringResources.sDecember);
+				case 1: return (global::A.OM.sJanuary);
+				case 2: return (global::A.OM.sFebruary);
+				case 3: return (global::A.OM.sMarch);
+				case 4: return (global::A.OM.sApril);
+				case 5: return (global::A.OM.sMay);
+				case 6: return (global::A.OM.sJune);
+				case 7: return (global::A.OM.sJuly);
+				case 8: return (global::A.OM.sAugust);
+				case 9: return (global::A.OM.sSeptember);
+				case 10: return (global::A.OM.sOctober);
+				case 11: return (global::A.OM.sNovember);
+				case 12: return (global::A.OM.sDecember);
 				default: throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 			}
 		}
@@ -129,13 +129,13 @@ namespace CydaRo.SDK
 		{
 			switch (dayOfWeek)
 			{
-				case DayOfWeek.Friday: return (StringResources.sFri);
-				case DayOfWeek.Monday: return (StringResources.sMon);
-				case DayOfWeek.Saturday: return (StringResources.sSat);
-				case DayOfWeek.Sunday: return (StringResources.sSun);
-				case DayOfWeek.Thursday: return (StringResources.sThu);
-				case DayOfWeek.Tuesday: return (StringResources.sTue);
-				case DayOfWeek.Wednesday: return (StringResources.sWed);
+				case DayOfWeek.Friday: return (global::A.OM.sFri);
+				case DayOfWeek.Monday: return (global::A.OM.sMon);
+				case DayOfWeek.Saturday: return (global::A.OM.sSat);
+				case DayOfWeek.Sunday: return (global::A.OM.sSun);
+				case DayOfWeek.Thursday: return (global::A.OM.sThu);
+				case DayOfWeek.Tuesday: return (global::A.OM.sTue);
+				case DayOfWeek.Wednesday: return (global::A.OM.sWed);
 				default: throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 			}
 		}
@@ -197,7 +197,7 @@ namespace CydaRo.SDK
 		{
 			if (tim != DateTime.MinValue)
 			{
-				return tim.ToString(StringTable.Get(1396), m_dtInfo);
+				return tim.ToString(global::A.ResourceStringTable.GetString(1396), m_dtInfo);
 			}
 			return PSString.NotAvailable;
 		}
@@ -209,7 +209,7 @@ namespace CydaRo.SDK
 		{
 			if (tim != DateTime.MinValue)
 			{
-				return tim.ToString(StringTable.Get(1399), m_dtInfo);
+				return tim.ToString(global::A.ResourceStringTable.GetString(1399), m_dtInfo);
 			}
 			return PSString.NotAvailable;
 		}
@@ -221,7 +221,7 @@ namespace CydaRo.SDK
 		{
 			if (tim != DateTime.MinValue)
 			{
-				return tim.ToString(StringTable.Get(1402), m_dtInfo);
+				return tim.ToString(global::A.ResourceStringTable.GetString(1402), m_dtInfo);
 			}
 			return PSString.NotAvailable;
 		}
@@ -236,22 +236,22 @@ namespace CydaRo.SDK
 				string sSuffix, sTime;
 				if (tim.Days != 0)
 				{
-					sSuffix = StringResources.sDaysSuffix;
+					sSuffix = global::A.OM.sDaysSuffix;
 					sTime = PSString.FormatDecimal(tim.TotalDays, 2);
 				}
 				else if (tim.Hours != 0)
 				{
-					sSuffix = StringResources.sHoursSuffix;
+					sSuffix = global::A.OM.sHoursSuffix;
 					sTime = PSString.FormatDecimal(tim.TotalHours, 2);
 				}
 				else if (tim.Minutes != 0)
 				{
-					sSuffix = StringResources.sMinutesSuffix;
+					sSuffix = global::A.OM.sMinutesSuffix;
 					sTime = PSString.FormatDecimal(tim.TotalMinutes, 2);
 				}
 				else
 				{
-					sSuffix = StringResources.sSecondsSuffix;
+					sSuffix = global::A.OM.sSecondsSuffix;
 					sTime = PSString.FormatDecimal(tim.TotalSeconds, 2);
 				}
 				return sTime + sSuffix;

@@ -1,47 +1,47 @@
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Data;
+using CydaRo.SDK.Internal;
 using CydaRo.SDK.Links;
 
 namespace A
 {
-    internal class XL : HL
+    internal class SymbolListBox : DataLinkListBox
     {
-        public XL() : base()
+        public SymbolListBox() : base()
         {
         }
 
-        public XL(CydaRo.SDK.Controls.SymbolCell cell, int nWidth, int nRows) : base(cell, nWidth, nRows)
+        public SymbolListBox(CydaRo.SDK.Controls.SymbolCell cell, int nWidth, int nRows) : base(cell, nWidth, nRows)
         {
         }
 
         /// <summary>
         /// Adds an item for the data link and returns it.
         /// </summary>
-        public PM E(CydaRo.SDK.Links.IDataLink dataLink)
+        public NamedTextRef Add(CydaRo.SDK.Links.IDataLink dataLink)
         {
-            PM rr = new PM(dataLink);
-            base.E(rr);
+            NamedTextRef rr = new NamedTextRef(dataLink);
+            base.AppendItem(rr);
             return rr;
         }
 
-        public PM E(ISymbol symbol)
+        public NamedTextRef Add(ISymbol symbol)
         {
-            PM rr = new PM(symbol);
-            base.E(rr);
+            NamedTextRef rr = new NamedTextRef(symbol);
+            base.AppendItem(rr);
             return rr;
         }
 
-        public PM E(string s)
+        public NamedTextRef Add(string s)
         {
-            PM rr = new PM(s);
-            base.E(rr);
+            NamedTextRef rr = new NamedTextRef(s);
+            base.AppendItem(rr);
             return rr;
         }
 
-        public PM F(ISymbol symbol)
+        public NamedTextRef Find(ISymbol symbol)
         {
-            return base.E(symbol.Ticker) as PM;
+            return base.FindItem(symbol.Ticker) as NamedTextRef;
         }
 
         /// <summary>

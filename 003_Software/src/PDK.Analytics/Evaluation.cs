@@ -261,7 +261,7 @@ namespace CydaRo.SDK.Analytics
                 }
                 else
                 {
-                    evals = (ISeries)Series.CreateInstance(typeSource, nCount);
+                    evals = (ISeries)Series.CreateSeries(typeSource, nCount);
                     m_results = evals;
                     m_bar = 0;
 
@@ -304,7 +304,7 @@ namespace CydaRo.SDK.Analytics
 
             try
             {
-                Series.EnsureResults(ref refResults, typeResult, nCount);
+                Series.CheckLength(ref refResults, typeResult, nCount);
 
                 EvaluateValues(refResults, ref nCount, source, nOffset);
             }
@@ -477,7 +477,7 @@ namespace CydaRo.SDK.Analytics
                 }
 
                 if (results == null)
-                    results = (ISeries)Series.CreateInstance(resultType, nTotalBars);
+                    results = (ISeries)Series.CreateSeries(resultType, nTotalBars);
 
                 int iBegin = 0, iEnd;
                 int nResultsFilled = results.Filled;
@@ -486,7 +486,7 @@ namespace CydaRo.SDK.Analytics
 
                 if (typeResults != resultType)
                 {
-                    results = (ISeries)Series.CreateInstance(resultType, nTotalBars);
+                    results = (ISeries)Series.CreateSeries(resultType, nTotalBars);
                     iEnd = nTotalBars;
                     typeResults = resultType;
                 }
@@ -578,7 +578,7 @@ namespace CydaRo.SDK.Analytics
                     }
                     else
                     {
-                        evals = (ISeries)Series.CreateInstance(typeSource, m_lengthSeries);
+                        evals = (ISeries)Series.CreateSeries(typeSource, m_lengthSeries);
                         m_results = evals;
                         m_bar = 0;
 
@@ -590,7 +590,7 @@ namespace CydaRo.SDK.Analytics
                 }
                 else
                 {
-                    evals = (ISeries)Series.CreateInstance(typeSource, m_lengthSeries);
+                    evals = (ISeries)Series.CreateSeries(typeSource, m_lengthSeries);
                     m_results = evals;
                     m_bar = 0;
 
@@ -689,7 +689,7 @@ namespace CydaRo.SDK.Analytics
 
                 if (results == null)
                 {
-                    results = (ISeries)Series.CreateInstance(resultType, nTotalBars);
+                    results = (ISeries)Series.CreateSeries(resultType, nTotalBars);
 
                     iEnd = nTotalBars;
                     nResultsFilled = 0;
@@ -704,7 +704,7 @@ namespace CydaRo.SDK.Analytics
 
                     if (typeResults != resultType)
                     {
-                        results = (ISeries)Series.CreateInstance(resultType, nTotalBars);
+                        results = (ISeries)Series.CreateSeries(resultType, nTotalBars);
 
                         iEnd = nTotalBars;
                         typeResults = resultType;
@@ -752,7 +752,7 @@ namespace CydaRo.SDK.Analytics
                     }
                     else
                     {
-                        evals = (ISeries)Series.CreateInstance(typeSource, m_lengthSeries);
+                        evals = (ISeries)Series.CreateSeries(typeSource, m_lengthSeries);
                         m_results = evals;
                         m_bar = 0;
 
@@ -764,7 +764,7 @@ namespace CydaRo.SDK.Analytics
                 }
                 else
                 {
-                    evals = (ISeries)Series.CreateInstance(typeSource, m_lengthSeries);
+                    evals = (ISeries)Series.CreateSeries(typeSource, m_lengthSeries);
                     m_results = evals;
                     m_bar = 0;
 

@@ -11,7 +11,7 @@ namespace CydaRo.SDK.Links
     {
         private CellPlugin m_cell;
         private CellLinkOwner m_parent;
-        private static ReservedCellLink s_linkDefault = new ReservedCellLink(SDKStrings.sDefaultLink);
+        private static ReservedCellLink s_linkDefault = new ReservedCellLink(global::A.OM.sDefaultLink);
 
         public CellLink()
         {

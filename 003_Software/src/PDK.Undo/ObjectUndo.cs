@@ -114,8 +114,8 @@ namespace CydaRo.SDK.Undo
                                     objectInUndo.Copy(m_objectBefore, true, m_allTotal);
                             }
 
-                            if (HostedByPlugin)
-                                CloseOperation();
+                            if (RecordOnBegin)
+                                RemoveRedo();
                         }
                     }
                     finally
@@ -125,7 +125,7 @@ namespace CydaRo.SDK.Undo
                     }
         }
 
-        protected override bool HostedByPlugin
+        protected override bool RecordOnBegin
         {
             get { return Parent is IPluginHost; }
         }

@@ -76,7 +76,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(Strings.sFontScale);
+                PluginPropertyChanged(global::A.OM.sFontScale);
             }
             catch (Exception ex)
             {
@@ -88,7 +88,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(Strings.sHeightType);
+                PluginPropertyChanged(global::A.OM.sHeightType);
             }
             catch (Exception ex)
             {
@@ -100,7 +100,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sHidden, Strings.sHidden, HiddenCheckBox);
+                SetBoolProperty(sHidden, global::A.OM.sHidden, HiddenCheckBox);
             }
             catch (Exception ex)
             {
@@ -112,7 +112,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(Strings.sMaximumBars);
+                PluginPropertyChanged(global::A.OM.sMaximumBars);
             }
             catch (Exception ex)
             {
@@ -123,7 +123,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sMaxPixels, Strings.sLimitMaximumPixels, MaxPixelsBox);
+                SetBoolProperty(sMaxPixels, global::A.OM.sLimitMaximumPixels, MaxPixelsBox);
             }
             catch (Exception ex)
             {
@@ -134,7 +134,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(Strings.sMaximumPixels);
+                PluginPropertyChanged(global::A.OM.sMaximumPixels);
             }
             catch (Exception ex)
             {
@@ -145,7 +145,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sMinPixels, Strings.sLimitMinimumPixels, MinPixelsBox);
+                SetBoolProperty(sMinPixels, global::A.OM.sLimitMinimumPixels, MinPixelsBox);
             }
             catch (Exception ex)
             {
@@ -156,7 +156,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(Strings.sMinimumPixels);
+                PluginPropertyChanged(global::A.OM.sMinimumPixels);
             }
             catch (Exception ex)
             {
@@ -168,7 +168,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(Strings.sPixels);
+                PluginPropertyChanged(global::A.OM.sPixels);
             }
             catch (Exception ex)
             {
@@ -180,7 +180,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowCrosshairs, Strings.sShowCrosshairs, ShowCrosshairs);
+                SetBoolProperty(sShowCrosshairs, global::A.OM.sShowCrosshairs, ShowCrosshairs);
             }
             catch (Exception ex)
             {
@@ -192,7 +192,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowCursorLabel, Strings.sShowCursorLabel, m_ShowCursorLabel);
+                SetBoolProperty(sShowCursorLabel, global::A.OM.sShowCursorLabel, m_ShowCursorLabel);
             }
             catch (Exception ex)
             {
@@ -204,7 +204,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowGrid, Strings.sShowGrid, ShowGrid);
+                SetBoolProperty(sShowGrid, global::A.OM.sShowGrid, ShowGrid);
             }
             catch (Exception ex)
             {
@@ -216,7 +216,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowInTracker, Strings.sShowInTracker, ShowInTracker1);
+                SetBoolProperty(sShowInTracker, global::A.OM.sShowInTracker, ShowInTracker1);
             }
             catch (Exception ex)
             {
@@ -228,7 +228,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowSessionBreaks, Strings.sShowSessionBreaks, ShowSessionBreaks);
+                SetBoolProperty(sShowSessionBreaks, global::A.OM.sShowSessionBreaks, ShowSessionBreaks);
             }
             catch (Exception ex)
             {
@@ -240,7 +240,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowTicker, Strings.sShowTicker, m_ShowTicker2);
+                SetBoolProperty(sShowTicker, global::A.OM.sShowTicker, m_ShowTicker2);
             }
             catch (Exception ex)
             {
@@ -252,7 +252,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowTimeArea, Strings.sShowTimeArea, ShowTimeArea);
+                SetBoolProperty(sShowTimeArea, global::A.OM.sShowTimeArea, ShowTimeArea);
             }
             catch (Exception ex)
             {
@@ -264,7 +264,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowValueLabels, Strings.sShowValueLabels, ShowValueLabels);
+                SetBoolProperty(sShowValueLabels, global::A.OM.sShowValueLabels, ShowValueLabels);
             }
             catch (Exception ex)
             {
@@ -276,7 +276,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowValueAreaOnLeft, Strings.sShowValueAreaOnLeft, ShowValueAreaOnLeft);
+                SetBoolProperty(sShowValueAreaOnLeft, global::A.OM.sShowValueAreaOnLeft, ShowValueAreaOnLeft);
             }
             catch (Exception ex)
             {
@@ -292,7 +292,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdateData(sShowValueAreaOnRight, Strings.sShowValueAreaOnRight, ShowValueAreaOnRight);
+                SetBoolProperty(sShowValueAreaOnRight, global::A.OM.sShowValueAreaOnRight, ShowValueAreaOnRight);
             }
             catch (Exception ex)
             {

@@ -69,7 +69,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                OnPropertyChanged(PropertyNames.sAxisType);
+                PluginPropertyChanged(global::A.OM.sAxisType);
             }
             catch (Exception err)
             {
@@ -81,7 +81,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                OnPropertyChanged(PropertyNames.sBarScale);
+                PluginPropertyChanged(global::A.OM.sBarScale);
             }
             catch (Exception err)
             {
@@ -93,7 +93,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                OnPropertyChanged(PropertyNames.sRangeMaximum);
+                PluginPropertyChanged(global::A.OM.sRangeMaximum);
             }
             catch (Exception err)
             {
@@ -105,7 +105,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                OnPropertyChanged(PropertyNames.sRangeMinimum);
+                PluginPropertyChanged(global::A.OM.sRangeMinimum);
             }
             catch (Exception err)
             {
@@ -117,7 +117,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                OnPropertyChanged(PropertyNames.sRangeType);
+                PluginPropertyChanged(global::A.OM.sRangeType);
             }
             catch (Exception err)
             {

@@ -359,6 +359,12 @@ namespace CydaRo.SDK
 		/// Number of font types.
 		/// </summary>
 		MaxType,
+		Normal = Default,
+		Bold = DefaultBold,
+		Title = LargeBold,
+		MessageLog = Small,
+		Label = Default,
+		BoldLabel = DefaultBold,
 	}
 
 	#endregion

@@ -25,7 +25,7 @@ namespace CydaRo.SDK {
 		static Bitmap PasteButtonBitmap = null;
 		static IClientManager Client = null;
 		static Font[] Fonts = null;
-		static NamedLock GlobalLock = new NamedLock(A.GN.A(5261));
+		static NamedLock GlobalLock = new NamedLock(A.ResourceStringTable.GetString(5261));
 		static IPluginHost Host = null;
 		static IPluginManager Manager = null;
 		static Size Size = Size.Empty;
@@ -57,7 +57,7 @@ namespace CydaRo.SDK {
 			Fonts[(int)FontType.Normal] = new Font(FontFamily.GenericSansSerif, 8.25F);
 			Fonts[(int)FontType.Bold] = new Font(FontFamily.GenericSansSerif, 8.25F, FontStyle.Bold);
 			Fonts[(int)FontType.Title] = new Font(FontFamily.GenericSansSerif, 12.0F, FontStyle.Bold);
-			Fonts[(int)FontType.MessageLog] = new Font(A.GN.A(5272), 7.0F);
+			Fonts[(int)FontType.MessageLog] = new Font(A.ResourceStringTable.GetString(5272), 7.0F);
 		}
 
 		#endregion Constructors 

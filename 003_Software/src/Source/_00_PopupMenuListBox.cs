@@ -11,17 +11,18 @@ namespace CydaRo.SDK.Internal
 	{
 		public DataLinkListBox()
 		{
-			this.m_items = new List<LinkListItem>();
-			this.ItemHeight = Math.Max(LinkListItem.RowHeight, this.ItemHeight);
+			this.m_items = new List<DataLinkItem>();
+			this.ItemHeight = Math.Max(DataLinkItem.ThumbHeight, this.ItemHeight);
 		}
 
-		private List<LinkListItem> m_items = new List<LinkListItem>();
+		private List<DataLinkItem> m_items = new List<DataLinkItem>();
+		private bool m_sortable = true;
 
 		public DataLinkListBox(Cell cell, int width, int height) : base(cell, width, height)
 		{
 		}
 
-		public void AppendItem(LinkListItem item)
+		public void AppendItem(DataLinkItem item)
 		{
 			this.m_items.Add(item);
 		}
@@ -32,12 +33,12 @@ namespace CydaRo.SDK.Internal
 			if ((index >= 0) && (index <= this.m_items.Count))
 			{
 				Cell cell = this.Cell;
-				LinkListItem item = this.m_items[index];
+				DataLinkItem item = this.m_items[index];
 				Graphics graphics = e.Graphics;
-				LinkListItem.DrawIntervalLink(
+				DataLinkItem.DrawItem(
 					graphics,
-					item.Text,
-					item.Text,
+					item.Color,
+					item.Name,
 					e.Bounds,
 					e.Font,
 					cell.StringFormat,
@@ -49,12 +50,12 @@ namespace CydaRo.SDK.Internal
 			}
 		}
 
-		public LinkListItem FindItem(IDataLink dataLink)
+		public DataLinkItem FindItem(IDataLink dataLink)
 		{
 			int count = this.m_items.Count;
 			for (int i = 0; i < count; i++)
 			{
-				LinkListItem item = this.m_items[i];
+				DataLinkItem item = this.m_items[i];
 				if (item.DataLink == dataLink)
 				{
 					return item;
@@ -63,13 +64,13 @@ namespace CydaRo.SDK.Internal
 			return null;
 		}
 
-		public LinkListItem FindItem(string displayText)
+		public DataLinkItem FindItem(string displayText)
 		{
 			int count = this.m_items.Count;
 			for (int i = 0; i < count; i++)
 			{
-				LinkListItem item = this.m_items[i];
-				if (string.Compare(item.Text, displayText, false) == 0)
+				DataLinkItem item = this.m_items[i];
+				if (string.Compare(item.Name, displayText, false) == 0)
 				{
 					return item;
 				}
@@ -79,10 +80,16 @@ namespace CydaRo.SDK.Internal
 
 		public override void Initialize()
 		{
-			this.m_items.Sort();
-			this.SortItems();
+			if (this.Sortable)
+				this.m_items.Sort();
+			this.Sort();
 			this.DataSource = this.m_items;
 			this.EndUpdate();
+		}
+
+		public void SetSortable(bool sortable)
+		{
+			this.m_sortable = sortable;
 		}
 
 		public void InitializeUpdate(bool bClear)
@@ -95,7 +102,15 @@ namespace CydaRo.SDK.Internal
 		}
 
 		// Properties
-		protected override int Count
+		public override bool Sortable
+		{
+			get
+			{
+				return this.m_sortable && (this.Cell == null || base.Sortable);
+			}
+		}
+
+		protected override int ItemCount
 		{
 			get
 			{
@@ -127,16 +142,16 @@ namespace CydaRo.SDK.Internal
 		{
 		}
 
-		public LinkListItem AppendItem(IDataLink dataLink)
+		public DataLinkItem AppendItem(IDataLink dataLink)
 		{
-			LinkListItem item = new LinkListItem(dataLink);
+			DataLinkItem item = new DataLinkItem(dataLink);
 			base.AppendItem(item);
 			return item;
 		}
 
-		public LinkListItem AppendItem(string displayText)
+		public DataLinkItem AppendItem(string displayText)
 		{
-			LinkListItem item = new LinkListItem(displayText);
+			DataLinkItem item = new DataLinkItem(displayText);
 			base.AppendItem(item);
 			return item;
 		}

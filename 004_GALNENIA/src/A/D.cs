@@ -521,7 +521,7 @@ namespace A
     {
 
         public SimplePluginControl()
-            : base(PluginType.None, new TypeStyles())
+            : base(PluginType.Value, new TypeStyles())
         {
         }
     }

@@ -33,8 +33,8 @@ namespace GALNENIA.Cells.Basic.SignalItems
             0);
 
         static private readonly PluginListItem[] s_ListItems = new PluginListItem[] {
-            new PluginListItem(PluginType.SourcePartition,  RN.sCondition,   PluginListItemStyle.None, ValuePlugin.BoolTypes),
-            new PluginListItem(PluginType.SourcePartition,  RN.sSentiment,   PluginListItemStyle.None, new TypeStyles(TypeStyle.SignalValue)),
+            new PluginListItem(PluginType.Value,  RN.sCondition,   PluginListItemStyle.None, ValuePlugin.BoolTypes),
+            new PluginListItem(PluginType.Value,  RN.sSentiment,   PluginListItemStyle.None, new TypeStyles(TypeStyle.SignalValue)),
         };
 
         #region Method Overrides

@@ -116,7 +116,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		public static readonly PluginItem BarChartPlugin = new PluginItem
 		(
 			typeof( ChartCell ),
-			PluginType.GeneralCell,
+			PluginType.Cell,
 			PluginNames.ChartCell,
 			(long)PluginIdentifier.ChartCell
 		);

@@ -41,7 +41,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
         public static readonly PluginItem sItem = new PluginItem
         (
             typeof(PointLineOverlay),
-            PluginType.PointLineOverlay,
+            PluginType.Overlay,
             PluginNames.PointLineOverlay,
             sPointLineOverlayPluginBuildNumber
         );

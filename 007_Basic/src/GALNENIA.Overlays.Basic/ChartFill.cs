@@ -33,8 +33,8 @@ namespace GALNENIA.Overlays.Basic.Charting
         #region PluginListItems
         private static readonly PluginListItem[] m_pluginListItems =
         {
-            new PluginListItem(PluginType.ChartValue, PluginNames.Color, PluginListItemStyle.Normal, new TypeStyles(288230377225453568L, 0L, 1073741824L)),
-            new PluginListItem(PluginType.ChartValue, PluginNames.Color, PluginListItemStyle.Normal, new TypeStyles(288230377225453568L, 0L, 1073741824L)),
+            new PluginListItem(PluginType.Value, PluginNames.Color, PluginListItemStyle.Normal, new TypeStyles(288230377225453568L, 0L, 1073741824L)),
+            new PluginListItem(PluginType.Value, PluginNames.Color, PluginListItemStyle.Normal, new TypeStyles(288230377225453568L, 0L, 1073741824L)),
         };
         #endregion
 

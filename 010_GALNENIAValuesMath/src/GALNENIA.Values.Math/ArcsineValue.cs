@@ -13,10 +13,10 @@ namespace GALNENIA.Values.Math.Trigonometry
 	{
 		#region Declaration
 
-		public static readonly PluginItem PluginInfo = new PluginItem (typeof (ArcsineValue), PluginType.Math, MathStrings.sArcsineValue, ArcsineValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem (typeof (ArcsineValue), PluginType.Value, MathStrings.sArcsineValue, ArcsineValue.ResultType);
 		public const long InputTypes = 15L;
 		public const long ResultType = 2L;
-		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Math, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(ArcsineValue.InputTypes))};
+		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(ArcsineValue.InputTypes))};
 
 		#endregion
 

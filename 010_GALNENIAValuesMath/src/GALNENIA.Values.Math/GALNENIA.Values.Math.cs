@@ -200,10 +200,10 @@ namespace GALNENIA.Values.Math.Operators
 		public OrOperator()
 		{ }
 
-		public static readonly PluginItem PluginInfo 		= new PluginItem(typeof(OrOperator), PluginType.Math, MathStrings.sOrOperator, OrOperator.ConditionTypes);
+		public static readonly PluginItem PluginInfo 		= new PluginItem(typeof(OrOperator), PluginType.Value, MathStrings.sOrOperator, OrOperator.ConditionTypes);
 		public const long ConditionTypes = 134217728L;
-		private static readonly PluginListItem[] listItems	= new PluginListItem[]	{new PluginListItem(PluginType.Math, PropertyCaption.Condition, PluginListItemStyle.Normal, new TypeStyles(OrOperator.ConditionTypes)),
-																			 new PluginListItem(PluginType.Math, PropertyCaption.Condition2, PluginListItemStyle.Link, new TypeStyles(OrOperator.ConditionTypes))};
+		private static readonly PluginListItem[] listItems	= new PluginListItem[]	{new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.Normal, new TypeStyles(OrOperator.ConditionTypes)),
+																			 new PluginListItem(PluginType.Value, PropertyCaption.Condition2, PluginListItemStyle.Link, new TypeStyles(OrOperator.ConditionTypes))};
 		
 		public override PluginItem Item
 		{

@@ -13,11 +13,11 @@ namespace GALNENIA.Values.Math.Expressions
 	{
 		#region Declaration
 
-		public static readonly PluginItem PluginInfo = new PluginItem (typeof (HypotenuseValue), PluginType.Math, MathStrings.sHypotenuseValue, HypotenuseValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem (typeof (HypotenuseValue), PluginType.Value, MathStrings.sHypotenuseValue, HypotenuseValue.ResultType);
 		public const long InputTypes = 15L;
         public const long ResultType = 2L;
-		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Math, MathStrings.sSideA, PluginListItemStyle.Normal, new TypeStyles(HypotenuseValue.InputTypes)),
-																					 new PluginListItem (PluginType.Math, MathStrings.sSideB, PluginListItemStyle.Link, new TypeStyles(HypotenuseValue.InputTypes))};
+		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, MathStrings.sSideA, PluginListItemStyle.Normal, new TypeStyles(HypotenuseValue.InputTypes)),
+																					 new PluginListItem (PluginType.Value, MathStrings.sSideB, PluginListItemStyle.Link, new TypeStyles(HypotenuseValue.InputTypes))};
 
 		#endregion
 

@@ -10,11 +10,11 @@ namespace GALNENIA.Values.Math.Operators
 	[Serializable]
 	public class NotEqualOperator : BinaryOperator
 	{
-		public static readonly PluginItem PluginInfo 			= new PluginItem(typeof(NotEqualOperator), PluginType.Math, MathStrings.sNotEqualOperator, NotEqualOperator.ResultType);
+		public static readonly PluginItem PluginInfo 			= new PluginItem(typeof(NotEqualOperator), PluginType.Value, MathStrings.sNotEqualOperator, NotEqualOperator.ResultType);
 		public const long InputTypes = 4286578703L;
 		public const long ResultType = 134217728L;
-		private static readonly PluginListItem[] listItems		= new PluginListItem[]	{new PluginListItem(PluginType.Math, PropertyCaption.Left, PluginListItemStyle.Normal, new TypeStyles(NotEqualOperator.InputTypes)),
-																				 new PluginListItem(PluginType.Math, PropertyCaption.Right, PluginListItemStyle.Link, new TypeStyles(NotEqualOperator.InputTypes))};
+		private static readonly PluginListItem[] listItems		= new PluginListItem[]	{new PluginListItem(PluginType.Value, PropertyCaption.Left, PluginListItemStyle.Normal, new TypeStyles(NotEqualOperator.InputTypes)),
+																				 new PluginListItem(PluginType.Value, PropertyCaption.Right, PluginListItemStyle.Link, new TypeStyles(NotEqualOperator.InputTypes))};
 		
 		public override PluginItem Item
 		{

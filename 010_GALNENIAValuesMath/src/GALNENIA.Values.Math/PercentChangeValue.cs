@@ -13,11 +13,11 @@ namespace GALNENIA.Values.Math.Expressions
 	{
 		#region Declaration
 
-		public static readonly PluginItem PluginInfo = new PluginItem (typeof (PercentChangeValue), PluginType.Math, PluginNames.PercentChange, PercentChangeValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem (typeof (PercentChangeValue), PluginType.Value, PluginNames.PercentChange, PercentChangeValue.ResultType);
 		public const long InputTypes = 15L;
 		public const long ResultType = 2L;
-		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Math, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(PercentChangeValue.InputTypes)),
-																					 new PluginListItem (PluginType.Math, MathStrings.sBase, PluginListItemStyle.Link, new TypeStyles(PercentChangeValue.InputTypes))};
+		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(PercentChangeValue.InputTypes)),
+																					 new PluginListItem (PluginType.Value, MathStrings.sBase, PluginListItemStyle.Link, new TypeStyles(PercentChangeValue.InputTypes))};
 
 		#endregion
 

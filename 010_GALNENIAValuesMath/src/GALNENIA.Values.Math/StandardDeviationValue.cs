@@ -13,11 +13,11 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		#region Declaration
 		
-		public static readonly PluginItem PluginInfo = new PluginItem(typeof (StandardDeviationValue), PluginType.Math, MathStrings.sStandardDeviationValue, StandardDeviationValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem(typeof (StandardDeviationValue), PluginType.Value, MathStrings.sStandardDeviationValue, StandardDeviationValue.ResultType);
 		public const long ResultType = 2L;
 		private static readonly PluginListItem[] listItems =
-			new PluginListItem[]{new PluginListItem(PluginType.Math, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
-									new PluginListItem(PluginType.Math, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L))};
+			new PluginListItem[]{new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
+									new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L))};
 		
 		#endregion
 

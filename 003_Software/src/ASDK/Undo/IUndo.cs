@@ -50,6 +50,11 @@ namespace CydaRo.SDK.Undo
         /// <summary>
         /// Will not commit to the undo history
         /// </summary>
-        DontCommit = 0
+        DontCommit = 0,
+
+        /// <summary>
+        /// No undo is recorded
+        /// </summary>
+        None = 2
     }
 }

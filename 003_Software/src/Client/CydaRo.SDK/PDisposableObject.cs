@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 
-using CydaRo.SDK.Miscellaneous;
 
 namespace CydaRo.SDK
 {

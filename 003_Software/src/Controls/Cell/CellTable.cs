@@ -16,7 +16,7 @@ namespace CydaRo.SDK.Controls
             Cell = new MarketSessionCell();
         }
 
-        protected override CydaRo.SDK.Objects.MarketSession PE
+        protected override CydaRo.SDK.Objects.MarketSession default_value
         {
             get { return CydaRo.SDK.Objects.MarketSession.Regular; }
         }

@@ -278,7 +278,7 @@ namespace CydaRo.SDK.Controls
 
       if (objArea != ObjectArea.main && objArea != ObjectArea.none)
       {
-        SetButtonState(true, rcArea);
+        IsPressed(true, rcArea);
         parentControl.Capture = true;
         handled = true;
       }
@@ -307,12 +307,12 @@ namespace CydaRo.SDK.Controls
 
       if (objArea == objAreaNew)
       {
-        SetButtonState(true, rcArea);
+        IsPressed(true, rcArea);
       }
       else if (objArea != ObjectArea.none)
       {
         rcArea = ObjectButtonBounds(objArea);
-        SetButtonState(false, rcArea);
+        IsPressed(false, rcArea);
       }
     }
 
@@ -337,7 +337,7 @@ namespace CydaRo.SDK.Controls
       {
         Rectangle rcArea = this.ObjectButtonBounds(objArea);
 
-        SetButtonState(false, rcArea);
+        IsPressed(false, rcArea);
         
         NavigateObjButton(objArea, false);
       }
@@ -378,7 +378,7 @@ namespace CydaRo.SDK.Controls
       
       if (rcButtons.IntersectsWith(cellDraw.ClipBounds))
       {
-        bool bPressed = Pressed && (PressedData == dataCell);// Only if the exact object is pressed not at the other cell with the same object.
+        bool bPressed = Pressed && (_dropData == dataCell);// Only if the exact object is pressed not at the other cell with the same object.
         Rectangle rcArea    = ObjectButtonBounds(ObjectArea.edit);
 
         bool bHaveFocus = (objArea == ObjectArea.edit);
@@ -455,7 +455,7 @@ namespace CydaRo.SDK.Controls
     ///<summary>The display rectangle of this cell's editing control.</summary>
     ///<param name="bounds">The Rectangle to measure.</param>
     ///<returns>An System.Drawing.Rectangle that represents the dimensions of the new editing control.</returns>
-    protected override Rectangle EditingBounds(Rectangle bounds)
+    protected override Rectangle GetParseRect(Rectangle bounds)
     {
       return ObjectButtonBounds(ObjectArea.main);
     }
@@ -603,15 +603,15 @@ namespace CydaRo.SDK.Controls
         {
           case ObjectArea.edit:
             Rectangle rc = ObjectButtonBounds(ObjectArea);
-            SetButtonState(true, rc);
+            IsPressed(true, rc);
             break;
           case ObjectArea.copy:
             rc = ObjectButtonBounds(ObjectArea);
-            SetButtonState(true, rc);
+            IsPressed(true, rc);
             break;
           case ObjectArea.paste:
             rc = ObjectButtonBounds(ObjectArea);
-            SetButtonState(true, rc);
+            IsPressed(true, rc);
             break;
         }
       }
@@ -711,7 +711,7 @@ namespace CydaRo.SDK.Controls
     ///<summary>Overridden to do nothing for this cell.</summary>
     ///<param name="rcCell">The display rectangle of the cell.</param>
     ///<param name="point">The point of the event.</param>
-    protected override void PositionEditingControl(Rectangle rcCell, Point point)
+    protected override void LaunchDropDown(Rectangle rcCell, Point point)
     {
     }
     #endregion

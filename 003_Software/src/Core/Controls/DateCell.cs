@@ -30,7 +30,7 @@ namespace CydaRo.SDK.Controls
             return null;
         }
 
-        protected override bool DC()
+        protected override bool OnLaunchDropDown()
         {
             DateCellData data = DateTimeData;
             DateTime value = data.Date;

@@ -142,7 +142,7 @@ namespace CydaRo.SDK
 		{
 			get
 			{
-				return (StringTable.Get(1375) + typeof(T).Name + StringTable.Get(1110));
+				return (global::A.ResourceStringTable.GetString(1375) + typeof(T).Name + global::A.ResourceStringTable.GetString(1110));
 			}
 		}
 

@@ -60,19 +60,19 @@ namespace CydaRo.SDK.Analytics
             switch (code)
             {
                 case PSAnalyticsExceptionCode.None:
-                    return Resources.sErrorNone;
+                    return global::A.OM.sErrorNone;
                 case PSAnalyticsExceptionCode.BarDataOutOfOrder:
-                    return Resources.sErrorBarDataOutOfOrder;
+                    return global::A.OM.sErrorBarDataOutOfOrder;
                 case PSAnalyticsExceptionCode.CantEvaluate:
-                    return Resources.sErrorCantEvaluate;
+                    return global::A.OM.sErrorCantEvaluate;
                 case PSAnalyticsExceptionCode.DataNotAvailable:
-                    return Resources.sErrorDataNotAvailable;
+                    return global::A.OM.sErrorDataNotAvailable;
                 case PSAnalyticsExceptionCode.InvalidBarDate:
-                    return Resources.sErrorInvalidBarDate;
+                    return global::A.OM.sErrorInvalidBarDate;
                 case PSAnalyticsExceptionCode.SymbolDataNotAvailable:
-                    return Resources.sErrorSymbolDataNotAvailable;
+                    return global::A.OM.sErrorSymbolDataNotAvailable;
                 case PSAnalyticsExceptionCode.Unknown:
-                    return Resources.sErrorUnknown;
+                    return global::A.OM.sErrorUnknown;
                 default:
                     throw (new PSSDKException(PSSDKExceptionCode.InvalidType));
             }
@@ -93,9 +93,9 @@ namespace CydaRo.SDK.Analytics
 				switch (m_oCode)
 				{
 					case PSAnalyticsExceptionCode.InvalidBarDate:
-						return FormatMessage(sMsg);
+						return GetMessage(sMsg);
 					case PSAnalyticsExceptionCode.SymbolDataNotAvailable:
-						return Format(sMsg);
+						return GetMessage(sMsg);
 					default:
 						return sMsg;
 				}

@@ -1,7 +1,4 @@
 using System;
-using CydaRo.SDK.Collections;
-using CydaRo.SDK.Reflection;
-using CydaRo.SDK.Serialization;
 using CydaRo.SDK.Plugins;
 
 namespace CydaRo.SDK.Analytics

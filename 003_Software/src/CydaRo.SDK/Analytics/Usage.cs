@@ -372,13 +372,13 @@ namespace CydaRo.SDK.Analytics
             {
                 if (symbol == null)
                 {
-                    if (interval.Units == IntervalUnits.None)
+                    if (interval.Units == IntervalUnits.Default)
                     {
                         return this.m_nDefaultSource;
                     }
                     symbol = this.m_Sources[this.m_nDefaultSource].Symbol;
                 }
-                if (interval.Units == IntervalUnits.None)
+                if (interval.Units == IntervalUnits.Default)
                 {
                     interval = this.m_Sources[this.m_nDefaultSource].Interval;
                 }

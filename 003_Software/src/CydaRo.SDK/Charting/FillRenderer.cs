@@ -341,9 +341,9 @@ namespace CydaRo.SDK.Charting
         /// <summary>
         /// Override to call End() if needed
         /// </summary>
-        protected override bool OnDispose()
+        protected override bool PerformDisposeOperation()
         {
-            bool bRet = base.OnDispose ();
+            bool bRet = base.PerformDisposeOperation ();
             if (bRet)
             {
 			    if (InDraw)

@@ -468,9 +468,9 @@ namespace CydaRo.SDK.Charting
 			get { return _sLockName; }
 		}
 
-		protected override bool Lock()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.Lock();
+			bool result = base.PerformDisposeOperation();
 			if(result && InDraw)
 			{
 				EndDraw();

@@ -5,8 +5,6 @@ using CydaRo.SDK;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Reflection;
-using CydaRo.SDK.Serialization;
 using CydaRo.SDK.Objects;
 
 namespace CydaRo.SDK.Controls
@@ -44,7 +42,7 @@ namespace CydaRo.SDK.Controls
 				Graphics g = cellDraw.Graphics;
 				bool bFocused = cellDraw.Focused;
                 bool bDisabled = !cellDraw.Enabled;
-                bool bPressed = Cell.Pressed && (Cell.PublicData == Data);
+                bool bPressed = Cell.Pressed && (Cell._dropData == Data);
 				Canvas.DrawButton(g, buttonData.Caption, Font, StringAlignment, rcCellBounds, bDisabled || !buttonData.Enabled, bFocused, bPressed);
 			}
         }
@@ -108,7 +106,7 @@ namespace CydaRo.SDK.Controls
                         case Keys.Space:
                         case Keys.Enter:
                             //fire a pick event
-                            SetPressed(true, rcCell);
+                            DrawEditButton(true, rcCell);
                             Pick();
                             e.Handled = true;
                             break;
@@ -138,7 +136,7 @@ namespace CydaRo.SDK.Controls
                 //make sure the button is enabled
                 if (buttonData.Enabled)
                 {
-                    UpdatePressed(true, rcCell);
+                    IsPressed(true, rcCell);
                     control.Capture = true;
                     bPassAlong = true;
                 }
@@ -155,7 +153,7 @@ namespace CydaRo.SDK.Controls
             if (control != null && control.Capture)
             {
                 bool bDown = rcCell.Contains(e.Location);
-                UpdatePressed(bDown, rcCell);
+                IsPressed(bDown, rcCell);
             }
             else
             {
@@ -174,7 +172,7 @@ namespace CydaRo.SDK.Controls
                 control.Capture = false;
                 if (Cell.Pressed)
                 {
-                    UpdatePressed(false, rcCell);
+                    IsPressed(false, rcCell);
                     Pick();
                 }
             }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Reflection;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Objects;
 namespace CydaRo.SDK.Controls
@@ -37,12 +36,12 @@ namespace CydaRo.SDK.Controls
         public override IDropDownControl CreateDropDown()
         {
             CellLinkCellData data = CellLinkData;
-            CellLinkDropDown popup = new CellLinkDropDown(this, Cell.DropDownSize.Width, Cell.DropDownSize.Height);
+            CellLinkListBox popup = new CellLinkListBox(this, Cell._dropCellRect.Width, Cell._dropCellRect.Height);
 
             //i.e. do not allow custom
-            popup.EnableCustom(false);
+            popup.Prepare(false);
 
-            popup.Add(CellLink.Default);
+            popup.AddLink(CellLink.Default);
 
             //load the combobox with all the cell link names
             CellLinkManager manager = data.LinkManager;
@@ -57,7 +56,7 @@ namespace CydaRo.SDK.Controls
                     link = manager[n];
                     plugin = link.Cell;
                     if (plugin != null && allowTypes.IsStyleAllowed((long)plugin.Style))
-                        popup.Add(link);
+                        popup.AddLink(link);
                 }
             }
 
@@ -76,7 +75,7 @@ namespace CydaRo.SDK.Controls
                 CellLinkCellData data = CellLinkData;
 
                 //if committing a custom value
-                if (bCommit && m_bCustom)
+                if (bCommit && IsModified)
                 {
                     //treat this is the same as a logical NULL
                     data.CellLink = null;
@@ -89,16 +88,16 @@ namespace CydaRo.SDK.Controls
         /// Drop down the control
         /// </summary>
         /// <returns>true if an item was selected or the value changed, false otherwise</returns>
-        protected override bool DropDown()
+        protected override bool OnLaunchDropDown()
         {
             CellLinkCellData data = CellLinkData;
 
             ComboBoxEditor editor = new ComboBoxEditor(this);
-            CellLinkSelection selection = editor.EditValue(Parent as IServiceProvider, data) as CellLinkSelection;
+            LegendCellData selection = editor.EditValue(Parent as IServiceProvider, data) as LegendCellData;
 
-            if (selection != null && data.CellLink != selection.Link)
+            if (selection != null && data.CellLink != selection.CellLink)
             {
-                data.CellLink = selection.Link;
+                data.CellLink = selection.CellLink;
                 Changed();
                 return true;
             }
@@ -138,7 +137,7 @@ namespace CydaRo.SDK.Controls
             Rectangle cellBounds = cellDraw.CellBounds;
 
             //render the cell link
-            CellLinkSelection.DrawItemText(graphics, data.LinkColor, data.DisplayText, cellBounds, Font, StringFormat, cellDraw.ActiveTextBrush, cellDraw.ActiveBackBrush, cellDraw.Enabled && Enabled, cellDraw.Focused, SingleLine);
+            LegendCellData.Draw(graphics, data.LinkColor, data.DisplayText, cellBounds, Font, StringFormat, cellDraw.ActiveTextBrush, cellDraw.ActiveBackBrush, cellDraw.Enabled && Enabled, cellDraw.Focused, SingleLine);
         }
         #endregion
     }

@@ -15,12 +15,12 @@ namespace CydaRo.SDK.Controls
             : base(style)
         { }
 
-        protected override bool DrawTemplate
+        protected override bool HasOwnerDraw
         {
             get { return true; }
         }
 
-        protected override void DrawPluginText(CellDraw cellDraw, Rectangle textRect)
+        protected override void OnDrawCell(CellDraw cellDraw, Rectangle textRect)
         {
             Graphics gr = cellDraw.Graphics;
             Rectangle rect = cellDraw.CellBounds;

@@ -7,8 +7,6 @@ using CydaRo.SDK;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Reflection;
-using CydaRo.SDK.Serialization;
 using CydaRo.SDK.Objects;
 namespace CydaRo.SDK.Controls
 {

@@ -1,7 +1,6 @@
 using System;
 using CydaRo.SDK.Plugins;
 using System.Windows.Forms;
-using CydaRo.SDK.Forms;
 using CydaRo.SDK.Drawing;
 
 namespace CydaRo.SDK.Controls
@@ -102,7 +101,7 @@ namespace CydaRo.SDK.Controls
             if (change == CellChangeStyle.Color)
             {
                 PluginCellData data = _PluginData;
-                pluginList.SetColorPlugin(_PluginData, data.Color);
+                pluginList.SetColorPlugin(_PluginIndex, data.Color);
             }
 
             pluginList.CheckDefaultPlugins();

@@ -2,7 +2,6 @@ using System;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Links;
 using System.Windows.Forms;
-using CydaRo.SDK.Forms;
 using CydaRo.SDK.Drawing;
 
 namespace CydaRo.SDK.Controls

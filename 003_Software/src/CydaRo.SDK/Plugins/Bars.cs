@@ -244,6 +244,16 @@ namespace CydaRo.SDK.Plugins
         }
 
         /// <summary>
+        /// Called when an attribute of the bars not related to the bar data has changed
+        /// </summary>
+        /// <returns>True, if this object does not know the attribute and must be reinitialized</returns>
+        protected virtual bool UpdateAttributes()
+        {
+            IsNewest = false;
+            return true;
+        }
+
+        /// <summary>
         /// Scrolls series
         /// </summary>
         /// <param name="bBack"></param>
@@ -577,7 +587,7 @@ namespace CydaRo.SDK.Plugins
         /// <param name="nBars">The number of changed bars</param>
         public void NotifyBarsChanged(BarScroll barScroll, int nBars)
         {
-            var clients = _clients;
+            var clients = Clients;
 
             if (clients != null)
             {
@@ -891,9 +901,9 @@ namespace CydaRo.SDK.Plugins
         /// Called when this object should release all references to resources
         /// </summary>
         /// <returns>True, if able to release all references, otherwise, false</returns>
-        protected override bool _Release()
+        protected override bool PerformDisposeOperation()
         {
-            bool bReleased = base._Release();
+            bool bReleased = base.PerformDisposeOperation();
 
             if (bReleased)
             {

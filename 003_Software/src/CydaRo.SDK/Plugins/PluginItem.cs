@@ -1,7 +1,6 @@
 namespace CydaRo.SDK.Plugins
 {
     using CydaRo.SDK;
-    using CydaRo.SDK.Profile;
     using System;
     using System.Drawing;
     using System.Drawing.Design;

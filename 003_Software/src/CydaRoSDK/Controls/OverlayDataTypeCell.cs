@@ -114,7 +114,7 @@ namespace CydaRo.SDK.Controls
 		/// <returns>DropDownControl the drop down control to display when the drop button is clicked</returns>
 		public override IDropDownControl CreateDropDown()
 		{
-			return new OverlayDataTypeListBox(this, Cell.DropDownBounds.Width, Cell.DropDownBounds.Height);
+			return new OverlayDataTypeListBox(this, Cell._dropCellRect.Width, Cell._dropCellRect.Height);
 		}
 
 		#endregion Plugins ...

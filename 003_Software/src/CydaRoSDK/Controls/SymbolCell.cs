@@ -6,6 +6,7 @@ using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace CydaRo.SDK.Controls
 {
@@ -60,13 +61,13 @@ namespace CydaRo.SDK.Controls
 					rcSymbol.Width = rcSymbol.Width - borderWid;
 
 					bEnabled = updatingValue == SubControl.Symbol;
-					NamedTextRef.DrawSymbolRefStaticText(g, symbolCellData.LinkColor, symbolCellData.DisplayText, rcSymbol, Font, StringFormat,
+					DataLinkItem.DrawItem(g, symbolCellData.LinkColor, symbolCellData.DisplayText, rcSymbol, Font, StringFormat,
 						cellDraw.ActiveTextBrush, cellDraw.ActiveBackBrush, !bDisabled, bEnabled ? bFocused : false, SingleLine);
 				}
 				// Draw the button area
 				if (rcValues.IntersectsWith(cellDraw.ClipBounds))
 				{
-					bool bPressed = Cell.Pressed && Cell.PressedData == Data;
+					bool bPressed = Cell.Pressed && Cell._dropData == Data;
 					rcValue = GetSubControlRect(SubControl.Drop);
 					Canvas.DrawDropDownButton(g, rcValue, bPressed, bDisabled || !IsSubControlActive(SubControl.Drop));
 
@@ -141,7 +142,7 @@ namespace CydaRo.SDK.Controls
 			return rcValue;
 		}
 
-		protected override Rectangle GetTextSubRect(Rectangle rcCell)
+		protected override Rectangle GetParseRect(Rectangle rcCell)
 		{
 			return GetSubControlRect(SubControl.Symbol);
 		}
@@ -188,11 +189,11 @@ namespace CydaRo.SDK.Controls
 			if (!NoEditButton)
 			{
 				int wEditBtn = SymbolListButtonSize.Width;
-				Cell.DropDownBounds.Width -= wEditBtn;
-				Cell.DropBounds.Width -= wEditBtn;
+				Cell._dropCellRect.Width -= wEditBtn;
+				Cell._dropBounds.Width -= wEditBtn;
 			}
 
-			SymbolListBox listBox = new SymbolListBox(this, Cell.DropDownBounds.Width, Cell.DropDownBounds.Height);
+			SymbolListBox listBox = new SymbolListBox(this, Cell._dropCellRect.Width, Cell._dropCellRect.Height);
 			listBox.IntegralHeight = false;
 			activeValues = listBox;
 
@@ -255,7 +256,7 @@ namespace CydaRo.SDK.Controls
 				SymbolCellData symbolData = SymbolData;
 
 				// if this was a commit and they were editing the value, then remove the link
-				if (bCommit && bWasUpdatingValue)
+				if (bCommit && IsModified)
                 {
 					symbolData.DataLink = null;
                 }
@@ -264,7 +265,7 @@ namespace CydaRo.SDK.Controls
 			base.EndEdit(bCommit);
 		}
 
-		protected override Rectangle GetDropSubRect(Rectangle rcCell)
+		protected override Rectangle GetDropListRect(Rectangle rcCell)
 		{
 			return GetSubControlRect(SubControl.Drop);
 		}
@@ -273,7 +274,7 @@ namespace CydaRo.SDK.Controls
 		{
 			if (!String.IsNullOrEmpty(sText))
 			{
-				NamedTextRef item = activeValues.Find(sText) as NamedTextRef;
+				NamedTextRef item = activeValues.FindItem(sText) as NamedTextRef;
 				if (item != null)
 					return item.Value as ISymbol;
 			}
@@ -281,7 +282,7 @@ namespace CydaRo.SDK.Controls
 			return null;
 		}
 
-		protected override bool OnClickDropButton()
+		protected override bool OnLaunchDropDown()
 		{
 			SymbolCellData symbolData = SymbolData;
 
@@ -291,7 +292,7 @@ namespace CydaRo.SDK.Controls
 
 			if (nameRef != null && symbolData.DisplayText.CompareTo(nameRef.Name) != 0)
 			{
-				symbolData.DataLink = nameRef.Name;
+				symbolData.DataLink = nameRef.DataLink;
 				symbolData.Symbol = nameRef.Value as ISymbol;
 				symbolData.Text = nameRef.Name;
 				Changed();
@@ -670,7 +671,7 @@ namespace CydaRo.SDK.Controls
 						break;
 
 					default:
-						SetPressed(true, rcSubCtrl);
+						IsPressed(true, rcSubCtrl);
                         parent.Capture = true;
                         bHandled = true;
 						break;
@@ -691,12 +692,12 @@ namespace CydaRo.SDK.Controls
 				SubControl subCtrl = MapToSubControl(out rcSubCtrl, e.Location);
 				if (updatingValue == subCtrl)
 				{
-					SetPressed(true, rcSubCtrl);
+					IsPressed(true, rcSubCtrl);
 				}
 				else if (updatingValue != SubControl.None)
 				{
 					rcSubCtrl = GetSubControlRect(updatingValue);
-					SetPressed(false, rcSubCtrl);
+					IsPressed(false, rcSubCtrl);
 				}
 			}
 			else
@@ -716,7 +717,7 @@ namespace CydaRo.SDK.Controls
 				if (Cell.Pressed)
 				{
 					Rectangle rcSubCtrl = GetSubControlRect(updatingValue);
-					SetPressed(false, rcSubCtrl);
+					IsPressed(false, rcSubCtrl);
 					SetUpdateValue(updatingValue, false);
 				}
 			}
@@ -735,7 +736,7 @@ namespace CydaRo.SDK.Controls
 						if (bPressed)
 						{
 							Rectangle rcSubCtrl = GetSubControlRect(subCtrl);
-							SetButtonPressed(true, rcSubCtrl);
+							IsPressed(true, rcSubCtrl);
 						}
 						Drop();
 						return true;
@@ -744,7 +745,7 @@ namespace CydaRo.SDK.Controls
 						if (bPressed)
 						{
 							Rectangle rcSubCtrl = GetSubControlRect(subCtrl);
-							SetButtonPressed(true, rcSubCtrl);
+							IsPressed(true, rcSubCtrl);
 						}
 						EditSymbolList();
 						return true;
@@ -769,7 +770,7 @@ namespace CydaRo.SDK.Controls
 				Rectangle rcLinkedTo = GetSubControlRect(SubControl.LinkedTo);
 
 				// drop the list at the links button
-				WM_MouseDown(rcCell, rcLinkedTo.Location);
+				LaunchDropDown(rcCell, rcLinkedTo.Location);
 			}
 			catch (Exception e)
 			{

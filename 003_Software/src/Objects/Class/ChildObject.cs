@@ -762,14 +762,14 @@ namespace CydaRo.SDK.Controls
         /// <returns></returns>
         public override IDropDownControl CreateDropDown()
         {
-            return new ColorListBox(this, Cell.cb.Width, Cell.cb.Height);
+            return new ColorListBox(this, Cell._dropCellRect.Width, Cell._dropCellRect.Height);
         }
 
         /// <summary>
         /// Displays the color dialog
         /// </summary>
         /// <returns>true if the color was changed, false if not</returns>
-        protected override bool DisplayEditor()
+        protected override bool OnLaunchDropDown()
         {
             global::CydaRo.SDK.Controls.ComboBoxEditor editor = new global::CydaRo.SDK.Controls.ComboBoxEditor(this);
             ColorEntry rtn = editor.EditValue(this.Parent as IServiceProvider, this.Data) as ColorEntry;

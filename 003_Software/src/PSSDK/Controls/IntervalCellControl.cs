@@ -21,7 +21,7 @@ namespace CydaRo.SDK.Controls
             m_sIntervalLinkProperty = string.Empty;
             m_sIntervalProperty = string.Empty;
             m_cell = new IntervalCell();
-            _setup();
+            Init();
         }
 
         public IntervalCellControl(CellStyle style)
@@ -30,7 +30,7 @@ namespace CydaRo.SDK.Controls
             m_sIntervalLinkProperty = string.Empty;
             m_sIntervalProperty = string.Empty;
             m_cell = new IntervalCell(style);
-            _setup();
+            Init();
         }
 
         public IDataLink DataLink

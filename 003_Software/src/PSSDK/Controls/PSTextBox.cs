@@ -57,7 +57,7 @@ namespace CydaRo.SDK.Controls
 		{
 			get
 			{
-				return CommandStrings.sTypingMenuText;
+				return global::A.OM.sTypingMenuText;
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace CydaRo.SDK.Controls
 		{
 			get
 			{
-				return CommandStrings.sTypingMenuText;
+				return global::A.OM.sTypingMenuText;
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace CydaRo.SDK.Controls
 		{
 			get
 			{
-				return CommandStrings.sTypingMenuText;
+				return global::A.OM.sTypingMenuText;
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace CydaRo.SDK.Controls
 		{
 			get
 			{
-				return CommandStrings.sTypingMenuText;
+				return global::A.OM.sTypingMenuText;
 			}
 		}
 

@@ -1,7 +1,6 @@
 using System;
 
 using CydaRo.SDK.Analytics;
-using Landenix.Analytics.Evaluators;
 
 namespace CydaRo.SDK.Analytics
 {

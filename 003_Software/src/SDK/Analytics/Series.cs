@@ -236,10 +236,10 @@ namespace CydaRo.SDK.Analytics
 			}
 		}
 
-		protected override bool OnDispose()
+		protected override bool PerformDisposeOperation()
 		{
 			// Call base first!
-			bool bResult = base.OnDispose();
+			bool bResult = base.PerformDisposeOperation();
 
 			// Clean up
 			if (bResult)

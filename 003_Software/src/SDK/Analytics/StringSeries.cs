@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
-using CydaRo.SDK.Streams;
 using CydaRo.SDK.Links;
 
 namespace CydaRo.SDK.Analytics

@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 
 using CydaRo.SDK.Charting;
+using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
 
 namespace CydaRo.SDK.Controls

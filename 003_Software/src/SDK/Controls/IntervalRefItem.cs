@@ -7,7 +7,7 @@ namespace CydaRo.SDK.Controls
 	/// <summary>
 	/// A pickable item that carries an interval
 	/// </summary>
-	internal class IntervalRefItem : ObjectRefItem
+	internal class IntervalRefItem : DataLinkItem
 	{
 		private Interval m_interval = Interval.Empty;
 
@@ -26,10 +26,10 @@ namespace CydaRo.SDK.Controls
 			m_interval = Interval.Parse(text);
 		}
 
-		public override int CompareTo(ObjectRefItem other)
+		public override int CompareTo(DataLinkItem other)
 		{
 			IntervalRefItem item = other as IntervalRefItem;
-			if (this.RefLink != null || other.RefLink != null)
+			if (this.DataLink != null || other.DataLink != null)
 			{
 				return base.CompareTo(other);
 			}

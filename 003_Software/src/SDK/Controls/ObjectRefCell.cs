@@ -6,8 +6,6 @@ using CydaRo.SDK;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Properties;
-using CydaRo.SDK.Utilities;
 
 namespace CydaRo.SDK.Controls
 {
@@ -70,7 +68,7 @@ namespace CydaRo.SDK.Controls
 					rcText.Width -= nBorder;
 
 					bHot = (m_hotSpot == hotSpot.Display);
-					Canvas.DrawText(graphics,
+					LegendCellData.Draw(graphics,
 						data.LinkColor, data.DisplayText, rcText,
 						Font, this.StringFormat, 
 						cellDraw.ActiveTextBrush, cellDraw.ActiveBackBrush,
@@ -81,7 +79,7 @@ namespace CydaRo.SDK.Controls
 				if (rcButtons.IntersectsWith(cellDraw.ClipBounds))
 				{
 					// Draw the buttons
-					bool bPressed = Cell.Pressed && (Cell.CurrentCellRef == this.Data);
+					bool bPressed = Cell.Pressed && (Cell._dropData == this.Data);
 
 					// Draw the drop button
 					if (!NoLinks)
@@ -98,7 +96,7 @@ namespace CydaRo.SDK.Controls
 						rect = RectFromHotSpot(hotSpot.Edit); 
 						bHot = (m_hotSpot == hotSpot.Edit);
 						Canvas.DrawButton(graphics,
-							Resources.Condensed,
+							PSSDK.Condensed,
 							font, StringAlignment.Center,
 							rect,
 							bDisabled || !SpotEnabled(hotSpot.Edit),
@@ -192,7 +190,7 @@ namespace CydaRo.SDK.Controls
 			return rcSpot;
 		}
 
-		protected override Rectangle GetDisplayTextBounds(Rectangle rcCell)
+		protected override Rectangle GetParseRect(Rectangle rcCell)
 		{
 			return RectFromHotSpot(hotSpot.Display);
 		}
@@ -220,23 +218,23 @@ namespace CydaRo.SDK.Controls
 			// to do so would be stupid. So we'll make a room for the buttons and adjust the width to be smaller
 			Size size = this.ObjectBitmapSize;
 			int nButtonSize = size.Width + 8;
-			Cell.DropDownSize.Width -= nButtonSize*2;
-			Cell.DisplaySize.Width -= nButtonSize*2;
+			Cell._dropCellRect.Width -= nButtonSize*2;
+			Cell._dropBounds.Width -= nButtonSize*2;
 
 			// Create the drop down
-			ListDropDown lbox = new ListDropDown(this, Cell.DropDownSize.Width, Cell.DropDownSize.Height);
-			lbox.AddNone(false);
+			CydaRo.SDK.Internal.ObjectRefListBox lbox = new CydaRo.SDK.Internal.ObjectRefListBox(this, Cell._dropCellRect.Width, Cell._dropCellRect.Height);
+			lbox.InitializeUpdate(false);
 
 			if (!string.IsNullOrEmpty(data.DisplayText) && data.DataLink == null)
 			{
 				// Add the current text
-				lbox.AddMember(data.DisplayText);
+				lbox.AppendItem(data.DisplayText);
 			}
 
 			if (!NoLinks)
 			{
 				// Add the default link
-				lbox.AddMember(CydaRo.SDK.Links.DataLink.Default);
+				lbox.AppendItem(CydaRo.SDK.Links.DataLink.Default);
 
 				// Add the other link names avoiding circular references
 				if (!DefaultLinkOnly && links != null)
@@ -249,7 +247,7 @@ namespace CydaRo.SDK.Controls
 						link = links[nLink];
 						if (!link.IsLinkedTo(resolution, self))
 						{
-							lbox.AddMember(link);
+							lbox.AppendItem(link);
 						}
 					}
 				}
@@ -264,7 +262,7 @@ namespace CydaRo.SDK.Controls
 			{
 				// Commit any changes
 				ObjectRefCellData data = this.ObjectRefData;
-				if (bCommit && Changed_)
+				if (bCommit && IsModified)
 				{
 					data.DataLink = null;
 				}
@@ -273,20 +271,20 @@ namespace CydaRo.SDK.Controls
 		}
 
 		// N.B. The purpose of this method is to give a more contiguous look to the active area
-		protected override Rectangle GetDropButtonBounds(Rectangle rcCell)
+		protected override Rectangle GetDropListRect(Rectangle rcCell)
 		{
 			return RectFromHotSpot(hotSpot.Drop);
 		}	
 	
-		protected override bool OnPicked()
+		protected override bool OnLaunchDropDown()
 		{
 			ObjectRefCellData data = this.ObjectRefData;
-			ObjectRefEditor editor = new ObjectRefEditor(this);
-			ObjectRefItem selection = editor.EditValue(this.Parent as IServiceProvider, data) as ObjectRefItem;
-			if (selection != null && data.DataLink != selection.RefLink)
+			ComboBoxEditor editor = new ComboBoxEditor(this);
+			DataLinkItem selection = editor.EditValue(this.Parent as IServiceProvider, data) as DataLinkItem;
+			if (selection != null && data.DataLink != selection.DataLink)
 			{
 				// Set the value, to select the object
-				data.DataLink = selection.RefLink;
+				data.DataLink = selection.DataLink;
 
 				// Notify the grid of the change
 				Changed();
@@ -616,7 +614,7 @@ namespace CydaRo.SDK.Controls
 
 				if (m_hotSpot != hotSpot.Display && m_hotSpot != hotSpot.Drop && m_hotSpot != hotSpot.None)
 				{
-					SnapButton(true, rect);
+					IsPressed(true, rect);
 
 					parent.Capture = true;
 
@@ -641,12 +639,12 @@ namespace CydaRo.SDK.Controls
 				hotSpot hot = HotAreaFromPoint(out rect, e.Location);
 				if (m_hotSpot == hot)
 				{
-					SnapButton(true, rect);
+					IsPressed(true, rect);
 				}
 				else if (m_hotSpot != hotSpot.None)
 				{
 					rect = RectFromHotSpot(m_hotSpot);
-					SnapButton(false, rect);
+					IsPressed(false, rect);
 				}
 			}
 			else
@@ -669,7 +667,7 @@ namespace CydaRo.SDK.Controls
 				if (Cell.Pressed)
 				{
 					Rectangle rect = RectFromHotSpot(m_hotSpot);
-					SnapButton(false, rect);
+					IsPressed(false, rect);
 					OnHotKey(m_hotSpot, false);
 				}
 			}
@@ -691,7 +689,7 @@ namespace CydaRo.SDK.Controls
 						case hotSpot.Object:
 						case hotSpot.Edit:
 							Rectangle rect = RectFromHotSpot(spot);
-							base.OnHotKey(true, rect);
+							base.DrawEditButton(true, rect);
 							break;
 					}
 				}

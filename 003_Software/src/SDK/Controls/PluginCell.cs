@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 
 using CydaRo.SDK.Plugins;
+using CydaRo.SDK.Drawing;
 
 namespace CydaRo.SDK.Controls
 {
@@ -74,7 +75,7 @@ namespace CydaRo.SDK.Controls
 					else if (pcd.HasColor)
 					{
 						// Display color instead of text
-						VisualCell.DrawColor(g,
+						ColorListItem.Draw(g,
 							ActiveColor, pcd.DisplayText, rcAttr,
 							font, cellDraw.ActiveTextColor, cellDraw.ActiveBackColor,
 							cellDraw.Enabled && this.Enabled, false);
@@ -107,7 +108,7 @@ namespace CydaRo.SDK.Controls
 						if (!string.IsNullOrEmpty(sValue))
 						{
 							StringFormat format = Canvas.WrappingFormat;
-							Rectangle rc = CellRect(g, rcAttr, format);
+							Rectangle rc = CalcParseRect(g, rcAttr, format);
 							Canvas.DrawText(g, sValue, font, rc,
 								format, cellDraw.ActiveTextBrush);
 						}
@@ -131,7 +132,7 @@ namespace CydaRo.SDK.Controls
 
 					// Draw the drop button
 					bool pressed = Cell.Pressed
-						&& Cell.pressedData == this.Data;
+						&& Cell._dropData == this.Data;
 
 					if (pcd.AllowColor)
 					{
@@ -249,12 +250,12 @@ namespace CydaRo.SDK.Controls
 			return rcReturn;
 		}
 
-		protected override Rectangle DropButtonRect(Rectangle cellBounds)
+		protected override Rectangle GetDropListRect(Rectangle cellBounds)
 		{
 			return this.PluginRect(PluginArea.ColorButton);
 		}
 
-		protected override Rectangle ClickButtonRect(Rectangle cellBounds)
+		protected override Rectangle GetParseRect(Rectangle cellBounds)
 		{
 			return this.PluginRect(PluginArea.Cell);
 		}
@@ -434,8 +435,8 @@ namespace CydaRo.SDK.Controls
 			int bw = sButton.Width;
 			int bh = sButton.Height;
 
-			Cell.editBounds.Width -= bw * nButtons;
-			Cell.buttonBounds.Width -= bw * nButtons;
+			Cell._dropBounds.Width -= bw * nButtons;
+			Cell._dropCellRect.Width -= bw * nButtons;
 
 			return base.CreateDropDown();
 		}
@@ -480,13 +481,13 @@ namespace CydaRo.SDK.Controls
 			return nWidth;
 		}
 
-		protected override void RestoreButton(Rectangle cellBounds, Point mouse)
+		protected override void LaunchDropDown(Rectangle cellBounds, Point mouse)
 		{
 			PluginCellData pcd = this.PluginData;
 			if (pcd.AllowColor)
 			{
-				Cell.buttonBounds = pcd.Bounds;
-				base.RestoreButton(cellBounds, mouse);
+				Cell._dropCellRect = pcd.Bounds;
+				base.LaunchDropDown(cellBounds, mouse);
 			}
 		}
 
@@ -660,7 +661,7 @@ namespace CydaRo.SDK.Controls
 					&& pluginArea != PluginArea.None)
 				{
 					// Press button
-					this.PressButton(true, rect);
+					this.IsPressed(true, rect);
 					parent.Capture = true;
 					bOwnMouse = true;
 				}
@@ -684,13 +685,13 @@ namespace CydaRo.SDK.Controls
 				PluginArea area = this.TestMouse(out rect, e.Location);
 				if (pluginArea == area)
 				{
-					this.PressButton(true, rect);
+					this.IsPressed(true, rect);
 				}
 				else if (pluginArea != PluginArea.None)
 				{
 					// moving outside the button rect restores the button
 					rect = this.PluginRect(pluginArea);
-					this.PressButton(false, rect);
+					this.IsPressed(false, rect);
 				}
 			}
 			else
@@ -712,7 +713,7 @@ namespace CydaRo.SDK.Controls
 				if (Cell.Pressed)
 				{
 					Rectangle rect = this.PluginRect(pluginArea);
-					this.PressButton(false, rect);
+					this.IsPressed(false, rect);
 					this.ClickPluginArea(pluginArea, false);
 				}
 			}
@@ -732,7 +733,7 @@ namespace CydaRo.SDK.Controls
 						case PluginArea.CopyButton:
 						case PluginArea.PasteButton:
 							Rectangle rect = this.PluginRect(area);
-							base.AnimateButton(true, rect);
+							base.DrawEditButton(true, rect);
 							break;
 					}
 				}

@@ -56,7 +56,7 @@ namespace CydaRo.SDK.Links
 		#endregion
 
 		#region Methods
-		protected override void SetDefaultValues( StreamingContext context )
+		protected override void _OnDeserialized( StreamingContext context )
 		{
 			IDataLinkRefListParent parent = this.Parent as IDataLinkRefListParent;
 			if ( parent == null || m_listItems == null || m_dataLinkRefs == null )

@@ -3,8 +3,6 @@ using System.Drawing;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.Windows;
-using CydaRo.SDK.Properties;
 using CydaRo.SDK.Controls;
 
 namespace CydaRo.SDK.Links

@@ -3,8 +3,6 @@ using CydaRo.SDK;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.MessageLog;
-using CydaRo.SDK.MessageLog.Application;
-using CydaRo.SDK.MessageLog.Library;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Links;
@@ -15,4 +13,11 @@ namespace CydaRo.SDK.Messages
 	/// Summary description for MessageResult.
 	/// </summary>
 	public delegate MessageResult	MHOnMessageCallback(MessageCode code, MessageArgs m);
+
+	/// <summary>
+	/// The answer of a message handler to a message; derived classes carry the value.
+	/// </summary>
+	public abstract class MessageResult
+	{
+	}
 }

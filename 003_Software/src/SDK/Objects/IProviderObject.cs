@@ -2,10 +2,8 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using Microsoft.Win32;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Messages;
-using CydaRo.SDK.Serialization;
 
 namespace CydaRo.SDK.Objects
 {

@@ -1,11 +1,8 @@
 using System.Drawing.Design;
 using Microsoft.Win32;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Analytics;
-using CydaRo.SDK.Serialization;
-using CydaRo.SDK.Series;
 using CydaRo.SDK.Messages;
 
 namespace CydaRo.SDK.Objects

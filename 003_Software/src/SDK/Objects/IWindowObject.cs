@@ -2,7 +2,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Undo;
 

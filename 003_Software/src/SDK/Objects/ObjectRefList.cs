@@ -56,7 +56,7 @@ namespace CydaRo.SDK.Objects
       }
     }
 
-    protected override void OnDeserialized(StreamingContext context)
+    protected override void _OnDeserialized(StreamingContext context)
     {
       
       IObjectRefListParent parent = Parent as IObjectRefListParent;

@@ -5,7 +5,6 @@ using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.Windows;
 using CydaRo.SDK.Messages;
 using System.Xml.Serialization;
 using System.Windows.Forms;
@@ -78,16 +77,16 @@ namespace CydaRo.SDK.Plugins
 
 			return ret;
 		}
-		protected override void SetDefaultValues( System.Runtime.Serialization.StreamingContext context )
+		protected override void _OnDeserialized( System.Runtime.Serialization.StreamingContext context )
 		{
-			base.SetDefaultValues( context );
+			base._OnDeserialized( context );
 
 			m_workspace = null; // Wait until our parent cell predecessor to update us
 		}
 
-		protected override bool PreRemove( )
+		protected override bool PerformDisposeOperation( )
 		{
-			bool bRet = base.PreRemove( );
+			bool bRet = base.PerformDisposeOperation( );
 			if ( bRet )
 			{
 				this.UpdateAllLinks( false );

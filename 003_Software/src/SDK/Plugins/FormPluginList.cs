@@ -28,7 +28,7 @@ namespace CydaRo.SDK.Plugins
       {
         PluginPropertyItem propertyItem = item as PluginPropertyItem;
 
-        if (propertyItem != null && propertyItem.OH == nPlugin)
+        if (propertyItem != null && propertyItem._PluginIndex == nPlugin)
         {
           propertyItem.UpdateData(false);
           return;

@@ -1,7 +1,6 @@
 using System;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Events;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using System.Runtime.Serialization;
@@ -58,9 +57,9 @@ namespace CydaRo.SDK.Plugins
 
 		#region Methods
 
-		protected override void SetDefaultValues( StreamingContext context )
+		protected override void _OnDeserialized( StreamingContext context )
 		{
-			base.SetDefaultValues( context );
+			base._OnDeserialized( context );
 			if ( m_pluginList == null ||  m_pluginList.Parent != this )
 				throw new PSSDKException( PSSDKExceptionCode.InvalidObject );
 		}

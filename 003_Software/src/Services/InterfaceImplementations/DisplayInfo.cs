@@ -1,5 +1,4 @@
 using CydaRo.SDK.Analytics;
-using CydaRo.SDK.Events;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using CydaRo.SDK.Analytics;
-using CydaRo.SDK.Events;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
 

@@ -157,7 +157,7 @@ namespace CydaRo.SDK.Analytics
         /// <returns>Returns true if at least 1 index in <paramref name="series"/> is filled.</returns>
         public static bool Fill(ref ISeries series, Type seriesType, Evaluation evaluation, ref int nLength, IEvaluator source, int nOffset)
         {
-            return evaluation.FillSeries(ref series, seriesType, ref nLength, source, nOffset);
+            return evaluation.EvaluateValues(ref series, seriesType, ref nLength, source, nOffset);
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace CydaRo.SDK.Analytics
             try
             {
                 CheckLength(ref series, nLength);
-                evaluation.FillSeries(series, ref nLength, source, nOffset);
+                evaluation.EvaluateValues(series, ref nLength, source, nOffset);
             }
             catch 
             {

@@ -10,7 +10,7 @@ namespace CydaRo.SDK.Controls
 		public EnumListBox(EnumCell<T> cell, int nItemWidth, int nItemHeight): base(cell, nItemWidth, nItemHeight)
 		{
 		}
-		protected override void DrawListItem(object sender, DrawItemEventArgs e)
+		protected override void OnDrawItem(object sender, DrawItemEventArgs e)
 		{
 			int index = e.Index;
 			if (index < 0 || index > this.items.Count)
@@ -52,7 +52,7 @@ namespace CydaRo.SDK.Controls
 			{
 				this.items.Sort();
 			}
-			this.UpdateListSize();
+			this.CalcBoxHeight();
 			this.DataSource = this.items;
 			this.DisplayMember = "Text";
 			this.ValueMember = "Data";

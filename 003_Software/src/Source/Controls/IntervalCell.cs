@@ -7,6 +7,7 @@ using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
+using A;
 namespace CydaRo.SDK.Controls
 {
 	public class IntervalCell : ComboBoxCell
@@ -49,11 +50,11 @@ namespace CydaRo.SDK.Controls
 				Canvas.DrawLine(graphics, cellDraw.ActiveBackColor, stringBounds.Right - borderWidth, stringBounds.Top, stringBounds.Right - borderWidth, stringBounds.Bottom);
 				stringBounds.Width = stringBounds.Width - borderWidth;
 				flag2 = IntervalCell.focusedButton == IntervalHandling.Text;
-				LinkEditData.DrawText(graphics, intervalCellData.LinkColor, intervalCellData.DisplayText, stringBounds, font, this.StringFormat, cellDraw.ActiveTextBrush, cellDraw.ActiveBackBrush, !flag1, !flag2 ? false : flag, this.SingleLine);
+				DataLinkItem.DrawItem(graphics, intervalCellData.LinkColor, intervalCellData.DisplayText, stringBounds, font, this.StringFormat, cellDraw.ActiveTextBrush, cellDraw.ActiveBackBrush, !flag1, !flag2 ? false : flag, this.SingleLine);
 			}
 			if (rectangle1.IntersectsWith(cellDraw.ClipBounds))
 			{
-				bool pressed = Cell.Pressed && (object)Cell.PressedData == (object)this.Data;
+				bool pressed = Cell.Pressed && (object)Cell._dropData == (object)this.Data;
 				Rectangle rectangle = this.GetButtonBounds(IntervalHandling.DropDown);
 				Canvas.DrawDropDownButton(graphics, rectangle, pressed, flag1 || !this.IsButtonEnabled(IntervalHandling.DropDown));
 				if (!this.NoLinks)
@@ -102,7 +103,7 @@ namespace CydaRo.SDK.Controls
 			}
 			return rectangle;
 		}
-		protected override Rectangle CellTextBounds(Rectangle rainbow)
+		protected override Rectangle GetParseRect(Rectangle rainbow)
 		{
 			return this.GetButtonBounds(IntervalHandling.Text);
 		}
@@ -127,7 +128,7 @@ namespace CydaRo.SDK.Controls
 			IDataLink selfLink = this.SelfLink;
 			DataLinkManager dataLinkManager = (selfLink != null ? selfLink.DataLinkManager : null);
 			intervalCellData.LinkManager = dataLinkManager;
-			IntervalListBox intervalListBox = new IntervalListBox(this, Cell.ComboBounds.Width, Cell.ComboBounds.Height);
+			IntervalListBox intervalListBox = new IntervalListBox(this, Cell._dropCellRect.Width, Cell._dropCellRect.Height);
 			intervalListBox.SetSortable(false);
 			IntervalCell.dropDownList = intervalListBox;
 			if (IntervalCell.linkDropDown)
@@ -175,32 +176,32 @@ namespace CydaRo.SDK.Controls
 			if (base.Editing)
 			{
 				IntervalCellData intervalCellData = this.IntervalData;
-				if (bCommit && this.TextModified)
+				if (bCommit && this.IsModified)
 				{
 					intervalCellData.DataLink = null;
 				}
 			}
 			base.EndEdit(bCommit);
 		}
-		protected override Rectangle DropDownBounds(Rectangle rainbow)
+		protected override Rectangle GetDropListRect(Rectangle rainbow)
 		{
 			return this.GetButtonBounds(IntervalHandling.DropDown);
 		}
-		protected override bool DropDown()
+		protected override bool OnLaunchDropDown()
 		{
 			IntervalCellData intervalCellData = this.IntervalData;
 			ComboBoxEditor editor = new ComboBoxEditor(this);
-			IntervalEditData value = editor.EditValue(this.Parent as IServiceProvider, intervalCellData) as IntervalEditData;
+			IntervalRefItem value = editor.EditValue(this.Parent as IServiceProvider, intervalCellData) as IntervalRefItem;
 			if (value == null)
 			{
 				return false;
 			}
-			if (intervalCellData.Interval.CompareTo(value.Interval) == 0 && (object)intervalCellData.DataLink == (object)value.Link)
+			if (intervalCellData.Interval.CompareTo(value.Interval) == 0 && (object)intervalCellData.DataLink == (object)value.DataLink)
 			{
 				return false;
 			}
 			intervalCellData.Interval = value.Interval;
-			intervalCellData.DataLink = value.Link;
+			intervalCellData.DataLink = value.DataLink;
 			this.Changed();
 			return true;
 		}
@@ -508,7 +509,7 @@ namespace CydaRo.SDK.Controls
 					}
 					else if (IntervalCell.focusedButton != IntervalHandling.None)
 					{
-						this.SetButtonPressed(true, rectangle);
+						this.IsPressed(true, rectangle);
 						control.Capture = true;
 						handled = true;
 					}
@@ -528,13 +529,13 @@ namespace CydaRo.SDK.Controls
 				IntervalHandling handling = this.HitTest(out rectangle, e.Location);
 				if (IntervalCell.focusedButton == handling)
 				{
-					this.SetButtonPressed(true, rectangle);
+					this.IsPressed(true, rectangle);
 					return;
 				}
 				if (IntervalCell.focusedButton != IntervalHandling.None)
 				{
 					rectangle = this.GetButtonBounds(IntervalCell.focusedButton);
-					this.SetButtonPressed(false, rectangle);
+					this.IsPressed(false, rectangle);
 					return;
 				}
 			}
@@ -553,7 +554,7 @@ namespace CydaRo.SDK.Controls
 				if (Cell.Pressed)
 				{
 					Rectangle rectangle = this.GetButtonBounds(IntervalCell.focusedButton);
-					this.SetButtonPressed(false, rectangle);
+					this.IsPressed(false, rectangle);
 					this.PressButton(IntervalCell.focusedButton, false);
 				}
 			}
@@ -569,7 +570,7 @@ namespace CydaRo.SDK.Controls
 				if (bEnter && nButton == IntervalHandling.Link)
 				{
 					Rectangle rectangle = this.GetButtonBounds(nButton);
-					base.ShowButtonPressed(true, rectangle);
+					base.IsPressed(true, rectangle);
 				}
 				if (nButton == IntervalHandling.Link)
 				{
@@ -589,7 +590,7 @@ namespace CydaRo.SDK.Controls
 				IntervalCellData intervalCellDatum = this.IntervalData;
 				Rectangle rcBounds = intervalCellDatum.Bounds;
 				Rectangle textBounds = this.GetButtonBounds(IntervalHandling.Link);
-				this.EditDropDown(rcBounds, textBounds.Location);
+				this.LaunchDropDown(rcBounds, textBounds.Location);
 			}
 			catch (Exception exception)
 			{

@@ -26,16 +26,16 @@ namespace CydaRo.SDK.Controls
                     throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 
                 case MarketSession.After:
-                    return Strings.sSessionAfter;
+                    return global::A.OM.sSessionAfter;
 
                 case MarketSession.Before:
-                    return Strings.sSessionBefore;
+                    return global::A.OM.sSessionBefore;
 
                 case MarketSession.Closed:
-                    return Strings.sSessionClosed;
+                    return global::A.OM.sSessionClosed;
 
                 case MarketSession.Regular:
-                    return Strings.sSessionRegular;
+                    return global::A.OM.sSessionRegular;
             }
         }
 

@@ -163,7 +163,7 @@ namespace CydaRo.SDK.Controls
 		{
 			if (this.IsInputKey(e.KeyCode))
 			{
-				Rectangle rectangle = this.CellTextBounds(rcCell);
+				Rectangle rectangle = this.GetParseRect(rcCell);
 				this.StartEdit(rectangle);
 				if (NumericCell.editBox != null)
 				{
@@ -174,7 +174,7 @@ namespace CydaRo.SDK.Controls
 		}
 		public override void OnMouseDown(Rectangle rcCell, MouseEventArgs e)
 		{
-			Rectangle rectangle = this.CellTextBounds(rcCell);
+			Rectangle rectangle = this.GetParseRect(rcCell);
 			if (rectangle.Contains(e.Location))
 			{
 				this.StartEdit(rectangle);

@@ -22,7 +22,7 @@ namespace CydaRo.SDK.Controls
 
             Cell = new SymbolCell();
 
-            InitializeCell();
+            Init();
         }
 
         public SymbolCellControl(CellStyle style)
@@ -34,7 +34,7 @@ namespace CydaRo.SDK.Controls
 
             Cell = new SymbolCell(style);
 
-            InitializeCell();
+            Init();
         }
 
         public Links.IDataLink DataLink

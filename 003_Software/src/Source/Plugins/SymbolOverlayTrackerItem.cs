@@ -233,7 +233,7 @@ namespace CydaRo.SDK.Plugins
 
         public override int GetValueWidth(TrackerDraw trackerDraw)
         {
-            int nValueWidth = trackerDraw.MeasureLabelWidth(StringTable.Get(4231)) + 2;
+            int nValueWidth = trackerDraw.MeasureLabelWidth(global::A.ResourceStringTable.GetString(4231)) + 2;
 
             return Math.Max(trackerDraw.DefaultValueWidth, nValueWidth);
         }
@@ -291,7 +291,7 @@ namespace CydaRo.SDK.Plugins
                 return PSString.JoinSpaceMinus(ticker, interval);
             }
 
-            return Strings.sUnknownSymbol;
+            return global::A.OM.sUnknownSymbol;
         }
 
         public override void RemoveFromTracker()

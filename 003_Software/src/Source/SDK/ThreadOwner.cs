@@ -96,9 +96,9 @@ namespace CydaRo.SDK
 		/// <returns>
 		/// Returns true if the object is in a non-disposed state when this function is called, false otherwise.
 		/// </returns>
-		protected override bool OnDispose()
+		protected override bool PerformDisposeOperation()
 		{
-			bool b = base.OnDispose();
+			bool b = base.PerformDisposeOperation();
 			if (b)
 				Stop();
 			return b;

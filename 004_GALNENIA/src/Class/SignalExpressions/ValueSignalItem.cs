@@ -31,7 +31,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		/*************************************************************************************
 		 * Plugin Implementation
 		 */
-		public static readonly PluginItem ItemDescriptor = new PluginItem(typeof(ValueSignalItem), PluginType.EvaluationTool, Properties.Resources.sValueSignalItem, 0);
+		public static readonly PluginItem ItemDescriptor = new PluginItem(typeof(ValueSignalItem), PluginType.SignalItem, Properties.Resources.sValueSignalItem, 0);
 
 		//************************************************************************************
 		// SignalItemPlugin Overrides
@@ -92,7 +92,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 
 		private static readonly PluginListItem[] _listItems = new PluginListItem[]
 		{
-			new PluginListItem( PluginType.NumericValueExpression, Properties.Resources.sSentiment, PluginListItemStyle.Single, new TypeStyles( 15L)),
+			new PluginListItem( PluginType.Value, Properties.Resources.sSentiment, PluginListItemStyle.Single, new TypeStyles( 15L)),
 		};
 		public PluginListItem[] ListItems
 		{

@@ -16,7 +16,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
     {
         public static readonly PluginItem PluginItem
             = new PluginItem(typeof(ConditionScreenItem),
-                             PluginType.ConditionScreenItem,
+                             PluginType.ScreenItem,
                              PluginNames.ConditionScreenItem, 0);
 
         //
@@ -39,11 +39,11 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 
         static readonly PluginListItem[] pluginListItems = new PluginListItem[]
         {
-              new PluginListItem(PluginType.EvaluationScreenItem, A.RN.sCondition, 
+              new PluginListItem(PluginType.Value, A.RN.sCondition, 
                     PluginListItemStyle.Default
                     , ValuePlugin.BoolTypes),              // It must result in TRUE or FALSE
 
-              new PluginListItem(PluginType.EvaluationScreenItem, A.RN.sWeight, 
+              new PluginListItem(PluginType.Value, A.RN.sWeight, 
                     PluginListItemStyle.Default,            // It does not have to be built
                     new TypeStyles(15L)),
         };

@@ -69,7 +69,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         private static readonly CellLinkRefListItem[] CellLinkRefListItems = new CellLinkRefListItem[] { new CellLinkRefListItem() };
         private static readonly DataLinkRefListItem[] DataLinkRefListItems = new DataLinkRefListItem[] { new DataLinkRefListItem(LinkResolution.Symbol), new DataLinkRefListItem(LinkResolution.Interval) };
         private static readonly ObjectRefListItem[] ObjectRefListItems = new ObjectRefListItem[] { new ObjectRefListItem(ObjectType.SymbolList, new TypeStyles(1794L, 0L, 2L), LinkResolution.Symbol) };
-        public static readonly PluginItem QuoteSheetCellItem = new PluginItem(typeof(QuoteSheetCell), PluginType.CellPlugin, Resource.sQuoteSheetCell, 1L);
+        public static readonly PluginItem QuoteSheetCellItem = new PluginItem(typeof(QuoteSheetCell), PluginType.Cell, Resource.sQuoteSheetCell, 1L);
 
         public QuoteSheetCell()
         {

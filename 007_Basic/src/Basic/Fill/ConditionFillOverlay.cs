@@ -549,7 +549,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 		public static readonly PluginItem
 			m_item=new PluginItem(
 			typeof(ConditionFillOverlay),
-			PluginType.Condition,
+			PluginType.Overlay,
 		PluginNames.ConditionFillOverlay,
 		VERSION64);
 

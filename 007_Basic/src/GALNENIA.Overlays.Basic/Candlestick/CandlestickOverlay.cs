@@ -15,7 +15,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
     {
         public const long ay = 274435L;
 
-        public static readonly PluginItem az = new PluginItem(typeof(CandlestickOverlay), PluginType.Indicator, PluginNames.CandlestickOverlay, 274435L);
+        public static readonly PluginItem az = new PluginItem(typeof(CandlestickOverlay), PluginType.Overlay, PluginNames.CandlestickOverlay, 274435L);
         private const CandlestickOverlayStyle DefaultStyle = CandlestickOverlayStyle.UseDownColor;
 
         private CandlestickOverlayPluginList m_pluginList;

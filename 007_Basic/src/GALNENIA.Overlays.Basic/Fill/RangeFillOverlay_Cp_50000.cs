@@ -55,7 +55,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 		private PlotStyle m_style = PlotStyle.None;
 
 		public const long Version = 274435;
-		public static readonly PluginItem PluginInfo = new PluginItem(typeof(RangeFillOverlay), PluginType.IOverlay, PluginNames.RangeFillOverlay, RangeFillOverlay.Version);
+		public static readonly PluginItem PluginInfo = new PluginItem(typeof(RangeFillOverlay), PluginType.Overlay, PluginNames.RangeFillOverlay, RangeFillOverlay.Version);
 
 		#endregion
 		#region Construction/Destruction

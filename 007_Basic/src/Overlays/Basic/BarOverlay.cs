@@ -17,7 +17,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 	{
 		private const BarOverlayStyle DefaultStyle = BarOverlayStyle.ShowOpen | BarOverlayStyle.ShowClose | BarOverlayStyle.UseDownColor;
 		public const long at = 274435L;
-		public static readonly Plugins.PluginItem au = new Plugins.PluginItem(typeof(BarOverlay), Plugins.PluginType.DataOverlay, Plugins.PluginNames.BarOverlay, at);
+		public static readonly Plugins.PluginItem au = new Plugins.PluginItem(typeof(BarOverlay), Plugins.PluginType.Overlay, Plugins.PluginNames.BarOverlay, at);
 		private BarOverlayPluginList m_pluginList;
 		private BarOverlayStyle m_style;
 

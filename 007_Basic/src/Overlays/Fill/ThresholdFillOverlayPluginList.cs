@@ -41,9 +41,9 @@ namespace GALNENIA.Overlays.Basic.Fill
 
 		internal static readonly PluginListItem[] _PluginListDefaults =
 		{
-			new PluginListItem(PluginType.Text, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L)),
-			new PluginListItem(PluginType.Text, Strings.sUpper, PluginListItemStyle.Normal, new TypeStyles(15L)),
-			new PluginListItem(PluginType.Text, Strings.sLower, PluginListItemStyle.Normal, new TypeStyles(15L)),
+			new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L)),
+			new PluginListItem(PluginType.Value, Strings.sUpper, PluginListItemStyle.Normal, new TypeStyles(15L)),
+			new PluginListItem(PluginType.Value, Strings.sLower, PluginListItemStyle.Normal, new TypeStyles(15L)),
 			new PluginListItem(PluginType.ChartLine, Strings.sLine, PluginListItemStyle.Normal, TypeStyles.Full),
 			new PluginListItem(PluginType.ChartFill, Strings.sUpperFill, PluginListItemStyle.Normal, TypeStyles.Full),
 			new PluginListItem(PluginType.ChartFill, Strings.sLowerFill, PluginListItemStyle.Normal, TypeStyles.Full),

@@ -16,12 +16,12 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		public const long VarianceStyles = 0x02;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(CovarianceValue), PluginType.BinaryOperator, Strings.sCovarianceValue, VarianceStyles);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(CovarianceValue), PluginType.Value, Strings.sCovarianceValue, VarianceStyles);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F)),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source2, PluginListItemStyle.Optional, new TypeStyles(0x0F))
+				new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
+				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F)),
+				new PluginListItem(PluginType.Value, PropertyCaption.Source2, PluginListItemStyle.Optional, new TypeStyles(0x0F))
 			};
 
 		public override bool Evaluate(CydaRo.SDK.Analytics.Evaluation evaluation)

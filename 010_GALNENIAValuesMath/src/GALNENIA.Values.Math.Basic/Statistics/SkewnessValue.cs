@@ -14,11 +14,11 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		public const long SkewnessStyleId = 0x02;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(SkewnessValue), PluginType.BinaryOperator, Strings.sSkewnessValue, SkewnessStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(SkewnessValue), PluginType.Value, Strings.sSkewnessValue, SkewnessStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F))
+				new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
+				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F))
 			};
 
 		public override bool Evaluate(CydaRo.SDK.Analytics.Evaluation evaluation)

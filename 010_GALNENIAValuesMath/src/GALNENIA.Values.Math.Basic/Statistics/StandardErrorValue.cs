@@ -15,11 +15,11 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		public const long StandardErrorStyleId = 0x02;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(StandardErrorValue), PluginType.BinaryOperator, Strings.sStandardErrorValue, StandardErrorStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(StandardErrorValue), PluginType.Value, Strings.sStandardErrorValue, StandardErrorStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F))
+				new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
+				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(0x0F))
 			};
 
 		public override bool Evaluate(CydaRo.SDK.Analytics.Evaluation evaluation)

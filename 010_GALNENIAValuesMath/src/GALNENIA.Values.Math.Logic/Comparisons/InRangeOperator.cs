@@ -17,12 +17,12 @@ namespace GALNENIA.Values.Math.Operators
 		public const long InRangeStyles = 0xB180000F;
 		public const long LogicalStyleId = 0x08000000;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(InRangeOperator), PluginType.BinaryOperator, Strings.sInRangeOperator, LogicalStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(InRangeOperator), PluginType.Value, Strings.sInRangeOperator, LogicalStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(InRangeStyles)),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Minimum, PluginListItemStyle.Optional, new TypeStyles(InRangeStyles)),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Maximum, PluginListItemStyle.Optional, new TypeStyles(InRangeStyles))
+				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(InRangeStyles)),
+				new PluginListItem(PluginType.Value, PropertyCaption.Minimum, PluginListItemStyle.Optional, new TypeStyles(InRangeStyles)),
+				new PluginListItem(PluginType.Value, PropertyCaption.Maximum, PluginListItemStyle.Optional, new TypeStyles(InRangeStyles))
 			};
 
 		#region BinaryOperator Members

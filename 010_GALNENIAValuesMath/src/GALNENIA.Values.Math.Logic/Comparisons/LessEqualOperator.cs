@@ -16,11 +16,11 @@ namespace GALNENIA.Values.Math.Operators
 		public const long CompareStyles = 0xB180000F;
 		public const long LogicalStyleId = 0x08000000;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(LessEqualOperator), PluginType.BinaryOperator, Strings.sLessEqualOperator, LogicalStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(LessEqualOperator), PluginType.Value, Strings.sLessEqualOperator, LogicalStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Left, PluginListItemStyle.Required, new TypeStyles(CompareStyles)),
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Right, PluginListItemStyle.Optional, new TypeStyles(CompareStyles))
+				new PluginListItem(PluginType.Value, PropertyCaption.Left, PluginListItemStyle.Required, new TypeStyles(CompareStyles)),
+				new PluginListItem(PluginType.Value, PropertyCaption.Right, PluginListItemStyle.Optional, new TypeStyles(CompareStyles))
 			};
 
 		public override PluginItem Item { get { return ItemInit; } }

@@ -15,10 +15,10 @@ namespace GALNENIA.Values.Math.Operators
 	public class NotOperator : SourceValue
 	{
 		public const long LogicalStyleId = 0x08000000;
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(NotOperator), PluginType.BinaryOperator, Strings.sNotOperator, LogicalStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(NotOperator), PluginType.Value, Strings.sNotOperator, LogicalStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 		{
-			new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Condition, PluginListItemStyle.Required, new TypeStyles(LogicalStyleId))
+			new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.Required, new TypeStyles(LogicalStyleId))
 		};
 
 		public override bool Evaluate(CydaRo.SDK.Analytics.Evaluation evaluation)

@@ -16,10 +16,10 @@ namespace GALNENIA.Values.Math.Trigonometry
 		public const long NumericStyleMask = 0x0F;
 		public const long Options = 0x02;
 	
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(ArccosineValue), PluginType.BinaryOperator, Strings.sArccosineValue, Options);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(ArccosineValue), PluginType.Value, Strings.sArccosineValue, Options);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
+				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
 			};
 
 		public override PluginItem Item { get { return ItemInit; } }

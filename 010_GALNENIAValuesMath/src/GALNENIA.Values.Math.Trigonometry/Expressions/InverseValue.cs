@@ -18,10 +18,10 @@ namespace GALNENIA.Values.Math.Expressions
 		public const long NumericStyleMask = 0x0F;
 		public const long Options = 0x02;
 	
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(InverseValue), PluginType.BinaryOperator, Strings.sInverseValue, Options);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(InverseValue), PluginType.Value, Strings.sInverseValue, Options);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
+				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
 			};
 
 		#region Evaluation Members

@@ -13,10 +13,10 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		#region Declaration
 	
-		public static readonly PluginItem PluginInfo = new PluginItem(typeof(KurtosisValue), PluginType.Math, MathStrings.sKurtosisValue, KurtosisValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem(typeof(KurtosisValue), PluginType.Value, MathStrings.sKurtosisValue, KurtosisValue.ResultType);
 		public const long ResultType = 2L;
-		private static readonly PluginListItem[] listItems = new PluginListItem[]	{new PluginListItem(PluginType.Math, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
-																		 new PluginListItem(PluginType.Math, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L))};
+		private static readonly PluginListItem[] listItems = new PluginListItem[]	{new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
+																		 new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L))};
 		
 		#endregion
 		

@@ -19,12 +19,12 @@ namespace GALNENIA.Values.Math.Operators
 	{
 		public const long IfThenElseStyles = 0xFF80000F;
 		public const long IfThenElseItemStyles = 0x20000000FF80000F;
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(IfThenElseOperator), PluginType.BinaryOperator, PluginNames.IfThenElseOperator, IfThenElseItemStyles);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(IfThenElseOperator), PluginType.Value, PluginNames.IfThenElseOperator, IfThenElseItemStyles);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BinaryOperator, Strings.sIfCondition, PluginListItemStyle.Required, ValuePlugin.BoolTypes),
-				new PluginListItem(PluginType.BinaryOperator, Strings.sThenSource, PluginListItemStyle.Required | PluginListItemStyle.Suspended, new TypeStyles(IfThenElseStyles)),
-				new PluginListItem(PluginType.BinaryOperator, Strings.sElseSource, PluginListItemStyle.Optional, new TypeStyles(IfThenElseStyles))
+				new PluginListItem(PluginType.Value, Strings.sIfCondition, PluginListItemStyle.Required, ValuePlugin.BoolTypes),
+				new PluginListItem(PluginType.Value, Strings.sThenSource, PluginListItemStyle.Required | PluginListItemStyle.Suspended, new TypeStyles(IfThenElseStyles)),
+				new PluginListItem(PluginType.Value, Strings.sElseSource, PluginListItemStyle.Optional, new TypeStyles(IfThenElseStyles))
 			};
 	
 		#region Evaluation Members

@@ -15,7 +15,7 @@ namespace CydaRo.SDK.Drawing
 		static Graphics m_graph = null;
 
 		// A lock object.
-		static NamedLock m_lock = new NamedLock(StringTable.Get(1405));
+		static NamedLock m_lock = new NamedLock(global::A.ResourceStringTable.GetString(1405));
 
 		// A re-entrance indicator.
 		static bool m_reentry = false;

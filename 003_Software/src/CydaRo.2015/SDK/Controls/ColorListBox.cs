@@ -63,7 +63,7 @@ namespace CydaRo.SDK.Controls
 		override public void Initialize()
 		{
 			ColorCell cell = Cell as ColorCell;
-			Color[] oData = cell.ColorData;
+			ColorCellData oData = cell.ColorData;
 			bool bTransparent = cell.AllowTransparent;
 			BeginUpdate();
 			m_list.Clear();
@@ -84,8 +84,8 @@ namespace CydaRo.SDK.Controls
 			m_list.Sort();
 			CalcBoxHeight();
 			DataSource = m_list;
-			DisplayMember = StringTable.Get(1436);
-			ValueMember = StringTable.Get(1453);
+			DisplayMember = global::A.ResourceStringTable.GetString(1436);
+			ValueMember = global::A.ResourceStringTable.GetString(1453);
 			EndUpdate();
 		}
 

@@ -17,8 +17,8 @@ namespace CydaRo.SDK.Controls
 		public ObjectRefCellControl()
 			: base()
 		{
-			CellData = new ObjectRefCell();
-			InitializeControl();
+			m_cell = new ObjectRefCell();
+			Init();
 		}
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace CydaRo.SDK.Controls
 		{
 			get
 			{
-				return CellData as ObjectRefCell;
+				return Cell as ObjectRefCell;
 			}
 		}
 

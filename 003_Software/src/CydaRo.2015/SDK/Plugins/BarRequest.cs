@@ -24,7 +24,7 @@ namespace CydaRo.SDK.Plugins
 		private IBarReference m_barReference = null;
 
 		// The scroll.
-		private BarScroll m_barScroll = null;
+		private BarScroll m_barScroll = BarScroll.None;
 
 		// The base interval.
 		private Interval m_ivLoaded = Interval.Empty;
@@ -47,9 +47,9 @@ namespace CydaRo.SDK.Plugins
 		/// <summary>
 		/// Disposes the object.
 		/// </summary>
-		override protected bool DisposeObject()
+		override protected bool PerformDisposeOperation()
 		{
-			bool bDispose = base.DisposeObject();
+			bool bDispose = base.PerformDisposeOperation();
 			if (bDispose)
 			{
 				if (m_bdataList != null)

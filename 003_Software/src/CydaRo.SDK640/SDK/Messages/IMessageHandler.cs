@@ -3,8 +3,6 @@ using CydaRo.SDK;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.MessageLog;
-using CydaRo.SDK.MessageLog.Application;
-using CydaRo.SDK.MessageLog.Library;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Links;

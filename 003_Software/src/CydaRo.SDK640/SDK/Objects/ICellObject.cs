@@ -4,13 +4,10 @@ using System.Reflection;
 using Microsoft.Win32;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.MessageLog;
-using CydaRo.SDK.Layout;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Serialization;
 using CydaRo.SDK.Undo;
 
 namespace CydaRo.SDK.Objects

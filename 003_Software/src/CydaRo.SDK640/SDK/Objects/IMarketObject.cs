@@ -3,11 +3,9 @@ using System.Drawing.Design;
 using Microsoft.Win32;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Serialization;
 
 namespace CydaRo.SDK.Objects
 {

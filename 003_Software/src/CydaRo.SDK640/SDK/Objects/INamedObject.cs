@@ -1,7 +1,6 @@
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Messages;
 
 

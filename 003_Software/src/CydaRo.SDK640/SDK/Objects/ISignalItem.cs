@@ -1,5 +1,4 @@
 using CydaRo.SDK.Analytics;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Messages;
 
 namespace CydaRo.SDK.Objects

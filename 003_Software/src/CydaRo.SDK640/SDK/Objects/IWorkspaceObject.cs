@@ -2,10 +2,8 @@ using System.Drawing;
 using System.Drawing.Design;
 using Microsoft.Win32;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Expression;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Serialization;
 using CydaRo.SDK.Undo;
 using CydaRo.SDK.Messages;
 

@@ -13,5 +13,6 @@ namespace CydaRo.SDK.Plugins
 		None = 0x0000,
 		DrawAll = 0x0001,
 		DrawSelection = 0x0002,
+		Paint = DrawAll | DrawSelection,
 	}
 }

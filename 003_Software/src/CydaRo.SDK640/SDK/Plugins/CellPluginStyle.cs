@@ -13,5 +13,8 @@ namespace CydaRo.SDK.Plugins
 	   ,HasDisplayInfo = 0x0001
 	   ,Tracker = 0x0002
 	   ,ReadOnly = 0x0003
+	   ,Publishable = 0x0004
+	   ,PluginTypeMask = HasDisplayInfo | Tracker
+	   ,Base = None
 	}
 }

@@ -184,7 +184,7 @@ namespace CydaRo.SDK.Controls
             }
         }
 
-        private static TextBoxEx _editText = null;
+        private static CellEditTextBox _editText = null;
         private static CellInstanceData _editData = null;
 
         public static bool IsEditTextData(CellInstanceData data)
@@ -250,7 +250,7 @@ namespace CydaRo.SDK.Controls
                     rcCell.Height -= 4;
                     Editing = true;
                     _editData = data;
-                    _editText = TextBoxEx.Create(this, rcCell, data.DisplayText,
+                    _editText = CellEditTextBox.Show(this, rcCell, data.DisplayText,
                         MaxLength, StringFormat, SingleLine, Password);
                 }
                 catch (Exception exception)

@@ -259,9 +259,9 @@ namespace CydaRo.SDK.Plugins
 			return result;
 		}
 
-		protected override void OnDeserializedCallback(StreamingContext ctx)
+		protected override void _OnDeserialized(StreamingContext ctx)
 		{
-			base.OnDeserializedCallback(ctx);
+			base._OnDeserialized(ctx);
 			if (m_dataLinkRefList == null || m_dataLinkRefList.Parent != this || m_scale == null)
 				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}

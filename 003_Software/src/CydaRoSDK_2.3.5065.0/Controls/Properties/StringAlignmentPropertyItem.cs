@@ -37,7 +37,7 @@ namespace CydaRo.SDK.Controls
 		/// <summary>
 		/// Gets the value. 
 		/// </summary>
-		protected override StringAlignment ObjectValue
+		protected override StringAlignment default_value
 		{
 			get
 			{

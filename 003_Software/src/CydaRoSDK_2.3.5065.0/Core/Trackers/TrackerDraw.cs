@@ -366,9 +366,9 @@ namespace CydaRo.SDK.Plugins
 			}
 		}
 		
-		protected override bool OnDispose()
+		protected override bool PerformDisposeOperation()
 		{
-			bool b = base.OnDispose();
+			bool b = base.PerformDisposeOperation();
 			if(b)
 			{
 				Canvas.DisposeBrush(ref mbrhDrawBack);

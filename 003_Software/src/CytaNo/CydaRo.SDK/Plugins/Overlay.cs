@@ -15,6 +15,7 @@ namespace CydaRo.SDK.Plugins
     [Serializable()]
     public class Overlay : ChildObject, IEvaluator, IPluginParent, ILockObject, IMessageHandler
     {
+        public const OverlayPluginStyle DefaultStyle = (OverlayPluginStyle)(PluginStyle.BoxStyle | PluginStyle.ChartStyle);
         private int m_nWidth = 100;
         private OverlayInstance m_instance = null;
         private OverlayPlugin m_overlay = null;
@@ -156,9 +157,9 @@ namespace CydaRo.SDK.Plugins
             return null;
         }
 
-        protected override void DeserializeOnDeserialized(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.DeserializeOnDeserialized(context);
+            base._OnDeserialized(context);
             if (m_overlay == null || (m_overlay.Parent != this && m_overlay.PaneType != PaneType))
                 throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
             if (m_instance != null)
@@ -166,9 +167,9 @@ namespace CydaRo.SDK.Plugins
             UpdateInstance();
         }
 
-        protected override bool DisposeValue()
+        protected override bool PerformDisposeOperation()
         {
-            bool bRet = base.DisposeValue();
+            bool bRet = base.PerformDisposeOperation();
             if (bRet)
                 SetInstance(false);
             return bRet;
@@ -547,7 +548,7 @@ namespace CydaRo.SDK.Plugins
         {
             get
             {
-                return SDK.Properties.Strings.sOverlay;
+                return global::A.OM.sOverlay;
             }
         }
         public OverlayPlugin OverlayPlugin

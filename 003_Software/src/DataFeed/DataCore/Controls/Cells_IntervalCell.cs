@@ -2,39 +2,39 @@ namespace A
 {
     using CydaRo.SDK.Controls;
     using CydaRo.SDK.Drawing;
-    using CydaRo.SDK.Drawing.XDC.Skin;
+    using CydaRo.SDK.Internal;
     using CydaRo.SDK.Links;
     using System.Windows.Forms;
 
-    internal class IntervalComboEditor : HL
+    internal class IntervalListBox : DataLinkListBox
     {
-        public IntervalComboEditor()
+        public IntervalListBox()
         {
         }
 
-        public IntervalComboEditor(IntervalCell cell, int nColumn, int nRow)
+        public IntervalListBox(IntervalCell cell, int nColumn, int nRow)
             : base(cell, nColumn, nRow)
         {
         }
 
-        public IM AddItem(IDataLink link)
+        public IntervalRefItem Add(IDataLink link)
         {
-            IM o = new IM(link);
-            base.E(o);
+            IntervalRefItem o = new IntervalRefItem(link);
+            base.AppendItem(o);
             return o;
         }
 
-        public IM AddItem(CydaRo.SDK.Interval interval)
+        public IntervalRefItem Add(CydaRo.SDK.Interval interval)
         {
-            IM o = new IM(interval);
-            base.E(o);
+            IntervalRefItem o = new IntervalRefItem(interval);
+            base.AppendItem(o);
             return o;
         }
 
-        public IM AddItem(string sText)
+        public IntervalRefItem Add(string sText)
         {
-            IM o = new IM(sText);
-            base.E(o);
+            IntervalRefItem o = new IntervalRefItem(sText);
+            base.AppendItem(o);
             return o;
         }
 

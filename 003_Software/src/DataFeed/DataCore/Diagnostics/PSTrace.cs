@@ -219,7 +219,7 @@ namespace CydaRo.SDK.Diagnostics
         {
             if (pbThrowWriteExceptions)
             {
-                throw new Exception(global::A.GN.A(5205), ex);
+                throw new Exception(global::A.ResourceStringTable.GetString(5205), ex);
             }
         }
 

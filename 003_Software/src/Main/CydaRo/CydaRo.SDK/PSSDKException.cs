@@ -152,12 +152,12 @@ namespace CydaRo.SDK {
                 case PSSDKExceptionCode.NameNotUnique:
                 case PSSDKExceptionCode.NameReserved:
                 case PSSDKExceptionCode.ProviderConnect:
-                    return ParseMessageFormat(message);
+                    return GetMessage(message);
 
                 case PSSDKExceptionCode.LibraryFunctionNotFound:
                 case PSSDKExceptionCode.PluginNotFound:
                 case PSSDKExceptionCode.UnknownProperty:
-                    return ParseMessageFormat2(message);
+                    return GetMessage2(message);
 
                 case PSSDKExceptionCode.PropertyRange:
                     return message;

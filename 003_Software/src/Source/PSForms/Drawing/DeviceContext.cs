@@ -63,9 +63,9 @@ namespace CydaRo.SDK.Drawing
             m_hdc = graphics.GetHdc();
         }
 
-        protected override bool F()
+        protected override bool PerformDisposeOperation()
         {
-            bool dispose = base.F();
+            bool dispose = base.PerformDisposeOperation();
 
             if (dispose)
             {

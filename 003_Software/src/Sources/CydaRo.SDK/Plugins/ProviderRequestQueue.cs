@@ -22,14 +22,14 @@ namespace CydaRo.SDK.Plugins
 			m_activeRequests = new PSList<T>();
 			m_recentRequestObj = null;
 			m_pendingRequestsAvailable = new ManualResetEvent(false);
-			m_pendingRequests = new NamedQueue<T>(Bralavio.CoreLite.Bralavio.GetString(4943));
+			m_pendingRequests = new NamedQueue<T>(A.ResourceStringTable.GetString(4943));
             m_allowPop = new ManualResetEvent(false);
 			m_name = string.Empty;
 			m_name = sName + s_nameSuffix;
             m_maxSimultaneousRequests = nMaxSimultaneousRequests;
         }
 
-        private static readonly string s_nameSuffix = Bralavio.CoreLite.Bralavio.GetString(4966);
+        private static readonly string s_nameSuffix = A.ResourceStringTable.GetString(4966);
 
         public T FindRequest(int nRequest)
         {

@@ -121,7 +121,7 @@ namespace CydaRo.SDK.Plugins
 		#region Properties
 		public virtual string EnabledCaption
 		{
-			get {return Strings.sEnabled;}
+			get {return global::A.OM.sEnabled;}
 		}
 
 		public CheckboxCell EnabledCell
@@ -146,7 +146,7 @@ namespace CydaRo.SDK.Plugins
 
 		public virtual string OverlayCaption
 		{
-			get {return Strings.sOverlay;}
+			get {return global::A.OM.sOverlay;}
 		}
 
 		public IOverlayParent OverlayParent

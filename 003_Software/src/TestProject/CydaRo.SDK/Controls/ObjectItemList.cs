@@ -80,7 +80,7 @@ namespace CydaRo.SDK.Controls
 				IObjectItemUndoParent undoparent = UndoParent as IObjectItemUndoParent;
 				undo = ObjectItemClipUndo.Start(Object,undoparent,PasteMenuText,true);
 
-				int oldRow = ActiveRowNumber;
+				int oldRow = ActiveRowIndex;
 
 				ObjectItem noi = GetRowItem(oldRow);
 				object oOld = noi.Object;
@@ -140,7 +140,7 @@ namespace CydaRo.SDK.Controls
 			{
 				IObjectItemUndoParent undoparent = UndoParent as IObjectItemUndoParent;
 				undo = ObjectItemClipUndo.Start(Object,undoparent,clipDeleteMenuText,false);
-				int oldRow = ActiveRowNumber;
+				int oldRow = ActiveRowIndex;
 				ObjectItem noi = GetRowItem(oldRow);
 				if (undo!=null)
 				{
@@ -412,7 +412,7 @@ namespace CydaRo.SDK.Controls
 					ObjectItemMoveUndo undo = null;
 					try
 					{
-						int oldRow = ActiveRowNumber;
+						int oldRow = ActiveRowIndex;
 
 						ObjectItem noi = GetRowItem(oldRow);
 						object obj = noi.Object;
@@ -451,7 +451,7 @@ namespace CydaRo.SDK.Controls
 					ObjectItemMoveUndo undo = null;
 					try
 					{
-						int oldRow = ActiveRowNumber;
+						int oldRow = ActiveRowIndex;
 
 						ObjectItem noi = GetRowItem(oldRow);
 						object obj = noi.Object;
@@ -722,7 +722,7 @@ namespace CydaRo.SDK.Controls
 			ObjectItemUndo undo = null;
 			try
 			{
-				int nObject = ActiveRowNumber;
+				int nObject = ActiveRowIndex;
 				ObjectItem noi = GetRowItem(nObject);
 				bool bEnable = !noi.Enabled;
 
@@ -779,7 +779,7 @@ namespace CydaRo.SDK.Controls
 
 		private string ClipCutMenuText
 		{
-			get {return string.Format(Strings.sObjectCut,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectCut,ObjectName);}
 		}
 
 		protected virtual string ClipEditStatus
@@ -787,7 +787,7 @@ namespace CydaRo.SDK.Controls
 			get
 			{
 				string name = ObjectName;
-				int nColumn = ColumnNumber;
+				int nColumn = ActiveColumnIndex;
 				if (nColumn==-1)
 					nColumn = 0;
 				GridColumn col = GetColumn(nColumn);
@@ -798,7 +798,7 @@ namespace CydaRo.SDK.Controls
 
 		private string ClipDeleteMenuText
 		{
-			get {return string.Format(Strings.sObjectDelete,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectDelete,ObjectName);}
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),Browsable(false),XmlIgnore]
@@ -815,12 +815,12 @@ namespace CydaRo.SDK.Controls
 
 		private string DisableCaption
 		{
-			get {return string.Format(Strings.sObjectDisable,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectDisable,ObjectName);}
 		}
 
 		private string EnableCaption
 		{
-			get {return string.Format(Strings.sObjectEnable,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectEnable,ObjectName);}
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),Browsable(false),XmlIgnore]
@@ -841,7 +841,7 @@ namespace CydaRo.SDK.Controls
 
 		private string ClipInsertMenuText
 		{
-			get {return string.Format(Strings.sObjectInsert,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectInsert,ObjectName);}
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),Browsable(false),XmlIgnore]
@@ -875,12 +875,12 @@ namespace CydaRo.SDK.Controls
 
 		private string MoveDownMenuText
 		{
-			get {return string.Format(Strings.sObjectMoveDown,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectMoveDown,ObjectName);}
 		}
 
 		private string MoveUpMenuText
 		{
-			get {return string.Format(Strings.sObjectMoveUp,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectMoveUp,ObjectName);}
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),Browsable(false),XmlIgnore]
@@ -919,7 +919,7 @@ namespace CydaRo.SDK.Controls
 
 		private string PasteMenuText
 		{
-			get {return string.Format(Strings.sObjectPaste,ObjectName);}
+			get {return string.Format(global::A.OM.sObjectPaste,ObjectName);}
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),XmlIgnore,Browsable(false)]
@@ -957,7 +957,7 @@ namespace CydaRo.SDK.Controls
 				if (undo!=null)
 					undo.Finish(success,true);
 
-				int nObject = ActiveRowNumber;
+				int nObject = ActiveRowIndex;
 				UpdateRowItem(nObject);
 				UpdateParent();
 			}
@@ -1020,7 +1020,7 @@ namespace CydaRo.SDK.Controls
 			if (ItemTools!=null)
 			{
 				ItemTools.TotalItems = RowCount;
-				ItemTools.SelectedItem = ActiveRowNumber;
+				ItemTools.SelectedItem = ActiveRowIndex;
 			}
 		}
 

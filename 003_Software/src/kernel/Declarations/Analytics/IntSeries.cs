@@ -25,7 +25,7 @@ namespace CydaRo.SDK.Analytics
     
     public static bool CheckLength(ref IntSeries series, int nLength)
     {
-      return Series.EnsureLength<IntSeries>(ref series, nLength);
+      return Series.CheckLength<IntSeries>(ref series, nLength);
     }
 
     #endregion

@@ -1,6 +1,6 @@
 namespace  CydaRo.SDK
 {
-  internal static partial class PSMath
+  public static partial class PSMath
   {
     public delegate TResult PairFunc<TResult> (double dA, double dAN);
     public delegate TResult CrossFunc<TResult> (double dA, double dB, double dAN, double dBN);

@@ -25,7 +25,7 @@ namespace CydaRo.SDK.Analytics
     
     public static bool CheckLength(ref ULongSeries series, int nLength)
     {
-      return Series.EnsureLength<ULongSeries>(ref series, nLength);
+      return Series.CheckLength<ULongSeries>(ref series, nLength);
     }
 
     #endregion

@@ -33,7 +33,7 @@ namespace CydaRo.SDK.Plugins
                     throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 
                 if (cell == colorCell.ColorCell)
-                    UpdatePlugin(LinkColorAsPropertyName);
+                    PluginPropertyChanged(LinkColorAsPropertyName);
                 else
                     throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
             }
@@ -63,7 +63,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdatePlugin(AllowCellLinkingAsPropertyName);
+                PluginPropertyChanged(AllowCellLinkingAsPropertyName);
             }
             catch (Exception ex)
             {
@@ -75,7 +75,7 @@ namespace CydaRo.SDK.Plugins
         {
             try
             {
-                UpdatePlugin(LinkCellAsNameAsPropertyName);
+                PluginPropertyChanged(LinkCellAsNameAsPropertyName);
             }
             catch (Exception ex)
             {

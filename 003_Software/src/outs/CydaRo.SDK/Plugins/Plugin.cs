@@ -105,7 +105,7 @@ namespace CydaRo.SDK.Plugins
 
         #region ChildObject Overrides
 
-        protected override void DeserializeSelf(StreamingContext context)
+        protected override void _OnDeserializing(StreamingContext context)
         {
             Parent = PSSDK.GetFormatterParentObject(this) as IPluginParent;
             PluginList list = Parent as PluginList;

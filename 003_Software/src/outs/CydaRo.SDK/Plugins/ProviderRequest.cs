@@ -23,7 +23,7 @@ namespace CydaRo.SDK.Plugins
 
         #region Static Variables
 
-        private static readonly string ProviderRequestLockName = GN.A(1344);
+        private static readonly string ProviderRequestLockName = ResourceStringTable.GetString(1344);
         private static NamedLock m_lockRequest = new NamedLock(ProviderRequestLockName);
         private static int m_nLastRequest = 0;
 
@@ -43,11 +43,25 @@ namespace CydaRo.SDK.Plugins
         public abstract bool Process();
         #endregion
 
+        #region Virtual Functions
+
+        protected virtual bool IsValid()
+        {
+            return !m_bAborted && m_nRequest != BadRequest && m_providerChild != null;
+        }
+
+        protected virtual bool CanRetry()
+        {
+            return IsValid() && !m_bProcessed;
+        }
+
+        #endregion
+
         #region DisposableObject Overrides
 
-        protected override bool InternalDispose()
+        protected override bool PerformDisposeOperation()
         {
-            bool bRetVal = base.InternalDispose();
+            bool bRetVal = base.PerformDisposeOperation();
             if (bRetVal)
             {
                 m_clientObject = null;

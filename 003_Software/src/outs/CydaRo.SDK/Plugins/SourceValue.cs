@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Messages;
-using CydaRo.SDK.Settings;
 
 using A;
 
@@ -115,9 +114,9 @@ namespace CydaRo.SDK.Plugins
 
         #region ChildObject Overrides
 
-        protected override void VerifyDeserialization(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.VerifyDeserialization(context);
+            base._OnDeserialized(context);
             bool bCheckBool = false;
             if (m_pluginList == null)
                 bCheckBool = true;

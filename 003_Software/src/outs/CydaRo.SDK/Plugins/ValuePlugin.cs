@@ -44,7 +44,7 @@ namespace CydaRo.SDK.Plugins
         public static string GetOffsetText(int nOffset)
         {
             if (nOffset != 0)
-                return GN.A(1139) + nOffset + GN.A(1142);
+                return ResourceStringTable.GetString(1139) + nOffset + ResourceStringTable.GetString(1142);
             return string.Empty;
         }
 

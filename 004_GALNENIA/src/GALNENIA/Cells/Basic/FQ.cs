@@ -101,7 +101,7 @@ namespace A
                 checkboxCellData.Checked = Enabled;
                 PluginCellData pluginCellData = PluginData;
                 PluginCell pluginCell = owner.OH;
-                pluginCellData.Update(pluginCell, signalItem, CydaRo.SDK.Plugins.PluginType.Signal, PluginStyle);
+                pluginCellData.Update(pluginCell, signalItem, CydaRo.SDK.Plugins.PluginType.SignalItem, PluginStyle);
             }
         }
     }

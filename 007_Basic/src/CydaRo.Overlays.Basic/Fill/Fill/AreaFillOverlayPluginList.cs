@@ -28,9 +28,9 @@ namespace GALNENIA.Overlays.Basic.Fill
 				new PluginListItem(PluginType.Value, PropertyCaption.Source,
 				PluginListItemStyle.Direct,
 				new TypeStyles(15L)),
-				new PluginListItem(PluginType.Fill, Resources.sFill,
+				new PluginListItem(PluginType.ChartFill, Resources.sFill,
 				PluginListItemStyle.Direct, TypeStyles.Full),
-				new PluginListItem(PluginType.Stroke, Resources.sEdgeLine,
+				new PluginListItem(PluginType.ChartLine, Resources.sEdgeLine,
 				PluginListItemStyle.Direct, TypeStyles.Full)
 			};
 

@@ -20,7 +20,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 
 		public static readonly PluginItem aj = new PluginItem(
 			typeof(ConditionOverlay),
-			PluginType.ConditionOverlay, 
+			PluginType.Overlay, 
 			PluginNames.ConditionOverlay, 
 			A);
 

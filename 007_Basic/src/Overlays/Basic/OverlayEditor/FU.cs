@@ -88,7 +88,7 @@ namespace A
 			case OverlayRange.CenteredLow:
                 propList.SetItemEnabled(4, true);
 				break;
-			default:                propList.SetItemEnabled(4, overlayPlugin.PluginType == PluginType.Oscillator && overlayPlugin.RangeType == OverlayRange.BasedZero);
+			default:                propList.SetItemEnabled(4, overlayPlugin.PluginType == PluginType.Overlay && overlayPlugin.RangeType == OverlayRange.BasedZero);
 				break;                
             }
         }

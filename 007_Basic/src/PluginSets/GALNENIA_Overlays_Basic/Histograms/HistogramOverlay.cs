@@ -51,7 +51,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
         /// This PluginItem defines the PluginItemId and type for this plugin.
         /// </summary>
         public static readonly PluginItem PluginItem =
-            new PluginItem(typeof(HistogramOverlay), PluginType.TypeOverlay,
+            new PluginItem(typeof(HistogramOverlay), PluginType.Overlay,
                 PluginNames.HistogramOverlay, PluginItemId);
         #endregion PluginItem
 

@@ -38,9 +38,9 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
         /// </summary>
         internal static readonly PluginListItem[] g_listItems = new PluginListItem[]
             {
-            new PluginListItem(PluginType.TypeValue, PropertyCaption.Source, PluginListItemStyle.ValuePlugin,
+            new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.ValuePlugin,
                 new TypeStyles(134217743L)),
-            new PluginListItem(PluginType.TypeValue, PropertyCaption.Color, PluginListItemStyle.ValuePlugin,
+            new PluginListItem(PluginType.Value, PropertyCaption.Color, PluginListItemStyle.ValuePlugin,
                 new TypeStyles(288230377225453568L, 0L, 1073741824L)),
             };
 

@@ -23,10 +23,10 @@ namespace GALNENIA.Overlays.Basic.Candlestick
         #region PluginListItems
         internal static readonly PluginListItem[] m_pluginListItems =
         {
-            new PluginListItem(PluginType.ChartValue, NW.sBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
-            new PluginListItem(PluginType.ChartValue, NW.sDownBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
-            new PluginListItem(PluginType.ChartValue, NW.sFrameColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
-            new PluginListItem(PluginType.ChartValue, NW.sWickColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, NW.sBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, NW.sDownBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, NW.sFrameColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, NW.sWickColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
         };
         #endregion
 

@@ -73,7 +73,7 @@ namespace GALNENIA.Overlays.Basic {
             {
                 OverlayPlugin overlay = Plugin as OverlayPlugin;
                 OverlayRange range = overlay.RangeType;
-                bool zeroBased = ((range == OverlayRange.Candle || range == OverlayRange.LastOnly) || ((overlay.PluginType == PluginType.HistogramOverlay) && (range == OverlayRange.Normal)));
+                bool zeroBased = ((range == OverlayRange.Candle || range == OverlayRange.LastOnly) || ((overlay.PluginType == PluginType.Overlay) && (range == OverlayRange.Normal)));
                 bool fillOverlayShowLine = fillOverlay.ShowEdge;
                 PropertyList pl = PropertyList;
                 pl.SetItemEnabled(3, fillOverlayShowLine);

@@ -14,7 +14,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 	{
 		internal static readonly PluginListItem[] ListItems =  new PluginListItem[]
 			{
-				new PluginListItem(PluginType.BooleanCondition, PropertyCaption.Condition, PluginListItemStyle.New, ValuePlugin.BoolTypes),
+				new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.New, ValuePlugin.BoolTypes),
 				new PluginListItem(PluginType.ChartFill, NW.sFill, PluginListItemStyle.New, TypeStyles.Full),
 				new PluginListItem(PluginType.ChartLine, NW.sEdgeLine, PluginListItemStyle.New, TypeStyles.Full)
 			};

@@ -26,22 +26,22 @@ namespace GALNENIA.Overlays.Basic.Bar
 
     internal static readonly PluginListItem[] Items = new PluginListItem[] {
        new PluginListItem(
-				 PluginType.Color,
+				 PluginType.Value,
 				 Strings.sBarColor,
 				 PluginListItemStyle.None,
          ValuePlugin.ColorTypes ),
 			new PluginListItem(
-				 PluginType.Color,
+				 PluginType.Value,
 				 Strings.sDownBarColor,
 				 PluginListItemStyle.None,
          ValuePlugin.ColorTypes ),
 			new PluginListItem(
-				 PluginType.Color,
+				 PluginType.Value,
 				 Strings.sCloseColor,
 				 PluginListItemStyle.None,
          ValuePlugin.ColorTypes ),
 			new PluginListItem(
-				 PluginType.Color,
+				 PluginType.Value,
 				 Strings.sOpenColor,
 				 PluginListItemStyle.None,
          ValuePlugin.ColorTypes )

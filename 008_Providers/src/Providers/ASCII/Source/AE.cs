@@ -27,7 +27,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <summary>
 		/// The plugin item associated with this plugin.
 		/// </summary>
-		public static readonly PluginItem ItemDefinition = new PluginItem(typeof(ASCIIDataSource), PluginType.Data, PluginNames.ASCIIProvider, PluginId);
+		public static readonly PluginItem ItemDefinition = new PluginItem(typeof(ASCIIDataSource), PluginType.Provider, PluginNames.ASCIIProvider, PluginId);
 
 		/// <summary>
 		/// Convert the specified window reference to a bars object.

@@ -20,10 +20,10 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 		}
 
-		public static readonly PluginItem et = new PluginItem(typeof(AddValue), PluginType.A, global::A.FFB.sAddValue, B);
+		public static readonly PluginItem et = new PluginItem(typeof(AddValue), PluginType.Value, global::A.FFB.sAddValue, B);
 		private static readonly PluginListItem[] listItems = new PluginListItem[] {
-			new PluginListItem(PluginType.A, PropertyCaption.Left, PluginListItemStyle.D, new TypeStyles(A)),
-			new PluginListItem(PluginType.A, PropertyCaption.Right, PluginListItemStyle.A, new TypeStyles(A)),
+			new PluginListItem(PluginType.Value, PropertyCaption.Left, PluginListItemStyle.D, new TypeStyles(A)),
+			new PluginListItem(PluginType.Value, PropertyCaption.Right, PluginListItemStyle.A, new TypeStyles(A)),
 		};
 
 		[XmlIgnore()]

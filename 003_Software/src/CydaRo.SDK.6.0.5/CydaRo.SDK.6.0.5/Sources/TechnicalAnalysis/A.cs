@@ -242,7 +242,7 @@ namespace CydaRo.SDK.Analytics
 		{
 			int nFill = Math.Min(Math.Min(conditionSeries.Filled, thenSeries.Filled), elseSeries.Filled);
 
-			if (!Series.Create(ref dest, thenSeries.GetType(), nFill))
+			if (!Series.CheckLength(ref dest, thenSeries.GetType(), nFill))
 			{
 				return false;
 			}
@@ -3225,77 +3225,77 @@ namespace CydaRo.SDK.Analytics
 
 		public static bool CrossesDown(ref BoolSeries dest, DoubleSeries a, DoubleSeries b, int nLength)
 		{
-			return Patterns.Calculate(ref dest, a, b, nLength, Patterns.CrossesDown);
+			return PSMath.Synchronize(ref dest, a, b, nLength, PSMath.CrossBelow);
 		}
 
 		public static bool CrossesOver(ref DoubleSeries dest, DoubleSeries a, DoubleSeries b, int nLength)
 		{
-			return Patterns.Calculate(ref dest, a, b, nLength, Patterns.CrossesOver);
+			return PSMath.Synchronize(ref dest, a, b, nLength, PSMath.Cross);
 		}
 
 		public static bool CrossesUp(ref BoolSeries dest, DoubleSeries a, DoubleSeries b, int nLength)
 		{
-			return Patterns.Calculate(ref dest, a, b, nLength, Patterns.CrossesUp);
+			return PSMath.Synchronize(ref dest, a, b, nLength, PSMath.CrossAbove);
 		}
 
 		public static bool Direction(ref DoubleSeries dest, DoubleSeries a, int nLength)
 		{
-			return Patterns.Calculate(ref dest, a, nLength, Patterns.Direction);
+			return PSMath.Synchronize(ref dest, a, nLength, PSMath.Split);
 		}
 
 		public static bool GapDown(ref DoubleSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.GapDown);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.GapDown);
 		}
 
 		public static bool Gap(ref DoubleSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.Gap);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.Gap);
 		}
 
 		public static bool GapUp(ref DoubleSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.GapUp);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.GapUp);
 		}
 
 		public static bool HHHEL(ref BoolSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.HHHEL);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.IsGreater);
 		}
 
 		public static bool HHHL(ref BoolSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.HHHL);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.IsStrictGreater);
 		}
 
 		public static bool InsideBar(ref BoolSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.InsideBar);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.IsInside);
 		}
 
 		public static bool LEHLL(ref BoolSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.LEHLL);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.IsLess);
 		}
 
 		public static bool LHLL(ref BoolSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.LHLL);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.IsStrictLess);
 		}
 
 		public static bool OutsideBar(ref BoolSeries dest, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, high, low, Patterns.OutsideBar);
+			return PSMath.Synchronize(ref dest, high, low, PSMath.IsOutside);
 		}
 
 		public static bool ClosingReversal(ref DoubleSeries dest, DoubleSeries open, DoubleSeries high, DoubleSeries low, DoubleSeries close)
 		{
-			return Patterns.Calculate(ref dest, open, high, low, close, Patterns.ClosingReversal);
+			return PSMath.Synchronize(ref dest, open, high, low, close, PSMath.ConvergeC);
 		}
 
 		public static bool HookReversal(ref DoubleSeries dest, DoubleSeries open, DoubleSeries high, DoubleSeries low, DoubleSeries close)
 		{
-			return Patterns.Calculate(ref dest, open, high, low, close, Patterns.HookReversal);
+			return PSMath.Synchronize(ref dest, open, high, low, close, PSMath.ConvergeE);
 		}
 
 		public static bool IslandReversal(ref DoubleSeries dest, DoubleSeries high, DoubleSeries low, int nLength)
@@ -3425,17 +3425,17 @@ namespace CydaRo.SDK.Analytics
 
 		public static bool KeyReversal(ref DoubleSeries dest, DoubleSeries open, DoubleSeries high, DoubleSeries low, DoubleSeries close)
 		{
-			return Patterns.Calculate(ref dest, open, high, low, close, Patterns.KeyReversal);
+			return PSMath.Synchronize(ref dest, open, high, low, close, PSMath.KeyReversal);
 		}
 
 		public static bool OpenCloseReversal(ref DoubleSeries dest, DoubleSeries open, DoubleSeries high, DoubleSeries low, DoubleSeries close)
 		{
-			return Patterns.Calculate(ref dest, open, high, low, close, Patterns.OpenCloseReversal);
+			return PSMath.Synchronize(ref dest, open, high, low, close, PSMath.Converge);
 		}
 
 		public static bool PivotReversal(ref DoubleSeries dest, DoubleSeries close, DoubleSeries high, DoubleSeries low)
 		{
-			return Patterns.Calculate(ref dest, close, high, low, Patterns.PivotReversal);
+			return PSMath.Synchronize(ref dest, close, high, low, PSMath.TrendBreak);
 		}
 
 		public static bool Threshold(ref DoubleSeries dest, DoubleSeries a, DoubleSeries uppers, DoubleSeries lowers)
@@ -3461,7 +3461,7 @@ namespace CydaRo.SDK.Analytics
 
 					if (!double.IsNaN(dA) && !double.IsNaN(dLower) && !double.IsNaN(dUpper))
 					{
-						dest[i] = Patterns.Threshold(dA, dUpper, dLower);
+						dest[i] = PSMath.Band(dA, dUpper, dLower);
 					}
 					else
 					{
@@ -3844,42 +3844,42 @@ namespace CydaRo.SDK.Analytics
 
 		public static bool DailyFirst(ref ISeries dest, IBars bars, int nDateOffset, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, bars, nDateOffset, source, nDaysBack, DailyType.DailyFirst);
+			return BarJoiner.Join(ref dest, bars, nDateOffset, source, nDaysBack, BarJoiner.SelectFirst);
 		}
 
 		public static bool DailyFirst(ref ISeries dest, DateTimeSeries dateTime, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, dateTime, source, nDaysBack, DailyType.DailyFirst);
+			return BarJoiner.Join(ref dest, dateTime, source, nDaysBack, BarJoiner.SelectFirst);
 		}
 
 		public static bool DailyHigh(ref ISeries dest, IBars bars, int nDateOffset, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, bars, nDateOffset, source, nDaysBack, DailyType.DailyHigh);
+			return BarJoiner.Join(ref dest, bars, nDateOffset, source, nDaysBack, BarJoiner.SelectHighest);
 		}
 
 		public static bool DailyHigh(ref ISeries dest, DateTimeSeries dateTime, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, dateTime, source, nDaysBack, DailyType.DailyHigh);
+			return BarJoiner.Join(ref dest, dateTime, source, nDaysBack, BarJoiner.SelectHighest);
 		}
 
 		public static bool DailyLast(ref ISeries dest, IBars bars, int nDateOffset, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, bars, nDateOffset, source, nDaysBack, DailyType.DailyLast);
+			return BarJoiner.Join(ref dest, bars, nDateOffset, source, nDaysBack, BarJoiner.SelectLast);
 		}
 
 		public static bool DailyLast(ref ISeries dest, DateTimeSeries dateTime, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, dateTime, source, nDaysBack, DailyType.DailyLast);
+			return BarJoiner.Join(ref dest, dateTime, source, nDaysBack, BarJoiner.SelectLast);
 		}
 
 		public static bool DailyLow(ref ISeries dest, IBars bars, int nDateOffset, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, bars, nDateOffset, source, nDaysBack, DailyType.DailyLow);
+			return BarJoiner.Join(ref dest, bars, nDateOffset, source, nDaysBack, BarJoiner.SelectLowest);
 		}
 
 		public static bool DailyLow(ref ISeries dest, DateTimeSeries dateTime, ISeries source, int nDaysBack)
 		{
-			return DailyType.Calculate(ref dest, dateTime, source, nDaysBack, DailyType.DailyLow);
+			return BarJoiner.Join(ref dest, dateTime, source, nDaysBack, BarJoiner.SelectLowest);
 		}
 
 		public static bool MovingSum(ref DoubleSeries dest, ISeries source, int nLength)
@@ -4019,7 +4019,7 @@ namespace CydaRo.SDK.Analytics
 				// Forward data move
 				nLength = nFill - nMoveOffset;
 
-				if (!Series.Create(ref dest, t, nLength))
+				if (!Series.CheckLength(ref dest, t, nLength))
 				{
 					return false;
 				}
@@ -4032,7 +4032,7 @@ namespace CydaRo.SDK.Analytics
 				nMoveOffset = Math.Abs(nMoveOffset);
 				nLength = nFill + nMoveOffset;
 
-				if (!Series.Create(ref dest, t, nLength))
+				if (!Series.CheckLength(ref dest, t, nLength))
 				{
 					return false;
 				}
@@ -4383,7 +4383,7 @@ namespace CydaRo.SDK.Analytics
 			int nFill = Math.Min(condition.Filled, source.Filled);
 			int nDestFill = nFill - nLength + 1;
 
-			if (!Series.Create(ref dest, source.GetType(), nDestFill))
+			if (!Series.CheckLength(ref dest, source.GetType(), nDestFill))
 			{
 				return false;
 			}
@@ -5015,7 +5015,7 @@ namespace CydaRo.SDK.Analytics
 
 			try
 			{
-				Series.Create(ref sortable, source.GetType(), nLength);
+				Series.CheckLength(ref sortable, source.GetType(), nLength);
 
 				bool bSingle = (nLength & 1) == 1;
 				int nMid = nLength / 2;

@@ -129,6 +129,37 @@ namespace CydaRo.SDK.Links
       }
     }
 
+    public void Unlink(ICellLink link)
+    {
+      if (link.InUse && link.Linked)
+      {
+        AddLink(link);
+      }
+      else
+      {
+        RemoveLink(link);
+      }
+    }
+
+    public void Replace(ICellLink link, string sOldName)
+    {
+      if (m_links.IndexOf(link) < 0)
+      {
+        Unlink(link);
+        return;
+      }
+
+      ChangeLinkName(link, link.Name);
+      PSSDK.BroadcastMessage(MessageCode.UpdateCellLink,
+                             new ObjectRenamedMessageArgs(link, link.Name, sOldName));
+    }
+
+    public void Swap(ICellLink link)
+    {
+      Unlink(link);
+      PSSDK.BroadcastMessage(MessageCode.UpdateCellLink, new ObjectMessageArgs(link));
+    }
+
     public void RemoveAll()
     {
       int nCount = m_links.Count;

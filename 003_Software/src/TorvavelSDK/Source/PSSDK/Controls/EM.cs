@@ -23,8 +23,8 @@ namespace CydaRo.SDK.Controls
 		/// </summary>
 		public CellLinkListBox()
 		{
-			items = new List<CellLinkListItem>();
-			ItemHeight = Math.Max(CellLinkListItem.StandardItemHeight, ItemHeight);
+			items = new List<LegendCellData>();
+			ItemHeight = Math.Max(LegendCellData.Height, ItemHeight);
 		}
 
 		/// <summary>
@@ -48,7 +48,7 @@ namespace CydaRo.SDK.Controls
 		/// <param name="link">Link object from the link service</param>
 		public void AddLink(ICellLink link)
 		{
-			items.Add(new CellLinkListItem(link, null));
+			items.Add(new LegendCellData(link, null));
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace CydaRo.SDK.Controls
 		/// <param name="value">String value to add</param>
 		public void AddString(string value)
 		{
-			items.Add(new CellLinkListItem(null, value));
+			items.Add(new LegendCellData(null, value));
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace CydaRo.SDK.Controls
 		{
 			// All standard items get sorted...
 			items.Sort();
-			UpdateMaximum();
+			CalcBoxHeight();
 
 			// Set list box items...
 			DataSource = items;
@@ -97,7 +97,7 @@ namespace CydaRo.SDK.Controls
 		/// </summary>
 		/// <param name="sender">List box that is drawing</param>
 		/// <param name="e">Draw item event arguments</param>
-		protected override void DrawListItem(object sender, DrawItemEventArgs e)
+		protected override void OnDrawItem(object sender, DrawItemEventArgs e)
 		{
 			int nItem = e.Index;
 			if (nItem < 0 || nItem >= items.Count)
@@ -105,9 +105,9 @@ namespace CydaRo.SDK.Controls
 
 			// assume the argb parameters are all set correctly for any case.
 			Cell cell = Cell;
-			CellLinkListItem data = items[nItem];
+			LegendCellData data = items[nItem];
 			System.Drawing.Graphics g = e.Graphics;
-			CellLinkListItem.Draw(g, data.DisplayText, data.DisplayText, e.Bounds, e.Font, cell.StringFormat,
+			LegendCellData.Draw(g, data.Color, data.Value, e.Bounds, e.Font, cell.StringFormat,
 					e.ForeColor, e.BackColor,
 					(e.State != DrawItemState.Disabled),
 					(e.State == DrawItemState.Focus), cell.SingleLine);
@@ -116,7 +116,7 @@ namespace CydaRo.SDK.Controls
 		/// <summary>
 		/// Gets the number of items in the cell link list.
 		/// </summary>
-		protected override int CellItemCount
+		protected override int ItemCount
 		{
 			get { return items.Count; }
 		}
@@ -143,7 +143,7 @@ namespace CydaRo.SDK.Controls
 		/// <summary>
 		/// Backing list for fast lookups
 		/// </summary>
-		List<CellLinkListItem> items = new List<CellLinkListItem>();
+		List<LegendCellData> items = new List<LegendCellData>();
 		#endregion
 	}
 }

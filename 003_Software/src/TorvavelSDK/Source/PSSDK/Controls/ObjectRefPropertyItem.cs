@@ -380,7 +380,7 @@ namespace CydaRo.SDK.Controls
         {
             // get host form for edit dialog
             IPropertyItemParent obj = Parent as IPropertyItemParent;
-            IObjectLibrary pluginList = obj.PluginList; // get the objects plugin list
+            CydaRo.SDK.Plugins.FormPluginList pluginList = obj.PluginList; // get the objects plugin list
 
 			// Get Name of Object being edited.
 			string description = obj.GetDescription(this);

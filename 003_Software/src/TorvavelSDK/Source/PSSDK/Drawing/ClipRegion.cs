@@ -420,9 +420,9 @@ namespace CydaRo.SDK.Drawing
 		/// is disposed of.
 		/// </summary>
 		/// <returns>Value indicating whether the object should be disposed of</returns>
-		protected override bool OnDispose()
+		protected override bool PerformDisposeOperation()
 		{
-            bool b = base.OnDispose();
+            bool b = base.PerformDisposeOperation();
             if (b)
             {
                 Restore();

@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
 using SkinSoft.VisualStyler;
-using SkinSoft.VisualStyler.Localization;
 
 using CydaRo.SDK.Plugins;
 

@@ -15,10 +15,10 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 													    										PluginListItemStyle.Default,
 													    										new TypeStyles(15L)),
 
-													new PluginListItem(PluginType.Point, NW.sPoint,
+													new PluginListItem(PluginType.ChartPoint, NW.sPoint,
 													                   		PluginListItemStyle.Default, TypeStyles.Full),
 
-													new PluginListItem(PluginType.Line, NW.sLine,
+													new PluginListItem(PluginType.ChartLine, NW.sLine,
 													                   	PluginListItemStyle.Default, TypeStyles.Full),
 												 };
 

@@ -31,7 +31,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
 
   public static readonly PluginItem ItemInfo = new (
     typeof(LineOverlay),
-    PluginType.Line,
+    PluginType.Overlay,
     PluginNames.LineOverlay,
     VERSION);
 

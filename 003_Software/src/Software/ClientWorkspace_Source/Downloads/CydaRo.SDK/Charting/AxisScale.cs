@@ -9,6 +9,6 @@ namespace CydaRo.SDK.Charting
 	[AnalyticType(Exclude=true)]
 	public enum AxisScale
 	{
-		Default, Linear, SemiLog, MaxType
+		Default, Linear, SemiLog, MaxType, NotSet
 	}
 }

@@ -9,6 +9,6 @@ namespace CydaRo.SDK.Charting
 	[AnalyticType(Exclude=true)]
 	public enum ChartPaneType
 	{
-		None, Box, Chart
+		None, Box, Chart, Default = None, Auto = None
 	}
 }

@@ -9,6 +9,6 @@ namespace CydaRo.SDK.Charting
 	[AnalyticType(Exclude=true)]
 	public enum OverlayRange
 	{
-		Default, EntireSeries, Fixed, VisibleBars, Absolute
+		Default, EntireSeries, Fixed, VisibleBars, Absolute, None
 	}
 }

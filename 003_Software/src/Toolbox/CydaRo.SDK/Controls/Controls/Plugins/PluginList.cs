@@ -11,9 +11,6 @@ using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.PropertyEditor;
-using CydaRo.SDK.Serialize;
-using CydaRo.SDK.Symbols;
 using CydaRo.SDK.Undo;
 
 namespace CydaRo.SDK.Plugins
@@ -66,7 +63,7 @@ namespace CydaRo.SDK.Plugins
 			if (parent == null || form == null)
 				throw new PSSDKException(PSSDKExceptionCode.ObjectInit);
 
-			int nIndex = item.PluginIndex;
+			int nIndex = item._PluginIndex;
 			PSSDK.PluginManager.CopyPlugin(this[nIndex]);
 		}
 
@@ -84,7 +81,7 @@ namespace CydaRo.SDK.Plugins
 
 			bool bSuccess = false;
 			IUndo undo = null;
-			int nIndex = item.PluginIndex;
+			int nIndex = item._PluginIndex;
 			try
 			{
 				PluginType pluginType = GetPluginType(nIndex);
@@ -116,8 +113,8 @@ namespace CydaRo.SDK.Plugins
 				throw new PSSDKException(PSSDKExceptionCode.ObjectInit);
 
 			bool bSuccess = false;
-			int nIndex = item.PluginIndex;
-			string sValue = item.CodeString;
+			int nIndex = item._PluginIndex;
+			string sValue = item._PluginText;
 			IUndo undo = null;
 
 			try
@@ -147,7 +144,7 @@ namespace CydaRo.SDK.Plugins
 				throw new PSSDKException(PSSDKExceptionCode.ObjectInit);
 
 			bool bSuccess = false;
-			int nIndex = item.PluginIndex;
+			int nIndex = item._PluginIndex;
 			IUndo undo = null;
 
 			try
@@ -259,9 +256,9 @@ namespace CydaRo.SDK.Plugins
 		/// Handles the UI object after deserialization.
 		/// 
 		/// The streaming context.
-		protected override void OnDeserializedUI(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.OnDeserializedUI(context);
+			base._OnDeserialized(context);
 
 			IPluginListParent parent = Parent as IPluginListParent;
 			if ((parent == null) || (m_plugins == null) || (m_listItems == null))
@@ -431,7 +428,7 @@ namespace CydaRo.SDK.Plugins
 		{
 			get
 			{
-				return OM.sPluginList;
+				return global::A.OM.sPluginList;
 			}
 		}
 

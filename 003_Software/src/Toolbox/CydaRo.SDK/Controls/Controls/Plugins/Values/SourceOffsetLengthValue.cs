@@ -6,9 +6,6 @@ using System.Xml.Serialization;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Messages;
-using CydaRo.SDK.PropertyEditor;
-using CydaRo.SDK.Serialize;
-using CydaRo.SDK.Symbols;
 
 namespace CydaRo.SDK.Plugins
 {
@@ -129,9 +126,9 @@ namespace CydaRo.SDK.Plugins
 		/// Handles the UI object after deserialization.
 		/// 
 		/// The streaming context.
-		protected override void OnDeserializedUI(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.OnDeserializedUI(context);
+			base._OnDeserialized(context);
 			if ((m_pluginList == null) || (m_pluginList.Parent != (object)this))
 				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}

@@ -213,7 +213,7 @@ namespace GALNENIA.Cells.Basic.Forms
 				if (this.inputType != 0)
 				{
 					PluginCellData pluginData = this.PluginData;
-					pluginData.Update(this.pluginCell, input, PluginType.Eval, input.InputStyles);
+					pluginData.Update(this.pluginCell, input, PluginType.Value, input.InputStyles);
 				}
 				else
 				{

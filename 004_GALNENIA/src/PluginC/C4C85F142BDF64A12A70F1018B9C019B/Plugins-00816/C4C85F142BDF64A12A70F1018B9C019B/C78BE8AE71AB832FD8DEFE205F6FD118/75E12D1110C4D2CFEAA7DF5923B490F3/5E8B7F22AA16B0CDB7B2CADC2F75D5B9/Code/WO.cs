@@ -27,7 +27,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 
 		// ListItems
 		private static readonly PluginListItem[] sListItems = new PluginListItem[] { 
-			new PluginListItem(PluginType.Eval, RN.sWeight, 
+			new PluginListItem(PluginType.Value, RN.sWeight, 
 				PluginListItemStyle.None, new TypeStyles(15L))
 		};
 

@@ -1,0 +1,9 @@
+namespace CydaRo.SDK.Plugins
+{
+	/// <summary>
+	/// A plugin that computes a value.
+	/// </summary>
+	public interface IValuePlugin : IPlugin
+	{
+	}
+}

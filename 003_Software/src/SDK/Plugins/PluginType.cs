@@ -1,0 +1,23 @@
+using System;
+
+namespace CydaRo.SDK.Plugins
+{
+	/// <summary>
+	/// The slots the plugin manager files plugin items under.
+	/// </summary>
+	[Serializable]
+	public enum PluginType
+	{
+		Cell,
+		ChartFill,
+		ChartLine,
+		ChartPoint,
+		ObjectEdit,
+		Overlay,
+		Provider,
+		ScreenItem,
+		SignalItem,
+		Value,
+		MaxType,
+	}
+}
