@@ -342,9 +342,9 @@ namespace App.Interop
             return DeleteFile(changedPath);
         }
 
-        protected override bool ReleaseResources()
+        protected override bool PerformDisposeOperation()
         {
-            bool flag = base.ReleaseResources();
+            bool flag = base.PerformDisposeOperation();
             if (flag)
             {
                 Close(true);

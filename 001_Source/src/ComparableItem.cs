@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
+using A;
 
 namespace App.Interop
 {
@@ -16,9 +17,9 @@ namespace App.Interop
         public int CompareTo(object o)
         {
             ComparableItem item = o as ComparableItem;
-            if (SortableValue.B(wrapped, null))
+            if (wrapped != null)
                 return wrapped.CompareTo(item.wrapped);
-            if (SortableValue.B(item.wrapped, null))
+            if (item.wrapped != null)
                 return -1;
             return 0;
         }
@@ -35,7 +36,7 @@ namespace App.Interop
         [QL(Exclude = true)]
         public override string ToString()
         {
-            return wrapped.A;
+            return wrapped.Text;
         }
     }
 }

@@ -23,19 +23,19 @@ namespace App.Interop
 		{
 			switch (error)
 			{
-				case DatabaseError.A:
+				case DatabaseError.None:
 					return ResourceStrings.sNoError;
-				case DatabaseError.B:
+				case DatabaseError.InvalidFileFormat:
 					return ResourceStrings.sDBInvalidFileFormat;
-				case DatabaseError.C:
+				case DatabaseError.InvalidIndexFormat:
 					return ResourceStrings.sDBInvalidIndexFormat;
-				case DatabaseError.D:
+				case DatabaseError.RowOutOfRange:
 					return ResourceStrings.sDBInvalidRowIndex;
-				case DatabaseError.E:
+				case DatabaseError.InvalidTable:
 					return ResourceStrings.sDBInvalidTable;
-				case DatabaseError.F:
+				case DatabaseError.InvalidTableFormat:
 					return ResourceStrings.sDBInvalidTableFormat;
-				case DatabaseError.G:
+				case DatabaseError.NoCurrentRow:
 					return ResourceStrings.sDBNoCurrentRow;
 			}
             throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.UnknownError);

@@ -15,7 +15,7 @@ namespace App.Interop
                 byte[] raw = System.Convert.FromBase64String(b);
                 b = Encoding.UTF8.GetString(raw, 0, raw.Length);
                 Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(b);
-                StringData = ResourceReader.A(0, stream);
+                StringData = ResourceReader.Decode(0, stream);
             }
         }
 

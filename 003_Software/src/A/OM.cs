@@ -801,6 +801,90 @@ namespace A {
             }
         }
         
+        internal static string sErrorArgumentError {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23000), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorBOF {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23080), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorDataOverrun {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23160), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorDisabled {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23240), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorInternalError {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23320), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorInvalidFileFormat {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23400), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorNotImplemented {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23480), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorOutOfRange {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23560), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorParseError {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23640), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorRootTypeMismatch {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23720), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorTableColumnsNotImplemented {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23800), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorTypeNotCreated {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23880), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorUnknownError {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(23960), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorUnsupportedType {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24040), resourceCulture);
+            }
+        }
+        
         internal static string sErrorUnknownProperty {
             get {
                 return ResourceManager.GetString(ResourceStringTable.GetString(10010), resourceCulture);

@@ -279,5 +279,129 @@ namespace CydaRo.SDK
 		/// Unknown property.
 		/// </summary>
 		UnknownProperty,
+		/// <summary>
+		/// Argument error.
+		/// </summary>
+		ArgumentError,
+		/// <summary>
+		/// Beginning of file.
+		/// </summary>
+		BOF,
+		/// <summary>
+		/// Data overrun.
+		/// </summary>
+		DataOverrun,
+		/// <summary>
+		/// Disabled.
+		/// </summary>
+		Disabled,
+		/// <summary>
+		/// Internal error.
+		/// </summary>
+		InternalError,
+		/// <summary>
+		/// Invalid file format.
+		/// </summary>
+		InvalidFileFormat,
+		/// <summary>
+		/// Not implemented.
+		/// </summary>
+		NotImplemented,
+		/// <summary>
+		/// Out of range.
+		/// </summary>
+		OutOfRange,
+		/// <summary>
+		/// Parse error.
+		/// </summary>
+		ParseError,
+		/// <summary>
+		/// Root type mismatch.
+		/// </summary>
+		RootTypeMismatch,
+		/// <summary>
+		/// Table columns not implemented.
+		/// </summary>
+		TableColumnsNotImplemented,
+		/// <summary>
+		/// Type not created.
+		/// </summary>
+		TypeNotCreated,
+		/// <summary>
+		/// Unknown error.
+		/// </summary>
+		UnknownError,
+		/// <summary>
+		/// Unsupported type.
+		/// </summary>
+		UnsupportedType,
+		/// <summary>
+		/// Bad argument.
+		/// </summary>
+		BadArgument,
+		/// <summary>
+		/// Bad enumeration value.
+		/// </summary>
+		BadEnum,
+		/// <summary>
+		/// Bad streaming.
+		/// </summary>
+		BadStreaming,
+		/// <summary>
+		/// Bar time interval must have a scale of one.
+		/// </summary>
+		BarTime1,
+		/// <summary>
+		/// Title property cannot be set.
+		/// </summary>
+		CannotSetTitleProperty,
+		/// <summary>
+		/// Chart not initialized.
+		/// </summary>
+		ChartNotInitialized,
+		/// <summary>
+		/// Object not created by its factory.
+		/// </summary>
+		Factory,
+		/// <summary>
+		/// Indexed object not found.
+		/// </summary>
+		IndexedObjectNotFound,
+		/// <summary>
+		/// Invalid archive.
+		/// </summary>
+		InvalidArchive,
+		/// <summary>
+		/// Invalid property type.
+		/// </summary>
+		InvalidPropertyType,
+		/// <summary>
+		/// Invalid property value.
+		/// </summary>
+		InvalidPropertyValue,
+		/// <summary>
+		/// No thread data.
+		/// </summary>
+		NoThreadData,
+		/// <summary>
+		/// Side not supported.
+		/// </summary>
+		SideNotSupport,
+		/// <summary>
+		/// Undo failed.
+		/// </summary>
+		Undo,
+		/// <summary>
+		/// Unexpected condition.
+		/// </summary>
+		UnexpectedCondition,
+		/// <summary>
+		/// Validation error.
+		/// </summary>
+		ValidationError,
+		/// <summary>
+		/// Unexpected axis style.
+		/// </summary>
+		X,
 	}
 }

@@ -182,9 +182,9 @@ namespace App.Interop
 
 					m_ObjectManager.ResolveFixups();
 
-					if (result == null && m_ObjectManager.TopObjectId > 0L)
+					if (result == null && m_ObjectManager.ObjectID > 0L)
 					{
-						result = m_ObjectManager.GetObject(m_ObjectManager.TopObjectId);
+						result = m_ObjectManager.GetObject(m_ObjectManager.ObjectID);
 					}
 
 					// replace object references by the real objects
@@ -1528,7 +1528,7 @@ namespace App.Interop
 			else
 			{
 				AssemblyTypeName name = new AssemblyTypeName(info.AssemblyName, info.FullTypeName);
-				serType = System.Type.GetType(name.AssemblyName, false);
+				serType = System.Type.GetType(name.FullName, false);
 			}
 
 			if (serType != aType)

@@ -84,6 +84,8 @@ namespace App.Interop
 					return 8;
 				case DataKind.UInt16: // 2 bytes
 					return 2;
+				case DataKind.Color: // 4 bytes, packed
+					return 4;
 				default:
 					throw new PSSDKException(PSSDKExceptionCode.InternalError);
 			}

@@ -163,7 +163,7 @@ namespace App.Interop
 			}
 			else
 			{
-				throw new FormatterException(FormatterErrorCode.Q);
+				throw new FormatterException(FormatterErrorCode.UnknownMember);
 			}
 		}
 
@@ -297,7 +297,7 @@ namespace App.Interop
 		{
 			if (m_objects.ContainsKey(objectId))
 			{
-				throw new FormatterException(FormatterErrorCode.I, objectId.ToString());
+				throw new FormatterException(FormatterErrorCode.ObjectExists, objectId.ToString());
 			}
 
 			//we need to say we've seen this objectId, so we can increment nextId to the latest (so we avoid duplicating later)
@@ -395,7 +395,7 @@ namespace App.Interop
 		{
 			if (!m_objects.ContainsKey(objectId))
 			{
-				throw new FormatterException(FormatterErrorCode.G, objectId.ToString());
+				throw new FormatterException(FormatterErrorCode.MissingReferencedObject, objectId.ToString());
 			}
 			m_objects[objectId] = obj;
 		}

@@ -28,7 +28,7 @@ namespace App.Interop
 			if (args.Name.StartsWith(resourceName))
 			{
 				System.IO.Stream stream = executing.GetManifestResourceStream(resourceName);
-				byte[] data = ResourceReader.A(0, stream);
+				byte[] data = ResourceReader.Decode(0, stream);
 				return Assembly.Load(data);
 			}
 			return null;

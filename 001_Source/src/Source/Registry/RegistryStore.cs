@@ -21,7 +21,7 @@ namespace App.Interop
 
 				int val;
 
-				if(str != null && LongTextParser.A(out val, str))
+				if(str != null && LongTextParser.TryParse(out val, str))
 				{
 					return val == 1;
 				}
@@ -41,7 +41,7 @@ namespace App.Interop
 
 				int val;
 
-				if(str != null && LongTextParser.A(out val, str))
+				if(str != null && LongTextParser.TryParse(out val, str))
 				{
 					return val;
 				}
@@ -76,7 +76,7 @@ namespace App.Interop
 				string str = (string)Registry.GetValue(keyName, valueName, fallback.ToString());
 
 				int val;
-				if(str != null && LongTextParser.A(out val, str))
+				if(str != null && LongTextParser.TryParse(out val, str))
 				{
 					return val;
 				}

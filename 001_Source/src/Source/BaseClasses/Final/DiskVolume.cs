@@ -14,9 +14,9 @@ namespace App.Interop
 		{
 			this.DeviceId = path;
 		}
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.F();
+			bool result = base.PerformDisposeOperation();
 			if (result)
 			{
 				this.DeviceId = string.Empty;
@@ -49,7 +49,7 @@ namespace App.Interop
 			get
 			{
 				this.disk.Get();
-				return (ulong)this.disk[StringPool.ReadString(3078)];
+				return (ulong)this.disk[StringPool.ReadString(3097)];
 			}
 		}
 		public ulong FreeSpace
@@ -57,7 +57,7 @@ namespace App.Interop
 			get
 			{
 				this.disk.Get();
-				return (ulong)this.disk[StringPool.ReadString(3097)];
+				return (ulong)this.disk[StringPool.ReadString(3078)];
 			}
 		}
 		string GetVolumeName(string path)

@@ -180,9 +180,9 @@ namespace App.Interop
 			this.receiveBuffer = new byte[this.receiveBufferSize];
 			this.sendBuffer = new byte[this.sendBufferSize];
 		}
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.F();
+			bool result = base.PerformDisposeOperation();
 			if (result)
 			{
 				try

@@ -141,7 +141,7 @@ namespace App.Interop
 		{
 			if (this.Columns == null)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.TableColumnsNotImplemented, new object[0]);
+				throw new PSSDKException(PSSDKExceptionCode.TableColumnsNotImplemented);
 			}
 			try
 			{

@@ -118,6 +118,20 @@ namespace CydaRo.SDK {
             case PSSDKExceptionCode.Unknown:                    return OM.sErrorUnknown;
             case PSSDKExceptionCode.UnknownFormat:              return OM.sErrorUnknownFormat;
             case PSSDKExceptionCode.UnknownProperty:            return OM.sErrorUnknownProperty;
+            case PSSDKExceptionCode.ArgumentError:               return OM.sErrorArgumentError;
+            case PSSDKExceptionCode.BOF:                         return OM.sErrorBOF;
+            case PSSDKExceptionCode.DataOverrun:                 return OM.sErrorDataOverrun;
+            case PSSDKExceptionCode.Disabled:                    return OM.sErrorDisabled;
+            case PSSDKExceptionCode.InternalError:               return OM.sErrorInternalError;
+            case PSSDKExceptionCode.InvalidFileFormat:           return OM.sErrorInvalidFileFormat;
+            case PSSDKExceptionCode.NotImplemented:              return OM.sErrorNotImplemented;
+            case PSSDKExceptionCode.OutOfRange:                  return OM.sErrorOutOfRange;
+            case PSSDKExceptionCode.ParseError:                  return OM.sErrorParseError;
+            case PSSDKExceptionCode.RootTypeMismatch:            return OM.sErrorRootTypeMismatch;
+            case PSSDKExceptionCode.TableColumnsNotImplemented:  return OM.sErrorTableColumnsNotImplemented;
+            case PSSDKExceptionCode.TypeNotCreated:              return OM.sErrorTypeNotCreated;
+            case PSSDKExceptionCode.UnknownError:                return OM.sErrorUnknownError;
+            case PSSDKExceptionCode.UnsupportedType:             return OM.sErrorUnsupportedType;
             default: throw new PSSDKException(PSSDKExceptionCode.InvalidType);
             } // switch
         } // GetMessageFormat

@@ -3,7 +3,7 @@ namespace App.Interop {
     using S=CydaRo.SDK;
 
     public sealed class FormatterException : S.PSException {
-        private FormatterErrorCode m_type = FormatterErrorCode.A;
+        private FormatterErrorCode m_type = FormatterErrorCode.None;
 
         /**
          * Constructors...
@@ -29,55 +29,55 @@ namespace App.Interop {
             string sMessage;
 
             switch (type) {
-              case FormatterErrorCode.A:
+              case FormatterErrorCode.None:
                 sMessage = ResourceStrings.sNoError;
                 break;
-              case FormatterErrorCode.B:
+              case FormatterErrorCode.GenericType:
                 sMessage = ResourceStrings.sFormatterGenericType;
                 break;
-              case FormatterErrorCode.C:
+              case FormatterErrorCode.MissingAttribute:
                 sMessage = ResourceStrings.sFormatterMissingAttribute;
                 break;
-              case FormatterErrorCode.D:
+              case FormatterErrorCode.MissingElement:
                 sMessage = ResourceStrings.sFormatterMissingTag;
                 break;
-              case FormatterErrorCode.E:
+              case FormatterErrorCode.VersionNotSupported:
                 sMessage = ResourceStrings.sFormatterNewerVersion;
                 break;
-              case FormatterErrorCode.F:
+              case FormatterErrorCode.NoKey:
                 sMessage = ResourceStrings.sFormatterNoKey;
                 break;
-              case FormatterErrorCode.G:
+              case FormatterErrorCode.MissingReferencedObject:
                 sMessage = ResourceStrings.sFormatterNoObject;
                 break;
-              case FormatterErrorCode.H:
+              case FormatterErrorCode.TypeNotSerializable:
                 sMessage = ResourceStrings.sFormatterNotSerializable;
                 break;
-              case FormatterErrorCode.I:
+              case FormatterErrorCode.ObjectExists:
                 sMessage = ResourceStrings.sFormatterObjectExists;
                 break;
-              case FormatterErrorCode.J:
+              case FormatterErrorCode.NestedError:
                 sMessage = ResourceStrings.sFormatterReadProperty;
                 break;
-              case FormatterErrorCode.K:
+              case FormatterErrorCode.BindFailed:
                 sMessage = ResourceStrings.sFormatterSerializableNotFound;
                 break;
-              case FormatterErrorCode.L:
+              case FormatterErrorCode.MissingSerializationConstructor:
                 sMessage = ResourceStrings.sFormatterSerializationNotFound;
                 break;
-              case FormatterErrorCode.M:
+              case FormatterErrorCode.SurrogateTypeNotRegistered:
                 sMessage = ResourceStrings.sFormatterSurrogateNotFound;
                 break;
-              case FormatterErrorCode.N:
+              case FormatterErrorCode.TypeExists:
                 sMessage = ResourceStrings.sFormatterTypeExists;
                 break;
-              case FormatterErrorCode.O:
+              case FormatterErrorCode.InvalidTypeId:
                 sMessage = ResourceStrings.sFormatterTypeRefNotFound;
                 break;
-              case FormatterErrorCode.Q:
+              case FormatterErrorCode.UnknownMember:
                 sMessage = ResourceStrings.sFormatterUnknownMember;
                 break;
-              case FormatterErrorCode.R:
+              case FormatterErrorCode.TypeNotResolved:
                 sMessage = ResourceStrings.sFormatterUnknownType;
                 break;
               default:
@@ -92,23 +92,23 @@ namespace App.Interop {
             get {
                 string sMessage = GetErrorMessage(m_type);
                 switch (m_type) {
-                  case FormatterErrorCode.D:
-                  case FormatterErrorCode.F:
-                  case FormatterErrorCode.G:
-                  case FormatterErrorCode.H:
-                  case FormatterErrorCode.I:
-                  case FormatterErrorCode.K:
-                  case FormatterErrorCode.L:
-                  case FormatterErrorCode.M:
-                  case FormatterErrorCode.N:
-                  case FormatterErrorCode.O:
-                  case FormatterErrorCode.R:
-                    return base.A(sMessage);
-                  case FormatterErrorCode.C:
-                  case FormatterErrorCode.J:
-                    return base.B(sMessage);
-                  case FormatterErrorCode.B:
-                    return base.C(sMessage);
+                  case FormatterErrorCode.MissingElement:
+                  case FormatterErrorCode.NoKey:
+                  case FormatterErrorCode.MissingReferencedObject:
+                  case FormatterErrorCode.TypeNotSerializable:
+                  case FormatterErrorCode.ObjectExists:
+                  case FormatterErrorCode.BindFailed:
+                  case FormatterErrorCode.MissingSerializationConstructor:
+                  case FormatterErrorCode.SurrogateTypeNotRegistered:
+                  case FormatterErrorCode.TypeExists:
+                  case FormatterErrorCode.InvalidTypeId:
+                  case FormatterErrorCode.TypeNotResolved:
+                    return base.GetMessage(sMessage);
+                  case FormatterErrorCode.MissingAttribute:
+                  case FormatterErrorCode.NestedError:
+                    return base.GetMessage2(sMessage);
+                  case FormatterErrorCode.GenericType:
+                    return base.GetMessage3(sMessage);
                   default:
                     return sMessage;
                 }

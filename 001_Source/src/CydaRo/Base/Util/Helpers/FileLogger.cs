@@ -81,7 +81,7 @@ namespace App.Interop {
             }
 
             try {
-                DirectoryHelper.A(ref m_fileName);
+                DirectoryHelper.PrepareFilePath(ref m_fileName);
                 m_stream = new FileStream(m_fileName, FileMode.Append, FileAccess.Write, FileShare.Read);
                 m_writer = new StreamWriter(m_stream);
             } catch (Exception e) {
@@ -90,8 +90,8 @@ namespace App.Interop {
             }
         }
 
-        protected override bool ReleaseResources() {
-            bool        isDisposed = base.ReleaseResources();
+        protected override bool PerformDisposeOperation() {
+            bool        isDisposed = base.PerformDisposeOperation();
 
             if (isDisposed) {
                 CloseFile();

@@ -127,7 +127,7 @@ namespace App.Interop {
          **/
         private static S.NamedLock s_paintLock = new S.NamedLock("CydaRoDrawControl");
         private static PaintStruct s_paintStruct = new PaintStruct();
-        private static HookSession s_hookSession = new HookSession(HookType.I, new HookProcedure(HookProc));
+        private static HookSession s_hookSession = new HookSession(HookType.Mouse, new HookProcedure(HookProc));
 
         /**
          * Supporting windows messages that use Word values
@@ -190,14 +190,14 @@ namespace App.Interop {
         }
 
         public static bool RegisterListener(IMouseListener p_consumer) {
-            return s_hookSession != null && s_hookSession.A(p_consumer);
+            return s_hookSession != null && s_hookSession.Register(p_consumer);
         }
-        public static bool IsHooking { get { return s_hookSession != null && s_hookSession.B; } }
+        public static bool IsHooking { get { return s_hookSession != null && s_hookSession.IsHooking; } }
         public static int HookProc(Int32 p_code, IntPtr p_windowsHook, IntPtr p_ptrStruct) {
             if (s_hookSession == null) {
                 return 0;
             } // Not hooking mouse events!
-            IMouseListener cmsgHandler = s_hookSession.A as IMouseListener;
+            IMouseListener cmsgHandler = s_hookSession.Listener;
             if (p_code >= HC_ACTION && p_code == 0 && cmsgHandler != null) {
                 // Let clients determine what to do
                 MouseEventInfo e;
@@ -206,58 +206,58 @@ namespace App.Interop {
                     e = CreateMouseEvent(p_windowsHook, hookStruct);
                     switch (p_windowsHook.ToInt32()) {
                       case WM_MOUSEMOVE:
-                        cmsgHandler.D(e);
+                        cmsgHandler.OnMouseMove(e);
                         break;
                       case WM_NCMOUSEMOVE:
-                        e.A();
-                        cmsgHandler.D(e);
+                        e.MarkNonClient();
+                        cmsgHandler.OnMouseMove(e);
                         break;
                       case WM_LBUTTONDOWN:
                       case WM_RBUTTONDOWN:
                       case WM_MBUTTONDOWN:
                       case WM_XBUTTONDOWN:
-                        cmsgHandler.C(e);
+                        cmsgHandler.OnMouseDown(e);
                         break;
                       case WM_NCLBUTTONDOWN:
                       case WM_NCRBUTTONDOWN:
                       case WM_NCMBUTTONDOWN:
                       case WM_NCXBUTTONDOWN:
-                        e.A();
-                        cmsgHandler.C(e);
+                        e.MarkNonClient();
+                        cmsgHandler.OnMouseDown(e);
                         break;
                       case WM_LBUTTONUP:
                       case WM_RBUTTONUP:
                       case WM_MBUTTONUP:
                       case WM_XBUTTONUP:
-                        cmsgHandler.E(e);
+                        cmsgHandler.OnMouseUp(e);
                         break;
                       case WM_NCLBUTTONUP:
                       case WM_NCRBUTTONUP:
                       case WM_NCMBUTTONUP:
                       case WM_NCXBUTTONUP:
-                        e.A();
-                        cmsgHandler.E(e);
+                        e.MarkNonClient();
+                        cmsgHandler.OnMouseUp(e);
                         break;
                       case WM_LBUTTONDBLCLK:
                       case WM_RBUTTONDBLCLK:
                       case WM_MBUTTONDBLCLK:
                       case WM_XBUTTONDBLCLK:
-                        cmsgHandler.B(e);
+                        cmsgHandler.OnMouseDoubleClick(e);
                         break;
                       case WM_NCLBUTTONDBLCLK:
                       case WM_NCRBUTTONDBLCLK:
                       case WM_NCMBUTTONDBLCLK:
                       case WM_NCXBUTTONDBLCLK:
-                        e.A();
-                        cmsgHandler.B(e);
+                        e.MarkNonClient();
+                        cmsgHandler.OnMouseDoubleClick(e);
                         break;
                     }
                 } catch {}
             }
-            return A(s_hookSession.A, p_code, p_windowsHook, p_ptrStruct);
+            return A(s_hookSession.Handle, p_code, p_windowsHook, p_ptrStruct);
         }
         public static bool TryUnhook() {
-            return s_hookSession != null && s_hookSession.A();
+            return s_hookSession != null && s_hookSession.Unhook();
         }
 
         public static IntPtr SetHook(HookType p_type, HookProcedure p_method) {
@@ -348,7 +348,7 @@ namespace App.Interop {
 
         public static void SetMdiZOrder(MdiClient p_mdi, Control p_ctl) {
             if (p_mdi == null || p_ctl == null) {
-                throw new S.PSSDKException(S.PSSDKExceptionCode.InvalidParamater);
+                throw new S.PSSDKException(S.PSSDKExceptionCode.InvalidParameter);
             }
             int iControls = p_mdi.Controls.Count;
             int iCtlIdx = p_mdi.Controls.IndexOf(p_ctl);

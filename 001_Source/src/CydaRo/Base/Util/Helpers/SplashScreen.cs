@@ -17,8 +17,8 @@ namespace App.Interop {
          * Event to notify that splash time has elapsed...
          **/
         private event EventHandler Elapsed;
-        protected override bool ReleaseResources() {
-            bool isDisposed = base.ReleaseResources();
+        protected override bool PerformDisposeOperation() {
+            bool isDisposed = base.PerformDisposeOperation();
             if (isDisposed) {
                 try {
                     if (hx != null) {

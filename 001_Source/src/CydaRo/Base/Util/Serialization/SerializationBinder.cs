@@ -30,7 +30,7 @@ namespace App.Interop {
                 foreach (KeyValuePair<long, Type> pair in m_typeDictionary) {
                     if (p_type.Equals(pair.Value)) {return pair.Key;}
                 }
-                throw new FormatterException(FormatterErrorCode.F, p_type.ToString());
+                throw new FormatterException(FormatterErrorCode.NoKey, p_type.ToString());
             }
             long gvID = m_lBindIndex++;
             m_typeDictionary.Add(gvID, p_type);
@@ -38,7 +38,7 @@ namespace App.Interop {
         }
         public void RegisterWithKey(Type p_type, long p_lID) {
             if (m_typeDictionary.ContainsKey(p_lID)) {
-                throw new FormatterException(FormatterErrorCode.N, p_lID.ToString());
+                throw new FormatterException(FormatterErrorCode.TypeExists, p_lID.ToString());
             }
             if (m_lBindIndex <= p_lID) { m_lBindIndex = p_lID + 1; }
             m_typeDictionary.Add(p_lID, p_type);

@@ -17,17 +17,17 @@ namespace CydaRo.Serialization {
             set {m_sFileName = WithSettingsExtension(value);}
         }
         protected static string WithSettingsExtension(string p_filename) {
-            return Path.ChangeExtension(p_filename, SettingsSerializer.ek);
+            return Path.ChangeExtension(p_filename, SettingsSerializer.Extension);
         }
         protected static SettingsFile Load(string p_filename, Type p_objType) {
             string sFilename = WithSettingsExtension(p_filename);
-            SettingsFile sf = SettingsSerializer.B(sFilename, p_objType) as SettingsFile;
+            SettingsFile sf = SettingsSerializer.Load(sFilename, p_objType) as SettingsFile;
             sf.m_sFileName = sFilename;
             return sf;
         }
 
         public virtual void Save() {
-            SettingsSerializer.B(this, m_sFileName);
+            SettingsSerializer.Save(this, m_sFileName);
         }
     }
 }

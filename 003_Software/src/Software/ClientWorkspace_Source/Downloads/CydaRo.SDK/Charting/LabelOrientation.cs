@@ -9,6 +9,6 @@ namespace CydaRo.SDK.Charting
 	[AnalyticType(Exclude=true)]
 	public enum LabelOrientation
 	{
-		Default, Parallel, Angled15, Angled30, Angled45, Angled60, Angled75, Perpendicular
+		Default, Parallel, Angled15, Angled30, Angled45, Angled60, Angled75, Perpendicular, ToOppositeSide
 	}
 }
