@@ -73,7 +73,7 @@ namespace CydaRo.Client.Objects
 				{
 					PSClientException exception = new PSClientException(PSClientExceptionCode.MarketNotOpen, myDay.ToString(),
 						base.FormattedName(false));
-					PSSDK.AddMessage(exception.Message, Brands.sClient, MessageLog.MessageStyle.InformationDetail);
+					PSSDK.AddMessage(exception.Message, global::A.IH.sClient, MessageLog.MessageStyle.InformationDetail);
 				}
 				catch
 				{
@@ -532,7 +532,7 @@ namespace CydaRo.Client.Objects
 
 		public override string DefaultName
 		{
-			get { return Brands.sMarket; }
+			get { return global::A.IH.sMarket; }
 		}
 		public static ILockObject HistoricalLock
 		{
@@ -544,7 +544,7 @@ namespace CydaRo.Client.Objects
 		}
 		public override string ObjectTypeName
 		{
-			get { return Brands.sMarket; }
+			get { return global::A.IH.sMarket; }
 		}
 		public static ILockObject RealTimeLock
 		{

@@ -22,7 +22,7 @@ namespace CydaRo.Client.Objects
 
 		private static int s_nextId = -1;
 
-		private KG m_objectLibrary;
+		private ObjectLibrary m_objectLibrary;
 
 		private int m_nID = -1;
 
@@ -111,10 +111,10 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				KG kG = this.m_objectLibrary;
+				ObjectLibrary kG = this.m_objectLibrary;
 				if (kG == null)
 				{
-					kG = JJ.A;
+					kG = ClientEnvironment.ObjectManager;
 				}
 				return PSString.JoinSpace(this.m_sName, kG.GetObjectTypeName(this.ObjectType));
 			}
@@ -196,16 +196,16 @@ namespace CydaRo.Client.Objects
 
 		public override object Clone(bool bSet, bool bTotal)
 		{
-			KG kG;
+			ObjectLibrary kG;
 			if (this.m_objectLibrary != null)
 			{
 				kG = this.m_objectLibrary;
 			}
 			else
 			{
-				kG = JJ.A;
+				kG = ClientEnvironment.ObjectManager;
 			}
-			NamedObject namedObject = kG.OH(this.ObjectType);
+			NamedObject namedObject = kG.NewObject(this.ObjectType);
 			namedObject.Copy(this, bSet, bTotal);
 			return namedObject;
 		}
@@ -302,7 +302,7 @@ namespace CydaRo.Client.Objects
 		}
 
 		[XmlIgnore]
-		public virtual KG Library
+		public virtual ObjectLibrary Library
 		{
 			get
 			{
@@ -343,7 +343,7 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				return AC.B(this.NestedName + KG.OH);
+				return AC.B(this.NestedName + ObjectLibrary.FileExtension);
 			}
 		}
 
@@ -471,7 +471,7 @@ namespace CydaRo.Client.Objects
 
 		internal virtual void CopyContent(NamedObject source, bool bSet)
 		{
-			KG library = source.Library;
+			ObjectLibrary library = source.Library;
 			object parent = source.Parent;
 			string name = source.Name;
 			NamedObject systemObject = source.SystemObject;

@@ -92,7 +92,7 @@ namespace CydaRo.Client.Objects
 			{
 				string sText = no.Name;
 				if (no.ObjectType == ObjectType.Group)
-					sText += IH.sGroupSuffix;
+					sText += global::A.IH.sGroupSuffix;
 				m_items.Add(new FirstClassTextValue(sText, no));
 			}
 		}
@@ -115,7 +115,7 @@ namespace CydaRo.Client.Objects
 			m_items.Sort();
 
 			this.DataSource = m_items;
-			this.DisplayMember = StringTable.Get(1496);
+			this.DisplayMember = global::A.DK.A(1496);
 
 			EndUpdate();
 		}

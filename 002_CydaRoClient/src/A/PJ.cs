@@ -9,7 +9,7 @@ namespace A
 {
   public class PJ : BaseUndo
   {
-    PSList<OJ> m_arItemChanges = new PSList<OJ>();
+    PSList<CellNodeTriple> m_arItemChanges = new PSList<CellNodeTriple>();
 
     public PJ( AllowUndoType nAllowUndo ) : base( nAllowUndo )
     {
@@ -28,7 +28,7 @@ namespace A
 
     //--------------------------------------------------------------------
 
-    public OJ this[ int id ]
+    public CellNodeTriple this[ int id ]
     {
       get
       {
@@ -57,7 +57,7 @@ namespace A
 
     public void AddItem(CellNode itmParent, CellNode itmNew, CellNode itmChange)
     {
-      OJ item = new OJ( itmParent, itmNew, itmChange );
+      CellNodeTriple item = new CellNodeTriple( itmParent, itmNew, itmChange );
       m_arItemChanges.Add( item );
     }
 

@@ -87,6 +87,16 @@ namespace CydaRo.Client.CellTables
 		}
 
 		/// <summary>
+		/// Makes the specified <see cref="CellItem"/> the parent's focus item.
+		/// </summary>
+		/// <param name="ci">The cell item to focus, or <b>null</b>.</param>
+		public void SetFocusItem(CellItem ci)
+		{
+			if (m_parent != null)
+				m_parent.FocusItem = ci;
+		}
+
+		/// <summary>
 		/// <para>
 		/// Invalidates the area for a cell, based on the state of the collection
 		/// that is hosting the cellarea.</para>

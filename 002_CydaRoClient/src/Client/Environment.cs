@@ -1,7 +1,9 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
+using App.Interop;
 using CydaRo.Client;
+using CydaRo.Client.FEZAV;
 using CydaRo.Client.Objects;
 using CydaRo.Data;
 using CydaRo.SDK;
@@ -16,9 +18,9 @@ namespace A
 		private static bool m_bModified=false;
 		private static ClientManager m_clientManager=null;
 		private static ClientType m_clientType=CydaRo.Client.ClientType.None;
-		private static OF m_message=null;
-		private static KG m_objectManager=null;
-		private static QG m_pluginManager=null;
+		private static MessageLog m_message=null;
+		private static ObjectLibrary m_objectManager=null;
+		private static PluginManager m_pluginManager=null;
 		private static MF m_symbolManager=null;
 		private static DateTime m_rtupdate=DateTime.MinValue;
 		public static void Shutdown()
@@ -60,26 +62,26 @@ namespace A
 		public static void Initialize(ClientType eClientType)
 		{
 			m_clientType=eClientType;
-			DD.OH=DK.A(8661);
-			ED.OH=DK.A(8670);
+			RecordTable.Prefix=DK.A(8661);
+			OffsetIndex.IndexPrefix=DK.A(8670);
 			m_baseManager=new QB();
 			PSSDK.BaseManager=m_baseManager;
 			m_clientManager=new ClientManager();
 			PSSDK.ClientManager=m_clientManager;
-			m_pluginManager=new QG();
+			m_pluginManager=new PluginManager();
 			PSSDK.PluginManager=m_pluginManager;
-			m_message=new OF(IH.sMessages,AppDomain.CurrentDomain.BaseDirectory);
+			m_message=new MessageLog(AppDomain.CurrentDomain.BaseDirectory,IH.sMessages);
 			if(HasClientType(ClientType.General))
 			{
 				m_symbolManager=new MF();
 				PSSDK.SymbolManager=m_symbolManager;
 			}
-			m_pluginManager.OH(m_clientManager.PluginsFolder);
-			m_objectManager=new KG(AC.C(IH.sObjectLibraryFolder));
-			m_objectManager.OH();
+			m_pluginManager.OnInitializing(m_clientManager.PluginsFolder);
+			m_objectManager=new ObjectLibrary(AC.C(IH.sObjectLibraryFolder));
+			m_objectManager.LoadObjects();
 			if(HasClientType(ClientType.Workspace))
 			{
-				m_clientManager.OH();
+				m_clientManager.LoadClient();
 			}
 		}
 		public static void SetModified(CydaRo.SDK.Objects.INamedObject oNamedObject)
@@ -144,7 +146,7 @@ namespace A
 				return m_clientManager;
 			}
 		}
-		public static OF Messages
+		public static MessageLog Messages
 		{
 			get
 			{
@@ -178,14 +180,14 @@ namespace A
 				}
 			}
 		}
-		public static KG ObjectManager
+		public static ObjectLibrary ObjectManager
 		{
 			get
 			{
 				return m_objectManager;
 			}
 		}
-		public static QG PluginManager
+		public static PluginManager PluginManager
 		{
 			get
 			{
@@ -201,27 +203,27 @@ namespace A
 			PluginType oType=ePluginType;
 			switch(oType)
 			{
-			case CydaRo.SDK.Plugins.PluginType.Algo:
-			case CydaRo.SDK.Plugins.PluginType.Chart:
-			case CydaRo.SDK.Plugins.PluginType.Option:
+			case CydaRo.SDK.Plugins.PluginType.Value:
+			case CydaRo.SDK.Plugins.PluginType.Overlay:
+			case CydaRo.SDK.Plugins.PluginType.ScreenItem:
+			case CydaRo.SDK.Plugins.PluginType.SignalItem:
 				{
 					return HasClientType(CydaRo.Client.ClientType.Analytics);
 				}
-			case CydaRo.SDK.Plugins.PluginType.Clock:
-			case CydaRo.SDK.Plugins.PluginType.Grid:
-			case CydaRo.SDK.Plugins.PluginType.Media:
-			case CydaRo.SDK.Plugins.PluginType.News:
-			case CydaRo.SDK.Plugins.PluginType.Quote:
-			case CydaRo.SDK.Plugins.PluginType.Strip:
+			case CydaRo.SDK.Plugins.PluginType.Cell:
+			case CydaRo.SDK.Plugins.PluginType.ChartFill:
+			case CydaRo.SDK.Plugins.PluginType.ChartLine:
+			case CydaRo.SDK.Plugins.PluginType.ChartPoint:
+			case CydaRo.SDK.Plugins.PluginType.ObjectEdit:
 				{
 					return HasClientType(CydaRo.Client.ClientType.Cells);
 				}
-			case CydaRo.SDK.Plugins.PluginType.Account:
+			case CydaRo.SDK.Plugins.PluginType.Provider:
 				{
 					return HasClientType(CydaRo.Client.ClientType.General);
 				}
 			}
-			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.PluginType);
+			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidType);
 		}
 		public static bool HasClientType(CydaRo.Client.ClientType eClientType)
 		{

@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using CydaRo.Data;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
+using CydaRo.Client.Controls;
+using CydaRo.Client.FEZAV;
 
 namespace A
 {
@@ -25,10 +27,10 @@ namespace A
 		{
 			try
 			{
-				OF oView=OH as OF;
+				MessageLog oView=OH as MessageLog;
 				if(oView != null)
 				{
-					oView.OH(new PF(sMessage));
+					oView.Append(new LogMessage(sMessage));
 				}
 			}
 			catch
@@ -39,10 +41,10 @@ namespace A
 		{
 			try
 			{
-				OF oView=OH as OF;
+				MessageLog oView=OH as MessageLog;
 				if(oView != null)
 				{
-					oView.OH(new PF(sContext,sMessage));
+					oView.Append(new LogMessage(sContext,sMessage));
 				}
 			}
 			catch
@@ -53,10 +55,10 @@ namespace A
 		{
 			try
 			{
-				OF oView=OH as OF;
+				MessageLog oView=OH as MessageLog;
 				if(oView != null)
 				{
-					oView.OH(new PF(sContext,sMessage,sSender,sTopic,eStyle,foreColor,backColor,nCode));
+					oView.Append(new LogMessage(sContext,sMessage,sSender,sTopic,eStyle,foreColor,backColor,nCode));
 				}
 			}
 			catch
@@ -71,8 +73,8 @@ namespace A
 		}
 		protected override CellRow JC(CydaRo.SDK.MessageLog.IMessage A)
 		{
-			PF oMsg=A as PF;
-			return new HI(oMsg);
+			LogMessage oMsg=A as LogMessage;
+			return new MessageRow(oMsg);
 		}
 	}
 }

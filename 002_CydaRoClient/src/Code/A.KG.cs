@@ -25,20 +25,20 @@ namespace A {
             RegisterType(SdkObjects.ObjectType.Library, IH.sObjectLibrary, typeof(ObjectLibrary), YH.B, YH.C);
             RegisterType(SdkObjects.ObjectType.Group, IH.sGroup, typeof(CydaRo.Client.Objects.GroupObject), YH.B, YH.C);
 
-            if (JJ.B(CydaRo.Client.ClientType.AnalyticObjects)) {
+            if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.AnalyticObjects)) {
                 RegisterType(SdkObjects.ObjectType.Value, IH.sValue, typeof(CydaRo.Client.Objects.ValueObject), YH.N);
                 RegisterType(SdkObjects.ObjectType.Screen, IH.sScreen, typeof(CydaRo.Client.Objects.ScreenObject), YH.J);
                 RegisterType(SdkObjects.ObjectType.Signal, IH.sSignal, typeof(CydaRo.Client.Objects.SignalObject), YH.K);
             }
-            if (JJ.B(CydaRo.Client.ClientType.GeneralObjects)) {
+            if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.GeneralObjects)) {
                 RegisterType(SdkObjects.ObjectType.Provider, IH.sProvider, typeof(CydaRo.Client.Objects.ProviderObject), YH.H);
                 RegisterType(SdkObjects.ObjectType.SymbolList, IH.sSymbolList, typeof(CydaRo.Client.Objects.SymbolListObject), YH.M);
             }
-            JJ.B(CydaRo.Client.ClientType.CellObjects);
-            if (JJ.B(CydaRo.Client.ClientType.TradingObjects)) {
+            ClientEnvironment.HasClientType(CydaRo.Client.ClientType.CellObjects);
+            if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.TradingObjects)) {
                 RegisterType(SdkObjects.ObjectType.Market, IH.sMarket, typeof(CydaRo.Client.Objects.MarketObject), YH.F);
             }
-            if (JJ.B(CydaRo.Client.ClientType.WorkspaceObjects)) {
+            if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.WorkspaceObjects)) {
                 RegisterType(SdkObjects.ObjectType.Cell, IH.sCell, typeof(CydaRo.Client.Objects.CellObject), YH.D);
                 RegisterType(SdkObjects.ObjectType.Window, IH.sWindow, typeof(CydaRo.Client.Objects.WindowObject), YH.O);
                 RegisterType(SdkObjects.ObjectType.Workspace, IH.sWorkspace, typeof(CydaRo.Client.Objects.WorkspaceObject), YH.P);
@@ -176,8 +176,8 @@ namespace A {
             try {
                 undo = CydaRo.SDK.Undo.ObjectUndo.Start((CydaRo.SDK.Objects.ISettableObject)namedObject, (CydaRo.SDK.Undo.IUndoParent)CydaRo.SDK.PSSDK.PluginHost, sMenuText, bTotal, false);
 
-                QG plugMgr = CydaRo.SDK.PSSDK.PluginManager as QG;
-                editPlugin = plugMgr.OH((SdkPlugins.IPluginParent)null, 0, 0, SdkPlugins.PluginItems.ObjectEditor, CydaRo.SDK.TypeStyles.Full) as CydaRo.SDK.Plugins.ObjectEditPlugin;
+                CydaRo.Client.PluginManager plugMgr = CydaRo.SDK.PSSDK.PluginManager as CydaRo.Client.PluginManager;
+                editPlugin = plugMgr.GetNewPlugin((SdkPlugins.IPluginParent)null, 0, 0, SdkPlugins.PluginItems.ObjectEditor, CydaRo.SDK.TypeStyles.Full) as CydaRo.SDK.Plugins.ObjectEditPlugin;
 
                 if (editPlugin == null) {
                     throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);

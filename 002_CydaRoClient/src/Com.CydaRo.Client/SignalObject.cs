@@ -271,7 +271,7 @@ namespace CydaRo.Client.Objects
         }
         public override string DefaultName
         {
-            get { return Captions.sSignal; }
+            get { return global::A.IH.sSignal; }
         }
         public override long InstanceStyle
         {
@@ -310,7 +310,7 @@ namespace CydaRo.Client.Objects
         }
         public override string ObjectTypeName
         {
-            get { return Captions.sSignal; }
+            get { return global::A.IH.sSignal; }
         }
         #endregion
     }

@@ -38,7 +38,7 @@ namespace CydaRo.Com.CydaroUI
             this.SuspendLayout();
             InitializeComponent();
             ReferenceSourceView.SetReferenceSource(op, false);
-            this.Text = ReferenceSourceView.GetText(Captions.sChooseCaption);
+            this.Text = ReferenceSourceView.GetText(global::A.IH.sChooseCaption);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

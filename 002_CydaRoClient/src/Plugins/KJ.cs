@@ -6,7 +6,7 @@ using CydaRo.SDK.Plugins;
 
 namespace A
 {
-	internal class PluginGroup:CydaRo.SDK.DisposableObject
+	internal class PluginElement:CydaRo.SDK.DisposableObject
 	{
 		private CydaRo.SDK.Plugins.PluginType m_oType=CydaRo.SDK.Plugins.PluginType.None;
 		private CydaRo.SDK.PSList<CydaRo.SDK.Plugins.PluginItem> m_oList=new CydaRo.SDK.PSList<CydaRo.SDK.Plugins.PluginItem>();
@@ -14,7 +14,7 @@ namespace A
 		private CydaRo.SDK.Plugins.PluginItem m_pluginDefault=null;
 		private string m_sID=null;
 		private System.Type m_type=null;
-		public PluginGroup(CydaRo.SDK.Plugins.PluginType eType,string sID,System.Type oItemType)
+		public PluginElement(CydaRo.SDK.Plugins.PluginType eType,string sID,System.Type oItemType)
 		{
 			m_oType=eType;
 			m_sID=sID;
@@ -47,9 +47,9 @@ namespace A
 		{
 			m_oList.Add(oItem);
 		}
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool bDone=base.F();
+			bool bDone=base.PerformDisposeOperation();
 			if(bDone && m_oList != null)
 			{
 				m_oList.Dispose();

@@ -37,7 +37,7 @@ namespace CydaRo.Client.Undo
                     catch
                     {
                         StepBack();
-                        PSSDK.ShowMessageBox(ClientStrings.sErrorRedo, MessageBoxButtons.OK);
+                        PSSDK.ShowMessageBox(global::A.IH.sErrorRedo, MessageBoxButtons.OK);
                     }
                     request.EndRequest();
                 }
@@ -77,7 +77,7 @@ namespace CydaRo.Client.Undo
                     catch
                     {
                         StepForward();
-                        PSSDK.ShowMessageBox(ClientStrings.sErrorUndo, MessageBoxButtons.OK);
+                        PSSDK.ShowMessageBox(global::A.IH.sErrorUndo, MessageBoxButtons.OK);
                     }
                     request.EndRequest();
                 }

@@ -361,9 +361,9 @@ namespace A
                 if (plugin != null)
                 {
                     Rectangle bounds = PluginBounds;
-                    QG pluginManager = PSSDK.PluginManager as QG;
+                    CydaRo.Client.PluginManager pluginManager = PSSDK.PluginManager as CydaRo.Client.PluginManager;
 
-                    pluginManager.OH(ref m_pluginForm, this, plugin, ref bounds, ref m_pluginControl, bSizeChanged, true, true, bounds.Size);
+                    pluginManager.InitializeEditor(ref m_pluginForm, this, plugin, ref bounds, ref m_pluginControl, bSizeChanged, true, true, bounds.Size);
 
                     Control control = null;
 

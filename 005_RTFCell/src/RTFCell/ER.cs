@@ -92,7 +92,7 @@ namespace A
                 if (!((this.updater != null) && this.updater.A()) && (this.sheet != null))
                 {
                     QuoteSheetCell cell = this.Cell as QuoteSheetCell;
-                    BI cellDraw = this.sheet.CellDraw as BI;
+                    OverlayDraw cellDraw = this.sheet.CellDraw as OverlayDraw;
                     if ((cell != null) && (cellDraw != null))
                     {
                         int tickCount = Environment.TickCount & 0x7fffffff;

@@ -180,14 +180,14 @@ namespace CydaRo.Client.Utilities
 			{
 
 
-				A.II uds = value as A.II;
+				CydaRo.Client.Controls.InputCellData uds = value as CydaRo.Client.Controls.InputCellData;
 
 
-				CydaRo.SDK.Objects.IInput input = uds != null ? uds.OH : null;
+				CydaRo.SDK.Objects.IInput input = uds != null ? uds.Input : null;
 
 
 				if(input != null)
-				this.SelectedValue = uds.OH;
+				this.SelectedValue = uds.Input;
 
 				else if(ItemCount > 0)
 					this.SelectedIndex = 0;

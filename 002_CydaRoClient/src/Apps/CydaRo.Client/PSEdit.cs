@@ -431,9 +431,9 @@ public class HG : Form,
 				rc.Width = nValue;
 			}
 
-			QG pluginManager2 = pluginManager as QG;
+			CydaRo.Client.PluginManager pluginManager2 = pluginManager as CydaRo.Client.PluginManager;
 
-			pluginManager2.OH(ref this.pluginForm, this, plugin, ref rc, ref this.pluginControl, bEditProperty, true, false, szMin);
+			pluginManager2.InitializeEditor(ref this.pluginForm, this, plugin, ref rc, ref this.pluginControl, bEditProperty, true, false, szMin);
 
 			Control control = null;
 

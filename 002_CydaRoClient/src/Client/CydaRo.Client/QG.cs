@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace CydaRo.Client
 {
@@ -22,16 +23,16 @@ namespace CydaRo.Client
         public PluginManager()
         {
             this.m_arPluginElements = new PluginElement[10];
-            this.DeclarePlugin(PluginType.Cell, IStrings.sCellPlugin, typeof(CellPlugin));
-            this.DeclarePlugin(PluginType.ChartFill, IStrings.sChartFillPlugin, typeof(ChartFillPlugin));
-            this.DeclarePlugin(PluginType.ChartLine, IStrings.sChartLinePlugin, typeof(ChartLinePlugin));
-            this.DeclarePlugin(PluginType.ChartPoint, IStrings.sChartPointPlugin, typeof(ChartPointPlugin));
-            this.DeclarePlugin(PluginType.ObjectEdit, IStrings.sObjectEditPlugin, typeof(ObjectEditPlugin));
-            this.DeclarePlugin(PluginType.Overlay, IStrings.sOverlayPlugin, typeof(OverlayPlugin));
-            this.DeclarePlugin(PluginType.Provider, IStrings.sProviderPlugin, typeof(ProviderPlugin));
-            this.DeclarePlugin(PluginType.ScreenItem, IStrings.sScreenItemPlugin, typeof(ScreenItemPlugin));
-            this.DeclarePlugin(PluginType.SignalItem, IStrings.sSignalItemPlugin, typeof(SignalItemPlugin));
-            this.DeclarePlugin(PluginType.Value, IStrings.sValuePlugin, typeof(ValuePlugin));
+            this.DeclarePlugin(PluginType.Cell, IH.sCellPlugin, typeof(CellPlugin));
+            this.DeclarePlugin(PluginType.ChartFill, IH.sChartFillPlugin, typeof(ChartFillPlugin));
+            this.DeclarePlugin(PluginType.ChartLine, IH.sChartLinePlugin, typeof(ChartLinePlugin));
+            this.DeclarePlugin(PluginType.ChartPoint, IH.sChartPointPlugin, typeof(ChartPointPlugin));
+            this.DeclarePlugin(PluginType.ObjectEdit, IH.sObjectEditPlugin, typeof(ObjectEditPlugin));
+            this.DeclarePlugin(PluginType.Overlay, IH.sOverlayPlugin, typeof(OverlayPlugin));
+            this.DeclarePlugin(PluginType.Provider, IH.sProviderPlugin, typeof(ProviderPlugin));
+            this.DeclarePlugin(PluginType.ScreenItem, IH.sScreenItemPlugin, typeof(ScreenItemPlugin));
+            this.DeclarePlugin(PluginType.SignalItem, IH.sSignalItemPlugin, typeof(SignalItemPlugin));
+            this.DeclarePlugin(PluginType.Value, IH.sValuePlugin, typeof(ValuePlugin));
         }
 
         #endregion
@@ -137,7 +138,7 @@ namespace CydaRo.Client
                     throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
             }
             else
-                throw new PSSDKException(PSSDKExceptionCode.InvalidPluginType);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 
             return plugin;
         }
@@ -150,7 +151,7 @@ namespace CydaRo.Client
 
             Plugin plugin = PSReflection.CreateInstance(item.Type) as Plugin;
             if ( plugin == null )
-                throw new PSSDKException(PSSDKExceptionCode.InvalidPluginCode);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 
             plugin.Parent = parent;
             plugin.Index = nIndex;
@@ -195,7 +196,7 @@ namespace CydaRo.Client
             }
         }
 
-        public void InitializeEditor(ref IPluginForm ppluginForm, Control parent, Plugin plugin, ref Rectangle rcSize, ref StatusEditor ppStatus, bool bAlwaysShow, bool vshow, bool hshow, Size size)
+        public void InitializeEditor(ref IPluginForm ppluginForm, Control parent, Plugin plugin, ref Rectangle rcSize, ref ParameterButton ppStatus, bool bAlwaysShow, bool vshow, bool hshow, Size size)
         {
             bool bNewEditor;
             IPluginForm pluginForm;
@@ -285,7 +286,7 @@ namespace CydaRo.Client
                     {
                         try
                         {
-                            ppStatus = new StatusEditor(parent, plugin);
+                            ppStatus = new ParameterButton(parent, plugin);
                             ppStatus.Visible = true;
                         }
                         catch
@@ -327,7 +328,7 @@ namespace CydaRo.Client
         private void SetPluginItem(PluginType type, PluginItem item)
         {
             PluginElement element = this.GetPluginElement(type);
-            element.Item = item;
+            element.DefaultPlugin = item;
         }
 
         private void DeclarePlugin(PluginType type, string sName, Type classType)
@@ -355,7 +356,7 @@ namespace CydaRo.Client
 
         public void OnInitializing(string sApplicationPath)
         {
-            PSSDK.ShowStatus(IStrings.sFindingPlugins);
+            PSSDK.ShowStatus(IH.sFindingPlugins);
 
             AppDomain domain = AppDomain.CreateDomain("PluginControllerDomain-" + Guid.NewGuid().ToString());
             string sExecuting = Assembly.GetExecutingAssembly().FullName;
@@ -402,7 +403,7 @@ namespace CydaRo.Client
             }
 
             foreach (PluginElement element in this.m_arPluginElements)
-                element?.LoadPlugins();
+                element?.Sort();
         }
 
         private void LoadProviderPlugins(IPluginProvider pluginProvider)
@@ -414,17 +415,17 @@ namespace CydaRo.Client
                 if (PluginTypes.IsPlugin(type))
                 {
                     PluginElement element = this.m_arPluginElements[(int)type];
-                    element.AddPluginItem(item);
-                    string sStatus = IStrings.sLoadingPluginPrefix + item.Name + PSString.Ellipses;
+                    element.Add(item);
+                    string sStatus = IH.sLoadingPluginPrefix + item.Name + PSString.Ellipses;
                     PSSDK.ShowStatus(sStatus);
                 }
             }
         }
 
 
-        protected override bool OnDisposing()
+        protected override bool PerformDisposeOperation()
         {
-            bool retValue = base.OnDisposing();
+            bool retValue = base.PerformDisposeOperation();
 
             if (retValue)
             {
@@ -474,12 +475,12 @@ namespace CydaRo.Client
             if (CanCopyPlugin(plugin))
                 PSPluginUtility.CopyPlugin(plugin, GetDataFormat(plugin.PluginType), PSSDK.ApplicationName, PSSDK.Version);
             else
-                throw new PSSDKException(PSSDKExceptionCode.CopyPluginFailed);
+                throw new PSSDKException(PSSDKExceptionCode.CantCopy);
         }
 
         public bool EditPlugin(Control parent, IPluginParent pluginParent, int nIndex, bool bCenter, string sCaption)
         {
-            return StatusForm.Statuses(parent, pluginParent, nIndex, bCenter, sCaption);
+            return HG.EditPlugin(parent, pluginParent, nIndex, bCenter, sCaption);
         }
 
         public bool EditPlugin(Control parent, Plugin plugin)
@@ -491,7 +492,7 @@ namespace CydaRo.Client
         {
             int nIndex = (int)pluginType;
             PluginElement element = this.m_arPluginElements[nIndex];
-            PluginItem item = element.LocateItem(sName);
+            PluginItem item = element.Find(sName);
             if (item != null)
                 return item;
 
@@ -501,7 +502,7 @@ namespace CydaRo.Client
         public void ForEachPlugin(PluginType pluginType, TypeStyles typeStyles, Action<PluginItem> action)
         {
             PluginElement element = this.GetPluginElement(pluginType);
-            List<PluginItem> itemList = element.ItemList;
+            List<PluginItem> itemList = element.Items;
             for (int i = 0; i < itemList.Count; i++)
             {
                 PluginItem item = itemList[i];
@@ -513,7 +514,7 @@ namespace CydaRo.Client
         public string GetPluginTypeName(PluginType pluginType)
         {
             int nIndex = (int)pluginType;
-            return this.m_arPluginElements[nIndex].Name;
+            return this.m_arPluginElements[nIndex].ID;
         }
 
         public bool IsValidPlugin(Plugin plugin, TypeStyles typeStyles)
@@ -546,7 +547,7 @@ namespace CydaRo.Client
                 return SetNumericValuePlugin(pluginParent, nIndex, dValue);
             }
             else
-                throw new PSSDKException(PSSDKExceptionCode.ParsePluginFailed);
+                throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
 
         public bool PastePlugin(IPluginParent pluginParent, int nIndex)
@@ -565,7 +566,7 @@ namespace CydaRo.Client
                 return true;
             }
             else
-                throw new PSSDKException(PSSDKExceptionCode.IncompatiblePlugins);
+                throw new PSSDKException(PSSDKExceptionCode.CantPaste);
          }
 
         public bool SetColorValuePlugin(IPluginParent pluginParent, int nIndex, Color clrValue)
@@ -629,7 +630,7 @@ namespace CydaRo.Client
         private PluginItem GetPluginItem(PluginType pluginType)
         {
             int i = (int)pluginType;
-            return this.m_arPluginElements[i].Item;
+            return this.m_arPluginElements[i].DefaultPlugin;
         }
 
         private PluginElement GetPluginElement(PluginType pluginType)

@@ -682,7 +682,7 @@ namespace CydaRo.Client.Objects
         [XmlIgnore]
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override ObjectLibrary Library
+        public override global::A.ObjectLibrary Library
         {
             get { return base.Library; }
             set
@@ -818,7 +818,7 @@ namespace CydaRo.Client.Objects
                     throw new PSSDKException(PSSDKExceptionCode.InvalidReference);
                 }
 
-                ObjectLibrary lib = this.Library;
+                global::A.ObjectLibrary lib = this.Library;
                 for (int i = 0, n = value.Count; i < n; i++)
                 {
                     WindowObject w = value[i] as WindowObject;

@@ -113,7 +113,7 @@ namespace CydaRo.Client.Plugins
         {
             get
             {
-                return ClientResources.sSymbolSection;
+                return global::A.IH.sSymbolSection;
             }
         }
 
@@ -216,7 +216,7 @@ namespace CydaRo.Client.Plugins
                 if (bLabel)
                 {
                     return PSString.JoinSpace(
-                        ClientResources.sPage,
+                        global::A.IH.sPage,
                         (m_nIndex + 1).ToString());
                 }
                 else

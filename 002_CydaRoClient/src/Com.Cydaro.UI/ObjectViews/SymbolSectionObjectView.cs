@@ -124,7 +124,7 @@ namespace CydaRo.Com.CydaroUI.ObjectViews
         {
             get
             {
-                return Captions.sSymbolSection;
+                return global::A.IH.sSymbolSection;
             }
         }
         public TextCell NameCell
@@ -138,7 +138,7 @@ namespace CydaRo.Com.CydaroUI.ObjectViews
         {
             get
             {
-                return Captions.sSymbolSection;
+                return global::A.IH.sSymbolSection;
             }
         }
     }

@@ -35,7 +35,7 @@ namespace CydaRo.Client.CellTables
   /// Cell Item class
   /// </summary>
   [Serializable]
-  public class CellItem : CellNode, ICellPluginContainer
+  public class CellItem : CellNode, ICellPluginContainer, IPluginParent
   {
     #region Constructor
 
@@ -53,7 +53,7 @@ namespace CydaRo.Client.CellTables
 
     #region Methods
 
-    public override void AC(KI e)
+    public override void Draw(KI e)
     {
       Graphics gr = e.Graphics;
 
@@ -113,7 +113,7 @@ namespace CydaRo.Client.CellTables
       if ((rc.Top < rc.Bottom) && (rc.Left < rc.Right))
       {
         if ((null == m_cell) || (null == m_cell.Control))
-          Canvas.FillRectangle( gr, CellDraw.ErrorColor, rc );
+          Canvas.FillRectangle( gr, CydaRo.SDK.Plugins.CellDraw.ErrorColor, rc );
       }
 
       e.RestoreClip();
@@ -187,10 +187,10 @@ namespace CydaRo.Client.CellTables
       if (null == ci)
         return;
 
-      PG sd = ci.Parent;
+      IPluginCellParent sd = ci.Parent;
 
       if(null != sd)
-        sd.HC(this);
+        sd.InvalidateItem(this);
     }
 
     //-------------------------------------------------------------------
@@ -204,7 +204,7 @@ namespace CydaRo.Client.CellTables
       {
         CellContainerInfo ci = ContainerInfo;
 
-        PG sd = ci.Parent;
+        IPluginCellParent sd = ci.Parent;
 
         if (null != sd)
         {
@@ -219,7 +219,7 @@ namespace CydaRo.Client.CellTables
       {
         CellContainerInfo ci = ContainerInfo;
 
-        PG sd = ci.Parent;
+        IPluginCellParent sd = ci.Parent;
 
         sd.FocusItem = this;
       }
@@ -244,17 +244,17 @@ namespace CydaRo.Client.CellTables
 
         if (null != cs)
         {
-          result = cs.C( style, this, true, true );
+          result = cs.GetCellPlugin( style, this, true, true );
           if (null != result)
             return result;
         }
 
         CellContainerInfo ci = ContainerInfo;
 
-        PG sd = ci.Parent;
+        IPluginCellParent sd = ci.Parent;
 
         if(null != sd)
-          return sd.C(this, style);
+          return sd.CreatePlugin(this, style);
       }
 
       return null;
@@ -266,9 +266,9 @@ namespace CydaRo.Client.CellTables
     {
       CellContainerInfo ci = ContainerInfo;
 
-      PG sd = ci.Parent;
+      IPluginCellParent sd = ci.Parent;
 
-      sd.D(pt);
+      sd.ShowContextMenu(pt);
     }
 
     //-------------------------------------------------------------------
@@ -303,7 +303,7 @@ namespace CydaRo.Client.CellTables
           CellPlugin cp = Cell as CellPlugin;
 
           if ((null != cp) && (cp.HasDisplayInfo))
-            base.OH();
+            Update();
         }
       }
 
@@ -323,9 +323,9 @@ namespace CydaRo.Client.CellTables
 
     #region INotifyDeserializing Members
 
-    protected override void MB(StreamingContext context)
+    protected override void _OnDeserialized(StreamingContext context)
     {
-      base.MB(context);
+      base._OnDeserialized(context);
 
       if ((null == m_cell) || (null == m_cell.Cell))
         throw new PSSDKException( PSSDKExceptionCode.InternalError );
@@ -370,7 +370,7 @@ namespace CydaRo.Client.CellTables
       if (0 == nIndex)
         return CellStyles;
 
-      throw new PSSDKException( PSSDKExceptionCode.UndoInvalidIndex );
+      throw new PSSDKException( PSSDKExceptionCode.InvalidIndex );
     }
 
     public PluginType GetChildType(int nIndex)
@@ -378,13 +378,13 @@ namespace CydaRo.Client.CellTables
       if (0 == nIndex)
         return PluginType.Cell;
 
-      throw new PSSDKException( PSSDKExceptionCode.UndoInvalidIndex );
+      throw new PSSDKException( PSSDKExceptionCode.InvalidIndex );
     }
 
     public TypeStyles GetInheritedStyles( 
       PluginType pluginType, int nIndex)
     {
-      if (PluginType.LogicProvider == pluginType)
+      if (PluginType.Provider == pluginType)
         return new TypeStyles(
           0L, 0x1C00000000000000L, 0L);
 
@@ -396,7 +396,7 @@ namespace CydaRo.Client.CellTables
       if (0 == nIndex)
         return Cell as CellPlugin;
 
-      throw new PSSDKException( PSSDKExceptionCode.UndoInvalidIndex );
+      throw new PSSDKException( PSSDKExceptionCode.InvalidIndex );
     }
 
     public override string Name
@@ -427,12 +427,12 @@ namespace CydaRo.Client.CellTables
 
         if (null != cell)
           Cell = cell;
-        else throw new PSSDKException( PSSDKExceptionCode.UndoInvalidIndex );
+        else throw new PSSDKException( PSSDKExceptionCode.InvalidIndex );
 
         return;
       }
 
-      throw new PSSDKException( PSSDKExceptionCode.UndoInvalidIndex );
+      throw new PSSDKException( PSSDKExceptionCode.InvalidIndex );
     }
 
     #endregion
@@ -468,16 +468,16 @@ namespace CydaRo.Client.CellTables
 
     public void UpdateObject(object o)
     {
-      BC(Bounds);
+      SetBounds(Bounds);
     }
 
-    internal override void YB(bool bLink)
+    internal override void SetChildrenPath(bool bLink)
     {
       if (null != m_cell)
-        m_cell.YB(bLink);
+        m_cell.UpdateAllLinks(bLink);
     }
 
-    public override bool ZB(object o, bool bSubObjects)
+    public override bool GetBinaryData(object o, bool bSubObjects)
     {
       return (null != m_cell) ? m_cell.IsObjectUsed( o, bSubObjects ) : false;
     }
@@ -609,7 +609,7 @@ namespace CydaRo.Client.CellTables
             cp.BaseDataLink = null;
           }
 
-          YB(value);
+          SetChildrenPath(value);
         }
       }
     }
@@ -738,9 +738,9 @@ namespace CydaRo.Client.CellTables
 
     //-------------------------------------------------------------------
 
-    public override void BC(Rectangle bounds)
+    public override void SetBounds(Rectangle bounds)
     {
-      base.BC(bounds);
+      base.SetBounds(bounds);
 
       SetupCell();
     }
@@ -807,7 +807,7 @@ namespace CydaRo.Client.CellTables
         if (ctl.Visible)
           cuc.InvalidateCell(false);
       }
-      else base.OH();
+      else Update();
     }
 
     internal void UpdateCell()

@@ -12,10 +12,8 @@ using CydaRo.SDK;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Dialogs;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.Runtime;
 using CydaRo.SDK.Undo;
 
 
@@ -252,7 +250,7 @@ namespace CydaRo.Client.CellTables
       /// Cell table parent object.
       /// </value>
       [XmlIgnore]
-      public virtual A.PG CellTableParent
+      public virtual IPluginCellParent CellTableParent
       {
          get
          {
@@ -482,7 +480,7 @@ namespace CydaRo.Client.CellTables
       {
          get
          {
-            A.PG ct = CellTableParent;
+            IPluginCellParent ct = CellTableParent;
 
             if (ct != null)
             {
@@ -504,12 +502,12 @@ namespace CydaRo.Client.CellTables
       {
          get
          {
-            A.PG ctParent = CellTableParent;
+            IPluginCellParent ctParent = CellTableParent;
             return ((ctParent != null) && ctParent.TableNeedsFixing);
          }
          set
          {
-            A.PG ctParent = CellTableParent;
+            IPluginCellParent ctParent = CellTableParent;
 
             if (ctParent != null)
             {
@@ -689,7 +687,7 @@ namespace CydaRo.Client.CellTables
       {
          if (m_containerInfo != null)
          {
-            m_containerInfo.A(node);
+            m_containerInfo.SetFocusItem(node);
          }
       }
 

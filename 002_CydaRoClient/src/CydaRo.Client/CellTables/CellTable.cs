@@ -450,16 +450,16 @@ namespace CydaRo.Client.CellTables
          CellStrip strip = fst.Object as CellStrip;
          CellNode currentNode = null;
          CellNode nextNode;
-         int nCount = fst.B;
+         int nCount = fst.UndoCount;
 
          if (fOld)
          {
             for (int x = 0; x < nCount; x++)
             {
-               A.OJ item = fst.B(x);
+               CellNodeTriple item = fst[x];
 
-               currentNode = item.From;
-               nextNode = item.To;
+               currentNode = item.First;
+               nextNode = item.Second;
 
                strip.QH(currentNode, nextNode);
             }
@@ -470,10 +470,10 @@ namespace CydaRo.Client.CellTables
 
             while (x-- > 0)
             {
-               A.OJ item = fst.B(x);
+               CellNodeTriple item = fst[x];
 
-               currentNode = item.From;
-               nextNode = item.To2;
+               currentNode = item.First;
+               nextNode = item.Third;
 
                strip.QH(currentNode, nextNode);
             }

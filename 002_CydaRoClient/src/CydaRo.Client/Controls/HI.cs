@@ -3,6 +3,7 @@ using System;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Messages;
+using CydaRo.Client.FEZAV;
 
 namespace CydaRo.Client.Controls
 {
@@ -10,18 +11,18 @@ namespace CydaRo.Client.Controls
     {
         //-====-====
         // Fields
-        private MessageData         m_message;
+        private LogMessage          m_message;
         
         //-====-====-
         // Operators
-        public MessageRow(MessageData msg)
+        public MessageRow(LogMessage msg)
         {
             m_message = msg;
         }
 
         //-====-====
         // Properties
-        public MessageData Message
+        public LogMessage Message
         {
             get
             {

@@ -41,7 +41,7 @@ namespace CydaRo.Client.Objects
         {
             get
             {
-                return Res.sGroup;
+                return global::A.IH.sGroup;
             }
         }
         public override ObjectType ObjectType
@@ -55,7 +55,7 @@ namespace CydaRo.Client.Objects
         {
             get
             {
-                return Res.sGroup;
+                return global::A.IH.sGroup;
             }
         }
     }

@@ -272,7 +272,7 @@ namespace CydaRo.Client.Objects
         {
             get
             {
-                return Res.sSymbolList;
+                return global::A.IH.sSymbolList;
             }
         }
         public override ObjectType ObjectType
@@ -286,7 +286,7 @@ namespace CydaRo.Client.Objects
         {
             get
             {
-                return Res.sSymbolList;
+                return global::A.IH.sSymbolList;
             }
         }
 

@@ -10,6 +10,7 @@ namespace A
     using CydaRo.SDK.Objects;
     using CydaRo.SDK.Plugins;
     using CydaRo.Client.Objects;
+    using CydaRo.Client.Plugins;
     
     public class SymbolRow : CellRow
     {
@@ -22,7 +23,7 @@ namespace A
         
         public SymbolRow(ISymbol symbol, IMarketObject marketObject, IDataLink dataLink, IDataSourceSink dataSourceSink)
         {
-            ClientManager clientManager = JJ.A;
+            ClientManager clientManager = ClientEnvironment.ClientManager;
             this.m_displayInfo = clientManager.CreateDisplayInfo(true, false, false);
             ((IProviderChildClient)this.m_displayInfo).ClientObject = this;
             this.m_displayInfo.DataLink = dataLink;
@@ -32,16 +33,16 @@ namespace A
             this.m_symbol = symbol;
         }
         
-        public override void Draw(CellDraw cellDraw)
+        public override void Draw(CydaRo.SDK.Plugins.CellDraw cellDraw)
         {
-            BI bi = (cellDraw as BI);
+            OverlayDraw bi = (cellDraw as OverlayDraw);
             bi.DisplayInfo = this.m_displayInfo;
             base.Draw(cellDraw);
         }
         
-        public override void DrawColumn(CellDraw cellDraw, GridColumn column)
+        public override void DrawColumn(CydaRo.SDK.Plugins.CellDraw cellDraw, GridColumn column)
         {
-            BI bi = (cellDraw as BI);
+            OverlayDraw bi = (cellDraw as OverlayDraw);
             bi.DisplayInfo = this.m_displayInfo;
             base.DrawColumn(cellDraw, column);
         }
@@ -162,7 +163,7 @@ namespace A
         
         public void UpdateSorting(IChartDraw chartDraw)
         {
-            BI bi = (chartDraw as BI);
+            OverlayDraw bi = (chartDraw as OverlayDraw);
             GridColumnCollection columns = this.Columns;
             bi.DisplayInfo = this.m_displayInfo;
             this.Activate();

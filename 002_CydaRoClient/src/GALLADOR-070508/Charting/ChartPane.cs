@@ -676,7 +676,7 @@ namespace CydaRo.Client.Charting
 
 		public override string Name
 		{
-			get { return ChartStrings.sChartPane; }
+			get { return global::A.IH.sChartPane; }
 		}
 
 		[XmlIgnore]

@@ -270,10 +270,10 @@ namespace A
 
     public class FilteredMessageCollection : FilteredObjectCollection<CydaRo.SDK.MessageLog.IMessage>, IVirtualCollection<CydaRo.SDK.MessageLog.IMessage>, IDisposable
     {
-        public FilteredMessageCollection(MC a, OF b) : base(a, b)
+        public FilteredMessageCollection(MC a, CydaRo.Client.FEZAV.MessageLog b) : base(a, b)
         { }
 
-        public FilteredMessageCollection(MC a, OF b, CydaRo.SDK.MessageLog.MessageFilter c) : base(a, b, c)
+        public FilteredMessageCollection(MC a, CydaRo.Client.FEZAV.MessageLog b, CydaRo.SDK.MessageLog.MessageFilter c) : base(a, b, c)
         { }
     }
 }

@@ -1,6 +1,7 @@
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Objects;
+using CydaRo.Client.Controls;
 
 namespace A
 {
@@ -27,9 +28,9 @@ namespace A
 
 		#endregion
 		#region Internal Properties
-		internal II InputCellData
+		internal InputCellData InputCellData
 		{
-			get { return CellData as II; }
+			get { return CellData as InputCellData; }
 		}
 		#endregion
 
@@ -39,15 +40,15 @@ namespace A
 		{
 			get
 			{
-				II pcgd = CellData as II;
-				return pcgd != null ? pcgd.OH : null;
+				InputCellData pcgd = CellData as InputCellData;
+				return pcgd != null ? pcgd.Input : null;
 			}
 			set
 			{
-				II pcgd = CellData as II;
+				InputCellData pcgd = CellData as InputCellData;
 				if (pcgd != null)
 				{
-					pcgd.OH = value;
+					pcgd.Input = value;
 					Invalidate(true);
 				}
 			}

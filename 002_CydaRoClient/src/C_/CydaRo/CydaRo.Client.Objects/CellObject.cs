@@ -300,7 +300,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		public override string DefaultName
 		{
-			get { return IH.sCell; }
+			get { return global::A.IH.sCell; }
 		}
 
 		/// <summary>
@@ -326,7 +326,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		public override string ObjectTypeName
 		{
-			get { return IH.sCell; }
+			get { return global::A.IH.sCell; }
 		}
 		#endregion
 	}

@@ -9,6 +9,7 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Undo;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.MessageLog;
+using A;
 
 namespace CydaRo.Client.Objects
 {
@@ -196,7 +197,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		private string ClientName
 		{
-			get { return IH.sClient+CydaRo.Client.Objects.ObjectLibrary.DefaultExtension; }
+			get { return IH.sClient+global::A.ObjectLibrary.FileExtension; }
 		}
 
 		/// <summary>
@@ -204,7 +205,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		public IMessageLog MessageLog
 		{
-			get { return PSSDK.ObjectLibrary as ObjectLibrary; }
+			get { return ClientEnvironment.Messages; }
 		}
 
 		/// <summary>
@@ -247,7 +248,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		public IObjectLibrary ObjectLibrary
 		{
-			get { return PSSDK.ObjectLibrary as ObjectLibrary; }
+			get { return ClientEnvironment.ObjectManager; }
 		}
 
 		/// <summary>

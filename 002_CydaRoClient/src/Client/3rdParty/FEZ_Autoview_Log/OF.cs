@@ -5,37 +5,39 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.ComponentModel.Design.Serialization;
 
+using App.Interop;
 using CydaRo.Data;
 using CydaRo.SDK;
 using CydaRo.SDK.MessageLog;
+using A;
 
 #endregion
 
 namespace CydaRo.Client.FEZAV
 {
 	/******************************************************************/
-	public sealed class MessageLog : DataMicroRecordCollection, IMessageLog
+	public sealed class MessageLog : RecordTable, IMessageLog
 	{
-		public MessageLog(string sPath, string sName, DataFileOptions options) : base(sPath, sName, options)
+		public MessageLog(string sPath, string sName, StorageFlags options) : base(sPath, sName, options)
 		{
 		}
 
-		public MessageLog(string sPath, string sName) : base(sPath, sName, DataFileOptions.Default)
+		public MessageLog(string sPath, string sName) : base(sPath, sName, StorageFlags.Default)
 		{
 		}
 
-		private static readonly FieldDefinition[] Fields = new FieldDefinition[]
+		private static readonly DataDescriptor[] Fields = new DataDescriptor[]
 		{
-			new FieldDefinition(FieldType.Int32, StringTable.Get(39)),
-			new FieldDefinition(FieldType.DateTime, StringTable.Get(50)),
-			new FieldDefinition(FieldType.String, StringTable.Get(69)),
-			new FieldDefinition(FieldType.String, StringTable.Get(84)),
-			new FieldDefinition(FieldType.String, StringTable.Get(99)),
-			new FieldDefinition(FieldType.String, StringTable.Get(120)),
-			new FieldDefinition(FieldType.Int32, StringTable.Get(133)),
-			new FieldDefinition(FieldType.Color, StringTable.Get(150)),
-			new FieldDefinition(FieldType.Color, StringTable.Get(169)),
-			new FieldDefinition(FieldType.UInt16, StringTable.Get(188)),
+			new DataDescriptor(DataKind.Int32, DK.A(39)),
+			new DataDescriptor(DataKind.DateTime, DK.A(50)),
+			new DataDescriptor(DataKind.String, DK.A(69)),
+			new DataDescriptor(DataKind.String, DK.A(84)),
+			new DataDescriptor(DataKind.String, DK.A(99)),
+			new DataDescriptor(DataKind.String, DK.A(120)),
+			new DataDescriptor(DataKind.Int32, DK.A(133)),
+			new DataDescriptor(DataKind.Color, DK.A(150)),
+			new DataDescriptor(DataKind.Color, DK.A(169)),
+			new DataDescriptor(DataKind.UInt16, DK.A(188)),
 		};
 
 		private static readonly System.Version CurrentVersion = new System.Version(1, 0, 0, 0);
@@ -44,7 +46,7 @@ namespace CydaRo.Client.FEZAV
 		{
 			try
 			{
-				Add(new LogMessage(sMessage, sContext, style));
+				Append(new LogMessage(sMessage, sContext, style));
 			}
 			catch
 			{
@@ -65,7 +67,7 @@ namespace CydaRo.Client.FEZAV
 		{
 			try
 			{
-				Add(new LogMessage(sMessage, sContext, sSubcontext, sSymbol, style, clrText, clrBack, uImageIndex));
+				Append(new LogMessage(sMessage, sContext, sSubcontext, sSymbol, style, clrText, clrBack, uImageIndex));
 			}
 			catch
 			{
@@ -86,10 +88,10 @@ namespace CydaRo.Client.FEZAV
 
 		public IVirtualCollection<IMessage> GetMessages(MessageFilter messageFilter)
 		{
-			return new MessagesFilteredVirtualCollection(null, this, messageFilter);
+			return new FilteredMessageCollection(null, this, messageFilter);
 		}
 
-		protected override FieldDefinition[] FieldDefinitions
+		protected override DataDescriptor[] Columns
 		{
 			get
 			{
@@ -97,7 +99,7 @@ namespace CydaRo.Client.FEZAV
 			}
 		}
 
-		protected override DBRow NewRow
+		protected override DBRow DefaultRow
 		{
 			get
 			{
@@ -105,7 +107,7 @@ namespace CydaRo.Client.FEZAV
 			}
 		}
 
-		public override Version FileVersion
+		public override Version Version
 		{
 			get
 			{
@@ -113,7 +115,7 @@ namespace CydaRo.Client.FEZAV
 			}
 		}
 
-		protected override DBRow ReadRow()
+		protected override DBRow CreateRow()
 		{
 			LogMessage message;
 
@@ -123,7 +125,7 @@ namespace CydaRo.Client.FEZAV
 				
 				RecordReader micro = Reader;
 				
-				message = this.NewRow as LogMessage;
+				message = this.DefaultRow as LogMessage;
 				message.Index = micro.ReadInt32();
 				message.Timestamp = micro.ReadDateTime();
 				message.Message = micro.ReadString();

@@ -5,6 +5,7 @@ using A;
 using CydaRo.SDK;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Messages;
+using CydaRo.Client.Plugins;
 
 namespace CydaRo.Client.Charting
 {
@@ -45,7 +46,7 @@ namespace CydaRo.Client.Charting
 		#region IChart Members
 		public void BeginBoxDraw(IChartDraw draw)
 		{
-			BI cd = draw as BI;
+			OverlayDraw cd = draw as OverlayDraw;
 			cd.Pane = this;
 			Rectangle rcBounds = cd.CellBounds;
 			if (rcBounds.Size == Bounds.Size)

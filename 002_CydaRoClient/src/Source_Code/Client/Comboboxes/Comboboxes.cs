@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK;
+using CydaRo.Client.Controls;
 
 namespace A
 {
@@ -81,8 +82,8 @@ namespace A
             get { return SelectedItem; }
 			set
 			{
-                EI vi = value as EI;
-                CydaRo.SDK.Plugins.Overlay o = vi.MD;
+                OverlayCellData vi = value as OverlayCellData;
+                CydaRo.SDK.Plugins.Overlay o = vi.Overlay;
                 if (o != null)
                 {
                     SelectedValue = o;

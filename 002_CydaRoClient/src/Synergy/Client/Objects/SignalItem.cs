@@ -97,7 +97,7 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				return ClientImageHelper.sSignalItem;
+				return global::A.IH.sSignalItem;
 			}
 		}
 
@@ -261,7 +261,7 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				return ClientImageHelper.sSignalItem;
+				return global::A.IH.sSignalItem;
 			}
 		}
 

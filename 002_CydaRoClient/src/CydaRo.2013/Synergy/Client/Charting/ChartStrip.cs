@@ -325,7 +325,7 @@ namespace CydaRo.Client.Charting
 			ObjectUndo ou = null;
 			try
 			{
-				ou = ObjectUndo.Start(this, this, ClientImageHelper.sChartSwitchOrientation, false, false);
+				ou = ObjectUndo.Start(this, this, global::A.IH.sChartSwitchOrientation, false, false);
 
 				if(m_stripType == ChartStripType.Row)
 				{
@@ -352,7 +352,7 @@ namespace CydaRo.Client.Charting
 		{
 			get
 			{
-				return ClientImageHelper.sChartStrip;
+				return global::A.IH.sChartStrip;
 			}
 		}
 

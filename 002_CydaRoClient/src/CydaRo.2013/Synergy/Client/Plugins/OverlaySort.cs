@@ -61,7 +61,7 @@ namespace CydaRo.Client.Plugins
 		{
 			get
 			{
-				return ClientImageHelper.sOverlaySort;
+				return global::A.IH.sOverlaySort;
 			}
 		}
 

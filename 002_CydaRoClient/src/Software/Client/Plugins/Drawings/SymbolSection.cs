@@ -215,14 +215,14 @@ public class SymbolSection : ChildObject, IObjectRefListParent
 					sText = Symbols;
 					
 					if (string.IsNullOrEmpty(sText))
-						sText = Strings.sEmbeddedSymbolsSection;
+						sText = global::A.IH.sEmbeddedSymbolsSection;
 				}
 				else
 				{
 					sText = SymbolListLabel;
 					
 					if (string.IsNullOrEmpty(sText))
-						sText = Strings.sLinkedSymbolsSection;
+						sText = global::A.IH.sLinkedSymbolsSection;
 				}
 			}
 			
@@ -259,7 +259,7 @@ public class SymbolSection : ChildObject, IObjectRefListParent
 	public virtual string MarketName
 	{
 		get {
-			return Strings.sSymbolSectionMarket;
+			return global::A.IH.sSymbolSectionMarket;
 		}
 	}
 	
@@ -294,7 +294,7 @@ public class SymbolSection : ChildObject, IObjectRefListParent
 	public virtual string SymbolListName
 	{
 		get {
-			return Strings.sSymbolSectionSymbolList;
+			return global::A.IH.sSymbolSectionSymbolList;
 		}
 	}
 	

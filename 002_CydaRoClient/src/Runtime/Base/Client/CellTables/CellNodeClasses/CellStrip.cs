@@ -15,9 +15,7 @@ using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Tables;
 using CydaRo.SDK.Undo;
-using CydaRo.SDK.Values;
 
 
 
@@ -33,7 +31,7 @@ namespace CydaRo.Client.CellTables {
 		  : base(node)
 		  {}
 
-		public override void DrawSelf(TreeViewer viewer) {
+		public override void Draw(global::A.KI viewer) {
 			Graphics graphics        = viewer.Graphics;
 			Rectangle r           = this.Bounds;
 			int nChildren=this.ChildCount;
@@ -43,11 +41,11 @@ namespace CydaRo.Client.CellTables {
 				for(int i=0;i<nChildren;i++) {
 					child=m_nodes[i];
 					if(child.Bounds.IntersectsWith(clip)) 
-						child.DrawSelf(viewer);
+						child.Draw(viewer);
 					}
 				}
 			else
-				Canvas.FillRectangle(graphics,CellDraw.ErrorColor,r);
+				Canvas.FillRectangle(graphics,CydaRo.SDK.Plugins.CellDraw.ErrorColor,r);
 			// exclude the strip from further drawing
 			graphics.ExcludeClip(r);
 			}
@@ -67,8 +65,8 @@ namespace CydaRo.Client.CellTables {
 			return result;
 			}
 
-		protected override void InitializationComplete(StreamingContext context) {
-			base.InitializationComplete(context);
+		protected override void _OnDeserialized(StreamingContext context) {
+			base._OnDeserialized(context);
 			if(m_stripType == CellStripType.Empty) {
 				if(this.ChildCount>0)
 					throw new PSSDKException(PSSDKExceptionCode.HierarchyException);
@@ -92,7 +90,7 @@ namespace CydaRo.Client.CellTables {
 			ci.ContainerInfo = this.ContainerInfo;
 			this.Insert(ci,before);
 			EnsureStripType(newType);
-			ci.SetPluginItem(item);
+			ci.SetCellObject(item);
 			return ci;
 			}
 
@@ -101,7 +99,7 @@ namespace CydaRo.Client.CellTables {
 			ci.ContainerInfo = this.ContainerInfo;
 			this.Insert(ci,before);
 			EnsureStripType(newType);
-			ci.SetSDKObject(obj);
+			ci.SetCell(obj);
 			return ci;				
 			}
 
@@ -193,18 +191,18 @@ namespace CydaRo.Client.CellTables {
 		public void UpdateObject(object o) {
 			// resize to conform to our new size!
 			Rectangle r = Bounds;
-			SetBorders(r);
+			SetBounds(r);
 			// and tell everyone else to redesign as we're changing our size
-			base.OnPanelsChanged();
+			base.Update();
 			}
 
-		internal override void SetRefreshPath(bool bOn) {
+		internal override void SetChildrenPath(bool bOn) {
 			int n = this.ChildCount;
 			if(n>0) {
 				CellNode chd;
 				for(int i=0;i<n;i++) {
 					chd=m_nodes[i];
-					chd.SetRefreshPath(bOn);
+					chd.SetChildrenPath(bOn);
 					}
 				}
 			}
@@ -213,13 +211,13 @@ namespace CydaRo.Client.CellTables {
 			return this.m_nodes.IndexOf(node);
 			}
 
-		public override bool DownStream(object link,bool bForward) {
+		public override bool GetBinaryData(object link,bool bForward) {
 			int n = this.ChildCount;
 			if(n>0) {
 				CellNode chd;
 				for(int i=0;i<n;i++) {
 					chd=m_nodes[i];
-					if(chd.DownStream(link,bForward))
+					if(chd.GetBinaryData(link,bForward))
 						return true;
 					}
 				}
@@ -236,8 +234,8 @@ namespace CydaRo.Client.CellTables {
 			Insert(oldNode,newNode);
 			}
 
-		public override void SetBorders(Rectangle bounds) {
-			base.SetBorders(bounds);
+		public override void SetBounds(Rectangle bounds) {
+			base.SetBounds(bounds);
 			CellNode firstNode = this.FirstNode;
 			// first insure all children are right size
 			if(firstNode != null) {
@@ -274,7 +272,7 @@ namespace CydaRo.Client.CellTables {
 							rx.X = ox;
 							rx.Width = nw;
 							ox+=nw;
-							c.SetBorders(rx);
+							c.SetBounds(rx);
 							}
 						}
 						break;
@@ -309,18 +307,18 @@ namespace CydaRo.Client.CellTables {
 							rx.Y = oy;
 							rx.Height = nh;
 							oy+=nh;
-							c.SetBorders(rx);
+							c.SetBounds(rx);
 							}
 						}
 						break;
 					case CellStripType.Single: 
 						firstNode.WidthUnits=1f;
 						firstNode.HeightUnits=1f;
-						firstNode.SetBorders(bounds);
+						firstNode.SetBounds(bounds);
 						break;
 					case CellStripType.Empty: 
 					default:
-						throw new PSSDKException(PSSDKExceptionCode.ArgumentException);
+						throw new PSSDKException(PSSDKExceptionCode.ArgumentError);
 					}
 				}
 			}
@@ -367,7 +365,7 @@ namespace CydaRo.Client.CellTables {
 				bDone=true;
 				break;
 			default:
-				throw new PSSDKException(PSSDKExceptionCode.ArgumentException);
+				throw new PSSDKException(PSSDKExceptionCode.ArgumentError);
 			}			
 		if(bDone) {
 			cn1.WidthUnits=wt;
@@ -502,7 +500,7 @@ namespace CydaRo.Client.CellTables {
 				ci =  this.FindCellItem(ci);
 				if(ci==null)
 					break;
-				if(!ci.IsStyle(cns))
+				if(!ci.IsStyleIncluded(cns))
 					continue;
 				return ci;
 				}
@@ -536,11 +534,11 @@ namespace CydaRo.Client.CellTables {
 
 		public CellNode GetContainer(Point pt,bool fContainer) {
 			CellNode ret = null;
-			if(Contains(pt)) {
+			if(ContainsPoint(pt)) {
 				int nChildren = m_nodes.Count;
 				for(int i=0;i<nChildren;i++) {
 					CellNode node = m_nodes[i];
-					if(node.Contains(pt)) {
+					if(node.ContainsPoint(pt)) {
 						ret = node;
 						break;
 						}
@@ -575,7 +573,7 @@ namespace CydaRo.Client.CellTables {
 			bool bChanged=false;
 			ObjectUndo undo=null;
 			try {
-				undo = ObjectUndo.Start(this,this,IH.sCellSwitchOrientation,false,false);
+				undo = ObjectUndo.Start(this,this,global::A.IH.sCellSwitchOrientation,false,false);
 				if(m_stripType==CellStripType.Row)
 					m_stripType=CellStripType.Column;
 				else
@@ -583,7 +581,7 @@ namespace CydaRo.Client.CellTables {
 				bChanged=true;
 				}
 			finally {
-				End(undo,bChanged,true);
+				EndUndo(undo,bChanged,true);
 				OnPanelsChanged();
 				}
 			}
@@ -672,7 +670,7 @@ namespace CydaRo.Client.CellTables {
 			}
 		public override string Name {
 			get {
-				return IH.sCellStrip;
+				return global::A.IH.sCellStrip;
 				}
 			}
 
@@ -698,7 +696,7 @@ namespace CydaRo.Client.CellTables {
 						node.Parent = this;
 					}
 				else
-					throw new PSSDKException(PSSDKExceptionCode.ArrayIndexOutofBounds);
+					throw new PSSDKException(PSSDKExceptionCode.OutOfRange);
 				}
 			}	
 
@@ -720,8 +718,8 @@ namespace CydaRo.Client.CellTables {
 
 		public void OnPanelsChanged() {
 			this.TableNeedsFixing=true;
-			SetBorders(Bounds);
-			base.OnPanelsChanged();
+			SetBounds(Bounds);
+			base.Update();
 		}
 		}
 	}
