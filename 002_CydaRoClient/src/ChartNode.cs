@@ -10,7 +10,6 @@ using CydaRo.SDK;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.Processor;
 using CydaRo.SDK.Undo;
 
 namespace CydaRo.Client.Charting
@@ -53,6 +52,77 @@ namespace CydaRo.Client.Charting
 
 		public virtual void EndDraw()
 		{
+		}
+
+		/// <summary>
+		/// Lays the node out in the rectangle given.
+		/// </summary>
+		public virtual void DrawNode( IChartDraw draw, Rectangle rect )
+		{
+			MinimalLayout( draw, rect );
+		}
+
+		public virtual void MinimalLayout( IChartDraw draw, Rectangle rect )
+		{
+			Bounds = rect;
+		}
+
+		public virtual void SetCursor( Point ptCursor )
+		{
+		}
+
+		public virtual void DrawCursor( IChartDraw draw, Point ptCursor )
+		{
+		}
+
+		/// <summary>
+		/// Moves the cursor labels of the node to the point; an empty point when the mouse left it.
+		/// </summary>
+		public virtual void OnMouseMove( Point point )
+		{
+			SetCursor( point );
+		}
+
+		public virtual void OnMouseMove( IChartDraw draw, Point point )
+		{
+			DrawCursor( draw, point );
+		}
+
+		public virtual ChartNode HitTest( Point point, bool bHitTestOnlyChildren )
+		{
+			if( !point.IsEmpty && Contains( point ) )
+				return this;
+			return null;
+		}
+
+		/// <summary>
+		/// Copies this node into another one and places it under the parent given.
+		/// </summary>
+		protected void Clone( ChartNode node, ChartNode parent )
+		{
+			node.Copy( this, false, true );
+			node.Parent = parent;
+			node.ContainerInfo = ContainerInfo;
+		}
+
+		public void ChartNeedsValidate( Rectangle rect )
+		{
+			Control ctrl = this.ParentControl;
+
+			if( ctrl != null )
+				ctrl.Invalidate( rect, true );
+		}
+
+		public void NotifyChartAreaNeedsFixing()
+		{
+			IChartParent parent = ChartParent;
+
+			if( parent != null )
+			{
+				parent.ChartNeedsFixing = true;
+				if( parent.Control != null )
+					parent.Control.Invalidate();
+			}
 		}
 
 		[Conditional("TRACE")]
@@ -368,6 +438,26 @@ namespace CydaRo.Client.Charting
 		}
 
 		public virtual void ProcessMouseDoubleClick( MouseEventArgs e )
+		{
+		}
+
+		public virtual void onKeyUp( KeyEventArgs e )
+		{
+		}
+
+		public virtual void onLButtonUp( MouseEventArgs e )
+		{
+		}
+
+		public virtual void onRButtonUp( MouseEventArgs e )
+		{
+		}
+
+		public virtual void onMButtonDown( MouseEventArgs e )
+		{
+		}
+
+		public virtual void onMouseMove( EventArgs e )
 		{
 		}
 

@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using CydaRo.SDK;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Utility;
 
 namespace CydaRo.Client.Objects
 {
@@ -166,13 +165,13 @@ namespace CydaRo.Client.Objects
 		/// <summary>
 		/// +Object type with data to select from.
 		/// </summary>
-		private ClientObjectType m_type;
+		private ObjectType m_type;
 
 		/// <summary>
 		/// +Constructor.
 		/// </summary>
 		/// <param name="type"></param>
-		public ClientObjectCombo(ClientObjectType type)
+		public ClientObjectCombo(ObjectType type)
 			: base()
 		{
 			m_type = type;
@@ -183,7 +182,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		/// <param name="type"></param>
 		/// <param name="style"></param>
-		public ClientObjectCombo(ClientObjectType type, CellStyle style)
+		public ClientObjectCombo(ObjectType type, CellStyle style)
 			: base(style)
 		{
 			m_type = type;
@@ -194,8 +193,8 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		public override CydaRo.SDK.Controls.IDropDownControl CreateDropDown()
 		{
-			ClientObjectList list = new ClientObjectList(this, Cell.A.Width,
-				Cell.A.Height);
+			ClientObjectList list = new ClientObjectList(this, Cell._dropCellRect.Width,
+				Cell._dropCellRect.Height);
 			return list;
 		}
 
@@ -203,7 +202,7 @@ namespace CydaRo.Client.Objects
 		/// +See CydaRo.SDK.Controls.ComboBoxCell.ShowAndEditDropDown.
 		/// </summary>
 		/// <returns></returns>
-		protected override bool DC()
+		protected override bool OnLaunchDropDown()
 		{
 			ClientObjectData data = ObjectData;
 			ComboBoxEditor editor = new ComboBoxEditor(this);
@@ -264,7 +263,7 @@ namespace CydaRo.Client.Objects
 		/// <summary>
 		/// +Object type with data to select from.
 		/// </summary>
-		public ClientObjectType ObjectType
+		public ObjectType ObjectType
 		{
 			get { return m_type; }
 			set { m_type = value; }

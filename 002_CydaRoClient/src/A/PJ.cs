@@ -3,6 +3,7 @@ using System;
 
 using CydaRo.SDK;
 using CydaRo.SDK.Undo;
+using CydaRo.Client;
 using CydaRo.Client.CellTables;
 
 namespace A
@@ -23,7 +24,7 @@ namespace A
       if (null != cs)
         return;
 
-      throw new PSSDKException( PSSDKExceptionCode.UndoInvalidTable );
+      throw new PSSDKException( PSSDKExceptionCode.InvalidObject );
     }
 
     //--------------------------------------------------------------------
@@ -42,15 +43,15 @@ namespace A
     {
       NotifyObjectChange();
 
-      PG pg = Parent as PG;
+      ICellTable pg = Parent as ICellTable;
       CellStrip cs = Object as CellStrip;
 
       if (null != cs && null != pg)
       {
-        pg.EC( bNew, this );
+        pg.BeginEdit( bNew, this );
         NotifyObjectUpdate();
       }
-      else throw new PSSDKException( PSSDKExceptionCode.UndoInvalidTable );
+      else throw new PSSDKException( PSSDKExceptionCode.InvalidObject );
     }
 
     //--------------------------------------------------------------------
@@ -63,7 +64,7 @@ namespace A
 
     //--------------------------------------------------------------------
 
-    public static PJ BeginUndo(CellStrip cs, PG eg, string strLabel)
+    public static PJ BeginUndo(CellStrip cs, ICellTable eg, string strLabel)
     {
       if (null == cs)
         return null;

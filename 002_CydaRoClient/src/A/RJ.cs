@@ -68,7 +68,7 @@ namespace A
         case QJ.B:
         case QJ.C:
         case QJ.D:
-          return Param(str);
+          return base.GetMessage(str);
         default:
           return str;
         }

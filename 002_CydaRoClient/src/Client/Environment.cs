@@ -107,7 +107,7 @@ namespace A
 					try
 					{
 						DateTime oNow=oMarket.SessionTimeFromLocalTime(m_rtupdate);
-						oMarket.OH(true,oNow);
+						oMarket.SetLocalTime(true,oNow);
 					}
 					catch
 					{
@@ -126,7 +126,7 @@ namespace A
 				return;
 			}
 			m_rtupdate=DateTime.Now;
-			m_objectManager.ForEachObject(CydaRo.SDK.Objects.ObjectType.Workspace,false,oM=>UpdateRealTime(oM));
+			m_objectManager.ForEachObject(CydaRo.SDK.Objects.ObjectType.Market,false,oM=>UpdateRealTime(oM));
 		}
 		public static CydaRo.SDK.Messages.MessageResult ProcessMessage(CydaRo.SDK.Messages.MessageCode eCode,CydaRo.SDK.Messages.MessageArgs oArgs)
 		{
@@ -176,7 +176,7 @@ namespace A
 				if(m_objectManager != null)
 				{
 					m_bModified=value;
-					m_objectManager.ForEachObject(CydaRo.SDK.Objects.ObjectType.Chart | CydaRo.SDK.Objects.ObjectType.Clock | CydaRo.SDK.Objects.ObjectType.Media | CydaRo.SDK.Objects.ObjectType.Stream,true,oO=>SetModified(oO));
+					m_objectManager.ForEachObject(CydaRo.SDK.Objects.ObjectType.Named,true,oO=>SetModified(oO));
 				}
 			}
 		}

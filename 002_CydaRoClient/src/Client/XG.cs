@@ -8,26 +8,26 @@ using CydaRo.Client.FEZAV;
 
 namespace A
 {
-	public class MessageGrid:XG<CydaRo.SDK.MessageLog.IMessage>
+	public class MessageGrid:CydaRo.Client.Utilities.CustomGrid<CydaRo.SDK.MessageLog.IMessage>
 	{
 		public MessageGrid()
 		{
 			ShowGridLines=true;
-			CellStyle oCenterStyle=CellStyle.Date;
-			CellStyle oLeftStyle=CellStyle.Context;
-			CellStyle oRightStyle=CellStyle.Lock;
-			GridColumnStyle oStyle=GridColumnStyle.DB;
+			CellStyle oCenterStyle=CellStyle.AlignCenter;
+			CellStyle oLeftStyle=CellStyle.AlignLeft;
+			CellStyle oRightStyle=CellStyle.AlignRight;
+			GridColumnStyle oStyle=GridColumnStyle.Enabled | GridColumnStyle.Sizable;
 			AddColumn(new TextColumn(IH.sIndex,oStyle,oRightStyle));
 			AddColumn(new TextColumn(IH.sTimestamp,oStyle,oCenterStyle));
 			AddColumn(new TextColumn(IH.sContext,oStyle,oLeftStyle));
-			AddColumn(new TextColumn(IH.sMessage,oStyle | GridColumnStyle.Trim,oLeftStyle));
-			BF();
+			AddColumn(new TextColumn(IH.sMessage,oStyle | GridColumnStyle.PadWidth,oLeftStyle));
+			RefreshGrid();
 		}
 		public void AddMessage(string sMessage)
 		{
 			try
 			{
-				MessageLog oView=OH as MessageLog;
+				MessageLog oView=DataSource as MessageLog;
 				if(oView != null)
 				{
 					oView.Append(new LogMessage(sMessage));
@@ -41,7 +41,7 @@ namespace A
 		{
 			try
 			{
-				MessageLog oView=OH as MessageLog;
+				MessageLog oView=DataSource as MessageLog;
 				if(oView != null)
 				{
 					oView.Append(new LogMessage(sContext,sMessage));
@@ -55,7 +55,7 @@ namespace A
 		{
 			try
 			{
-				MessageLog oView=OH as MessageLog;
+				MessageLog oView=DataSource as MessageLog;
 				if(oView != null)
 				{
 					oView.Append(new LogMessage(sContext,sMessage,sSender,sTopic,eStyle,foreColor,backColor,nCode));
@@ -65,13 +65,13 @@ namespace A
 			{
 			}
 		}
-		protected override GridRowCollection IC()
+		protected override GridRowCollection CreateRows()
 		{
 			WH<CydaRo.SDK.MessageLog.IMessage> oRows=new WH<CydaRo.SDK.MessageLog.IMessage>(this);
-			oRows.OH=true;
+			oRows.NewestFirst=true;
 			return oRows;
 		}
-		protected override CellRow JC(CydaRo.SDK.MessageLog.IMessage A)
+		protected override CellRow CellRowFromRow(CydaRo.SDK.MessageLog.IMessage A)
 		{
 			LogMessage oMsg=A as LogMessage;
 			return new MessageRow(oMsg);

@@ -403,5 +403,25 @@ namespace CydaRo.SDK
 		/// Unexpected axis style.
 		/// </summary>
 		X,
+		/// <summary>
+		/// The cell table keeps its own container info.
+		/// </summary>
+		CellHasNoContainerInfo,
+		/// <summary>
+		/// Unknown cell size type.
+		/// </summary>
+		CellSizeTypeError,
+		/// <summary>
+		/// The cell table's node structure is broken.
+		/// </summary>
+		CellTableObjectStructure,
+		/// <summary>
+		/// A node's children do not fit its type.
+		/// </summary>
+		HierarchyException,
+		/// <summary>
+		/// A null object was given.
+		/// </summary>
+		NullPointerException,
 	}
 }

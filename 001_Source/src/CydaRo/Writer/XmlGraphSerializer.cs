@@ -621,7 +621,7 @@ namespace App.Interop
 				if (null == arrayType)
 				{
 					// see if type has index member in it
-					PropertyInfo pi = aType.GetProperty(XML_ENCODED_ELEMENT_NAME_ITEM, new Type[] { typeof(int) });
+					PropertyInfo pi = aType.GetProperty("Item", new Type[] { typeof(int) });
 					if (null != pi)
 						arrayType = pi.PropertyType;
 				}

@@ -97,7 +97,7 @@ namespace CydaRo.Client.Utilities
 		{
 
 
-			((A.BD)this.DataSource).Clear();
+			this.DataSource.Clear();
 		}
 
 
@@ -165,10 +165,10 @@ namespace CydaRo.Client.Utilities
 			{
 
 
-				A.DD ds = this.DataSource;
+				App.Interop.RecordTable ds = this.DataSource;
 
 
-				return ds != null && ((A.BD)ds).Z > 0;
+				return ds != null && ds.RowCount > 0;
 			}
 		}
 
@@ -225,7 +225,7 @@ namespace CydaRo.Client.Utilities
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[System.Xml.Serialization.XmlIgnore]
-		public A.DD DataSource
+		public App.Interop.RecordTable DataSource
 		{
 
 

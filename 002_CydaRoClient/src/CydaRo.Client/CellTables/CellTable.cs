@@ -10,14 +10,10 @@ using CydaRo.Client.Objects;
 
 using CydaRo.SDK;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Helpers;
-using CydaRo.SDK.Events;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Runtime;
-using CydaRo.SDK.Types;
 using CydaRo.SDK.Undo;
 
 
@@ -117,9 +113,9 @@ namespace CydaRo.Client.CellTables
             // If the sibling target strip is of the right type and we are
             // not adding a cell node (that can hold children), we can just add
             // the item to the list within the strip.
-            if ((!node.CanHaveChildren) && target.OH(type))
+            if ((!node.CanHaveChildren) && target.CanChange(type))
             {
-               focusItem = target.PH(coControl, type, node);
+               focusItem = target.InsertItem(coControl, type, node);
             }
             else
             {
@@ -132,14 +128,14 @@ namespace CydaRo.Client.CellTables
          {
             eType = m_rootStrip.StripType;
 
-            if (m_rootStrip.OH(type))
+            if (m_rootStrip.CanChange(type))
             {
-               if (m_rootStrip.og(node) < 0)
+               if (m_rootStrip.IndexOf(node) < 0)
                {
                   node = m_rootStrip.FirstNode;
                }
 
-               focusItem = m_rootStrip.PH(coControl, type, node);
+               focusItem = m_rootStrip.InsertItem(coControl, type, node);
             }
             else
             {
@@ -166,7 +162,7 @@ namespace CydaRo.Client.CellTables
          //
          if (target != null)
          {
-            target.TH();
+            target.OnPanelsChanged();
          }
          else
          {
@@ -198,8 +194,8 @@ namespace CydaRo.Client.CellTables
 
          try
          {
-            ciReturn = strip.PH(coControl, type, null);
-            strip.PH(m_rootStrip, strip.FirstNode, type);
+            ciReturn = strip.InsertItem(coControl, type, null);
+            strip.InsertNode(m_rootStrip, strip.FirstNode, type);
 
             m_rootStrip = strip;
             m_rootStrip.Parent = this;
@@ -212,7 +208,7 @@ namespace CydaRo.Client.CellTables
             //
             if (m_rootStrip.Parent == strip)
             {
-               strip.of(m_rootStrip);
+               strip.Remove(m_rootStrip);
                m_rootStrip.Parent = this;
             }
 
@@ -225,7 +221,7 @@ namespace CydaRo.Client.CellTables
             //
             // Update everything - it was all modified.
             //
-            m_rootStrip.oe(type);
+            m_rootStrip.EnsureStripType(type);
          }
 
          return ciReturn;
@@ -245,24 +241,24 @@ namespace CydaRo.Client.CellTables
       {
          CellStrip currentStrip = node.Parent as CellStrip;
 
-         strip = currentStrip.OH(node);
+         strip = currentStrip.AddStrip(node);
 
          CellItem ciReturn = null;
 
          try
          {
-            ciReturn = strip.PH(coControl, type, null);
+            ciReturn = strip.InsertItem(coControl, type, null);
 
             //
             // Easly replace back in sibling list.
             //
-            currentStrip.of(node);
+            currentStrip.Remove(node);
             //
             // This will ensure that the node below will be placed correctly
             // if the replaced node has a next setting.
             //
             node.Parent = null;
-            strip.PH(node, strip.FirstNode, type);
+            strip.InsertNode(node, strip.FirstNode, type);
             FocusNode = node;
          }
          catch (Exception e)
@@ -278,15 +274,15 @@ namespace CydaRo.Client.CellTables
                {
                   if (cp == strip)
                   {
-                     strip.of(node);
+                     strip.Remove(node);
                   }
 
-                  currentStrip.PH(node, strip, currentStrip.StripType);
+                  currentStrip.InsertNode(node, strip, currentStrip.StripType);
 
                }
             }
 
-            currentStrip.of(strip);
+            currentStrip.Remove(strip);
 
             throw e;
          }
@@ -295,7 +291,7 @@ namespace CydaRo.Client.CellTables
             //
             // Update everything - it was all modified.
             //
-            currentStrip.oe(currentStrip.StripType);
+            currentStrip.EnsureStripType(currentStrip.StripType);
          }
 
          return ciReturn;
@@ -316,9 +312,9 @@ namespace CydaRo.Client.CellTables
 
          bool bFocusNode = m_focusItem == node;
 
-         currentStrip.of(node);
-         currentStrip.oe(currentStrip.StripType);
-         currentStrip.TH();
+         currentStrip.Remove(node);
+         currentStrip.EnsureStripType(currentStrip.StripType);
+         currentStrip.OnPanelsChanged();
 
          if (bFocusNode)
          {
@@ -432,7 +428,7 @@ namespace CydaRo.Client.CellTables
 
          if (strip != null)
          {
-            strip.TH();
+            strip.OnPanelsChanged();
          }
          else
          {
@@ -461,7 +457,7 @@ namespace CydaRo.Client.CellTables
                currentNode = item.First;
                nextNode = item.Second;
 
-               strip.QH(currentNode, nextNode);
+               strip.Replace(currentNode, nextNode);
             }
          }
          else
@@ -475,12 +471,12 @@ namespace CydaRo.Client.CellTables
                currentNode = item.First;
                nextNode = item.Third;
 
-               strip.QH(currentNode, nextNode);
+               strip.Replace(currentNode, nextNode);
             }
          }
 
          FocusNode = currentNode;
-         strip.TH();
+         strip.OnPanelsChanged();
       }
 
       /// <summary>
@@ -491,7 +487,7 @@ namespace CydaRo.Client.CellTables
       public void UnStoreWidth(bool fOld, A.GH wst)
       {
          CellStrip strip = wst.Object as CellStrip;
-         A.FH wi = wst.B;
+         A.FH wi = wst.SizeInfo;
          CellNode currentNode = wi.CurrentNode;
          CellNode nextNode = wi.NextNode;
 
@@ -511,7 +507,7 @@ namespace CydaRo.Client.CellTables
          CellNode ciLast = bIsTopOrLeft ? nextNode : currentNode;
 
          FocusNode = ciLast;
-         strip.TH();
+         strip.OnPanelsChanged();
       }
 
       /// <summary>
@@ -530,7 +526,7 @@ namespace CydaRo.Client.CellTables
          {
             case MessageCode.FontSizeChanged:
             case MessageCode.ResetWorkspace:
-            case MessageCode.SystemColorsChanged:
+            case MessageCode.SystemColorChanged:
                UpdateTable();
                break;
          }
@@ -544,9 +540,9 @@ namespace CydaRo.Client.CellTables
       /// Called at deserialization time just after an instance becomes no longer deserialized.
       /// </summary>
       /// <param name="ctx">Serialization context info.</param>
-      protected override void MB(StreamingContext ctx)
+      protected override void _OnDeserialized(StreamingContext ctx)
       {
-         base.MB(ctx);
+         base._OnDeserialized(ctx);
 
          if ((ContainerInfo == null) || (m_rootStrip == null)
              || (m_rootStrip.Parent != this) || (m_rootStrip.ContainerInfo != ContainerInfo))
@@ -568,7 +564,7 @@ namespace CydaRo.Client.CellTables
          m_rootStrip = new CellStrip(this);
          m_rootStrip.ContainerInfo = ContainerInfo;
 
-         CellItem ciFirst = m_rootStrip.TB(null, CellStripType.Single, null);
+         CellItem ciFirst = m_rootStrip.AddItem((PluginItem)null, CellStripType.Single, null);
 
          FocusItem = ciFirst;
       }
@@ -690,7 +686,7 @@ namespace CydaRo.Client.CellTables
 
             if (parent != null)
             {
-               fResult = parent.oh(node);
+               fResult = parent.IsResizeable(node);
             }
          }
 
@@ -781,7 +777,7 @@ namespace CydaRo.Client.CellTables
       {
          if (m_rootStrip != null)
          {
-            return m_rootStrip.MC(pt, bInside);
+            return m_rootStrip.GetContainer(pt, bInside);
          }
 
          return null;
@@ -840,7 +836,7 @@ namespace CydaRo.Client.CellTables
       /// Cell table parent object.
       /// </value>
       [XmlIgnore]
-      public override A.PG CellTableParent
+      public override IPluginCellParent CellTableParent
       {
          set
          {
@@ -916,14 +912,14 @@ namespace CydaRo.Client.CellTables
 
                if (m_focusItem != null)
                {
-                  m_focusItem.RH();
+                  m_focusItem.Activate();
                }
             }
             else
             {
                if (m_focusItem != null)
                {
-                  m_focusItem.OH();
+                  m_focusItem.Update();
                }
             }
          }
@@ -954,7 +950,7 @@ namespace CydaRo.Client.CellTables
 
                   if (strip != null)
                   {
-                     ciFocus = strip.OH(null, CellNodeStyle.None);
+                     ciFocus = strip.FindCellItem(null, CellNodeStyle.None);
                   }
                }
                else
@@ -986,14 +982,14 @@ namespace CydaRo.Client.CellTables
             {
                if (s_lastItem != null)
                {
-                  s_lastItem.TC(new EventArgs());
+                  s_lastItem.CellMouseLeave(new EventArgs());
                }
 
                s_lastItem = value;
 
                if (s_lastItem != null)
                {
-                  s_lastItem.SC(new EventArgs());
+                  s_lastItem.CellMouseEnter(new EventArgs());
                }
             }
          }
@@ -1057,7 +1053,7 @@ namespace CydaRo.Client.CellTables
                   return m_focusItem;
                }
 
-               return m_rootStrip.OH(CellNodeStyle.Selected);
+               return m_rootStrip.FindCellItem(CellNodeStyle.Selected);
             }
 
             return null;
@@ -1106,19 +1102,19 @@ namespace CydaRo.Client.CellTables
 
          if (m_focusItem == node)
          {
-            ciFocus = strip.OH(m_focusItem);
+            ciFocus = strip.FindCellItem(m_focusItem);
          }
 
          if (fSet)
          {
-            strip.PH(node, next, type);
+            strip.InsertNode(node, next, type);
          }
          else
          {
-            strip.of(node);
+            strip.Remove(node);
          }
 
-         strip.oe(type);
+         strip.EnsureStripType(type);
 
          if (ciFocus != null)
          {
@@ -1147,13 +1143,13 @@ namespace CydaRo.Client.CellTables
 
          if (fSet)
          {
-            newStrip.PH(next, null, newType);
+            newStrip.InsertNode(next, null, newType);
 
             if (strip != null)
             {
-               nextNode = strip.PH(node);
-               strip.of(node);
-               strip.PH(newStrip, nextNode, oldType);
+               nextNode = strip.GetBefore(node);
+               strip.Remove(node);
+               strip.InsertNode(newStrip, nextNode, oldType);
             }
             else
             {
@@ -1163,19 +1159,19 @@ namespace CydaRo.Client.CellTables
                oldType = strip.StripType;
             }
 
-            newStrip.PH(node, next, newType);
+            newStrip.InsertNode(node, next, newType);
             focusNode = next;
          }
          else
          {
-            newStrip.of(next);
-            newStrip.of(node);
+            newStrip.Remove(next);
+            newStrip.Remove(node);
 
             if (strip != null)
             {
-               nextNode = strip.PH(newStrip);
-               strip.of(newStrip);
-               strip.PH(node, nextNode, oldType);
+               nextNode = strip.GetBefore(newStrip);
+               strip.Remove(newStrip);
+               strip.InsertNode(node, nextNode, oldType);
             }
             else
             {
@@ -1202,12 +1198,12 @@ namespace CydaRo.Client.CellTables
       {
          if (fSet)
          {
-            strip.PH(next, node);
+            strip.Replace(next, node);
             FocusNode = node;
          }
          else
          {
-            strip.PH(node, next);
+            strip.Replace(node, next);
             FocusNode = next;
          }
       }
@@ -1226,7 +1222,7 @@ namespace CydaRo.Client.CellTables
             // within the children of the root strip.
             //
             m_rootStrip.Next = null;
-            m_rootStrip.RH();
+            m_rootStrip.UpdateLinks();
             Control parentControl = ParentControl;
 
             if (parentControl != null)
@@ -1246,7 +1242,7 @@ namespace CydaRo.Client.CellTables
 
                   do
                   {
-                     if ((cNode = m_rootStrip.OH(cNode)) == null)
+                     if ((cNode = m_rootStrip.FindCellItem(cNode)) == null)
                      {
                         break;
                      }
@@ -1329,7 +1325,7 @@ namespace CydaRo.Client.CellTables
          if (m_rootStrip != null)
          {
             m_rootStrip.Bounds = Bounds;
-            m_rootStrip.TH();
+            m_rootStrip.OnPanelsChanged();
 
             //
             // Normally happens automatically in unit coord changed during use,
@@ -1365,7 +1361,7 @@ namespace CydaRo.Client.CellTables
 
                if (control == null)
                {
-                  control = m_rootStrip.OH();
+                  control = m_rootStrip.FindCellItem();
 
                   if (control != null)
                   {

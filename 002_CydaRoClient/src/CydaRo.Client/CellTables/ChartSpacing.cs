@@ -38,9 +38,9 @@ namespace CydaRo.Client.Charting
 
     #region Methods
 
-    protected override bool F()
+    protected override bool PerformDisposeOperation()
     {
-      bool bOK = base.F();
+      bool bOK = base.PerformDisposeOperation();
 
       if (bOK)
         DisposeBrushes();

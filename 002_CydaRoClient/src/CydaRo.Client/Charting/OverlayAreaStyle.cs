@@ -16,7 +16,7 @@ namespace CydaRo.Client.Charting
         private Brush           m_brTickerBack, m_brTickerText;
         private Color           m_clrTickerBack = Color.Gray;
         private Color           m_clrTickerText = Color.Black;
-        private CrosshairClip   m_crosshairClip = CrosshairClip.Bounds;
+        private CrosshairClip   m_crosshairClip = CrosshairClip.XAndY;
         private CrosshairType   m_crosshairType;
         
         //-====-====-
@@ -27,24 +27,24 @@ namespace CydaRo.Client.Charting
         
         //-====-====
         // Methods
-        public override void Initialize(IChartDraw cd)
+        public override void Draw(IChartDraw cd)
         {
             if (InDraw)
                 return;
             try
             {
-                base.Initialize(cd);
+                base.Draw(cd);
             }
             catch
             {
-                Dispose();
+                DestroyAll();
             }
         }
-        public override void Dispose()
+        public override void DestroyAll()
         {
             if(InDraw)
             {
-                base.Dispose();
+                base.DestroyAll();
                 Canvas.DisposeBrush(ref m_brTickerBack);
                 Canvas.DisposeBrush(ref m_brTickerText);
             }

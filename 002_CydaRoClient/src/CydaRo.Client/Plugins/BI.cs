@@ -219,7 +219,7 @@ namespace CydaRo.Client.Plugins
                             nH2 = Math.Abs(nH2 / 2);
                             if (pt.Y >= fY - nH2 && pt.Y <= fY + nH2)
                             {
-                                ecMatch = HitTestMatch.Inside;
+                                ecMatch = HitTestMatch.Near;
                             }
                         }
                     }
@@ -277,7 +277,7 @@ namespace CydaRo.Client.Plugins
                     Rectangle rc = m_pane.Bounds;
                     Rectangle rc2;
                     Rectangle rcClip = ClipBounds;
-                    if (m_pane.PaneType == ChartPaneType.Y)
+                    if (m_pane.PaneType == ChartPaneType.Chart)
                     {
                         rc2 = rc;
                         rc2.Intersect(rcClip);

@@ -29,7 +29,7 @@ namespace CydaRo.Client.Charting
 		int m_nAdjustedHeight = -1;
 		int m_nAdjustedWidth = -1;
 		SizeExtent m_axisSize = SizeExtent.Default;
-		OverlayRange m_defaultRange = OverlayRange.Overlap;
+		OverlayRange m_defaultRange = OverlayRange.Default;
 		SizeExtent m_otherBorderSize = SizeExtent.Default;
 		OverlayCollection m_overlays = new OverlayCollection();
 		Point m_ptCursor = Point.Empty;
@@ -72,7 +72,7 @@ namespace CydaRo.Client.Charting
 
 		public void SetStyles(IChartDraw draw)
 		{
-			ChartDrawGdi draw2 = draw as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			IBarAxis barAxis = m_xAxis as IBarAxis;
@@ -90,8 +90,8 @@ namespace CydaRo.Client.Charting
 			if (cursorStyle == CursorLabelStyle.None)
 				return;
 
-			bool bnX = (((cursorStyle & CursorLabelStyle.Horizontal) != 0) && (m_ptCursor.X != ptCursor.X));
-			bool bnY = (((cursorStyle & CursorLabelStyle.Vertical) != 0) && (m_ptCursor.Y != ptCursor.Y));
+			bool bnX = (((cursorStyle & CursorLabelStyle.X) != 0) && (m_ptCursor.X != ptCursor.X));
+			bool bnY = (((cursorStyle & CursorLabelStyle.Y) != 0) && (m_ptCursor.Y != ptCursor.Y));
 			m_ptCursor = ptCursor;
 
 			if (bnX)
@@ -106,7 +106,7 @@ namespace CydaRo.Client.Charting
 
 			if (!m_ptCursor.IsEmpty)
 			{
-				ChartDrawGdi draw2 = draw as ChartDrawGdi;
+				Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 				draw2.Pane = this;
 
 				Brush textBrush = m_style.CursorLabelTextBrush;
@@ -146,7 +146,7 @@ namespace CydaRo.Client.Charting
 
 		public override void BeginDraw(IChartDraw draw)
 		{
-			ChartDrawGdi draw2 = draw as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			if (m_titleArea != null)
@@ -174,7 +174,7 @@ namespace CydaRo.Client.Charting
 
 		public override void Draw(IChartDraw draw)
 		{
-			ChartDrawGdi draw2 = draw as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			Rectangle bounds = Bounds;
@@ -233,7 +233,7 @@ namespace CydaRo.Client.Charting
 							bDrawSelect = true;
 
 						if (ov.Background)
-							draw2.DrawOverlay(ov);
+							draw2.Draw(ov);
 					}
 				}
 
@@ -255,12 +255,12 @@ namespace CydaRo.Client.Charting
 					if (ov.Enabled)
 					{
 						if (!ov.Background)
-							draw2.DrawOverlay(ov);
+							draw2.Draw(ov);
 					}
 				}
 
 				if (bDrawLegend)
-					m_legendArea.DrawLabels(draw);
+					m_legendArea.FillLegendEnd(draw);
 
 				if (bDrawSelect)
 				{
@@ -273,7 +273,7 @@ namespace CydaRo.Client.Charting
 					{
 						ov = m_overlays[i];
 						if (ov.Enabled && ov.Selected)
-							draw2.DrawOverlay(ov);
+							draw2.Draw(ov);
 					}
 				}
 			}
@@ -383,13 +383,13 @@ namespace CydaRo.Client.Charting
 				if ((m_xAxis != null && m_xAxis.IsCursorVisible) ||
 					 (m_xAxis2 != null && m_xAxis2.IsCursorVisible))
 				{
-					retval |= CursorLabelStyle.Horizontal;
+					retval |= CursorLabelStyle.X;
 				}
 
 				if ((m_yAxis != null && m_yAxis.IsCursorVisible) ||
 					 (m_yAxis2 != null && m_yAxis2.IsCursorVisible))
 				{
-					retval |= CursorLabelStyle.Vertical;
+					retval |= CursorLabelStyle.Y;
 				}
 
 				return retval;
@@ -410,13 +410,13 @@ namespace CydaRo.Client.Charting
 				case ChartAxisType.None:
 					return null;
 
-				case ChartAxisType.X1:
+				case ChartAxisType.X:
 					return m_xAxis;
 
 				case ChartAxisType.X2:
 					return m_xAxis2;
 
-				case ChartAxisType.Y1:
+				case ChartAxisType.Y:
 					return m_yAxis;
 
 				case ChartAxisType.Y2:
@@ -519,9 +519,9 @@ namespace CydaRo.Client.Charting
 		//////////////////////////////////////////////////////////////////////
 		// Serialization 
 
-		protected override void PostDeserialize(StreamingContext A)
+		protected override void _OnDeserialized(StreamingContext A)
 		{
-			base.PostDeserialize(A);
+			base._OnDeserialized(A);
 
 			if (m_overlayArea == null ||
 				 m_overlays == null ||
@@ -544,7 +544,7 @@ namespace CydaRo.Client.Charting
 
 		public virtual bool ClickSelect(IChartDraw draw, Point pt, bool bShift)
 		{
-			ChartDrawGdi draw2 = draw as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			int nOverlayCount = m_overlays.Count;
@@ -619,7 +619,7 @@ namespace CydaRo.Client.Charting
 
 		public virtual HitTestMatch FindSelected(IChartDraw draw, Point pt, out Overlay ovSel)
 		{
-			ChartDrawGdi draw2 = draw as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			return m_overlays.HitTestOverlays(draw, pt, out ovSel);
@@ -895,7 +895,7 @@ namespace CydaRo.Client.Charting
 
 		public void CalcYExtent(IChartDraw A, OverlaySize B, int C, out int D, out int E, out int F)
 		{
-			ChartDrawGdi draw2 = A as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = A as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			D = 0;
@@ -923,7 +923,7 @@ namespace CydaRo.Client.Charting
 			// Y1 considered
 			if (vaY != null)
 			{
-				scaleY = B.GetScale(ChartAxisType.Y1);
+				scaleY = B.GetScale(ChartAxisType.Y);
 				size = scaleY.Pixels;
 				if (nValuePixels == -1 || nValuePixels < size)
 					nValuePixels = size;
@@ -961,7 +961,7 @@ namespace CydaRo.Client.Charting
 			int topPixels;
 			int bottomPixels;
 			int stackedPixels;
-			if (m_paneType == ChartPaneType.Values)
+			if (m_paneType == ChartPaneType.Chart)
 			{
 				topPixels = B.TopHalfValues;
 				stackedPixels = B.StackedValues;
@@ -994,7 +994,7 @@ namespace CydaRo.Client.Charting
 			// Y1 considered
 			if (vaY != null)
 			{
-				scaleY = B.GetScale(ChartAxisType.Y1);
+				scaleY = B.GetScale(ChartAxisType.Y);
 				if (scaleY.FixedHeight)
 					bFixed = true;
 
@@ -1050,7 +1050,7 @@ namespace CydaRo.Client.Charting
 
 			if (vaY != null)
 			{
-				scaleY = B.GetScale(ChartAxisType.Y1);
+				scaleY = B.GetScale(ChartAxisType.Y);
 				vaY.UpdateRange(scaleY.MinRange, scaleY.MaxRange);
 			}
 
@@ -1063,7 +1063,7 @@ namespace CydaRo.Client.Charting
 
 		public bool CalcYValue(IChartDraw A, OverlaySize B)
 		{
-			ChartDrawGdi draw2 = A as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = A as Plugins.OverlayDraw;
 			draw2.Pane = this;
 
 			ValueAxis vaY = m_yAxis as ValueAxis;
@@ -1087,7 +1087,7 @@ namespace CydaRo.Client.Charting
 			// Y1 considered
 			if (vaY != null)
 			{
-				scaleY = B.GetScale(ChartAxisType.Y1);
+				scaleY = B.GetScale(ChartAxisType.Y);
 				if (vaY.AddRange(scaleY.MinRange, scaleY.MaxRange))
 				{
 					vaY.CalcValue(A);
@@ -1118,22 +1118,22 @@ namespace CydaRo.Client.Charting
 
 			Bounds = rect;
 
-			m_overlayArea.Adjust(this, ptOff);
+			m_overlayArea.Offset(this, ptOff);
 			if (m_titleArea != null)
-				m_titleArea.Adjust(this, ptOff);
+				m_titleArea.Offset(this, ptOff);
 			if (m_xAxis != null)
-				m_xAxis.Adjust(this, ptOff);
+				m_xAxis.Offset(this, ptOff);
 			if (m_xAxis2 != null)
-				m_xAxis2.Adjust(this, ptOff);
+				m_xAxis2.Offset(this, ptOff);
 			if (m_yAxis != null)
-				m_yAxis.Adjust(this, ptOff);
+				m_yAxis.Offset(this, ptOff);
 			if (m_yAxis2 != null)
-				m_yAxis2.Adjust(this, ptOff);
+				m_yAxis2.Offset(this, ptOff);
 
 			m_rcTotalArea.Offset(ptOff);
 
 			if (m_legendArea != null)
-				m_legendArea.Adjust(this, ptOff);
+				m_legendArea.Offset(this, ptOff);
 		}
 
 		public void EndLayout(IChartDraw A)
@@ -1150,7 +1150,7 @@ namespace CydaRo.Client.Charting
 
 		public override void MinimalLayout(IChartDraw draw, Rectangle rect)
 		{
-			ChartDrawGdi draw2 = draw as ChartDrawGdi;
+			Plugins.OverlayDraw draw2 = draw as Plugins.OverlayDraw;
 			if (draw2 != null)
 				draw2.Pane = this;
 
@@ -1174,7 +1174,7 @@ namespace CydaRo.Client.Charting
 			m_rcTotalArea = rect;
 
 			if (m_legendArea != null)
-				m_legendArea.MinimalLayout(ref rect);
+				m_legendArea.UnclaimLegend(ref rect);
 
 			int nOldH = m_overlayArea.Pixels;
 			m_overlayArea.MinimalLayout(ref rect);
@@ -1212,6 +1212,66 @@ namespace CydaRo.Client.Charting
 			int nNewRangeHeight = newHeight - nNonOverlayHeight;
 			m_overlayArea.Pixels = nNewRangeHeight;
 			AdjustedHeight = nNewRangeHeight;
+		}
+
+		public void DoCloseUp(bool bUp)
+		{
+			IBarAxis barAxis = m_xAxis as IBarAxis;
+			if (barAxis == null)
+				return;
+
+			int nScale = barAxis.BarScale + (bUp ? 1 : -1);
+			if (nScale >= ChartManager.MinBarScale && nScale <= ChartManager.MaxBarScale)
+			{
+				barAxis.BarScale = nScale;
+				ChartNeedsFixing = true;
+				ForceRepaint();
+			}
+		}
+
+		public void DoFullDayType(bool bFullDayType)
+		{
+			DoFullDayType(m_xAxis, bFullDayType);
+			DoFullDayType(m_xAxis2, bFullDayType);
+			ChartNeedsFixing = true;
+			ForceRepaint();
+		}
+
+		public void DoGridOn(bool gridOn)
+		{
+			DoGridOn(m_xAxis, gridOn);
+			DoGridOn(m_xAxis2, gridOn);
+			DoGridOn(m_yAxis, gridOn);
+			DoGridOn(m_yAxis2, gridOn);
+			Invalidate(false);
+		}
+
+		static void DoFullDayType(ChartAxis axis, bool bFullDayType)
+		{
+			if (!(axis is ITimeBarAxis))
+				return;
+
+			if (bFullDayType)
+				axis.BreakLine = null;
+			else if (axis.BreakLine == null)
+				axis.BreakLine = new LineRenderer(axis.Line);
+		}
+
+		static void DoGridOn(ChartAxis axis, bool gridOn)
+		{
+			if (axis == null)
+				return;
+
+			if (gridOn)
+			{
+				if (axis.MajorGridLine == null)
+					axis.MajorGridLine = new LineRenderer(axis.Line);
+				axis.TickStops |= TickStopStyle.Major;
+			}
+			else
+			{
+				axis.TickStops &= ~TickStopStyle.Major;
+			}
 		}
 
 		public void Invalidate(bool bNow)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using App.Interop;
 using CydaRo.Data;
 using CydaRo.SDK;
 using CydaRo.SDK.MessageLog;
@@ -18,19 +19,19 @@ namespace A
 		private List<int>	m_indexes = null;
 		private int			m_iIndexCount = 0;
 		private int			m_iIndexPos = -1;
-		private MC			m_app;
+		private IRecordListener	m_app;
 
 		#endregion
 
 		//
 
-		public FilteredObjectCollection(MC app, DD cm) : base(cm)
+		public FilteredObjectCollection(IRecordListener app, RecordTable cm) : base(cm)
 		{
 			m_app = app;
 			Filter = null;
 		}
 
-		public FilteredObjectCollection(MC app, DD cm, IFilter<T> filter) : base(cm)
+		public FilteredObjectCollection(IRecordListener app, RecordTable cm, IFilter<T> filter) : base(cm)
 		{
 			m_app = app;
 			Filter = filter;
@@ -148,7 +149,7 @@ namespace A
 			}
 			if (m_app != null)
 			{
-				m_app.M(I, B);
+				m_app.RowAdded(I, B);
 			}
 		}
 
@@ -160,7 +161,7 @@ namespace A
 			base.N(I, B);
 			if (m_app != null)
 			{
-				m_app.N(I, B);
+				m_app.RowUpdated(I, B);
 			}
 		}
 
@@ -172,7 +173,7 @@ namespace A
 			base.O();
 			if (m_app != null)
 			{
-				m_app.O();
+				m_app.TableClosed();
 			}
 		}
 
@@ -184,13 +185,13 @@ namespace A
 			base.P();
 			if (m_app != null)
 			{
-				m_app.P();
+				m_app.TableDisposed();
 			}
 		}
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool dispose = base.F();
+			bool dispose = base.PerformDisposeOperation();
 			if (dispose)
 			{
 				Filter = null;
@@ -270,10 +271,10 @@ namespace A
 
     public class FilteredMessageCollection : FilteredObjectCollection<CydaRo.SDK.MessageLog.IMessage>, IVirtualCollection<CydaRo.SDK.MessageLog.IMessage>, IDisposable
     {
-        public FilteredMessageCollection(MC a, CydaRo.Client.FEZAV.MessageLog b) : base(a, b)
+        public FilteredMessageCollection(IRecordListener a, CydaRo.Client.FEZAV.MessageLog b) : base(a, b)
         { }
 
-        public FilteredMessageCollection(MC a, CydaRo.Client.FEZAV.MessageLog b, CydaRo.SDK.MessageLog.MessageFilter c) : base(a, b, c)
+        public FilteredMessageCollection(IRecordListener a, CydaRo.Client.FEZAV.MessageLog b, CydaRo.SDK.MessageLog.MessageFilter c) : base(a, b, c)
         { }
     }
 }

@@ -9,21 +9,21 @@ namespace A
 	{
 		#region Constructors
 // ReSharper disable RedundantNameQualifier
-		public InputPropertyItem(JI pgi, string name) : this(pgi, name, string.Empty, string.Empty)
+		public InputPropertyItem(IInputOwner pgi, string name) : this(pgi, name, string.Empty, string.Empty)
 // ReSharper restore RedundantNameQualifier
 		{
 		}
 // ReSharper disable RedundantNameQualifier
-		public InputPropertyItem(JI pgi, string name, string alignment) : this(pgi, name, alignment, string.Empty)
+		public InputPropertyItem(IInputOwner pgi, string name, string alignment) : this(pgi, name, alignment, string.Empty)
 // ReSharper restore RedundantNameQualifier
 		{
 		}
 // ReSharper disable RedundantNameQualifier
-		public InputPropertyItem(JI pgi, string name, string alignment, string controlProperty)
+		public InputPropertyItem(IInputOwner pgi, string name, string alignment, string controlProperty)
 			: base(name, alignment, controlProperty)
 // ReSharper restore RedundantNameQualifier
 		{
-			Cell = new NG(pgi);
+			Cell = new InputComboBoxCell(pgi);
 		}
 
 		#endregion

@@ -38,5 +38,9 @@ namespace CydaRo.SDK.Messages
 		UpdateDataLink	  = 24,
 		UpdateUI			= 25,
 		UserDefined		= 26,
+		FontSizeChanged,
+		ResetWorkspace,
+		ControlLoaded,
+		ObjectModified,
 	}
 }

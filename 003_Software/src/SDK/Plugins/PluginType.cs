@@ -8,6 +8,7 @@ namespace CydaRo.SDK.Plugins
 	[Serializable]
 	public enum PluginType
 	{
+		None = -1,
 		Cell,
 		ChartFill,
 		ChartLine,

@@ -36,7 +36,7 @@ namespace App.Interop
 			}
 			case RecordTable.ColorKind.Argb:
 			{
-				return Color.FromArgb(argb);
+				return Color.FromArgb(255, Color.FromArgb(argb));
 			}
 			case RecordTable.ColorKind.Empty:
 			default:

@@ -30,8 +30,8 @@ namespace CydaRo.Client.FEZAV
 		private System.Windows.Forms.TabPage tabPageScaling;
 		private System.Windows.Forms.TabPage tabPageSettings;
 
-		private ChartOverlayDisplaySettings displaySettings;
-		private OverlayGeneralSettings		generalSettings;
+		private BoxOverlayDisplaySettings displaySettings;
+		private PluginPropertyListForm		generalSettings;
 		private OverlayScalingSettings		scalingSettings;
 
 		private PluginUserControl			ctlSettings;
@@ -192,6 +192,12 @@ namespace CydaRo.Client.FEZAV
 			DesiredSize = size;
 		}
 
+		private static void AddMaxSize(ref Size size, Size sizeOther)
+		{
+			size.Width = Math.Max(size.Width, sizeOther.Width);
+			size.Height = Math.Max(size.Height, sizeOther.Height);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
@@ -208,9 +214,9 @@ namespace CydaRo.Client.FEZAV
 			this.components = new System.ComponentModel.Container();
 			this.tabControl = new System.Windows.Forms.TabControl();
 			this.tabPageDisplay = new System.Windows.Forms.TabPage();
-			this.displaySettings = new ChartOverlayDisplaySettings();
+			this.displaySettings = new BoxOverlayDisplaySettings();
 			this.tabPageGeneral = new System.Windows.Forms.TabPage();
-			this.generalSettings = new OverlayGeneralSettings();
+			this.generalSettings = new PluginPropertyListForm();
 			this.tabPageScaling = new System.Windows.Forms.TabPage();
 			this.scalingSettings = new OverlayScalingSettings();
 			this.tabPageSettings = new System.Windows.Forms.TabPage();
@@ -747,9 +753,9 @@ namespace CydaRo.Client.FEZAV
 			}
 		}
 		
-		protected override bool OnDispose()
+		protected override bool PerformDisposeOperation()
 		{
-			bool b = base.OnDispose();
+			bool b = base.PerformDisposeOperation();
 
 			if (b && m_lineRenderer != null)
 			{

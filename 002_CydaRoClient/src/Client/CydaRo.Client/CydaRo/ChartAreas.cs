@@ -38,6 +38,31 @@ namespace CydaRo.Client.Charting
 
         public abstract void DrawForeground(IChartDraw draw);
 
+        public virtual void BeginDraw(IChartDraw draw)
+        {
+            if (m_style != null)
+            {
+                m_style.Draw(draw);
+            }
+        }
+
+        public virtual void Draw(IChartDraw draw)
+        {
+            if (IsVisible && m_style != null)
+            {
+                DrawBackground(draw);
+                DrawForeground(draw);
+            }
+        }
+
+        public virtual void EndDraw()
+        {
+            if (m_style != null)
+            {
+                m_style.EndDraw();
+            }
+        }
+
         protected virtual void OnDeserialized(StreamingContext context)
         {
         }
@@ -152,8 +177,27 @@ namespace CydaRo.Client.Charting
             if ((Show && style.Side != ChartSideStyle.None)
                 || (m_bShow2 && style.Side2 != ChartSideStyle.None))
             {
-                style.DrawBackground(draw);
+                CalculateBackground(draw);
             }
+        }
+
+        public override void DrawForeground(IChartDraw draw)
+        {
+            DrawLabels(draw);
+        }
+
+        public virtual void DrawGridLines(IChartDraw draw)
+        {
+        }
+
+        public virtual void DrawCursor(IChartDraw draw, Point ptCursor, Brush textBrush, Brush backBrush)
+        {
+        }
+
+        protected bool CanDraw(IChartDraw draw)
+        {
+            Rectangle clip = draw.PaneClip;
+            return (Show && Bounds.IntersectsWith(clip)) || (Show2 && m_rcBounds2.IntersectsWith(clip));
         }
 
         protected bool CalculateBackground(IChartDraw draw)
@@ -177,7 +221,8 @@ namespace CydaRo.Client.Charting
                 LineRenderer line = style.Line;
                 switch (Side)
                 {
-                    case ChartSideStyle.SideY:
+                    case ChartSideStyle.Left:
+                    case ChartSideStyle.Right:
                     {
                         if (bShow)
                         {
@@ -194,7 +239,8 @@ namespace CydaRo.Client.Charting
                         }
                         break;
                     }
-                    case ChartSideStyle.SideX:
+                    case ChartSideStyle.Top:
+                    case ChartSideStyle.Bottom:
                     {
                         if (bShow)
                         {
@@ -250,7 +296,8 @@ namespace CydaRo.Client.Charting
 
             switch (Side)
             {
-                case ChartSideStyle.SideY:
+                case ChartSideStyle.Left:
+                case ChartSideStyle.Right:
                 {
                     if (bShow)
                     {
@@ -264,7 +311,8 @@ namespace CydaRo.Client.Charting
                     }
                     break;
                 }
-                case ChartSideStyle.SideX:
+                case ChartSideStyle.Top:
+                case ChartSideStyle.Bottom:
                 {
                     if (bShow)
                     {
@@ -306,10 +354,10 @@ namespace CydaRo.Client.Charting
                 ChartAxisStyle style = Style as ChartAxisStyle;
                 switch (style.LabelType)
                 {
-                    case LabelType.NoLabel:
+                    case LabelType.None:
                         return;
                         
-                    case LabelType.Shadow:
+                    case LabelType.Inverse:
                         PSMath.Swap<Brush>(ref brush, ref brushShadow);
                         break;
 
@@ -350,7 +398,8 @@ namespace CydaRo.Client.Charting
 
                 switch (style.Side)
                 {
-                    case ChartSideStyle.SideY:
+                    case ChartSideStyle.Left:
+                    case ChartSideStyle.Right:
                     {
                         if (bShow && CaclulateLabelRectangle(out rcText, rc, size, yStart, true))
                         {
@@ -362,7 +411,8 @@ namespace CydaRo.Client.Charting
                         }
                         break;
                     }
-                    case ChartSideStyle.SideX:
+                    case ChartSideStyle.Top:
+                    case ChartSideStyle.Bottom:
                     {
                         if (bShow && CaclulateLabelRectangle2(out rcText, rc, size, yStart, true))
                         {
@@ -466,7 +516,7 @@ namespace CydaRo.Client.Charting
             if (rc.Left < rcGrid.Right && rc.Right > rcGrid.Left)
             {
                 LabelOrientation lo = LabelOrientation;
-                if (lo != LabelOrientation.Normal && lo != LabelOrientation.ToOppositeSide)
+                if (lo != LabelOrientation.Default && lo != LabelOrientation.ToOppositeSide)
                 {
                     if (rc.Left < rcGrid.Left)
                     {
@@ -835,6 +885,67 @@ namespace CydaRo.Client.Charting
             }
             return bSet;
         }
+
+        AxesLayout m_layout = AxesLayout.Empty;
+        SizeExtent m_size = SizeExtent.Default;
+
+        bool IsHorizontal
+        {
+            get { return Side == ChartSideStyle.Top || Side == ChartSideStyle.Bottom; }
+        }
+
+        public virtual void PrepareLayout(IChartPane pane)
+        {
+            m_layout = AxesLayout.Empty;
+            m_size = SizeExtent.Default;
+        }
+
+        /// <summary>
+        /// Measures the axis; returns <b>true</b> when it takes height above or below the overlays.
+        /// </summary>
+        public bool SizeChanged(out SizeExtent size, Graphics graphics)
+        {
+            if (!MeasureArea(out m_layout, graphics))
+            {
+                m_layout = AxesLayout.Empty;
+            }
+            size = IsHorizontal ? new SizeExtent(m_layout.SideHeight, m_layout.SideHeight2) : SizeExtent.Default;
+            m_size = size;
+            return !size.IsEmpty;
+        }
+
+        public bool CurrentSizeChanged(out SizeExtent size)
+        {
+            size = SizeExtent.Default;
+            if (IsHorizontal)
+            {
+                size = new SizeExtent(Show ? Bounds.Height : 0, m_bShow2 ? m_rcBounds2.Height : 0);
+            }
+            return !size.IsEmpty;
+        }
+
+        /// <summary>
+        /// Returns <b>true</b> when the measured axis does not fit in the extents given.
+        /// </summary>
+        public bool CurrentSizeChanged(SizeExtent size)
+        {
+            return m_size.Left > size.Left || m_size.Right > size.Right;
+        }
+
+        public void MinimalLayout(ref Rectangle rect, SizeExtent size)
+        {
+            AxesLayout axes = m_layout;
+            if (IsHorizontal)
+            {
+                axes.SetExtent(ChartSideStyle.Top, size.Left);
+                axes.SetExtent(ChartSideStyle.Bottom, size.Right);
+            }
+            AdjustBounds(ref rect, axes);
+        }
+
+        public virtual void EndLayout(IChartDraw draw)
+        {
+        }
         #endregion
 
         #region IChartArea
@@ -855,7 +966,8 @@ namespace CydaRo.Client.Charting
                 int cx;
                 switch (Side)
                 {
-                    case ChartSideStyle.SideY:
+                    case ChartSideStyle.Left:
+                    case ChartSideStyle.Right:
                     {
                         if (bShow)
                         {
@@ -872,7 +984,8 @@ namespace CydaRo.Client.Charting
                         }
                         break;
                     }
-                    case ChartSideStyle.SideX:
+                    case ChartSideStyle.Top:
+                    case ChartSideStyle.Bottom:
                     {
                         if (bShow)
                         {

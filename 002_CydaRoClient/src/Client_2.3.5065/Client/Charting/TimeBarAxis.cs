@@ -26,7 +26,7 @@ namespace CydaRo.Client.Charting
         public TimeBarAxis()
         { }
 
-        public override void Draw(IChartDraw draw)
+        public override void DrawLabels(IChartDraw draw)
         {
             try
             {
@@ -50,13 +50,13 @@ namespace CydaRo.Client.Charting
                     bool flag2 = this.Show2 && rectangle5.IntersectsWith(paneClip);
                     Brush backBrush = style.BackBrush;
                     Brush textBrush = style.TextBrush;
-                    bool flag3 = style.Dimension == AxisDimension.Bottom;
+                    bool flag3 = style.Dimension == AxisDimension.Y;
                     LineRenderer line = style.Line;
                     int num2;
                     int num3;
                     int num4;
                     int num5;
-                    bool flag4 = this.GetXY(draw, out num2, out num3, out num4, out num5);
+                    bool flag4 = this.CaclulateLabelBranch(draw, out num2, out num3, out num4, out num5);
                     int val = draw.Bar;
                     int num7 = barStyles.Length;
                     Font font = style.Font;
@@ -69,18 +69,18 @@ namespace CydaRo.Client.Charting
                     {
                         DateTime when = displayInfo.MappedTime(barsIndex, val);
                         none = barStyles[val];
-                        if ((none & (AxisStyle.Dated | AxisStyle.Detailed)) != AxisStyle.None)
+                        if ((none & (AxisStyle.ShortTick | AxisStyle.LongTick)) != AxisStyle.None)
                         {
                             s = string.Empty;
-                            bool flag5 = (none & AxisStyle.Labeled) != AxisStyle.None;
-                            bool flag6 = (none & AxisStyle.Detailed) != AxisStyle.None;
-                            bool flag7 = (none & AxisStyle.Dated) != AxisStyle.None;
+                            bool flag5 = (none & AxisStyle.Label) != AxisStyle.None;
+                            bool flag6 = (none & AxisStyle.LongTick) != AxisStyle.None;
+                            bool flag7 = (none & AxisStyle.ShortTick) != AxisStyle.None;
                             if (flag5 && (flag6 || flag7))
                             {
-                                switch ((none & (AxisStyle.Month | AxisStyle.Day | AxisStyle.Hour | AxisStyle.Minute | AxisStyle.Quarter)))
+                                switch ((none & (AxisStyle.Months | AxisStyle.Days | AxisStyle.Hours | AxisStyle.Minutes | AxisStyle.Years)))
                                 {
-                                    case AxisStyle.Hour:
-                                    case AxisStyle.Minute:
+                                    case AxisStyle.Hours:
+                                    case AxisStyle.Minutes:
                                         if (flag6)
                                         {
                                             s = CydaRo.SDK.PSDateTime.FormatCustom(hDateFormat, when);
@@ -91,7 +91,7 @@ namespace CydaRo.Client.Charting
                                         }
                                         break;
 
-                                    case AxisStyle.Day:
+                                    case AxisStyle.Days:
                                         if (flag6)
                                         {
                                             s = CydaRo.SDK.PSDateTime.FormatCustom(hmFormat, when);
@@ -102,7 +102,7 @@ namespace CydaRo.Client.Charting
                                         }
                                         break;
 
-                                    case AxisStyle.Month:
+                                    case AxisStyle.Months:
                                         if (flag6)
                                         {
                                             s = when.Year.ToString();
@@ -113,7 +113,7 @@ namespace CydaRo.Client.Charting
                                         }
                                         break;
 
-                                    case AxisStyle.Quarter:
+                                    case AxisStyle.Years:
                                         s = when.Year.ToString();
                                         break;
 
@@ -151,7 +151,7 @@ namespace CydaRo.Client.Charting
                             }
                             if (flag5 && !string.IsNullOrEmpty(s))
                             {
-                                this.DrawText(draw, s, num10, textBrush, backBrush);
+                                this.CalculateLabels(draw, s, num10, textBrush, backBrush);
                             }
                         }
                         num10 -= totalBarSize;
@@ -169,7 +169,7 @@ namespace CydaRo.Client.Charting
             int scale = (int)interval.Scale;
             switch (interval.Units)
             {
-                case IntervalUnits.Minute:
+                case IntervalUnits.Minutes:
                 {
                     int num3 = scale * labelHeight;
                     int num4 = (num3 + 0x3b) / 60;
@@ -179,7 +179,7 @@ namespace CydaRo.Client.Charting
                         int hour;
                         if (num3 <= 20)
                         {
-                            none |= AxisStyle.Hour;
+                            none |= AxisStyle.Hours;
                             minute = when.Minute;
                             if (minute != prevWhen.Minute)
                             {
@@ -194,81 +194,81 @@ namespace CydaRo.Client.Charting
                                 }
                                 if ((minute % num6) == 0)
                                 {
-                                    none |= (AxisStyle.Labeled | AxisStyle.Dated);
+                                    none |= AxisStyle.ShortLabel;
                                 }
                             }
                         }
                         else if (num4 <= 2)
                         {
-                            none |= AxisStyle.Minute;
+                            none |= AxisStyle.Minutes;
                             hour = when.Hour;
                             if ((hour != prevWhen.Hour) && ((num4 <= 1) || ((hour % num4) == 0)))
                             {
-                                none |= (AxisStyle.Labeled | AxisStyle.Dated);
+                                none |= AxisStyle.ShortLabel;
                             }
                         }
                         else
                         {
-                            none |= AxisStyle.Minute;
+                            none |= AxisStyle.Minutes;
                         }
                         bool flag2 = when.Day != prevWhen.Day;
                         if (flag2)
                         {
-                            none |= (AxisStyle.Labeled | AxisStyle.Detailed);
+                            none |= AxisStyle.LongLabel;
                         }
                         if (showRegions && (flag2 || (session != prevSession)))
                         {
-                            none |= AxisStyle.Session;
+                            none |= AxisStyle.Break;
                         }
                         return none;
                     }
-                    none |= AxisStyle.Day;
+                    none |= AxisStyle.Days;
                     if (when.Month != prevWhen.Month)
                     {
-                        none |= (AxisStyle.Labeled | AxisStyle.Detailed);
+                        none |= AxisStyle.LongLabel;
                         return none;
                     }
                     int day = when.Day;
                     int num8 = prevWhen.Day;
                     if (((day != num8) && (day >= 15)) && (num8 < 15))
                     {
-                        none |= (AxisStyle.Labeled | AxisStyle.Dated);
+                        none |= AxisStyle.ShortLabel;
                     }
                     return none;
                 }
-                case IntervalUnits.Day:
+                case IntervalUnits.Days:
                 {
-                    none |= AxisStyle.Day;
+                    none |= AxisStyle.Days;
                     if (when.Month != prevWhen.Month)
                     {
-                        none |= (AxisStyle.Labeled | AxisStyle.Detailed);
+                        none |= AxisStyle.LongLabel;
                         return none;
                     }
                     int num9 = when.Day;
                     int num10 = prevWhen.Day;
                     if (((num9 != num10) && (num9 >= 15)) && (num10 < 15))
                     {
-                        none |= (AxisStyle.Labeled | AxisStyle.Dated);
+                        none |= AxisStyle.ShortLabel;
                     }
                     return none;
                 }
-                case IntervalUnits.Week:
+                case IntervalUnits.Weeks:
                 {
-                    none |= AxisStyle.Month;
+                    none |= AxisStyle.Months;
                     if (when.Year != prevWhen.Year)
                     {
-                        none |= (AxisStyle.Labeled | AxisStyle.Detailed);
+                        none |= AxisStyle.LongLabel;
                         return none;
                     }
                     int num11 = when.Month;
                     int num12 = prevWhen.Month;
                     if ((num11 != num12) && ((num11 % 2) == 0))
                     {
-                        none |= (AxisStyle.Labeled | AxisStyle.Dated);
+                        none |= AxisStyle.ShortLabel;
                     }
                     return none;
                 }
-                case IntervalUnits.Month:
+                case IntervalUnits.Months:
                 {
                     if (when.Month != 1)
                     {
@@ -278,21 +278,21 @@ namespace CydaRo.Client.Charting
                     {
                         return none;
                     }
-                    return (AxisStyle.Quarter | AxisStyle.Labeled | AxisStyle.Dated);
+                    return (AxisStyle.Years | AxisStyle.Label | AxisStyle.ShortTick);
                 }
-                case IntervalUnits.Year:
+                case IntervalUnits.Years:
                     if ((when.Month != 1) || ((when.Year % 5) != 0))
                     {
                         return none;
                     }
-                    return (AxisStyle.Quarter | AxisStyle.Labeled | AxisStyle.Dated);
+                    return (AxisStyle.Years | AxisStyle.Label | AxisStyle.ShortTick);
 
-                case IntervalUnits.TenYears:
+                case IntervalUnits.Quarters:
                     if ((when.Year % 10) != 0)
                     {
                         return none;
                     }
-                    return (AxisStyle.Quarter | AxisStyle.Labeled | AxisStyle.Dated);
+                    return (AxisStyle.Years | AxisStyle.Label | AxisStyle.ShortTick);
             }
             throw new CydaRo.SDK.PSSDKException(PSSDKExceptionCode.X);
         }
@@ -312,11 +312,11 @@ namespace CydaRo.Client.Charting
                     int val;
                     Graphics graphics;
                     Interval interval = bars.Interval;
-                    if (interval.Units == IntervalUnits.Minute)
+                    if (interval.Units == IntervalUnits.Minutes)
                     {
                         if (interval.Scale >= 90u)
                         {
-                            interval.Units = IntervalUnits.Day;
+                            interval.Units = IntervalUnits.Days;
                             interval.Scale = 1u;
                         }
                     }
@@ -351,8 +351,8 @@ namespace CydaRo.Client.Charting
                     int barsIndex = draw.BarsIndex;
                     DateTime minValue = DateTime.MinValue;
                     DateTime when = displayInfo.MappedTime(barsIndex, num++);
-                    MarketSession normal = MarketSession.Normal;
-                    MarketSession normal3 = MarketSession.Normal;
+                    MarketSession normal = MarketSession.Regular;
+                    MarketSession normal3 = MarketSession.Regular;
                     if (marketObject != null)
                     {
                         normal3 = marketObject.Session(when);
@@ -370,21 +370,21 @@ namespace CydaRo.Client.Charting
                             }
                         }
                         AxisStyle style3 = this.InitializeBarAxisStyle(minValue, when, normal, normal3, interval, showRegions, labelHeight);
-                        if ((style3 & AxisStyle.Detailed) != AxisStyle.None)
+                        if ((style3 & AxisStyle.LongTick) != AxisStyle.None)
                         {
-                            style3 &= ~AxisStyle.Dated;
+                            style3 &= ~AxisStyle.ShortTick;
                             if (num2 < labelHeight)
                             {
                                 val = num - num2;
-                                barStyles[val - 1] &= ~(AxisStyle.Labeled | AxisStyle.Dated);
+                                barStyles[val - 1] &= ~AxisStyle.ShortLabel;
                             }
                             num2 = 0;
                         }
-                        else if ((style3 & AxisStyle.Dated) != AxisStyle.None)
+                        else if ((style3 & AxisStyle.ShortTick) != AxisStyle.None)
                         {
                             if (num2 < labelHeight)
                             {
-                                style3 &= ~(AxisStyle.Labeled | AxisStyle.Dated);
+                                style3 &= ~AxisStyle.ShortLabel;
                             }
                             else
                             {
@@ -412,6 +412,26 @@ namespace CydaRo.Client.Charting
             }
         }
 
+        public override void DrawCursor(IChartDraw draw, Point ptCursor, Brush textBrush, Brush backBrush)
+        {
+            IChartPane pane = draw.Pane;
+            IDisplayInfo displayInfo = draw.DisplayInfo;
+            AxisStyle[] barStyles = this.BarStyles;
+            if ((pane == null) || (displayInfo == null) || (barStyles == null))
+            {
+                return;
+            }
+            int nCount = barStyles.Length;
+            int nPos = (this.Dimension == AxisDimension.Y) ? ptCursor.Y : ptCursor.X;
+            int nBar = this.ScreenBar(pane, nPos, draw.Bar, nCount);
+            if (nBar < nCount)
+            {
+                DateTime when = displayInfo.MappedTime(draw.BarsIndex, nBar);
+                string s = CydaRo.SDK.PSDateTime.FormatCustom(((barStyles[nBar] & AxisStyle.Minutes) != AxisStyle.None) ? hDateFormat : dateFormat, when);
+                this.CalculateLabels(draw, s, nPos, textBrush, backBrush);
+            }
+        }
+
         [XmlIgnore]
         public override Font Font
         {
@@ -426,9 +446,9 @@ namespace CydaRo.Client.Charting
             }
         }
 
-        protected override void OnDeserializedMember(StreamingContext C)
+        protected override void OnDeserialized(StreamingContext C)
         {
-            base.OnDeserializedMember(C);
+            base.OnDeserialized(C);
             TimeBarAxisStyle style = this.Style as TimeBarAxisStyle;
             if (style == null)
             {
@@ -436,14 +456,14 @@ namespace CydaRo.Client.Charting
             }
         }
 
-        public override bool OnPreferredSize(out SizeInfo sizeInfo, Graphics graphics)
+        public override bool MeasureArea(out AxesLayout sizeInfo, Graphics graphics)
         {
             ChartSideStyle style;
             ChartSideStyle style2;
             bool flag = false;
             bool flag2 = this.Show;
             bool flag3 = this.Show2;
-            sizeInfo = SizeInfo.Empty;
+            sizeInfo = AxesLayout.Empty;
             if (flag2 || flag3)
             {
                 int num;
@@ -458,9 +478,11 @@ namespace CydaRo.Client.Charting
                 switch (style4)
                 {
                     case ChartSideStyle.Left:
+                    case ChartSideStyle.Right:
                         num = (size2.Width + 2) + 2;
                         break;
 
+                    case ChartSideStyle.Top:
                     case ChartSideStyle.Bottom:
                         num = (size2.Height + 2) + 2;
                         break;
@@ -468,11 +490,11 @@ namespace CydaRo.Client.Charting
                     default:
                         throw new CydaRo.SDK.PSSDKException(PSSDKExceptionCode.X);
                 }
-                if (flag2 && sizeInfo.Compare(style, num))
+                if (flag2 && sizeInfo.SetExtent(style, num))
                 {
                     flag = true;
                 }
-                if (flag3 && sizeInfo.Compare(style2, num))
+                if (flag3 && sizeInfo.SetExtent(style2, num))
                 {
                     flag = true;
                 }

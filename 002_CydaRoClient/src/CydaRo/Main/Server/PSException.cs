@@ -94,7 +94,7 @@ namespace A
 				case PSExceptionCode.UnknownError:
 					return IH.sUnknownError;
 				default:
-					throw new PSSDKException(PSSDKExceptionCode.UnknownObjectType);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 			}
 		}
 
@@ -116,10 +116,10 @@ namespace A
 					case PSExceptionCode.InvalidPortfolioTestingDataSourceFormat:
 					case PSExceptionCode.InvalidPortfolioTradingAccountFormat:
 					case PSExceptionCode.InvalidPortfolioTradingDataSourceFormat:
-						return base.A(m);
+						return base.GetMessage(m);
 					case PSExceptionCode.ObjectPositionsNotAllowed:
 					case PSExceptionCode.ObjectTradingNotAllowed:
-						return base.B(m);
+						return base.GetMessage2(m);
 					default:
 						return m;
 				}

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using CydaRo.SDK;
-using CydaRo.Client.Systems;
 using System.Windows.Forms;
 using System.Drawing;
-using CydaRo.Client.Forms;
 using CydaRo.SDK.Charting;
-using CydaRo.Client.UI;
 using CydaRo.SDK.Messages;
 using System.Drawing.Imaging;
 using CydaRo.SDK.Drawing;
@@ -26,7 +23,7 @@ namespace CydaRo.Client.Charting
 		#region Data
 
 		private PSList<ChartNode> m_nodes;
-		private DividerType m_dividerType = DividerType.Normal;
+		private DividerType m_dividerType = DividerType.Filled;
 		private Point m_ptCrosshairs = Point.Empty;
 		private Point m_ptCursor = Point.Empty;
 		#endregion
@@ -69,7 +66,7 @@ namespace CydaRo.Client.Charting
 			ChartPane pane;
 			for(int n = 0; n < nCount; n++)
 				if((pane = m_nodes[n] as ChartPane) != null)
-					pane.DrawCrosshairs(dc, m_ptCrosshairs, rcClip);
+					pane.DrawData(dc, m_ptCrosshairs, rcClip);
 		}
 		public void SetCrosshairsPosition(Point pt)
 		{
@@ -217,9 +214,9 @@ namespace CydaRo.Client.Charting
 		Serialization Methods
 
 		************************************************************/
-		protected override void OnSerializationComplete(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.OnSerializationComplete(context);
+			base._OnDeserialized(context);
 		}
 		#endregion
 		#region Protected Methods
@@ -388,7 +385,7 @@ namespace CydaRo.Client.Charting
 		public virtual HitTestMatch HitTestOverlay(IChartDraw dk, Point pt, out Overlay offHit)
 		{
 			offHit = null;
-			return HitTestMatch.Not;
+			return HitTestMatch.None;
 		}
 		#endregion
 		#region Public Properties
@@ -582,15 +579,15 @@ namespace CydaRo.Client.Charting
 		}
 		#endregion
 		#region Methods Not Used
-		public override bool onKeyDown(Keys Key)
+		public override bool ProcessDialogKey(Keys Key)
 		{
-			return base.onKeyDown(Key);
+			return base.ProcessDialogKey(Key);
 		}
 		public override void onKeyUp(KeyEventArgs e)
 		{
 			return;
 		}
-		public override void onMouseUp(MouseEventArgs e)
+		public override void ProcessMouseUp(MouseEventArgs e)
 		{
 		}
 		public override void onLButtonUp(MouseEventArgs e)
@@ -603,10 +600,10 @@ namespace CydaRo.Client.Charting
 		public override void onMouseMove(EventArgs e)
 		{
 		}
-		public override void onMouseLeave(EventArgs e)
+		public override void ProcessMouseLeave(EventArgs e)
 		{
 		}
-		public override void onMouseDown(MouseEventArgs e)
+		public override void ProcessMouseDown(MouseEventArgs e)
 		{
 		}
 		public override void onMButtonDown(MouseEventArgs e)

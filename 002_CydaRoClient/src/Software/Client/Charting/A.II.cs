@@ -19,7 +19,7 @@ public abstract class BarAxis : ChartAxis, IBarAxis
 		BarAxisStyle style = Style as BarAxisStyle;
 		
 		int nTotal = TotalBarSize;
-		int nBottom = (style.Dimension == AxisDimension.Vertical) ? rcOverlay.Bottom : rcOverlay.Right;
+		int nBottom = (style.Dimension == AxisDimension.Y) ? rcOverlay.Bottom : rcOverlay.Right;
 
 		if (nY >= nBottom)
 			return nCount;
@@ -39,7 +39,7 @@ public abstract class BarAxis : ChartAxis, IBarAxis
 		BarAxisStyle style = Style as BarAxisStyle;
 		
 		int nTotal = TotalBarSize;
-		int nBottom = (style.Dimension == AxisDimension.Vertical) ? rcOverlay.Bottom : rcOverlay.Right;
+		int nBottom = (style.Dimension == AxisDimension.Y) ? rcOverlay.Bottom : rcOverlay.Right;
 
 		if (nY >= nBottom)
 			return -1;
@@ -52,7 +52,7 @@ public abstract class BarAxis : ChartAxis, IBarAxis
 		return -1;
 	}
 
-	public override void DrawGrid(IChartDraw draw)
+	public override void DrawGridLines(IChartDraw draw)
 	{
 		IChartPane pane = draw.Pane;
 		IOverlayArea area = pane.OverlayArea;
@@ -100,7 +100,7 @@ public abstract class BarAxis : ChartAxis, IBarAxis
 			if (bBreakExists && (designV & AxisStyle.Break) != 0)
 				renderBreak.DrawLine(g, nRight, rcOverlay.Top, nRight, rcOverlay.Bottom);
 
-			else if (bMajorExists && (designV & (AxisStyle.Major | AxisStyle.Label)) != 0)
+			else if (bMajorExists && (designV & (AxisStyle.LongTick | AxisStyle.Label)) != 0)
 				renderMajorGrid.DrawLine(g, nRight, rcOverlay.Top, nRight, rcOverlay.Bottom);
 				
 			nRight -= nTotal;
@@ -168,9 +168,9 @@ public abstract class BarAxis : ChartAxis, IBarAxis
 		// overridden by sub-classes
 	}
 
-	protected override void ValidateStreaming(StreamingContext context)
+	protected override void OnDeserialized(StreamingContext context)
 	{
-		base.ValidateStreaming(context);
+		base.OnDeserialized(context);
 
 		BarAxisStyle style = Style as BarAxisStyle;
 

@@ -16,10 +16,18 @@ public class LegendArea : ChartArea, ILegendArea
 	{
 	}
 	
-	public override void DrawTitle(IChartDraw draw)
+	public override void DrawBackground(IChartDraw draw)
 	{
 		LegendAreaStyle style = Style as LegendAreaStyle;
 		style.DrawTitle(draw);
+	}
+	
+	public override void Draw(IChartDraw draw)
+	{
+		base.Draw(draw);
+		
+		if (Show && !m_rcLegend.IsEmpty)
+			DrawLegendBorder(draw);
 	}
 	
 	public void DrawLegendBorder(IChartDraw draw)
@@ -33,7 +41,7 @@ public class LegendArea : ChartArea, ILegendArea
 		Canvas.DrawFrame(g, draw.BackBrush, Bounds, m_rcLegend);
 	}
 	
-	public override void DrawFooter(IChartDraw draw)
+	public override void DrawForeground(IChartDraw draw)
 	{
 	}
 	
@@ -289,9 +297,9 @@ public class LegendArea : ChartArea, ILegendArea
 		}
 	}
 	
-	protected override void ValidateStreaming(StreamingContext context)
+	protected override void OnDeserialized(StreamingContext context)
 	{
-		base.ValidateStreaming(context);
+		base.OnDeserialized(context);
 
 		LegendAreaStyle style = Style as LegendAreaStyle;
 
@@ -332,6 +340,29 @@ public class LegendArea : ChartArea, ILegendArea
 		
 		set {
 			m_sizMax = value;
+		}
+	}
+	
+	public bool SizeChanged(out SizeExtent size, Graphics g)
+	{
+		size = SizeExtent.Default;
+		SideSize sideSize;
+		
+		if (!Fit(out sideSize, g))
+			return false;
+			
+		switch (sideSize.Side)
+		{
+		case ChartSideStyle.Top:
+			size.Left = sideSize.Size;
+			return true;
+			
+		case ChartSideStyle.Bottom:
+			size.Right = sideSize.Size;
+			return true;
+			
+		default:
+			return false;
 		}
 	}
 	

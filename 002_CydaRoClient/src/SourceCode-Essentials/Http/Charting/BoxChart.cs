@@ -36,7 +36,7 @@ namespace CydaRo.Client.Charting
 		/// </summary>
 		/// <param name="nodeChart">The <see cref="ChartNode"/> to create the
 		///<see cref="BoxChart"/> for.</param>
-		public BoxChart(ChartNode nodeChart) : base(nodeChart, ChartPaneType.Pane)
+		public BoxChart(ChartNode nodeChart) : base(nodeChart, ChartPaneType.Box)
 		{
 		}
 		#endregion
@@ -51,11 +51,11 @@ namespace CydaRo.Client.Charting
 			Rectangle rcBounds = cd.CellBounds;
 			if (rcBounds.Size == Bounds.Size)
 			{
-				OH(rcBounds);
+				CalcBounds(rcBounds);
 			}
 			else
 			{
-				BC(draw, rcBounds);
+				MinimalLayout(draw, rcBounds);
 			}
 		}
 
@@ -186,8 +186,8 @@ namespace CydaRo.Client.Charting
 		public override void EndDraw()
 		{
 			base.EndDraw();
-			m_overlayAreaStyle.B();
-			m_paneStyle.B();
+			m_overlayAreaStyle.EndDraw();
+			m_paneStyle.EndDraw();
 		}
 
 		//

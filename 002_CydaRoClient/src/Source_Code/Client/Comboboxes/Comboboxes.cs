@@ -13,7 +13,7 @@ namespace A
 	{
         #region Fields
 
-        private List<IF> m_list = new List<IF>();
+        private List<OverlayTextValue> m_list = new List<OverlayTextValue>();
 
         #endregion
 
@@ -26,7 +26,7 @@ namespace A
         public OverlayListBox()
 		{ }
 
-        public OverlayListBox(PH outer, int defaultWidth, int maxItems)
+        public OverlayListBox(OverlayComboBoxCell outer, int defaultWidth, int maxItems)
 			: base(outer, defaultWidth, maxItems)
 		{ }
 		#endregion
@@ -35,18 +35,18 @@ namespace A
 		#region Overrides
 
 		#region ComboBox Members
-		protected override void A(object sender, DrawItemEventArgs e)
+		protected override void OnDrawItem(object sender, DrawItemEventArgs e)
 		{
 			int nItemIndex = e.Index;
 			if (nItemIndex < 0 || nItemIndex > m_list.Count)
 			{ return; }
-            IF item = m_list[nItemIndex];
+            OverlayTextValue item = m_list[nItemIndex];
 			Graphics g = e.Graphics;
 			ComboBoxItem.DrawItem(g, item.Text, e.Bounds, e.Font, e.ForeColor, e.BackColor,
 				e.State != DrawItemState.Disabled, e.State == DrawItemState.Focus);
 		}
 
-		protected override int B
+		protected override int ItemCount
 		{ get { return m_list.Count; } }
         #endregion
 
@@ -58,9 +58,9 @@ namespace A
         {
             get
             {
-                PH pcgd = Cell as PH;
-                DH cr = pcgd.ParentControl as DH;
-                return cr.ND;
+                OverlayComboBoxCell pcgd = Cell as OverlayComboBoxCell;
+                CydaRo.Client.IOverlayOwner cr = pcgd.ParentControl as CydaRo.Client.IOverlayOwner;
+                return cr.Overlays;
             }
         }
         #endregion
@@ -102,7 +102,7 @@ namespace A
 		/// </summary>
 		public override void Initialize()
 		{
-            PH pcgd = Cell as PH;
+            OverlayComboBoxCell pcgd = Cell as OverlayComboBoxCell;
             OverlayCollection ocl = ChartOverlays;
 
 			BeginUpdate();
@@ -114,7 +114,7 @@ namespace A
 				if (o.Enabled)
 				{
                     string strText = o.GetLabel(useCaption);
-                    m_list.Add(new IF(strText, o));
+                    m_list.Add(new OverlayTextValue(strText, o));
 				}
 			}
 
@@ -122,7 +122,7 @@ namespace A
 			{
                 m_list.Sort();
 			}
-			D();
+			CalcBoxHeight();
             DataSource = m_list;
 
             DisplayMember = DK.A(1496);

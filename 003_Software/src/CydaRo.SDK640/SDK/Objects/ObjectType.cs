@@ -21,5 +21,6 @@ namespace CydaRo.SDK.Objects
 		Window		= 9,
 		Workspace	= 10,
 		MaxType		= 11,
+		Named		= 12,
 	}
 }

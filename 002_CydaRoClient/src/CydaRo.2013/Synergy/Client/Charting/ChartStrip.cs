@@ -40,9 +40,9 @@ namespace CydaRo.Client.Charting
 			return base.OnMessage (code, m);
 		}
 
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.MB (context);
+			base._OnDeserialized (context);
 
 			switch(m_stripType)
 			{
@@ -340,8 +340,8 @@ namespace CydaRo.Client.Charting
    			}
 			finally
 			{
-				PS_Undo(ou, bFixup, true);
-				bFixupDone();
+				SetUndo(ou, bFixup, true);
+				PerformLayout();
 			}
  		}
 

@@ -53,9 +53,9 @@ namespace CydaRo.Client.CellTables {
 		public CellSpacing() {
 			Clear();
 			}
-		protected override bool DoDispose() {
+		protected override bool PerformDisposeOperation() {
 			// call the overridden method first!
-			bool bRet = base.DoDispose();
+			bool bRet = base.PerformDisposeOperation();
 			if(bRet) {
 				// Release local resources
 				DisposeResources();
