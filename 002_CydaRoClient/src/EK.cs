@@ -27,7 +27,7 @@ namespace CydaRo.Client
 			string text = EmbeddedAssemblyResolver.GetResourceName(executingAssembly);
 			if (args.Name.StartsWith(text))
 			{
-				byte[] buffer = CK.A(0, executingAssembly.GetManifestResourceStream(text));
+				byte[] buffer = ResourceDecoder.Decode(0, executingAssembly.GetManifestResourceStream(text));
 				return Assembly.Load(buffer);
 			}
 			return null;

@@ -72,8 +72,8 @@ namespace CydaRo.Client.Objects
 				try
 				{
 					PSClientException exception = new PSClientException(PSClientExceptionCode.MarketNotOpen, myDay.ToString(),
-						base.FormattedName(false));
-					PSSDK.AddMessage(exception.Message, global::A.IH.sClient, MessageLog.MessageStyle.InformationDetail);
+						base.GetDisplayName(false));
+					PSSDK.AddMessage(exception.Message, global::A.IH.sClient, CydaRo.SDK.MessageLog.MessageStyle.Information);
 				}
 				catch
 				{
@@ -144,7 +144,7 @@ namespace CydaRo.Client.Objects
 			TimeZoneCode timeZone = TimeZoneCode.Local;
 			if ((m_timeZone == null) || (timeZone == null))
 			{
-				throw new PSSDKException(PSSDKExceptionCode.MarketDataUnavailable);
+				throw new PSSDKException(PSSDKExceptionCode.MissingMarket);
 			}
 			return TimeZoneCode.Translate(m_timeZone, timeZone, timSession);
 		}
@@ -433,7 +433,7 @@ namespace CydaRo.Client.Objects
 		{
 			if (timSession == DateTime.MinValue)
 			{
-				return MarketSessionState.Closed;
+				return MarketSessionState.Inactive;
 			}
 
 			if (m_bUpdate)
@@ -442,7 +442,7 @@ namespace CydaRo.Client.Objects
 			}
 			if (IsMarketSession(timSession, sessionRange))
 			{ // open now
-				return MarketSessionState.MarketSession;
+				return MarketSessionState.InMarket;
 			}
 			int minadd = nActiveMinutes;
 			for (; minadd > 0; minadd -= MarketObject.CountMinuteIntervals)
@@ -450,14 +450,14 @@ namespace CydaRo.Client.Objects
 				TimeSpan span = new TimeSpan(0, minadd, 0);
 				if (IsMarketSession(timSession+span, sessionRange))
 				{ // open soon
-					return MarketSessionState.BeforeMarket;
+					return MarketSessionState.Entering;
 				}
 				if (IsMarketSession(timSession-span, sessionRange))
 				{ // just closed
-					return MarketSessionState.AfterMarket;
+					return MarketSessionState.Leaving;
 				}
 			}
-			return MarketSessionState.Closed;
+			return MarketSessionState.Inactive;
 		}
 
 		public DateTime SessionTime(bool bRealTime)
@@ -483,7 +483,7 @@ namespace CydaRo.Client.Objects
 			TimeZoneCode timeZone = TimeZoneCode.Local;
 			if ((m_timeZone == null) || (timeZone == null))
 			{
-				throw new PSSDKException(PSSDKExceptionCode.MarketDataUnavailable);
+				throw new PSSDKException(PSSDKExceptionCode.MissingMarket);
 			}
 			return TimeZoneCode.Translate(timeZone, m_timeZone, timLocal);
 		}
@@ -501,12 +501,12 @@ namespace CydaRo.Client.Objects
 			return null;
 		}
 
-		protected override void OnDeserialize(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.OnDeserialize(context);
+			base._OnDeserialized(context);
 			if (m_timeZone == null)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.ArgumentNull);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 			}
 		}
 
@@ -612,7 +612,7 @@ namespace CydaRo.Client.Objects
 			{
 				if ((value == null) || (value.Length != MarketObject.CountDaysWeek))
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 				}
 
 				int nIndex = 0;
@@ -626,7 +626,7 @@ namespace CydaRo.Client.Objects
 					nTotal = sTokens.Length;
 					if ((nTotal < 2) || (PSMath.IsOdd(nTotal)))
 					{
-						throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+						throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 					}
 					nTotal = 0;
 					for (int i = 0; i < sTokens.Length;)
@@ -634,17 +634,17 @@ namespace CydaRo.Client.Objects
 						nValue = int.Parse(sTokens[i++]);
 						if ((nValue < 0) || (nValue >= MarketObject.CountSessions))
 						{
-							throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+							throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 						}
 						nRepeatsDay = (int)int.Parse(sTokens[i++]);
 						if ((nRepeatsDay < 1) || (nRepeatsDay > MarketObject.CountIntervalsDay))
 						{
-							throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+							throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 						}
 						nCounter = nTotal + nRepeatsDay;
 						if (nCounter > MarketObject.CountIntervalsDay)
 						{
-							throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+							throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 						}
 						session = (MarketSession)nValue;
 						for (; nTotal < nCounter; nTotal++, nIndex++)
@@ -666,7 +666,7 @@ namespace CydaRo.Client.Objects
 			{
 				if ((value == null) || (value.Length != m_sessions.Length))
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 				}
 				Array.Copy(value, m_sessions, m_sessions.Length);
 				m_bUpdate = true;
@@ -682,7 +682,7 @@ namespace CydaRo.Client.Objects
 			{
 				if (value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 				}
 				m_timeZone = value;
 			}
@@ -694,12 +694,12 @@ namespace CydaRo.Client.Objects
 			{
 				if (string.IsNullOrEmpty(value))
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 				}
 				TimeZoneCode timeZone = TimeZoneCode.Find(value);
 				if (timeZone == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 				}
 				m_timeZone = timeZone;
 			}
@@ -786,7 +786,7 @@ namespace CydaRo.Client.Objects
 				(m_sessionStart == null) || (m_sessionStarts == null) || (m_barSpans == null) ||
 				(m_barStarts == null) || (m_baseIntervals == null))
 			{
-				throw new PSSDKException(PSSDKExceptionCode.MarketDataUnavailable);
+				throw new PSSDKException(PSSDKExceptionCode.MissingMarket);
 			}
 
 			int i;
@@ -859,33 +859,33 @@ namespace CydaRo.Client.Objects
 					}
 					switch (next)
 					{
-						case MarketSession.PostSession:
-							if (current != MarketSession.RegularSession)
+						case MarketSession.After:
+							if (current != MarketSession.Regular)
 							{
 								bValid = false;
 							}
 							break;
 
-						case MarketSession.PreSession:
+						case MarketSession.Before:
 							if (current != MarketSession.Closed)
 							{
 								bValid = false;
 							}
 							break;
-						case MarketSession.RegularSession:
-							if (current == MarketSession.PostSession)
+						case MarketSession.Regular:
+							if (current == MarketSession.After)
 							{
 								bValid = false;
 							}
 							break;
 						default:
-							throw new PSSDKException(PSSDKExceptionCode.MarketSessionRangeInvalid);
+							throw new PSSDKException(PSSDKExceptionCode.ParameterRange);
 					}
 					if (!bValid) // can't create a schedule (no need to continue)
 					{
 						DayOfWeek dow = (DayOfWeek)i;
 						throw new PSClientException(PSClientExceptionCode.MarketDayInvalid, dow.ToString(),
-							FormattedName(false));
+							GetDisplayName(false));
 					}
 					if (current != MarketSession.Closed)
 					{ // set previous session
@@ -893,7 +893,7 @@ namespace CydaRo.Client.Objects
 						SessionStartTime(i, nSession, new TimeSpan(0, minstart, 0));
 						SessionTimeSpan(i, nSession, new TimeSpan(0, minsend, 0));
 						bCurrent = true;
-						if (current == MarketSession.RegularSession)
+						if (current == MarketSession.Regular)
 						{ // We're considered open on RegularSession or later (PostSession completes day)
 							bOpen = true;
 						}
@@ -913,7 +913,7 @@ namespace CydaRo.Client.Objects
 					SessionStartTime(i, nSession, new TimeSpan(0, minstart, 0));
 					SessionTimeSpan(i, nSession, new TimeSpan(0, minsend, 0));
 					bCurrent = true;
-					if (current == MarketSession.RegularSession)
+					if (current == MarketSession.Regular)
 					{ // We're considered open on RegularSession or later (PostSession completes day)
 						bOpen = true;
 					}
@@ -924,7 +924,7 @@ namespace CydaRo.Client.Objects
 					{
 						DayOfWeek dow = (DayOfWeek)i;
 						throw new PSClientException(PSClientExceptionCode.MarketNotOpen, dow.ToString(),
-							FormattedName(false));
+							GetDisplayName(false));
 					}
 					else
 					{
@@ -953,7 +953,7 @@ namespace CydaRo.Client.Objects
 					m_barSpans[j, k] = DetermineSessionRangeTimeSpan(j, k);
 					DetermineMinInterval(ref minsinterval, j, k);
 				}
-				m_baseIntervals[k] = new Interval(IntervalUnits.Minute, (uint)minsinterval);
+				m_baseIntervals[k] = new Interval(IntervalUnits.Minutes, (uint)minsinterval);
 			}
 			m_bUpdate = false;
 		}
@@ -972,20 +972,20 @@ namespace CydaRo.Client.Objects
 			}
 			switch (sessionRange)
 			{
-				case MarketSessionRange.TradingDay:
+				case MarketSessionRange.All:
 					return true;
 
-				case MarketSessionRange.RegularSession:
-					return (session == MarketSession.RegularSession);
+				case MarketSessionRange.Regular:
+					return (session == MarketSession.Regular);
 
-				case MarketSessionRange.ExtendedSession:
-					return (session != MarketSession.PreSession);
+				case MarketSessionRange.RegularAfter:
+					return (session != MarketSession.Before);
 
-				case MarketSessionRange.OverNightSession:
-					return (session != MarketSession.PostSession);
+				case MarketSessionRange.BeforeRegular:
+					return (session != MarketSession.After);
 
 				default:
-					throw new PSSDKException(PSSDKExceptionCode.MarketSessionRangeInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.ParameterRange);
 			}
 		}
 
@@ -1005,12 +1005,12 @@ namespace CydaRo.Client.Objects
 			TimeZoneCode timeZone = beTimeZone;
 			if (timeZone == null)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.ArgumentInvalid);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidValue);
 			}
 
 			if (m_timeZone == null)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.MarketDataUnavailable);
+				throw new PSSDKException(PSSDKExceptionCode.MissingMarket);
 			}
 
 			if (m_timeZone == timeZone)
@@ -1136,61 +1136,61 @@ namespace CydaRo.Client.Objects
 			MarketSessionRange sessionRange = (MarketSessionRange)nSessionRange;
 			switch (sessionRange)
 			{
-				case MarketSessionRange.RegularSession:
-				case MarketSessionRange.ExtendedSession:
-					span = SessionStartTime(day, (int)MarketSession.RegularSession);
+				case MarketSessionRange.Regular:
+				case MarketSessionRange.RegularAfter:
+					span = SessionStartTime(day, (int)MarketSession.Regular);
 					break;
 
-				case MarketSessionRange.OverNightSession:
-				case MarketSessionRange.TradingDay:
-					span = SessionStartTime(day, (int)MarketSession.PreSession);
+				case MarketSessionRange.BeforeRegular:
+				case MarketSessionRange.All:
+					span = SessionStartTime(day, (int)MarketSession.Before);
 					if (span == TimeSpan.MinValue)
 					{
-						span = SessionStartTime(day, (int)MarketSession.RegularSession);
+						span = SessionStartTime(day, (int)MarketSession.Regular);
 					}
 					break;
 
 				default:
-					throw new PSSDKException(PSSDKExceptionCode.MarketSessionRangeInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.ParameterRange);
 			}
 			return span;
 		}
 		public TimeSpan DetermineSessionRangeTimeSpan(int day, int nSessionRange)
 		{
 			MarketSessionRange sessionRange = (MarketSessionRange)nSessionRange;
-			TimeSpan span = SessionTimeSpan(day, (int)MarketSession.RegularSession);
+			TimeSpan span = SessionTimeSpan(day, (int)MarketSession.Regular);
 			TimeSpan timtemp;
 
-			if ((sessionRange == MarketSessionRange.RegularSession) || (span == TimeSpan.MinValue))
+			if ((sessionRange == MarketSessionRange.Regular) || (span == TimeSpan.MinValue))
 			{
 				return span;
 			}
 
 			switch (sessionRange)
 			{
-				case MarketSessionRange.OverNightSession:
-					timtemp = SessionTimeSpan(day, (int)MarketSession.PreSession);
+				case MarketSessionRange.BeforeRegular:
+					timtemp = SessionTimeSpan(day, (int)MarketSession.Before);
 					if (timtemp != TimeSpan.MinValue)
 					{
 						span += timtemp;
 					}
 					break;
 
-				case MarketSessionRange.ExtendedSession:
-					timtemp = SessionTimeSpan(day, (int)MarketSession.PostSession);
+				case MarketSessionRange.RegularAfter:
+					timtemp = SessionTimeSpan(day, (int)MarketSession.After);
 					if (timtemp != TimeSpan.MinValue)
 					{
 						span += timtemp;
 					}
 					break;
 
-				case MarketSessionRange.TradingDay:
-					timtemp = SessionTimeSpan(day, (int)MarketSession.PostSession);
+				case MarketSessionRange.All:
+					timtemp = SessionTimeSpan(day, (int)MarketSession.After);
 					if (timtemp != TimeSpan.MinValue)
 					{
 						span += timtemp;
 					}
-					timtemp = SessionTimeSpan(day, (int)MarketSession.PreSession);
+					timtemp = SessionTimeSpan(day, (int)MarketSession.Before);
 					if (timtemp != TimeSpan.MinValue)
 					{
 						span += timtemp;
@@ -1198,7 +1198,7 @@ namespace CydaRo.Client.Objects
 					break;
 
 				default:
-					throw new PSSDKException(PSSDKExceptionCode.MarketSessionRangeInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.ParameterRange);
 			}
 			return span;
 		}
@@ -1254,23 +1254,23 @@ namespace CydaRo.Client.Objects
 
 		private void DetermineMinInterval(ref int iInterval, int day, int nSessionRange)
 		{
-			SessionTimeSpan(ref iInterval, day, (int)MarketSession.RegularSession);
+			SessionTimeSpan(ref iInterval, day, (int)MarketSession.Regular);
 			switch ((MarketSessionRange)nSessionRange )
 			{
-				case MarketSessionRange.RegularSession:
+				case MarketSessionRange.Regular:
 					return;
-				case MarketSessionRange.ExtendedSession:
-					SessionTimeSpan(ref iInterval, day, (int)MarketSession.PostSession);
+				case MarketSessionRange.RegularAfter:
+					SessionTimeSpan(ref iInterval, day, (int)MarketSession.After);
 					break;
-				case MarketSessionRange.OverNightSession:
-					SessionTimeSpan(ref iInterval, day, (int)MarketSession.PreSession);
+				case MarketSessionRange.BeforeRegular:
+					SessionTimeSpan(ref iInterval, day, (int)MarketSession.Before);
 					break;
-				case MarketSessionRange.TradingDay:
-					SessionTimeSpan(ref iInterval, day, (int)MarketSession.PostSession);
-					SessionTimeSpan(ref iInterval, day, (int)MarketSession.PreSession);
+				case MarketSessionRange.All:
+					SessionTimeSpan(ref iInterval, day, (int)MarketSession.After);
+					SessionTimeSpan(ref iInterval, day, (int)MarketSession.Before);
 					break;
 				default:
-					throw new PSSDKException(PSSDKExceptionCode.MarketSessionRangeInvalid);
+					throw new PSSDKException(PSSDKExceptionCode.ParameterRange);
 			}
 		}
 		private void SessionTimeSpan(ref int span, int day, int nSessionRange)

@@ -32,7 +32,7 @@ namespace CydaRo.Client.Objects
 
 		private string m_sShortName;
 
-		private UG m_style;
+		private NamedObjectStyle m_style;
 
 		private NamedObject m_systemObject;
 
@@ -128,7 +128,7 @@ namespace CydaRo.Client.Objects
 			}
 			set
 			{
-				this.m_sName = AC.A(value);
+				this.m_sName = AC.D(value);
 			}
 		}
 
@@ -190,7 +190,7 @@ namespace CydaRo.Client.Objects
 			this.m_sDescription = string.Empty;
 			this.m_sName = this.DefaultName;
 			this.m_sShortName = string.Empty;
-			this.m_style = global::A.UG.A;
+			this.m_style = NamedObjectStyle.None;
 			this.m_systemObject = null;
 		}
 
@@ -229,11 +229,24 @@ namespace CydaRo.Client.Objects
 			{
 				if (this.m_objectLibrary == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.OrphanObject);
+					throw new PSSDKException(PSSDKExceptionCode.ObjectInit);
 				}
 				namedGroup = this.m_objectLibrary;
 			}
-			namedGroup.OH(name);
+			namedGroup.CheckName(name);
+		}
+
+		public void OnAddObject(object data)
+		{
+			ObjectLibrary library = this.m_objectLibrary;
+			if (library == null)
+			{
+				library = ClientEnvironment.ObjectManager;
+			}
+			if (library != null)
+			{
+				library.NotifyObjectAdded(this, data);
+			}
 		}
 
 		public string GetDisplayName(bool includeType)
@@ -277,7 +290,7 @@ namespace CydaRo.Client.Objects
 			get;
 		}
 
-		public virtual ZH Children
+		public virtual NamedObjectList Children
 		{
 			get
 			{
@@ -368,12 +381,12 @@ namespace CydaRo.Client.Objects
 			}
 		}
 
-		public bool HasStyle(UG style)
+		public bool HasStyle(NamedObjectStyle style)
 		{
 			return (this.m_style & style) == style;
 		}
 
-		public bool HasStyle(UG style, bool recursive)
+		public bool HasStyle(NamedObjectStyle style, bool recursive)
 		{
 			if (this.HasStyle(style))
 			{
@@ -381,7 +394,7 @@ namespace CydaRo.Client.Objects
 			}
 			if (recursive)
 			{
-				ZH children = this.Children;
+				NamedObjectList children = this.Children;
 				if (children != null)
 				{
 					int i = 0;
@@ -405,11 +418,11 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				return (this.m_style & global::A.UG.B) != 0;
+				return (this.m_style & NamedObjectStyle.Loaded) != 0;
 			}
 			set
 			{
-				this.SetStyle(global::A.UG.B, value);
+				this.SetStyle(NamedObjectStyle.Loaded, value);
 			}
 		}
 
@@ -418,15 +431,15 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				return (this.m_style & global::A.UG.C) != 0;
+				return (this.m_style & NamedObjectStyle.Modified) != 0;
 			}
 			set
 			{
-				this.SetStyle(global::A.UG.C, value);
+				this.SetStyle(NamedObjectStyle.Modified, value);
 			}
 		}
 
-		public void SetStyle(UG style, bool set)
+		public void SetStyle(NamedObjectStyle style, bool set)
 		{
 			if (set)
 			{
@@ -436,12 +449,12 @@ namespace CydaRo.Client.Objects
 			this.m_style &= ~style;
 		}
 
-		public void SetStyle(UG style, bool set, bool recursive)
+		public void SetStyle(NamedObjectStyle style, bool set, bool recursive)
 		{
 			this.SetStyle(style, set);
 			if (recursive)
 			{
-				ZH children = this.Children;
+				NamedObjectList children = this.Children;
 				if (children != null)
 				{
 					int i = 0;
@@ -461,11 +474,11 @@ namespace CydaRo.Client.Objects
 		{
 			get
 			{
-				return (this.m_style & global::A.UG.D) != 0;
+				return (this.m_style & NamedObjectStyle.System) != 0;
 			}
 			set
 			{
-				this.SetStyle(global::A.UG.D, value);
+				this.SetStyle(NamedObjectStyle.System, value);
 			}
 		}
 

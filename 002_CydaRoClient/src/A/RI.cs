@@ -5,14 +5,14 @@ using System.Windows.Forms;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Undo;
-using CydaRo.SDK.Documents;
+using CydaRo.Com.CydaroUI.ObjectViews;
 using CydaRo.Client.Plugins;
 
 namespace A
 {
     public class RI : Form, IObjectItemUndoParent
     {
-        private static QI lastPage = QI.A;
+        private static SymbolSectionsDialogPage lastPage = SymbolSectionsDialogPage.Sections;
         private static Size lastSize = Size.Empty;
 
         private SymbolSectionsPage page;
@@ -23,9 +23,9 @@ namespace A
         private TabControl tabControl;
         private TabPage sectionsTab;
         private TabPage settingsTab;
-        private VF sectionsGrid;
+        private SymbolSectionObjectItemList sectionsGrid;
         private ItemTools itemTools;
-        private DG settingsPanel;
+        private SymbolSectionsPageSettings settingsPanel;
 
         public RI()
         {
@@ -39,7 +39,7 @@ namespace A
             SuspendLayout();
             InitializeComponent();
 
-            this.settingsPanel.W();
+            this.settingsPanel.AddItems();
 
             this.sectionsTab.Text = IH.sSymbolSections;
             this.sectionsGrid.ItemTools = itemTools;
@@ -58,37 +58,37 @@ namespace A
 
         public virtual void ChangeObject(Object o)
         {
-            throw new PSSDKException(PSSDKExceptionCode.SD_WRONGOBJECTTYPE);
+            throw new PSSDKException(PSSDKExceptionCode.InvalidType);
         }
 
         public virtual void UpdateObject(object o)
         {
-            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.SD_WRONGOBJECTTYPE);
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidType);
         }
 
         public void UndoItemClip(bool bInsert, ObjectItemClipUndo undo)
         {
-            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.SD_WRONGOBJECTTYPE);
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidType);
         }
 
         public void UndoItemMove(bool bRedo, ObjectItemMoveUndo undo)
         {
-            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.SD_WRONGOBJECTTYPE);
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidType);
         }
 
         #endregion
 
         #region Properties
 
-        internal static QI LastPage
+        internal static SymbolSectionsDialogPage LastPage
         {
             get { return lastPage; }
             set { lastPage = value; }
         }
 
-        internal QI SelectedPage
+        internal SymbolSectionsDialogPage SelectedPage
         {
-            get { return (QI)tabControl.SelectedIndex; }
+            get { return (SymbolSectionsDialogPage)tabControl.SelectedIndex; }
             set { tabControl.SelectedIndex = (int)value; }
         }
 
@@ -101,10 +101,10 @@ namespace A
             set
             {
                 if (value == null)
-                    throw new PSSDKException(PSSDKExceptionCode.SD_INVALIDOBJECT);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 this.page = value;
                 this.sectionsGrid.SetObject(value);
-                this.settingsPanel.OH = value;
+                this.settingsPanel.Page = value;
                 OG(false);
             }
         }
@@ -165,7 +165,7 @@ namespace A
 
         private void TabControl_SelectedIndexChanged(object A, EventArgs B)
         {
-            LastPage = (QI)tabControl.SelectedIndex;
+            LastPage = (SymbolSectionsDialogPage)tabControl.SelectedIndex;
         }
 
         public void OG(bool A) 
@@ -185,10 +185,10 @@ namespace A
         {
             this.tabControl = new TabControl();
             this.sectionsTab = new TabPage();
-            this.sectionsGrid = new VF();
+            this.sectionsGrid = new SymbolSectionObjectItemList();
             this.itemTools = new ItemTools();
             this.settingsTab = new TabPage();
-            this.settingsPanel = new DG();
+            this.settingsPanel = new SymbolSectionsPageSettings();
             this.helpButton = new Button();
             this.cancelButton = new Button();
             this.okButton = new Button();

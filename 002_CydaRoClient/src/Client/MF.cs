@@ -10,11 +10,6 @@ namespace A
 	internal sealed class MF : DisposableObject, ISymbolManager
 	{
 		private SymbolListObject m_recentSymbols=null;
-		public MF()
-		{
-			m_recentSymbols=new SymbolListObject();
-			m_recentSymbols.Clear();
-		}
 		public void CheckSymbol(ISymbol symbol,IMarketObject defaultMarket)
 		{
 			Symbol oSymbol=symbol as Symbol;
@@ -37,11 +32,12 @@ namespace A
 			EnterLock();
 			try
 			{
-				ISymbol oSymbol=m_recentSymbols.FindSymbol(sTicker);
+				SymbolListObject oRecent=RecentList;
+				ISymbol oSymbol=oRecent.FindSymbol(sTicker);
 				if(oSymbol == null)
 				{
-					m_recentSymbols.Tickers=PSString.JoinSpace(m_recentSymbols.Tickers,sTicker);
-					oSymbol=m_recentSymbols.FindSymbol(sTicker);
+					oRecent.Tickers=PSString.JoinSpace(oRecent.Tickers,sTicker);
+					oSymbol=oRecent.FindSymbol(sTicker);
 				}
 				return oSymbol;
 			}
@@ -76,6 +72,18 @@ namespace A
 		{
 			get
 			{
+				return RecentList;
+			}
+		}
+		private SymbolListObject RecentList
+		{
+			get
+			{
+				if(m_recentSymbols == null)
+				{
+					m_recentSymbols=new SymbolListObject();
+					m_recentSymbols.Clear();
+				}
 				return m_recentSymbols;
 			}
 		}

@@ -118,8 +118,14 @@ namespace A
 		}
 		public void SetClipboardData(object o,DataFormats.Format format,string sFormatName,Version version)
 		{
+			ChildObject oChild=o as ChildObject;
+			object oParent=(oChild != null) ? oChild.Parent : null;
 			try
 			{
+				if(oChild != null)
+				{
+					oChild.Parent=null;
+				}
 				using(MemoryStream oStream=new MemoryStream())
 				{
 					BinaryWriter oWriter=new BinaryWriter(oStream);
@@ -133,6 +139,13 @@ namespace A
 			catch(Exception e)
 			{
 				throw new PSSDKException(PSSDKExceptionCode.CantCopy,e);
+			}
+			finally
+			{
+				if(oChild != null)
+				{
+					oChild.Parent=oParent;
+				}
 			}
 			m_cacheData=null;
 			m_cacheObject=null;

@@ -9,7 +9,7 @@ namespace A
 	public class WH<T> : GridRowCollection where T : class
 	{
 		private IFilter<T> m_filter;
-		private DD m_dataSource;
+		private App.Interop.RecordTable m_dataSource;
 		private bool m_bNewestFirst;
 
 		public WH(CellGrid grid) : base(grid)
@@ -32,7 +32,7 @@ namespace A
 			set { m_filter = value; }
 		}
 
-		public DD DataSource
+		public App.Interop.RecordTable DataSource
 		{
 			get { return m_dataSource; }
 			set { m_dataSource = value; }

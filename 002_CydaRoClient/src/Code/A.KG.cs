@@ -3,6 +3,7 @@ using System.IO;
 
 using System.Windows.Forms;
 using System.Drawing;
+using CydaRo.Client.Objects;
 
 using SdkObjects = CydaRo.SDK.Objects;
 using SdkMessages = CydaRo.SDK.Messages;
@@ -13,35 +14,35 @@ namespace A {
         private CydaRo.Client.Objects.ObjectTypeInfo[] objectTypes;
         private string libraryFolder;
 
-        private EventHandler<ZF> objectAdded;
-        private EventHandler<ZF> objectRemoved;
+        private EventHandler<NamedObjectEventArgs> objectAdded;
+        private EventHandler<NamedObjectEventArgs> objectRemoved;
 
         public ObjectLibrary(string folder) {
             libraryFolder = string.Empty;
-            this.objectTypes = new CydaRo.Client.Objects.ObjectTypeInfo[(uint)SdkObjects.ObjectType.Count];
+            this.objectTypes = new CydaRo.Client.Objects.ObjectTypeInfo[(uint)SdkObjects.ObjectType.MaxType];
             libraryFolder = folder;
             Name = DefaultName;
 
-            RegisterType(SdkObjects.ObjectType.Library, IH.sObjectLibrary, typeof(ObjectLibrary), YH.B, YH.C);
-            RegisterType(SdkObjects.ObjectType.Group, IH.sGroup, typeof(CydaRo.Client.Objects.GroupObject), YH.B, YH.C);
+            RegisterType(SdkObjects.ObjectType.Library, IH.sObjectLibrary, typeof(ObjectLibrary), ObjectImage.Group, ObjectImage.OpenGroup);
+            RegisterType(SdkObjects.ObjectType.Group, IH.sGroup, typeof(CydaRo.Client.Objects.GroupObject), ObjectImage.Group, ObjectImage.OpenGroup);
 
             if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.AnalyticObjects)) {
-                RegisterType(SdkObjects.ObjectType.Value, IH.sValue, typeof(CydaRo.Client.Objects.ValueObject), YH.N);
-                RegisterType(SdkObjects.ObjectType.Screen, IH.sScreen, typeof(CydaRo.Client.Objects.ScreenObject), YH.J);
-                RegisterType(SdkObjects.ObjectType.Signal, IH.sSignal, typeof(CydaRo.Client.Objects.SignalObject), YH.K);
+                RegisterType(SdkObjects.ObjectType.Value, IH.sValue, typeof(CydaRo.Client.Objects.ValueObject), ObjectImage.Value);
+                RegisterType(SdkObjects.ObjectType.Screen, IH.sScreen, typeof(CydaRo.Client.Objects.ScreenObject), ObjectImage.Screen);
+                RegisterType(SdkObjects.ObjectType.Signal, IH.sSignal, typeof(CydaRo.Client.Objects.SignalObject), ObjectImage.Signal);
             }
             if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.GeneralObjects)) {
-                RegisterType(SdkObjects.ObjectType.Provider, IH.sProvider, typeof(CydaRo.Client.Objects.ProviderObject), YH.H);
-                RegisterType(SdkObjects.ObjectType.SymbolList, IH.sSymbolList, typeof(CydaRo.Client.Objects.SymbolListObject), YH.M);
+                RegisterType(SdkObjects.ObjectType.Provider, IH.sProvider, typeof(CydaRo.Client.Objects.ProviderObject), ObjectImage.Provider);
+                RegisterType(SdkObjects.ObjectType.SymbolList, IH.sSymbolList, typeof(CydaRo.Client.Objects.SymbolListObject), ObjectImage.SymbolList);
             }
             ClientEnvironment.HasClientType(CydaRo.Client.ClientType.CellObjects);
             if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.TradingObjects)) {
-                RegisterType(SdkObjects.ObjectType.Market, IH.sMarket, typeof(CydaRo.Client.Objects.MarketObject), YH.F);
+                RegisterType(SdkObjects.ObjectType.Market, IH.sMarket, typeof(CydaRo.Client.Objects.MarketObject), ObjectImage.Market);
             }
             if (ClientEnvironment.HasClientType(CydaRo.Client.ClientType.WorkspaceObjects)) {
-                RegisterType(SdkObjects.ObjectType.Cell, IH.sCell, typeof(CydaRo.Client.Objects.CellObject), YH.D);
-                RegisterType(SdkObjects.ObjectType.Window, IH.sWindow, typeof(CydaRo.Client.Objects.WindowObject), YH.O);
-                RegisterType(SdkObjects.ObjectType.Workspace, IH.sWorkspace, typeof(CydaRo.Client.Objects.WorkspaceObject), YH.P);
+                RegisterType(SdkObjects.ObjectType.Cell, IH.sCell, typeof(CydaRo.Client.Objects.CellObject), ObjectImage.Cell);
+                RegisterType(SdkObjects.ObjectType.Window, IH.sWindow, typeof(CydaRo.Client.Objects.WindowObject), ObjectImage.Window);
+                RegisterType(SdkObjects.ObjectType.Workspace, IH.sWorkspace, typeof(CydaRo.Client.Objects.WorkspaceObject), ObjectImage.Workspace);
             }
         }
 
@@ -50,12 +51,12 @@ namespace A {
             return CydaRo.SDK.PSReflection.CreateInstance(e.Type) as CydaRo.Client.Objects.NamedObject;
         }
 
-        public event EventHandler<ZF> ObjectAdded {
+        public event EventHandler<NamedObjectEventArgs> ObjectAdded {
             add { objectAdded += value; }
             remove { objectAdded -= value; }
         }
 
-        public event EventHandler<ZF> ObjectRemoved {
+        public event EventHandler<NamedObjectEventArgs> ObjectRemoved {
             add { objectRemoved += value; }
             remove { objectRemoved -= value; }
         }
@@ -75,7 +76,7 @@ namespace A {
                 break;
 
             default:
-                ZH children = Children;
+                NamedObjectList children = Children;
                 int count = children.Count;
 
                 for (int pos = 0; pos < count; pos++) {
@@ -95,8 +96,8 @@ namespace A {
             return result;
         }
 
-        protected override bool F() {
-            bool result = base.F();
+        protected override bool PerformDisposeOperation() {
+            bool result = base.PerformDisposeOperation();
 
             if (result && objectTypes != null) {
                 for (int index = 0; index < objectTypes.Length; index++) {
@@ -112,17 +113,17 @@ namespace A {
             return result;
         }
 
-        private void RegisterType(SdkObjects.ObjectType objectType, string name, System.Type type, YH imageIndex, YH groupImageIndex) {
+        private void RegisterType(SdkObjects.ObjectType objectType, string name, System.Type type, ObjectImage imageIndex, ObjectImage groupImageIndex) {
             this.objectTypes[(uint)(int)objectType] = new CydaRo.Client.Objects.ObjectTypeInfo(objectType, name, type, imageIndex, groupImageIndex);
         }
 
-        private void RegisterType(SdkObjects.ObjectType objectType, string name, System.Type type, YH imageIndex) {
-            this.objectTypes[(uint)(int)objectType] = new CydaRo.Client.Objects.ObjectTypeInfo(objectType, name, type, imageIndex, YH.A);
+        private void RegisterType(SdkObjects.ObjectType objectType, string name, System.Type type, ObjectImage imageIndex) {
+            this.objectTypes[(uint)(int)objectType] = new CydaRo.Client.Objects.ObjectTypeInfo(objectType, name, type, imageIndex, ObjectImage.None);
         }
 
         public SdkObjects.INamedObject CreateObject(SdkObjects.INamedObject parent, SdkObjects.ObjectType objectType, string sName) {
             CydaRo.Client.Objects.NamedGroup parentGroup = parent as CydaRo.Client.Objects.NamedGroup;
-            ZH children;
+            NamedObjectList children;
 
             if (parentGroup != null) {
                 children = parentGroup.Children;
@@ -133,10 +134,10 @@ namespace A {
             }
 
             if (!string.IsNullOrEmpty(sName)) {
-                CydaRo.Client.Objects.NamedObject existingObj = children.OH(SdkObjects.ObjectType.Named, sName);
+                CydaRo.Client.Objects.NamedObject existingObj = children.Find(SdkObjects.ObjectType.Named, sName);
 
                 if (existingObj != null) {
-                    throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NamedObjectAlreadyExists, sName);
+                    throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NameNotUnique, sName);
                 }
             }
 
@@ -151,8 +152,8 @@ namespace A {
                 newObject.Name = sName;
             }
             if (children != null) {
-                children.PH(newObject, null);
-                OnObjectAdded(new ZF(newObject));
+                children.Insert(newObject, null);
+                OnObjectAdded(new NamedObjectEventArgs(newObject));
             }
 
             return newObject;
@@ -180,7 +181,7 @@ namespace A {
                 editPlugin = plugMgr.GetNewPlugin((SdkPlugins.IPluginParent)null, 0, 0, SdkPlugins.PluginItems.ObjectEditor, CydaRo.SDK.TypeStyles.Full) as CydaRo.SDK.Plugins.ObjectEditPlugin;
 
                 if (editPlugin == null) {
-                    throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);
+                    throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
                 }
                 if (editPlugin.Edit(parent, namedObject)) {
                     CydaRo.Client.Objects.NamedObject obj = namedObject as CydaRo.Client.Objects.NamedObject;
@@ -224,11 +225,11 @@ namespace A {
         }
 
         public Bitmap GetObjectTypeImage(SdkObjects.ObjectType objectType) {
-            if (objectType < SdkObjects.ObjectType.Count) {
-                YH imageIndex = GetImageIndex(objectType);
+            if (objectType < SdkObjects.ObjectType.MaxType) {
+                ObjectImage imageIndex = GetImageIndex(objectType);
 
-                if (imageIndex != YH.A) {
-                    return KF.OH(imageIndex);
+                if (imageIndex != ObjectImage.None) {
+                    return ObjectImages.GetImage(imageIndex);
                 }
             }
             return null;
@@ -240,26 +241,20 @@ namespace A {
 
         public Size ObjectImageSize {
             get {
-                return KF.OH;
+                return ObjectImages.ImageSize;
             }
         }
 
         public bool PickObject(Control parent, SdkObjects.ObjectRef objectRef, SdkObjects.PickObjectType pickObjectType) {
             switch (pickObjectType) {
-            case SdkObjects.PickObjectType.PickNamedGroup: {
-                return WF.A(parent, objectRef);
-            }
-            case SdkObjects.PickObjectType.PickObject: {
-                return LH.A(parent, objectRef);
-            }
-            case SdkObjects.PickObjectType.PickObject_Simple: {
-                return RH.A(parent, objectRef, false);
-            }
-            case SdkObjects.PickObjectType.PickObject_Styled: {
-                return RH.A(parent, objectRef, true);
+            case SdkObjects.PickObjectType.Choose:
+            case SdkObjects.PickObjectType.New:
+            case SdkObjects.PickObjectType.SaveAs:
+            case SdkObjects.PickObjectType.SaveTo: {
+                return CydaRo.Com.CydaroUI.ObjectRebindView.Edit(parent, objectRef);
             }
             default:
-                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ParameterCode);
+                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidParameter);
             }
         }
 
@@ -268,22 +263,22 @@ namespace A {
         }
 
         public void SaveObjects() {
-            string sysFolder = GetFolder(JG.B);
-            string userFolder = GetFolder(JG.D);
-            ZH children = Children;
+            string sysFolder = GetFolder(LibraryFolder.Deleted);
+            string userFolder = GetFolder(LibraryFolder.User);
+            NamedObjectList children = Children;
             SaveModified(children, userFolder, string.Empty);
             MoveDeletedObjects(children, userFolder, sysFolder);
         }
 
         public override void Clear() {
-            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
         }
 
         public override void Copy(object o, bool bSet, bool bTotal) {
-            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotAllowed);
+            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
         }
 
-        private void LoadFolder(object parent, ZH children, string rootFolder, string subFolder, bool isUser) {
+        private void LoadFolder(object parent, NamedObjectList children, string rootFolder, string subFolder, bool isUser) {
             try {
                 string folderPath = Path.Combine(rootFolder, subFolder);
                 string searchPattern = DK.A(1477) + FileExtension;
@@ -304,7 +299,7 @@ namespace A {
             }
         }
 
-        private void LoadFile(object parent, ZH children, string rootFolder, string fileName, bool isUser) {
+        private void LoadFile(object parent, NamedObjectList children, string rootFolder, string fileName, bool isUser) {
             try {
                 string childFolderPath = Path.ChangeExtension(Path.Combine(rootFolder, fileName), null);
                 bool isDirectory = Directory.Exists(childFolderPath);
@@ -326,26 +321,26 @@ namespace A {
                     if (isUser) {
                         string name = obj.Name;
                         SdkObjects.ObjectType objectType = obj.ObjectType;
-                        CydaRo.Client.Objects.NamedObject objSys = children.OH(objectType, name);
+                        CydaRo.Client.Objects.NamedObject objSys = children.Find(objectType, name);
 
                         if (objSys == null) {
-                            children.OH(obj, (CydaRo.Client.Objects.NamedObject)null);
+                            children.Insert(obj, (CydaRo.Client.Objects.NamedObject)null);
                         } else if (objSys.System && objSys.ObjectType == objectType) {
-                            children.OH(obj, objSys);
-                            children.OH(objSys);
+                            children.Insert(obj, objSys);
+                            children.Remove(objSys);
                             obj.SystemObject = objSys;
                         } else {
-                            CydaRo.SDK.PSSDK.AddMessage(string.Format(IH.sObjectNotUnique, name), Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                            CydaRo.SDK.PSSDK.AddMessage(string.Format(IH.sObjectNotUnique, name), Path.ChangeExtension(fileName, null), (CydaRo.SDK.MessageLog.MessageStyle.Error | CydaRo.SDK.MessageLog.MessageStyle.ObjectLibrary));
                             return;
                         }
                         obj.System = false;
                         obj.Modified = isModified;
                     } else {
-                        children.OH(obj, (CydaRo.Client.Objects.NamedObject)null);
+                        children.Insert(obj, (CydaRo.Client.Objects.NamedObject)null);
                         obj.System = true;
 
                         if (isModified) {
-                            CydaRo.SDK.PSSDK.AddMessage(string.Format(IH.sObjectLoadModified, obj.Name), Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                            CydaRo.SDK.PSSDK.AddMessage(string.Format(IH.sObjectLoadModified, obj.Name), Path.ChangeExtension(fileName, null), (CydaRo.SDK.MessageLog.MessageStyle.Error | CydaRo.SDK.MessageLog.MessageStyle.ObjectLibrary));
                         }
                     }
                     if (isDirectory) {
@@ -365,7 +360,7 @@ namespace A {
                 loaded = LoadObject(folder, fileName, out modified, msg, false);
             } catch (Exception ex) {
                 modified = false;
-                CydaRo.SDK.PSSDK.AddMessage(ex.Message, Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                CydaRo.SDK.PSSDK.AddMessage(ex.Message, Path.ChangeExtension(fileName, null), (CydaRo.SDK.MessageLog.MessageStyle.Error | CydaRo.SDK.MessageLog.MessageStyle.ObjectLibrary));
             }
             return loaded;
         }
@@ -381,51 +376,51 @@ namespace A {
                 path = Path.Combine(folder, fileName);
 
                 if (File.Exists(path)) {
-                    TB args = new UB(typeof(object), CydaRo.SDK.PSSDK.ApplicationName, FileVersion);
-                    obj = GC.A(path, typeof(object), args);
+                    App.Interop.XmlGraphSerializer args = new App.Interop.XmlGraphSerializer(typeof(object), CydaRo.SDK.PSSDK.ApplicationName, FileVersion);
+                    obj = ObjectFile.Read(path, typeof(object), args);
 
                     CydaRo.Client.Objects.NamedObject namedObj = obj as CydaRo.Client.Objects.NamedObject;
 
                     if (namedObj != null) {
                         namedObj.Library = this;
                     }
-                    modified = UB.C;
+                    modified = App.Interop.XmlGraphSerializer.SerializationChanged;
                 }
             } catch (Exception ex) {
                 CydaRo.SDK.PSSDKException sx = ex as CydaRo.SDK.PSSDKException;
 
-                if (!ignoreBadParameters || sx == null || sx.Code != CydaRo.SDK.PSSDKExceptionCode.BadParameters) {
+                if (!ignoreBadParameters || sx == null || sx.Code != CydaRo.SDK.PSSDKExceptionCode.InvalidParameter) {
                     if (string.IsNullOrEmpty(path)) {
                         path = fileName;
                     }
                     string sName = Path.ChangeExtension(path, null);
-                    CydaRo.SDK.PSSDK.AddMessage(ex.Message, sName, CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                    CydaRo.SDK.PSSDK.AddMessage(ex.Message, sName, (CydaRo.SDK.MessageLog.MessageStyle.Error | CydaRo.SDK.MessageLog.MessageStyle.ObjectLibrary));
                 }
             }
             return obj;
         }
 
         public void LoadObjects() {
-            ZH children = Children;
-            string sysFolder = GetFolder(JG.C);
-            string userFolder = GetFolder(JG.D);
+            NamedObjectList children = Children;
+            string sysFolder = GetFolder(LibraryFolder.System);
+            string userFolder = GetFolder(LibraryFolder.User);
 
             LoadFolder(null, children, sysFolder, string.Empty, false);
             LoadFolder(null, children, userFolder, string.Empty, true);
         }
 
-        public string GetFolder(JG folder) {
+        public string GetFolder(LibraryFolder folder) {
             switch (folder) {
-            case JG.B:
+            case LibraryFolder.Deleted:
                 return Path.Combine(libraryFolder, IH.sDeletedFolder);
-            case JG.A:
+            case LibraryFolder.Root:
                 return libraryFolder;
-            case JG.C:
+            case LibraryFolder.System:
                 return Path.Combine(libraryFolder, IH.sSystemFolder);
-            case JG.D:
+            case LibraryFolder.User:
                 return Path.Combine(libraryFolder, IH.sUserFolder);
             default:
-                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ParameterCode);
+                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidParameter);
             }
         }
 
@@ -443,7 +438,7 @@ namespace A {
                     foreach (string sFileA in fileArray) {
                         try {
                             string sFileB = Path.Combine(targetFolder, Path.GetFileName(sFileA));
-                            JB.OH(sFileA, sFileB);
+                            MoveFile(sFileA, sFileB);
 
                             string sFolderName = Path.GetFileNameWithoutExtension(sFileA);
                             string sFolderA = Path.Combine(sourceFolder, sFolderName);
@@ -469,7 +464,7 @@ namespace A {
             return result;
         }
 
-        public void MoveDeletedObjects(ZH objects, string folder, string deletedFolder) {
+        public void MoveDeletedObjects(NamedObjectList objects, string folder, string deletedFolder) {
             try {
                 if (!Directory.Exists(folder)) {
                     return;
@@ -485,7 +480,7 @@ namespace A {
                 if (fileList.Length == 0) {
                     return;
                 }
-                ZH children = null;
+                NamedObjectList children = null;
                 CydaRo.Client.Objects.NamedObject obj = null;
                 string sName = string.Empty;
                 string sNewFile = string.Empty;
@@ -510,7 +505,7 @@ namespace A {
                     if (obj == null) {
                         AC.A(deletedFolder);
                         sNewFile = Path.Combine(deletedFolder, Path.GetFileName(sFile));
-                        JB.OH(sFile, sNewFile);
+                        MoveFile(sFile, sNewFile);
                     }
                     sSubFolder = Path.Combine(folder, sName);
 
@@ -529,8 +524,8 @@ namespace A {
             }
         }
 
-        private CydaRo.SDK.Objects.INamedObject FindObject(ZH objects, CydaRo.SDK.Objects.ObjectType objectType, CydaRo.SDK.TypeStyles typeStyles, bool bAllowGroups) {
-            ZH children;
+        private CydaRo.SDK.Objects.INamedObject FindObject(NamedObjectList objects, CydaRo.SDK.Objects.ObjectType objectType, CydaRo.SDK.TypeStyles typeStyles, bool bAllowGroups) {
+            NamedObjectList children;
             CydaRo.Client.Objects.NamedGroup childGroup;
             CydaRo.SDK.Objects.INamedObject curObject;
 
@@ -558,8 +553,8 @@ namespace A {
             return null;
         }
 
-        private void ForEachChild(ZH objects, SdkObjects.ObjectType objectType, bool bAllowGroups, Action<SdkObjects.INamedObject> action) {
-            ZH children;
+        private void ForEachChild(NamedObjectList objects, SdkObjects.ObjectType objectType, bool bAllowGroups, Action<SdkObjects.INamedObject> action) {
+            NamedObjectList children;
             CydaRo.Client.Objects.NamedGroup childGroup;
             SdkObjects.INamedObject curObject;
 
@@ -580,13 +575,13 @@ namespace A {
             }
         }
 
-        public YH GetImageIndex(SdkObjects.ObjectType objectType) {
+        public ObjectImage GetImageIndex(SdkObjects.ObjectType objectType) {
             CydaRo.Client.Objects.ObjectTypeInfo t = GetTypeInfo(objectType);
 
             if (t != null) {
                 return t.ImageIndex;
             }
-            return YH.A;
+            return ObjectImage.None;
         }
 
         public CydaRo.Client.Objects.ObjectTypeInfo GetTypeInfo(SdkObjects.ObjectType objectType) {
@@ -603,7 +598,7 @@ namespace A {
         }
 
         public void InsertChild(CydaRo.Client.Objects.NamedGroup parentGroup, CydaRo.Client.Objects.NamedObject namedObject, CydaRo.Client.Objects.NamedObject nextObject) {
-            ZH children;
+            NamedObjectList children;
 
             if (parentGroup != null) {
                 children = parentGroup.Children;
@@ -612,17 +607,17 @@ namespace A {
             }
             namedObject.Library = this;
             namedObject.Parent = parentGroup;
-            children.PH(namedObject, nextObject);
-            OnObjectAdded(new ZF(namedObject));
+            children.Insert(namedObject, nextObject);
+            OnObjectAdded(new NamedObjectEventArgs(namedObject));
         }
 
-        private void OnObjectAdded(ZF e) {
+        private void OnObjectAdded(NamedObjectEventArgs e) {
             if (objectAdded != null) {
                 objectAdded(this, e);
             }
         }
 
-        private void OnObjectRemoved(ZF e) {
+        private void OnObjectRemoved(NamedObjectEventArgs e) {
             if (objectRemoved != null) {
                 objectRemoved(this, e);
             }
@@ -630,15 +625,15 @@ namespace A {
 
 
         public void RemoveChild(CydaRo.Client.Objects.NamedGroup parentGroup, CydaRo.Client.Objects.NamedObject namedObject) {
-            ZH children;
+            NamedObjectList children;
 
             if (parentGroup != null) {
                 children = parentGroup.Children;
             } else {
                 children = Children;
             }
-            children.OH(namedObject);
-            OnObjectRemoved(new ZF(namedObject));
+            children.Remove(namedObject);
+            OnObjectRemoved(new NamedObjectEventArgs(namedObject));
         }
 
         public override string DefaultName {
@@ -700,8 +695,8 @@ namespace A {
                 string path = Path.Combine(folder, fileName);
 
                 CydaRo.SDK.PSSDK.ShowStatus(sMsg);
-                TB args = new UB(item.GetType(), CydaRo.SDK.PSSDK.ApplicationName, FileVersion);
-                result = GC.A(item, path, overwrite, args);
+                App.Interop.XmlGraphSerializer args = new App.Interop.XmlGraphSerializer(item.GetType(), CydaRo.SDK.PSSDK.ApplicationName, FileVersion);
+                result = ObjectFile.Write(item, path, overwrite, args);
 
                 CydaRo.Client.Objects.NamedObject namedObj2 = item as CydaRo.Client.Objects.NamedObject;
                 if (namedObj2 != null) {
@@ -728,13 +723,13 @@ namespace A {
                 CydaRo.SDK.PSSDK.ShowStatus(statusText);
                 result = this.SaveObject(item, folder, fileName, overwrite);
             } catch (Exception ex) {
-                CydaRo.SDK.PSSDK.AddMessage(ex.Message, Path.ChangeExtension(fileName, null), CydaRo.SDK.MessageLog.MessageStyle.LoadedObject);
+                CydaRo.SDK.PSSDK.AddMessage(ex.Message, Path.ChangeExtension(fileName, null), (CydaRo.SDK.MessageLog.MessageStyle.Error | CydaRo.SDK.MessageLog.MessageStyle.ObjectLibrary));
             }
 
             return result;
         }
 
-        private bool SaveModified(ZH objects, string folder, string subFolder) {
+        private bool SaveModified(NamedObjectList objects, string folder, string subFolder) {
             string path = string.Empty;
             string childFolderPath = string.Empty;
             bool result = false;
@@ -772,9 +767,16 @@ namespace A {
             }
             return result;
         }
+        private static void MoveFile(string source, string target) {
+            if (File.Exists(target)) {
+                File.Delete(target);
+            }
+            File.Move(source, target);
+        }
+
         public void NotifyObjectAdded(CydaRo.Client.Objects.NamedObject namedObject, object data)
         {
-            OnObjectAdded(new ZF(namedObject, data));
+            OnObjectAdded(new NamedObjectEventArgs(namedObject, data));
         }
     }
 }

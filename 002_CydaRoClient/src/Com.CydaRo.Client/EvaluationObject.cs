@@ -61,19 +61,19 @@ namespace CydaRo.Client.Objects
             }
         }
 
-        protected override void FinishDeserialization(StreamingContext streamingContext)
+        protected override void _OnDeserialized(StreamingContext streamingContext)
         {
-            base.FinishDeserialization(streamingContext);
+            base._OnDeserialized(streamingContext);
 
             if (m_inputManager != null && m_inputManager.Parent != this)
-                throw new PSSDKException(PSSDKExceptionCode.InvalidData);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
         }
         #endregion
 
         #region Implementation
-        protected override bool Startup()
+        protected override bool PerformDisposeOperation()
         {
-            bool bResult = base.Startup();
+            bool bResult = base.PerformDisposeOperation();
 
             if (bResult == true)
                 ShutdownObject();

@@ -164,12 +164,12 @@ namespace CydaRo.Client.Objects
         #endregion
 
         #region Serialization
-        protected override void FinishDeserialization(StreamingContext streamingContext)
+        protected override void _OnDeserialized(StreamingContext streamingContext)
         {
-            base.FinishDeserialization(streamingContext);
+            base._OnDeserialized(streamingContext);
 
             if (m_items == null)
-                throw new PSSDKException(PSSDKExceptionCode.InvalidData);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
         }
         #endregion
 
@@ -287,7 +287,7 @@ namespace CydaRo.Client.Objects
             set 
             {
                 if (value == null)
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidData);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 
                 int nCount = value.Count;
 
@@ -296,7 +296,7 @@ namespace CydaRo.Client.Objects
                     SignalItem item = value[n] as SignalItem;
 
                     if (item == null)
-                        throw new PSSDKException(PSSDKExceptionCode.InvalidData);
+                        throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 
                     item.Parent = this;
                 }
@@ -306,7 +306,7 @@ namespace CydaRo.Client.Objects
         }
         public override ObjectType ObjectType
         {
-            get { return CydaRo.SDK.Objects.ObjectType.BuiltInSignal; }
+            get { return CydaRo.SDK.Objects.ObjectType.Signal; }
         }
         public override string ObjectTypeName
         {

@@ -885,6 +885,144 @@ namespace A {
             }
         }
         
+        internal static string sErrorBadArgument {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24200), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorBadEnum {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24280), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorBadStreaming {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24360), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorBarTime1 {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24440), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorCannotSetTitleProperty {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24520), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorChartNotInitialized {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24600), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorFactory {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24680), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorIndexedObjectNotFound {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24760), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorInvalidArchive {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24840), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorInvalidPropertyType {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(24920), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorInvalidPropertyValue {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25000), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorNoThreadData {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25080), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorSideNotSupport {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25160), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorUndo {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25240), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorUnexpectedCondition {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25320), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorValidationError {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25400), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorX {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25480), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorCellHasNoContainerInfo {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25560), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorCellSizeTypeError {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25640), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorCellTableObjectStructure {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25720), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorHierarchyException {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25800), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorNullPointerException {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25880), resourceCulture);
+            }
+        }
+        
+        internal static string sErrorFont {
+            get {
+                return ResourceManager.GetString(ResourceStringTable.GetString(25960), resourceCulture);
+            }
+        }
+        
         internal static string sErrorUnknownProperty {
             get {
                 return ResourceManager.GetString(ResourceStringTable.GetString(10010), resourceCulture);

@@ -423,5 +423,9 @@ namespace CydaRo.SDK
 		/// A null object was given.
 		/// </summary>
 		NullPointerException,
+		/// <summary>
+		/// A font could not be loaded.
+		/// </summary>
+		Font,
 	}
 }

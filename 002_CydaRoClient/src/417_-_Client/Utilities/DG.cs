@@ -17,7 +17,7 @@ namespace CydaRo.Client.Utilities
 
 
 
-		private List<A.SF> cachedList = new List<A.SF>();
+		private List<CydaRo.Client.Objects.SelectableTextValue> cachedList = new List<CydaRo.Client.Objects.SelectableTextValue>();
 
 
 
@@ -26,12 +26,12 @@ namespace CydaRo.Client.Utilities
 
 
 
-		public InputListBox(A.NG i, int j, int p) : base(i, j, p) { }
+		public InputListBox(CydaRo.Client.Controls.InputComboBoxCell i, int j, int p) : base(i, j, p) { }
 
 
 
 
-		protected override void CB_OnDrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
+		protected override void OnDrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
 		{
 
 
@@ -42,7 +42,7 @@ namespace CydaRo.Client.Utilities
 				return;
 
 
-			A.SF ps = this.cachedList[nIndex];
+			CydaRo.Client.Objects.SelectableTextValue ps = this.cachedList[nIndex];
 
 			Graphics gr = e.Graphics;
 
@@ -64,7 +64,7 @@ namespace CydaRo.Client.Utilities
 		{
 
 
-			this.cachedList.Add(new A.SF(input));
+			this.cachedList.Add(new CydaRo.Client.Objects.SelectableTextValue(input.InputName, input));
 		}
 
 
@@ -73,8 +73,8 @@ namespace CydaRo.Client.Utilities
 		{
 
 
-			A.NG ng = this.Cell as A.NG;
-			A.JI key = ng.OH;
+			CydaRo.Client.Controls.InputComboBoxCell ng = this.Cell as CydaRo.Client.Controls.InputComboBoxCell;
+			CydaRo.Client.IInputOwner key = ng.Owner;
 
 
 			if(key == null)
@@ -135,7 +135,7 @@ namespace CydaRo.Client.Utilities
 				this.cachedList.Sort();
 
 
-			UpdateStringLimit();
+			CalcBoxHeight();
 
 
 			this.DataSource = this.cachedList;

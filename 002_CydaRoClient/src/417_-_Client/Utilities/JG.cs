@@ -58,7 +58,7 @@ namespace CydaRo.Client.Utilities
 
 			SDK.Undo.AllowUndoType ty = SDK.Undo.BaseUndo.Allow(parent);
 
-			if(ty == SDK.Undo.AllowUndoType.Flag_None)
+			if(ty == SDK.Undo.AllowUndoType.DontCommit)
 				return null;
 
 			StripSizeUndo un = null;

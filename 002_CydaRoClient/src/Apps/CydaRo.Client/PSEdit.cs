@@ -355,7 +355,7 @@ public class HG : Form,
 
 	public void ClipCopy()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.NoClipboardCopy);
+		throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 	}
 
 	public string ClipCopyMenuText
@@ -365,17 +365,17 @@ public class HG : Form,
 
 	public void ClipCut()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.NoClipboardCopy);
+		throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 	}
 
 	public void ClipDelete()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.NoClipboardCopy);
+		throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 	}
 
 	public void ClipPaste()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.NoClipboardCopy);
+		throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 	}
 
 	public string ClipPasteMenuText
@@ -499,7 +499,7 @@ public class HG : Form,
             plugin = parent.GetPlugin(index);
 
             if ((plugin == null) || (plugin.PluginType != pluginType))
-                throw new PSSDKException(PSSDKExceptionCode.PluginMismatch);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 
             if (plugin.AllowEdit)
             {
@@ -520,12 +520,12 @@ public class HG : Form,
                             bUpdated = true;
                         }
                     } else {
-                        throw new PSSDKException(PSSDKExceptionCode.ActionCanceled);
+                        throw new PSSDKException(PSSDKExceptionCode.Aborted);
                     }
             }
             else
             {
-                throw new PSSDKException(PSSDKExceptionCode.ActionCanceled);
+                throw new PSSDKException(PSSDKExceptionCode.Aborted);
             }
         }
         finally
@@ -752,10 +752,10 @@ public class HG : Form,
 	{
 		get {
 			switch (this.pluginComboBox.PluginType) {
-                case PluginType.Area:
-                case PluginType.Data:
-                case PluginType.Note:
-                case PluginType.Report:
+                case PluginType.Overlay:
+                case PluginType.Value:
+                case PluginType.ScreenItem:
+                case PluginType.SignalItem:
 				    return true;
 			}
 
@@ -1058,7 +1058,7 @@ public class HG : Form,
 	private bool isLoaded;
 	private bool isUpdating;
 	private IPluginEditParent editParent;
-	private MI pluginControl;
+	private ParameterButton pluginControl;
 	private IPluginForm pluginForm;
 	private int descriptionHeight;
 	private bool centerOnScreen = true;

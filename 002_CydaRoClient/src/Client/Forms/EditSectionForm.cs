@@ -302,7 +302,7 @@ namespace CydaRo.Client
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                 }
             }
             catch (Exception e) { PSSDK.ShowError(e); }
@@ -315,13 +315,13 @@ namespace CydaRo.Client
 
         public CellDropStyle CellDropDownStyle(Cell cell)
         {
-            return CellDropStyle.None;
+            return CellDropStyle.Cell;
         }
 
         public System.Drawing.Font CellFont(Cell cell, bool bBold)
         {
             // use kernel so users can change
-            FontType fontType = bBold ? FontType.BoldCell : FontType.Cell;
+            FontType fontType = bBold ? FontType.DefaultBold : FontType.Default;
             return PSSDK.GetFont(fontType);
         }
 
@@ -362,7 +362,7 @@ namespace CydaRo.Client
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                 }
 
                 IObjectLibrary ol = PSSDK.ObjectLibrary;
@@ -400,7 +400,7 @@ namespace CydaRo.Client
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                 }
             }
             catch (Exception e) { PSSDK.ShowError(e); }
@@ -426,13 +426,13 @@ namespace CydaRo.Client
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                 }
 
                 ObjectRefCellData dt = @ref.ObjectRefData;
                 ObjectRef objectRef = dt.ObjectRef;
                 IObjectLibrary ol = PSSDK.ObjectLibrary;
-                ol.PickObject(this, objectRef, PickObjectType.Single);
+                ol.PickObject(this, objectRef, PickObjectType.Choose);
                 dt.UpdateText();
                 UpdateData(false);
             }
@@ -599,9 +599,9 @@ namespace CydaRo.Client
 
                     IObjectRefListParent iSection = m_section;
                     m_objectRefCellControlName.ObjectRefList = iSection.ObjectRefList;
-                    m_objectRefCellControlName.LinkResolution = LinkResolution.DontResolve;
+                    m_objectRefCellControlName.LinkResolution = LinkResolution.None;
                     m_objectRefCellControl.ObjectRefList = iSection.ObjectRefList;
-                    m_objectRefCellControl.LinkResolution = LinkResolution.Unresolved;
+                    m_objectRefCellControl.LinkResolution = LinkResolution.None;
                 }
 
                 m_section.GetMarket(false);

@@ -5,9 +5,7 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using CydaRo.SDK;
 using CydaRo.Base;
-using CydaRo.Base.Expressions;
 using CydaRo.SDK.Objects;
-using CydaRo.SDK.Expressions;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Links;
 using CydaRo.Client.CellTables;
@@ -27,8 +25,8 @@ namespace CydaRo.Client.Objects
         private static readonly ObjectRefListItem[] c_objectRefListItems =
         {
             new ObjectRefListItem(ObjectType.Provider, new TypeStyles((long)DataProviderStyle.Active, 0, (long)DataProviderStyle.Active),
-                LinkResolution.Strict),
-            new ObjectRefListItem(ObjectType.SymbolList, TypeStyles.Full, LinkResolution.BestFit)
+                LinkResolution.Provider),
+            new ObjectRefListItem(ObjectType.SymbolList, TypeStyles.Full, LinkResolution.SymbolList)
         };
 
         private Color m_clrActive;
@@ -98,7 +96,7 @@ namespace CydaRo.Client.Objects
             MessageResult result = null;
             switch (code)
             {
-                case MessageCode.GetDataLinkOwner:                   
+                case MessageCode.GetDataLink:                   
                         result = new DataLinkMessageResult(SelfDataLink);
                     break;
 
@@ -106,7 +104,7 @@ namespace CydaRo.Client.Objects
                 {
                     IsObjectUsedMessageArgs args = m as IsObjectUsedMessageArgs;
                     INamedObject o = args.Object as INamedObject;
-                    if (System.Object.ReferenceEquals(o, this) ||
+                    if (object.ReferenceEquals(o, this) ||
                         IsObjectUsed(o, args.ActiveOnly))
                     {
                         result = PSSDK.TrueResult;
@@ -120,7 +118,7 @@ namespace CydaRo.Client.Objects
                     INamedObject o = args.Object as INamedObject;
                     if (o != null)
                     {
-                        if (System.Object.ReferenceEquals(o, this) ||
+                        if (object.ReferenceEquals(o, this) ||
                             IsObjectUsed(o, false))
                         {
                             Init();
@@ -158,24 +156,24 @@ namespace CydaRo.Client.Objects
 
         #region INamedObject Members
 
-        protected override void OnDeserialize(StreamingContext c)
+        protected override void _OnDeserialized(StreamingContext c)
         {
-            base.OnDeserialize(c);
+            base._OnDeserialized(c);
             if ((m_symbol == null && String.IsNullOrEmpty(m_sSymbolText)) ||
                 (m_cellSpacing == null) ||
                 (m_dataLink == null || m_dataLink.Parent != this) ||
                 (m_objectRefList == null || m_objectRefList.Parent != this) ||
                 m_windows == null)
             {                
-                throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
             }
 
             Init();
         }
 
-        protected override bool OnRemoval()
+        protected override bool PerformDisposeOperation()
         {
-            bool bResult = base.OnRemoval();
+            bool bResult = base.PerformDisposeOperation();
             if (bResult)
             {
                 Active = false;
@@ -286,7 +284,7 @@ namespace CydaRo.Client.Objects
             {
                 if (value == null || value.Count != c_objectRefListItems.Length)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                 }
 
                 m_objectRefList = value;
@@ -322,10 +320,10 @@ namespace CydaRo.Client.Objects
             m_clrMarketClosedSession = Color.White;
             m_clrDefault = Color.Black;
             m_clrMarketRegularSession = Color.Blue;
-            m_interval = new Interval(IntervalUnits.Minute, 1);
+            m_interval = new Interval(IntervalUnits.Minutes, 1);
             m_nExprLevels = 2;
             m_nMaxUndoSteps = 32;
-            m_sSymbolText = PSSDKId.c_sSymbolDefaultText;
+            m_sSymbolText = c_sSymbolDefaultText;
             m_style = c_styleDefault;
             m_symbol = null;
 
@@ -434,7 +432,7 @@ namespace CydaRo.Client.Objects
                 {
                     WindowObject window = m_windows[i] as WindowObject;
                     window.SetActive(bActive);
-                    if (bActive && !System.Object.ReferenceEquals(
+                    if (bActive && !object.ReferenceEquals(
                             window.SelfDataLink.BaseLink, m_dataLink))
                     {
                         bInit = true;
@@ -488,7 +486,7 @@ namespace CydaRo.Client.Objects
                 IDataLink linkDefault = DataLink.Default;
                 linkDefault.Color = m_clrDefault;
 
-                PSSDK.BroadcastMessage(MessageCode.DataLinksChanged, new ObjectMessageArgs(m_dataLink));
+                PSSDK.BroadcastMessage(MessageCode.UpdateDataLink, new ObjectMessageArgs(m_dataLink));
             }
         }
 
@@ -514,7 +512,7 @@ namespace CydaRo.Client.Objects
                 for (int i = 0, n = m_windows.Count; i < n; i++)
                 {
                     WindowObject w = m_windows[i] as WindowObject;
-                    if (System.Object.ReferenceEquals(o, w) ||
+                    if (object.ReferenceEquals(o, w) ||
                         w.IsObjectUsed(o, bActiveOnly))
                     {
                         return true;
@@ -544,7 +542,7 @@ namespace CydaRo.Client.Objects
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidReference);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 }
                 m_cellSpacing = value;
             }
@@ -629,7 +627,7 @@ namespace CydaRo.Client.Objects
         //==================================================
         public override string DefaultName
         {
-            get { return ClientSdk.strWorkspace; }
+            get { return global::A.IH.sWorkspace; }
         }
 
         //===================================================
@@ -716,7 +714,7 @@ namespace CydaRo.Client.Objects
         //==================================================
         public override string ObjectTypeName
         {
-            get { return ClientSdk.strWorkspace; }
+            get { return global::A.IH.sWorkspace; }
         }
 
         //====================================================
@@ -746,7 +744,7 @@ namespace CydaRo.Client.Objects
                 DataLinkOwner ownerLink = value;
                 if (ownerLink == null || ownerLink.Linked)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidReference);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 }
                 m_dataLink = ownerLink;
                 m_dataLink.Parent = this;
@@ -798,7 +796,7 @@ namespace CydaRo.Client.Objects
                 }
                 else
                 {
-                    m_sSymbolText = PSSDKId.c_sSymbolDefaultText;
+                    m_sSymbolText = c_sSymbolDefaultText;
                 }
             }
         }
@@ -815,7 +813,7 @@ namespace CydaRo.Client.Objects
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidReference);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 }
 
                 global::A.ObjectLibrary lib = this.Library;
@@ -824,7 +822,7 @@ namespace CydaRo.Client.Objects
                     WindowObject w = value[i] as WindowObject;
                     if (w == null)
                     {
-                        throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                        throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                     }
                     w.Library = lib;
                     w.Parent = this;
@@ -911,12 +909,12 @@ namespace CydaRo.Client.Objects
         
         #region INamedObject Members
 
-        internal override void Iterate(NamedObject original, bool bSet)
+        internal override void CopyContent(NamedObject original, bool bSet)
         {
             bool bActive = Active;
             try
             {
-                base.Iterate(original, bSet);
+                base.CopyContent(original, bSet);
             }
             finally
             {

@@ -13,7 +13,7 @@ namespace CydaRo.Client.Plugins
     /// <include file='Docs.xml' path='docs/Client/Plugins/DC[@name="SymbolSectionsPage"]/*' />
     [Serializable]
     public class SymbolSectionsPage : ChildObject, IObjectParent<SymbolSection>, IEffectiveType,
-        CydaRo.SDK.Controls.IPropertyParent, ISymbolSectionData
+        CydaRo.SDK.Controls.IPropertyParent, ISymbolSectionOwner
     {
         #region Initializaiton
 
@@ -23,18 +23,18 @@ namespace CydaRo.Client.Plugins
         }
 
         /// <include file='Docs.xml' path='docs/Client/Plugins/DC[@name="SymbolSectionsPage.SymbolSectionsPage(IHasSymbolSectionsPage)"]/*' />
-        public SymbolSectionsPage(IHasSymbolSectionsPage parent)
+        public SymbolSectionsPage(ISymbolSectionsPageOwner parent)
             : base(parent)
         {
         }
 
         /// <include file='Docs.xml' path='docs/Client/Plugins/DC[@name="SymbolSectionsPage.OnDeserialization"]/*' />
-        protected override void OnDeserialization(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            IHasSymbolSectionsPage page = this.Parent as IHasSymbolSectionsPage;
+            ISymbolSectionsPageOwner page = this.Parent as ISymbolSectionsPageOwner;
             if (page == null || m_sections == null)
             {
-                throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
             }
         }
 
@@ -88,10 +88,13 @@ namespace CydaRo.Client.Plugins
         /// <include file='Docs.xml' path='docs/Client/Plugins/DC[@name="SymbolSectionsPage.RemoveObject"]/*' />
         public void RemoveObject(SymbolSection section)
         {
-            IHasSymbolSectionsPage page = this.Parent as IHasSymbolSectionsPage;
-            page.UnloadSymbolSections();
+            ISymbolSectionsPageOwner page = this.Parent as ISymbolSectionsPageOwner;
             m_sections.Remove(section);
             section.Parent = null;
+            if (page != null)
+            {
+                page.RefreshPages();
+            }
         }
 
         /// <include file='Docs.xml' path='docs/Client/Plugins/DC[@name="SymbolSectionsPage.ReplaceObject"]/*' />
@@ -154,7 +157,7 @@ namespace CydaRo.Client.Plugins
         {
             get
             {
-                IHasSymbolSectionsPage page = this.Parent as IHasSymbolSectionsPage;
+                ISymbolSectionsPageOwner page = this.Parent as ISymbolSectionsPageOwner;
                 if (page != null)
                 {
                     return page.SelfDataLink;
@@ -177,7 +180,7 @@ namespace CydaRo.Client.Plugins
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                 }
                 SymbolSectionsPage page = this;
                 int count = value.Count;
@@ -186,7 +189,7 @@ namespace CydaRo.Client.Plugins
                     SymbolSection section = value[i];
                     if (section == null)
                     {
-                        throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+                        throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
                     }
                     section.Parent = page;
                 }
@@ -237,7 +240,7 @@ namespace CydaRo.Client.Plugins
             {
                 foreach (SymbolSection section in m_sections)
                 {
-                    if (section.UsesObject(o, bSymbolList))
+                    if (section.IsObjectUsed(o, bSymbolList))
                     {
                         return true;
                     }

@@ -118,9 +118,9 @@ namespace CydaRo.Client
 
     public interface IChartEditParent : IObjectUndoParent, IPropertyEditParent, IUndoParent
     {
-        void BeginEdit(bool enable, global::A.IJ item);
+        void BeginEdit(bool enable, global::A.ChartStripUndo item);
 
-        void EndEdit(bool enable, global::A.AH item);
+        void EndEdit(bool enable, CydaRo.Client.Utilities.StripSizeUndo item);
     }
 
     public interface IChartView : IChartEditParent, IObjectUndoParent, IPropertyEditParent, IUndoParent

@@ -1,7 +1,6 @@
 using System;
 using CydaRo.SDK;
 using CydaRo.Client.Plugins;
-using CydaRo.SDK.ObjectViews;
 using CydaRo.SDK.Controls;
 using CydaRo.Client.Objects;
 using CydaRo.SDK.Objects;
@@ -15,12 +14,12 @@ namespace CydaRo.Com.CydaroUI.ObjectViews
         {
             AddColumn(new CheckboxColumn(Caption_Enabled));
             AddColumn(new TextColumn(Caption_SymbolSection, (GridColumnStyle)85, (CellStyle)8));
-            FinishConstruction();
+            RefreshGrid();
         }
         private static DataFormats.Format SymbolSectionFormat = DataFormats.GetFormat(typeof(SymbolSection).FullName);
-        protected override ObjectItem CreateItem()
+        protected override ObjectItem NewItem()
         {
-            return new SymbolSectionObjectItem(this);
+            return new global::A.SymbolSectionItem(this);
         }
         public override Object CreateObject(Object nextObject)
         {
@@ -111,7 +110,7 @@ namespace CydaRo.Com.CydaroUI.ObjectViews
             }
         }
 
-        protected override DataFormats.Format ClipFormat
+        protected override DataFormats.Format ClipboardFormat
         {
             get { return SymbolSectionFormat; }
         }

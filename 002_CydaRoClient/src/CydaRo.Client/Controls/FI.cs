@@ -12,8 +12,8 @@ namespace CydaRo.Client.Controls
         // IComparer
         public int Compare(object x, object y)
         {
-            ObjectItem fx = x as ObjectItem;
-            ObjectItem fy = y as ObjectItem;
+            LibraryObjectItem fx = x as LibraryObjectItem;
+            LibraryObjectItem fy = y as LibraryObjectItem;
             Client.Objects.NamedGroup gx = fx.Obj as Client.Objects.NamedGroup;
             Client.Objects.NamedGroup gy = fy.Obj as Client.Objects.NamedGroup;
             if (gx != null)

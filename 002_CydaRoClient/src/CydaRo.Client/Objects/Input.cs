@@ -211,7 +211,7 @@ namespace CydaRo.Client.Objects
 			}
 			set
 			{
-				throw new PSSDKException(PSSDKExceptionCode.Invalid);
+				throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 			}
 		}
 
@@ -370,25 +370,25 @@ namespace CydaRo.Client.Objects
 		/// Call the base class, then do some exception checking.
 		/// </summary>
 		/// <param name="context">The streaming context.</param>
-		protected override void AfterDeserialize(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.AfterDeserialize(context);
+			base._OnDeserialized(context);
 
 			if (m_inputType == InputType.Boolean)
 			{
 				if (m_valuePlugin != null)
-					throw new PSSDKException(PSSDKExceptionCode.InvalidInputChild);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 			}
 			else
 			{
 				// We must have a valid plugin now.
 				if (m_inputType > MaxInputType ||
 					m_valuePlugin == null || m_valuePlugin.Parent != this)
-					throw new PSSDKException(PSSDKExceptionCode.InvalidInputChild);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 
 				TypeStyles ts = this.InputStyles;
 				if (!ts.IsStyleAllowed(m_valuePlugin.InstanceStyle))
-					throw new PSSDKException(PSSDKExceptionCode.PluginInvalidStyle);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidPluginItem);
 			}
 		}
 
@@ -416,7 +416,7 @@ namespace CydaRo.Client.Objects
 			if (nIndex == 0)
 				return this.InputStyles;
 
-			throw new PSSDKException(PSSDKExceptionCode.PluginIndexOutOfRange);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -429,9 +429,9 @@ namespace CydaRo.Client.Objects
 		public PluginType GetChildType(int nIndex)
 		{
 			if (nIndex == 0)
-				return PluginType.Input;
+				return PluginType.Value;
 
-			throw new PSSDKException(PSSDKExceptionCode.PluginIndexOutOfRange);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -452,7 +452,7 @@ namespace CydaRo.Client.Objects
 			else
 				ts = TypeStyles.Empty;
 
-			if (pluginType == PluginType.Input)
+			if (pluginType == PluginType.Value)
 			{
 				// Can't have recursive Input's.
 				ts.SetAllowedStyle(
@@ -475,7 +475,7 @@ namespace CydaRo.Client.Objects
 			if (nIndex == 0)
 				return m_valuePlugin;
 
-			throw new PSSDKException(PSSDKExceptionCode.PluginIndexOutOfRange);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -535,10 +535,10 @@ namespace CydaRo.Client.Objects
 				if (value != null)
 					this.Value = value;
 				else
-					throw new PSSDKException(PSSDKExceptionCode.PluginIndexOutOfRange);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 			else
-				throw new PSSDKException(PSSDKExceptionCode.PluginIndexOutOfRange);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -630,6 +630,7 @@ namespace CydaRo.Client.Objects
 				switch (m_inputType)
 				{
 					case InputType.Boolean:
+					case InputType.Condition:
 						lAllowedStyles = 0x8000000L;
 						break;
 					case InputType.Date:
@@ -638,13 +639,14 @@ namespace CydaRo.Client.Objects
 					case InputType.DateTime:
 						lAllowedStyles = 0x8000000L;
 						break;
-					case InputType.Double:
+					case InputType.Real:
+					case InputType.Price:
 						lAllowedStyles = 0x10000000L;
 						break;
-					case InputType.Number:
+					case InputType.Numeric:
 						lAllowedStyles = 0x30000000L;
 						break;
-					case InputType.Int64:
+					case InputType.Volume:
 						lAllowedStyles = 0x800000L;
 						break;
 					case InputType.Source:
@@ -657,6 +659,7 @@ namespace CydaRo.Client.Objects
 						lAllowedStyles = 0x2000000L;
 						break;
 					case InputType.Time:
+					case InputType.TimeSpan:
 						lAllowedStyles = 0x1000000L;
 						break;
 					case InputType.Value:
@@ -671,7 +674,11 @@ namespace CydaRo.Client.Objects
 					case InputType.Color:
 						lAllowedStyles = 0x4000000L;
 						break;
-					case InputType.Int32:
+					case InputType.Integer:
+					case InputType.DayOfWeek:
+					case InputType.Length:
+					case InputType.MarketSession:
+					case InputType.Month:
 						lAllowedStyles = 0x20000000L;
 						break;
 					case InputType.Symbol:
@@ -681,7 +688,7 @@ namespace CydaRo.Client.Objects
 						lAllowedStyles = 0xBL;
 						break;
 					default:
-						throw new PSSDKException(PSSDKExceptionCode.PluginInvalidStyle);
+						throw new PSSDKException(PSSDKExceptionCode.InvalidPluginItem);
 
 				}
 

@@ -149,7 +149,7 @@ namespace CydaRo.Client.Objects
 			}
 			set
 			{
-				throw new PSSDKException(PSSDKExceptionCode.Invalid);
+				throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 			}
 		}
 

@@ -61,9 +61,9 @@ namespace CydaRo.Client.Objects
         
         //-====-====
         // Methods
-        protected override void OnDeserialized(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.OnDeserialized(context);
+            base._OnDeserialized(context);
             if (m_objectRefList == null || m_objectRefList.Parent != this)
             {
                 throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
@@ -72,7 +72,7 @@ namespace CydaRo.Client.Objects
 
         public ISymbol CreateObject(ISymbol nextObject)
         {
-            throw new PSSDKException(PSSDKExceptionCode.InvalidMethod);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
         public void ForEachObject(Action<ISymbol> action)
         {
@@ -94,11 +94,11 @@ namespace CydaRo.Client.Objects
         }
         public void InsertObject(ISymbol o, ISymbol nextObject)
         {
-            throw new PSSDKException(PSSDKExceptionCode.InvalidMethod);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
         public void MoveObject(ISymbol o, ISymbol oNext)
         {
-            throw new PSSDKException(PSSDKExceptionCode.InvalidMethod);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
         public int ObjectCount
         {
@@ -109,15 +109,15 @@ namespace CydaRo.Client.Objects
         }
         public void RemoveObject(ISymbol o)
         {
-            throw new PSSDKException(PSSDKExceptionCode.InvalidMethod);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
         public void ReplaceObject(ISymbol oNew, ISymbol oOld)
         {
-            throw new PSSDKException(PSSDKExceptionCode.InvalidMethod);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
         public void SetObjectEnabled(ISymbol o, bool bEnabled)
         {
-            throw new PSSDKException(PSSDKExceptionCode.InvalidMethod);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
 
         //-====-====

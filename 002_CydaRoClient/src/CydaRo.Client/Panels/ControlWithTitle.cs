@@ -17,7 +17,7 @@ namespace A
 	/// </summary>
 	public class ControlWithTitle :
         UserControl,
-        FF
+        IRedrawableControl
 	{
 	
 		#region Public const
@@ -54,7 +54,7 @@ namespace A
 		/// <summary>
 		/// The drawing information.
 		/// </summary>
-		private BH m_lockPCRI;
+		private KI m_lockPCRI;
 
 		/// <summary>
 		/// The title font.
@@ -259,7 +259,7 @@ namespace A
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [XmlIgnore]
-        public BH DrawingInfo
+        public KI DrawingInfo
         {
             get
             {
@@ -543,7 +543,7 @@ namespace A
 			this.BackColor = Color.Black;
 			this.ForeColor = Color.White;
 
-            this.Font = PSSDK.GetFont(FontType.FormsBase);
+            this.Font = PSSDK.GetFont(FontType.Default);
             this.ResumeLayout(false);
 		}
 

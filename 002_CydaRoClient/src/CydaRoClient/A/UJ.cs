@@ -8,9 +8,9 @@ namespace A
     public sealed class SymbolSectionItem : ObjectItem
     {
         
-        private VF m_owner;
+        private CydaRo.Com.CydaroUI.ObjectViews.SymbolSectionObjectItemList m_owner;
         
-        public SymbolSectionItem(VF owner)
+        public SymbolSectionItem(CydaRo.Com.CydaroUI.ObjectViews.SymbolSectionObjectItemList owner)
         {
             this.m_owner = owner;
         }
@@ -46,7 +46,7 @@ namespace A
         public override bool EditCell(Cell cell)
         {
             SymbolSection section = (this.Object as SymbolSection);
-            bool flag = (LJ.OH(this.m_owner, section));
+            bool flag = (CydaRo.Client.EditSectionForm.ShowDialog(this.m_owner, section));
             if (flag)
             {
                 this.m_owner.UpdateParent();

@@ -17,7 +17,7 @@ namespace A
         
         private IDisplayInfo m_displayInfo;
         
-        private WJ m_flags;
+        private SymbolRowFlags m_flags;
         
         private ISymbol m_symbol;
         
@@ -53,15 +53,15 @@ namespace A
             this.UsesQuotes = (usage?.UsesQuotes == true);
             if (this.m_displayInfo != null)
             {
-                this.m_displayInfo.SetBars(usage, BarScroll.Last);
+                this.m_displayInfo.SetBars(usage, BarScroll.Newest);
                 this.m_displayInfo.ValuesCount = ((overlayUsage != null) ? overlayUsage.Values : 0);
                 this.m_displayInfo.RefreshValues();
             }
         }
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool flag = base.F();
+			bool flag = base.PerformDisposeOperation();
 			if (flag)
 			{
 				if (this.m_displayInfo != null)
@@ -177,7 +177,7 @@ namespace A
             }
         }
         
-        private void SetFlag(WJ flag, bool value)
+        private void SetFlag(SymbolRowFlags flag, bool value)
         {
             if (value)
             {
@@ -194,11 +194,11 @@ namespace A
         {
             get
             {
-                return (this.m_flags & WJ.B) != 0;
+                return (this.m_flags & SymbolRowFlags.Dirty) != 0;
             }
             set
             {
-                this.SetFlag(WJ.B, value);
+                this.SetFlag(SymbolRowFlags.Dirty, value);
             }
         }
         
@@ -207,11 +207,11 @@ namespace A
         {
             get
             {
-                return (this.m_flags & WJ.C) != 0;
+                return (this.m_flags & SymbolRowFlags.NeedsRecalc) != 0;
             }
             set
             {
-                this.SetFlag(WJ.C, value);
+                this.SetFlag(SymbolRowFlags.NeedsRecalc, value);
             }
         }
         
@@ -220,11 +220,11 @@ namespace A
         {
             get
             {
-                return (this.m_flags & WJ.D) != 0;
+                return (this.m_flags & SymbolRowFlags.UsesFundamentals) != 0;
             }
             protected set
             {
-                this.SetFlag(WJ.D, value);
+                this.SetFlag(SymbolRowFlags.UsesFundamentals, value);
             }
         }
         
@@ -233,11 +233,11 @@ namespace A
         {
             get
             {
-                return (this.m_flags & WJ.E) != 0;
+                return (this.m_flags & SymbolRowFlags.UsesQuotes) != 0;
             }
             protected set
             {
-                this.SetFlag(WJ.E, value);
+                this.SetFlag(SymbolRowFlags.UsesQuotes, value);
             }
         }
         

@@ -87,12 +87,12 @@ namespace CydaRo.Client.Objects
 			return result;
 		}
 		
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-            base.MB(context);
+            base._OnDeserialized(context);
 			if (this.m_itemPlugin == null || this.m_itemPlugin.Parent != this)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.PluginChild);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 			}
 		}
 		
@@ -122,7 +122,7 @@ namespace CydaRo.Client.Objects
 			}
 			else
 			{
-				throw new PSSDKException(PSSDKExceptionCode.Unexpected);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 			return result;
 		}
@@ -136,7 +136,7 @@ namespace CydaRo.Client.Objects
 			}
 			else
 			{
-				throw new PSSDKException(PSSDKExceptionCode.Unexpected);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 			return result;
 		}
@@ -144,7 +144,7 @@ namespace CydaRo.Client.Objects
 		public TypeStyles GetInheritedStyles(PluginType pluginType, int nIndex)
 		{
 			TypeStyles result;
-			if (pluginType == PluginType.FormulaDefn)
+			if (pluginType == PluginType.Value)
 			{
 				result = new TypeStyles(1152921504606846976L, 864691128455135232L, 0L);
 			}
@@ -164,7 +164,7 @@ namespace CydaRo.Client.Objects
 			}
 			else
 			{
-				throw new PSSDKException(PSSDKExceptionCode.Unexpected);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 			return result;
 		}
@@ -205,12 +205,12 @@ namespace CydaRo.Client.Objects
 				}
 				else
 				{
-					throw new PSSDKException(PSSDKExceptionCode.Unexpected);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 				}
 			}
 			else
 			{
-				throw new PSSDKException(PSSDKExceptionCode.Unexpected);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 		}
 		
@@ -245,7 +245,7 @@ namespace CydaRo.Client.Objects
 			}
 		}
 		
-		public bool ZB(object o, bool bDeep)
+		public bool IsObjectUsed(object o, bool bDeep)
 		{
 			bool result;
 			if (this.m_bEnabled && this.m_itemPlugin != null)
@@ -300,7 +300,7 @@ namespace CydaRo.Client.Objects
 			{
 				if (value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.PluginChild);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 				}
 				else
 				{

@@ -1,6 +1,7 @@
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Objects;
+using CydaRo.Client;
 using CydaRo.Client.Controls;
 
 namespace A

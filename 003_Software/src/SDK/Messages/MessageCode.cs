@@ -42,5 +42,6 @@ namespace CydaRo.SDK.Messages
 		ResetWorkspace,
 		ControlLoaded,
 		ObjectModified,
+		SetActive,
 	}
 }

@@ -13,7 +13,7 @@ namespace CydaRo.Client.Objects
     [Serializable]
     public abstract class NamedGroup : NamedObject
     {
-        private A.ZH m_objectList = new A.ZH();
+        private NamedObjectList m_objectList = new NamedObjectList();
 
         //========================================================
         /// <summary>
@@ -29,9 +29,9 @@ namespace CydaRo.Client.Objects
         /// Disposes the contained objects.
         /// </summary>
         //========================================================
-        protected override bool F()
+        protected override bool PerformDisposeOperation()
         {
-            bool bRet = base.F();
+            bool bRet = base.PerformDisposeOperation();
 
             if (bRet && (m_objectList != null))
             {
@@ -61,12 +61,12 @@ namespace CydaRo.Client.Objects
         public void CheckName(string sName)
         {
             if (string.IsNullOrEmpty(sName))
-                throw new PSSDKException(PSSDKExceptionCode.NameMissing);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidString);
 
-            NamedObject no = m_objectList.OH(ObjectType.Group, sName);
+            NamedObject no = m_objectList.Find(ObjectType.Group, sName);
             if ((no != null) && (no != this))
             {
-                throw new PSSDKException(PSSDKExceptionCode.NameConflict, sName);
+                throw new PSSDKException(PSSDKExceptionCode.NameNotUnique, sName);
             }
         }
 
@@ -100,10 +100,10 @@ namespace CydaRo.Client.Objects
 
         public INamedObject GetObject(ObjectType objectType, string sName)
         {
-            return m_objectList.OH(Prefix.At, objectType, sName);
+            return m_objectList.FindNested(objectType, sName);
         }
 
-        public override bool KB(ObjectType objectType, object usedObject, TypeStyles styles)
+        public override bool CanAccept(ObjectType objectType, object usedObject, TypeStyles styles)
         {
             foreach (NamedObject o in m_objectList)
             {
@@ -119,7 +119,7 @@ namespace CydaRo.Client.Objects
                 }
 
                 if (o.Group && 
-                    o.KB(objectType, usedObject, styles))
+                    o.CanAccept(objectType, usedObject, styles))
                 {
                     return true;
                 }
@@ -133,7 +133,7 @@ namespace CydaRo.Client.Objects
         /// Returns the child objects.
         /// </summary>
         //========================================================
-        public override A.ZH Children
+        public override NamedObjectList Children
         {
             get
             {
@@ -179,7 +179,7 @@ namespace CydaRo.Client.Objects
 
                 if (thatObject != null)
                 {
-                    A.ZH oldObjectList = this.m_objectList;
+                    NamedObjectList oldObjectList = this.m_objectList;
 
                     this.m_objectList = thatObject.m_objectList;
                     thatObject.m_objectList = oldObjectList;

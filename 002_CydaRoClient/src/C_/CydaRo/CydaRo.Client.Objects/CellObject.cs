@@ -39,7 +39,7 @@ namespace CydaRo.Client.Objects
 			{
 				CellPlugin cellPlugin = value as CellPlugin;
 				if (cellPlugin == null)
-					throw new PSSDKException(PSSDKExceptionCode.E_INVALID_TYPE);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 				m_cellPlugin = cellPlugin;
 				m_cellPlugin.Parent = this;
 				m_cellPlugin.Index = 0;
@@ -79,19 +79,19 @@ namespace CydaRo.Client.Objects
 		/// +Finalize deserialization.
 		/// </summary>
 		/// <param name="context"></param>
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.MB(context);
+			base._OnDeserialized(context);
 			if (m_cellPlugin == null || m_cellPlugin.Parent != this)
-				throw new PSSDKException(PSSDKExceptionCode.E_INVALID_TYPE);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 		}
 
 		/// <summary>
 		/// +Dispose managed objects.
 		/// </summary>
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.F();
+			bool result = base.PerformDisposeOperation();
 			if (result)
 			{
 				if (m_cellPlugin != null)
@@ -130,7 +130,7 @@ namespace CydaRo.Client.Objects
 				case 0:	return CellStyles;
 				default: break;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.E_INVALID_CHILD);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -142,10 +142,10 @@ namespace CydaRo.Client.Objects
 		{
 			switch (nIndex)
 			{
-				case 0: return PluginType.None;
+				case 0: return PluginType.Cell;
 				default: break;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.E_INVALID_CHILD);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -156,7 +156,7 @@ namespace CydaRo.Client.Objects
 		/// <returns>Style to be inherited.</returns>
 		public TypeStyles GetInheritedStyles(PluginType pluginType, int nIndex)
 		{
-			if (pluginType == PluginType.PluginLocator)
+			if (pluginType == PluginType.Value)
 				return new TypeStyles(0L, 0x1c00000000000000, 0);
 			return TypeStyles.Empty;
 		}
@@ -177,7 +177,7 @@ namespace CydaRo.Client.Objects
 				}
 				break;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.E_INVALID_CHILD);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		/// <summary>
@@ -208,7 +208,7 @@ namespace CydaRo.Client.Objects
 				default:
 					break;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.E_INVALID_CHILD);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		#endregion

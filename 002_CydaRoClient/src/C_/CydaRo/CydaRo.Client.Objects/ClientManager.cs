@@ -53,13 +53,13 @@ namespace CydaRo.Client.Objects
 				ObjectLibrary objectLibrary = PSSDK.ObjectLibrary as ObjectLibrary;
 				bool bModified;
 				string sName = ClientName;
-				string sFolder = objectLibrary.GetLibraryFolderName(ObjectType.ClientManager);
+				string sFolder = objectLibrary.GetFolder(LibraryFolder.Root);
 				ClientManager manager = objectLibrary.LoadObject(sFolder, sName, out bModified,
 					IH.sLoadingWorkspace, true) as ClientManager;
 				if (manager != null && manager.m_workspace != null)
 				{
 					m_bModified = (bModified
-						|| objectLibrary.HasChanged(ChangeFlags.Modified, true));
+						|| objectLibrary.HasStyle(NamedObjectStyle.Modified, true));
 					m_bShowObjectTree = manager.m_bShowObjectTree;
 					Workspace = manager.m_workspace;
 					manager.m_workspace = null;
@@ -84,7 +84,7 @@ namespace CydaRo.Client.Objects
 		public IBoxChart CreateBoxChart(OverlayInstance instance)
 		{
 			OverlayPlugin plugin = instance.OverlayPlugin;
-			if (plugin != null && plugin.PaneType == ChartPaneType.Bottom)
+			if (plugin != null && plugin.PaneType == ChartPaneType.Box)
 			{
 				if (plugin.HasBars)
 					return new Client.Charting.TimeBoxChart(null);
@@ -138,9 +138,9 @@ namespace CydaRo.Client.Objects
 		/// <summary>
 		/// +Dispose managed objects.
 		/// </summary>
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.F();
+			bool result = base.PerformDisposeOperation();
 			if (result && m_workspace != null)
 			{
 				if (!m_workspace.InLibrary)
@@ -234,8 +234,8 @@ namespace CydaRo.Client.Objects
 					ObjectLibrary objectLibrary = PSSDK.ObjectLibrary as ObjectLibrary;
 					if (objectLibrary != null)
 					{
-						if (objectLibrary.HasChanged(ChangeFlags.Modified, true))
-							objectLibrary.SetChanged(ChangeFlags.Modified, false, true);
+						if (objectLibrary.HasStyle(NamedObjectStyle.Modified, true))
+							objectLibrary.SetStyle(NamedObjectStyle.Modified, false, true);
 					}
 					PSSDK.BroadcastMessage(MessageCode.ObjectChanged,
 						new ObjectChangedMessageArgs(null, true));
@@ -256,7 +256,7 @@ namespace CydaRo.Client.Objects
 		/// </summary>
 		public string PluginsFolder
 		{
-			get { return IOFolder.GetLibraryFolder(IH.sPluginsFolder); }
+			get { return AC.C(IH.sPluginsFolder); }
 		}
 
 		/// <summary>
@@ -315,19 +315,19 @@ namespace CydaRo.Client.Objects
 			{
 				ObjectLibrary objectLibrary = PSSDK.ObjectLibrary as ObjectLibrary;
 				if (objectLibrary == null)
-					throw new PSSDKException(PSSDKExceptionCode.E_INVALID_SCOPE);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
 
-				objectLibrary.HasChanged(ChangeFlags.Modified, true);
+				objectLibrary.HasStyle(NamedObjectStyle.Modified, true);
 				objectLibrary.SaveObjects();
 
 				if (!PSSDK.IsActive())
 					return;
 
 				// Finally, let's save things.
-				string sFolder = objectLibrary.GetLibraryFolderName(ObjectType.ClientManager);
+				string sFolder = objectLibrary.GetFolder(LibraryFolder.Root);
 				if (objectLibrary.SaveObject(this, sFolder, ClientName, true,
 					IH.sSavingWorkspace)
-					&& !objectLibrary.HasChanged(ChangeFlags.Modified, true))
+					&& !objectLibrary.HasStyle(NamedObjectStyle.Modified, true))
 					Modified = false;
 			}
 			catch

@@ -219,7 +219,7 @@ namespace CydaRo.Client.FEZAV
 		private string		m_sMessage	= String.Empty;
 		private string		m_sSubcontext = String.Empty;
 		private string		m_sSymbol	= String.Empty;
-		private MessageStyle m_style	= MessageStyle.Undefined;
+		private MessageStyle m_style	= MessageStyle.None;
 		private DateTime	m_datetime	= DateTime.Now;
 	}
 }

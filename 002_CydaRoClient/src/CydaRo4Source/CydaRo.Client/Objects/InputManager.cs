@@ -59,7 +59,7 @@ namespace CydaRo.Client.Objects
 				IInput input;
 				for(int n = 0; n < nCount; n++)
 					input = m_inputs[n];
-				throw new PSSDKException(PSSDKExceptionCode.CallerMustOverride);
+				throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 			}
 			return false;
 		}
@@ -127,15 +127,15 @@ namespace CydaRo.Client.Objects
 		/// The StreamingContext that indicates the caller and provides
 		/// serialization context information.
 		/// </param>
-		protected override void OnSerializationComplete(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.OnSerializationComplete(context);
+			base._OnDeserialized(context);
 			if(m_inputs == null)
-				throw new PSSDKException(PSSDKExceptionCode.UnexpectedCondition);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}
-		protected override bool OnTerminate()
+		protected override bool PerformDisposeOperation()
 		{
-			bool bOK = base.OnTerminate();
+			bool bOK = base.PerformDisposeOperation();
 			if(bOK)
 				Cleanup();
 			return bOK;
@@ -247,7 +247,7 @@ namespace CydaRo.Client.Objects
 		internal void ValidateUniqueName(Input input, string sName)
 		{
 			if(string.IsNullOrEmpty(sName))
-				throw new PSSDKException(PSSDKExceptionCode.NameNotInitialized);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidString);
 			Input i = FindInput(sName) as Input;
 			if(i != null && i != input)
 				throw new PSSDKException(PSSDKExceptionCode.NameNotUnique, sName);
@@ -303,14 +303,14 @@ namespace CydaRo.Client.Objects
 			set
 			{
 				if(value == null)
-					throw new PSSDKException(PSSDKExceptionCode.UnexpectedCondition);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				int nCount = value.Count;
 				Input item;
 				for(int n = 0; n < nCount; n++)
 				{
 					item = value[n] as Input;
 					if(item == null)
-						throw new PSSDKException(PSSDKExceptionCode.UnexpectedCondition);
+						throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 					item.Parent = this;
 				}
 				m_inputs = value;

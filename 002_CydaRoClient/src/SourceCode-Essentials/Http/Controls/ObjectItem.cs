@@ -91,7 +91,7 @@ namespace A
 				Enabled = pss.Enabled;
 				ccd.Checked = Enabled;
 				TextCellData tcd = TextData;
-				tcd.Text = pss.OH(true);
+				tcd.Text = pss.GetCaption(true);
 			}
 		}
 	}

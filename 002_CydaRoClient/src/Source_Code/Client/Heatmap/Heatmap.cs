@@ -45,7 +45,7 @@ namespace A
 			{
 				Color fillColor = OverlayPlugin.PrepColor(fillColors, ref nIndex, out m_bFillColorValid, m_clrError);
 				m_fill.FixColor(fillColor, m_clrError);
-				if (m_fill.Type != FillType.Shading)
+				if (m_fill.Type != FillType.Solid)
 				{
 					fillColor = OverlayPlugin.PrepColor(fillColors2, ref nIndex, out m_bFillColor2Valid, m_clrError);
 					m_fill.FixColor2(fillColor, m_clrError);
@@ -201,15 +201,15 @@ namespace A
                  {
                      if (pt.Y >= nMax1 && pt.Y <= nMin2)
                      {
-                         return HitTestMatch.Rect;
+                         return HitTestMatch.Exact;
                      }
                      if ((pt.Y < nMax1) && PSMath.PointInTriangle(pt, new Point(left, nMax1), new Point(right, nMax1), new Point(nLeft, nMin1)))
                      {
-                         return HitTestMatch.Rect;
+                         return HitTestMatch.Exact;
                      }
                      if ((pt.Y > nMin2) && PSMath.PointInTriangle(pt, new Point(left, nMin2), new Point(right, nMin2), new Point(nRight, nMax2)))
                      {
-                         return HitTestMatch.Rect;
+                         return HitTestMatch.Exact;
                      }
                  }
              }
@@ -277,9 +277,9 @@ namespace A
 
 		#region DisposableObject Members
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool bDispose = base.F();
+			bool bDispose = base.PerformDisposeOperation();
 			if (bDispose)
 			{
 				if (m_fill != null)

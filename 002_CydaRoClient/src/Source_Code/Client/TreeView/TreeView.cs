@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using CydaRo.SDK.Controls;
+using CydaRo.Client.CellTables;
 
 namespace A
 {
@@ -7,14 +8,14 @@ namespace A
 	{
 		#region Fields
 		Control m_ctlBase;
-		BH m_node;
+		CellNode m_node;
 		#endregion
 
 		#region Constructors
 		public ControlTreeNode()
 		{ }
 
-		public ControlTreeNode(Control ctl, BH node)
+		public ControlTreeNode(Control ctl, CellNode node)
 		{
 			m_ctlBase = ctl;
 			m_node = node;
@@ -22,7 +23,7 @@ namespace A
 		#endregion
 
 		#region Properties
-		public BH Node
+		public CellNode Node
 		{
 			get { return m_node; }
 			set { m_node = value; }

@@ -76,7 +76,7 @@ namespace CydaRo.Client.Objects
 			{
 				if(value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ValidationError);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 				}
 
 				m_itemPlugin = value;
@@ -164,13 +164,13 @@ namespace CydaRo.Client.Objects
 			}
 		}
 
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.MB (context);
+			base._OnDeserialized(context);
 
 			if(m_itemPlugin == null || m_itemPlugin.Parent != this)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.ValidationError);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
 			}
 		}
 
@@ -217,7 +217,7 @@ namespace CydaRo.Client.Objects
 				return ItemStyles;
 			}
 
-			throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 		}
 
 		public PluginType GetChildType(int nIndex)
@@ -227,7 +227,7 @@ namespace CydaRo.Client.Objects
 				return PluginType.SignalItem;
 			}
 
-			throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 		}
 
 		public TypeStyles GetInheritedStyles(PluginType pluginType, int nIndex)
@@ -235,7 +235,7 @@ namespace CydaRo.Client.Objects
 			// Only a SignalPlugin can contain a SignalItemPlugin
 			switch(pluginType)
 			{
-				case PluginType.SignalPlugin:
+				case PluginType.SignalItem:
 					return new TypeStyles(
 						0x1000000000000000L,
 						0x0C00000000000000L,
@@ -254,7 +254,7 @@ namespace CydaRo.Client.Objects
 				return Item;
 			}
 
-			throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 		}
 
 		public string Name
@@ -284,10 +284,10 @@ namespace CydaRo.Client.Objects
 					return;
 				}
 
-				throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 			}
 
-			throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 		}
 
 		[XmlIgnore]

@@ -9,7 +9,7 @@ namespace CydaRo.SDK.Objects
 	[Serializable, Obfuscation(Exclude = true)]
 	public enum					InputType
 	{
-		Checkbox = 0,
+		Boolean = 0,
 		Color,
 		Condition,
 		Date,
@@ -26,5 +26,12 @@ namespace CydaRo.SDK.Objects
 		Time,
 		TimeSpan,
 		Volume,
+		Source,
+		Plugin,
+		Value,
+		Expression,
+		Constant,
+		Symbol,
+		Series,
 	}
 }

@@ -132,6 +132,29 @@ namespace CydaRo.SDK {
             case PSSDKExceptionCode.TypeNotCreated:              return OM.sErrorTypeNotCreated;
             case PSSDKExceptionCode.UnknownError:                return OM.sErrorUnknownError;
             case PSSDKExceptionCode.UnsupportedType:             return OM.sErrorUnsupportedType;
+            case PSSDKExceptionCode.BadArgument:                 return OM.sErrorBadArgument;
+            case PSSDKExceptionCode.BadEnum:                     return OM.sErrorBadEnum;
+            case PSSDKExceptionCode.BadStreaming:                return OM.sErrorBadStreaming;
+            case PSSDKExceptionCode.BarTime1:                    return OM.sErrorBarTime1;
+            case PSSDKExceptionCode.CannotSetTitleProperty:      return OM.sErrorCannotSetTitleProperty;
+            case PSSDKExceptionCode.ChartNotInitialized:         return OM.sErrorChartNotInitialized;
+            case PSSDKExceptionCode.Factory:                     return OM.sErrorFactory;
+            case PSSDKExceptionCode.IndexedObjectNotFound:       return OM.sErrorIndexedObjectNotFound;
+            case PSSDKExceptionCode.InvalidArchive:              return OM.sErrorInvalidArchive;
+            case PSSDKExceptionCode.InvalidPropertyType:         return OM.sErrorInvalidPropertyType;
+            case PSSDKExceptionCode.InvalidPropertyValue:        return OM.sErrorInvalidPropertyValue;
+            case PSSDKExceptionCode.NoThreadData:                return OM.sErrorNoThreadData;
+            case PSSDKExceptionCode.SideNotSupport:              return OM.sErrorSideNotSupport;
+            case PSSDKExceptionCode.Undo:                        return OM.sErrorUndo;
+            case PSSDKExceptionCode.UnexpectedCondition:         return OM.sErrorUnexpectedCondition;
+            case PSSDKExceptionCode.ValidationError:             return OM.sErrorValidationError;
+            case PSSDKExceptionCode.X:                           return OM.sErrorX;
+            case PSSDKExceptionCode.CellHasNoContainerInfo:      return OM.sErrorCellHasNoContainerInfo;
+            case PSSDKExceptionCode.CellSizeTypeError:           return OM.sErrorCellSizeTypeError;
+            case PSSDKExceptionCode.CellTableObjectStructure:    return OM.sErrorCellTableObjectStructure;
+            case PSSDKExceptionCode.HierarchyException:          return OM.sErrorHierarchyException;
+            case PSSDKExceptionCode.NullPointerException:        return OM.sErrorNullPointerException;
+            case PSSDKExceptionCode.Font:                        return OM.sErrorFont;
             default: throw new PSSDKException(PSSDKExceptionCode.InvalidType);
             } // switch
         } // GetMessageFormat

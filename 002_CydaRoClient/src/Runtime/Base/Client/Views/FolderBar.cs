@@ -47,7 +47,7 @@ namespace CydaRo.Client.Views {
       get {
         if(m_namedObject!=null)
           return m_namedObject.ObjectType;
-        return ObjectType.Message;
+        return ObjectType.Named;
       }
     }
 

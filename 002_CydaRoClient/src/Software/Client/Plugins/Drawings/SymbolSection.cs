@@ -15,19 +15,19 @@ public class SymbolSection : ChildObject, IObjectRefListParent
 	{
 	}
 	
-	public SymbolSection(SymbolSectionOwner owner) : base(owner)
+	public SymbolSection(ISymbolSectionOwner owner) : base(owner)
 	{
 	}
 	
 	private static readonly ObjectRefListItem[] s_aObjectRefs = new ObjectRefListItem[]
 	{
-		new ObjectRefListItem(ObjectType.SymbolList, TypeStyles.Full, LinkResolution.Improper),
+		new ObjectRefListItem(ObjectType.SymbolList, TypeStyles.Full, LinkResolution.None),
 		new ObjectRefListItem(ObjectType.Market, TypeStyles.Full)
 	};
 	
-	protected override void MB(StreamingContext context)
+	protected override void _OnDeserialized(StreamingContext context)
 	{
-		base.MB(context);
+		base._OnDeserialized(context);
 		
 		if (m_objectRefList == null || Parent == null)
 			throw new PSSDKException(PSSDKExceptionCode.BadStreaming);
