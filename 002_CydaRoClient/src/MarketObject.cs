@@ -71,7 +71,7 @@ namespace CydaRo.Client.Objects
 			{
 				try
 				{
-					PSClientException exception = new PSClientException(PSClientExceptionCode.MarketNotOpen, myDay.ToString(),
+					global::A.RJ exception = new global::A.RJ(global::A.QJ.B, myDay.ToString(),
 						base.GetDisplayName(false));
 					PSSDK.AddMessage(exception.Message, global::A.IH.sClient, CydaRo.SDK.MessageLog.MessageStyle.Information);
 				}
@@ -884,7 +884,7 @@ namespace CydaRo.Client.Objects
 					if (!bValid) // can't create a schedule (no need to continue)
 					{
 						DayOfWeek dow = (DayOfWeek)i;
-						throw new PSClientException(PSClientExceptionCode.MarketDayInvalid, dow.ToString(),
+						throw new global::A.RJ(global::A.QJ.D, dow.ToString(),
 							GetDisplayName(false));
 					}
 					if (current != MarketSession.Closed)
@@ -923,7 +923,7 @@ namespace CydaRo.Client.Objects
 					if (!bOpen)
 					{
 						DayOfWeek dow = (DayOfWeek)i;
-						throw new PSClientException(PSClientExceptionCode.MarketNotOpen, dow.ToString(),
+						throw new global::A.RJ(global::A.QJ.B, dow.ToString(),
 							GetDisplayName(false));
 					}
 					else

@@ -236,6 +236,11 @@ namespace CydaRo.Client.Objects
 			namedGroup.CheckName(name);
 		}
 
+		public void TrySetName(string name)
+		{
+			this.UpdateInGroup(AC.D(name));
+		}
+
 		public void OnAddObject(object data)
 		{
 			ObjectLibrary library = this.m_objectLibrary;

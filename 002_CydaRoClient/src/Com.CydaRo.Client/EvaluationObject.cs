@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 namespace CydaRo.Client.Objects
 {
     [Serializable]
-    public abstract class EvaluationObject : NamedObject, IEvaluationObject
+    public abstract class EvaluationObject : NamedObject, IEvaluationObject, IInputManagerParent
     {
         private InputManager m_inputManager;
 

@@ -251,7 +251,7 @@ namespace CydaRo.Client.Objects
 				{
 					InputManager inputManager = this.InputManager as InputManager;
 					if (inputManager != null)
-						inputManager.OnNameChanged(this, value);
+						inputManager.ValidateUniqueName(this, value);
 
 					m_sName = value;
 				}

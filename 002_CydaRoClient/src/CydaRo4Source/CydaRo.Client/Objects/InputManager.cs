@@ -5,9 +5,7 @@ using CydaRo.SDK.Analytics;
 using CydaRo.SDK;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using CydaRo.Client.Systems;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Studies.Inputs;
 
 namespace CydaRo.Client.Objects
 {
@@ -177,7 +175,7 @@ namespace CydaRo.Client.Objects
 			NamedObject named = Parent as NamedObject;
 			if(named != null)
 			{
-				ObjectTracker.Instance.NotifyObjectTracking(named, input);
+				named.OnAddObject(input);
 			}
 			return input;
 		}
@@ -252,14 +250,14 @@ namespace CydaRo.Client.Objects
 			if(i != null && i != input)
 				throw new PSSDKException(PSSDKExceptionCode.NameNotUnique, sName);
 		}
-		public bool Source(object key, bool bValidate)
+		public bool IsInputUsed(object key, bool bValidate)
 		{
 			Input input;
 			int nCount = m_inputs.Count;
 			for(int n = 0; n < nCount; n++)
 			{
 				input = m_inputs[n] as Input;
-				if(input.Source(key, bValidate))
+				if(input.IsObjectUsed(key, bValidate))
 					return true;
 			}
 			return false;
