@@ -6,6 +6,9 @@ using CydaRo.SDK.Plugins;
 using CydaRo.SDK;
 using System.Security.Permissions;
 
+[assembly: System.Reflection.AssemblyVersion("2.3.5065")]
+[assembly: PluginProvider("GALNENIA.Overlays.Basic.Common.PluginProvider")]
+
 namespace A
 {
     public class AssemblyInfoAttribute : Attribute

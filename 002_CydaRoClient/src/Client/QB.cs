@@ -94,7 +94,11 @@ namespace A
 		}
 		public object GetFormatterParentObject(object o)
 		{
-			return m_formatterParent;
+			if(m_formatterParent != null)
+			{
+				return m_formatterParent;
+			}
+			return App.Interop.XmlGraphSerializer.GetParentFor(o);
 		}
 		public bool HasClipboardData(DataFormats.Format format)
 		{

@@ -1417,7 +1417,7 @@ namespace CydaRo.SDK.Links
 					marketObject = symbolList.DefaultMarket;
 				}
 
-				if (marketObject == null)
+				if (marketObject == null && PSSDK.ObjectLibrary != null)
 				{
 					IObjectLibrary objectLibrary = PSSDK.ObjectLibrary;
 					marketObject = objectLibrary.GetDefaultObject(CydaRo.SDK.Objects.ObjectType.Market, TypeStyles.Full) as IMarketObject;

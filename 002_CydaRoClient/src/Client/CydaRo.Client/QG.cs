@@ -358,7 +358,7 @@ namespace CydaRo.Client
         {
             PSSDK.ShowStatus(IH.sFindingPlugins);
 
-            AppDomain domain = AppDomain.CreateDomain("PluginControllerDomain-" + Guid.NewGuid().ToString());
+            AppDomain domain = AppDomain.CreateDomain("PluginControllerDomain-" + Guid.NewGuid().ToString(), null, AppDomain.CurrentDomain.SetupInformation);
             string sExecuting = Assembly.GetExecutingAssembly().FullName;
             domain.Load(sExecuting);
             BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.CreateInstance;

@@ -30,9 +30,17 @@ namespace CydaRo.Client.Objects
 			}
 			DirectoryHelper.PrepareFilePath(ref path);
 			string tempPath = path + ".tmp";
-			using (StreamWriter writer = new StreamWriter(tempPath, false))
+			try
 			{
-				serializer.WriteObject(writer, item);
+				using (StreamWriter writer = new StreamWriter(tempPath, false))
+				{
+					serializer.WriteObject(writer, item);
+				}
+			}
+			catch
+			{
+				File.Delete(tempPath);
+				throw;
 			}
 			if (File.Exists(path))
 			{

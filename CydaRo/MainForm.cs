@@ -1,0 +1,287 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using A;
+using CydaRo.Client.CellTables;
+using CydaRo.Client.Objects;
+using CydaRo.Client.Systems;
+using CydaRo.Client.Undo;
+using CydaRo.SDK;
+using CydaRo.SDK.MessageLog;
+using CydaRo.SDK.Messages;
+using CydaRo.SDK.Objects;
+using CydaRo.SDK.Plugins;
+using CydaRo.SDK.Undo;
+
+namespace CydaRo
+{
+	/// <summary>
+	/// The main window: hosts the plug-ins, keeps the undo list and shows the workspace's windows.
+	/// </summary>
+	public class MainForm : Form, IPluginHost, IUndoParent
+	{
+		private const string c_sName="CydaRo";
+		private readonly UndoManager m_undo=new UndoManager();
+		private readonly ToolStripStatusLabel m_status=new ToolStripStatusLabel();
+		private readonly ToolStripMenuItem m_undoItem;
+		private readonly ToolStripMenuItem m_redoItem;
+		private bool m_bShutdown=false;
+		private int m_nForm=0;
+		public MainForm()
+		{
+			Text=c_sName;
+			IsMdiContainer=true;
+			Size=new Size(1024,768);
+			MenuStrip menu=new MenuStrip();
+			ToolStripMenuItem file=new ToolStripMenuItem("&File");
+			file.DropDownItems.Add("&New window",null,(s,e)=>NewWindow());
+			file.DropDownItems.Add(new ToolStripMenuItem("&Save",null,(s,e)=>SaveAll(),Keys.Control|Keys.S));
+			file.DropDownItems.Add("E&xit",null,(s,e)=>Close());
+			ToolStripMenuItem edit=new ToolStripMenuItem("&Edit");
+			m_undoItem=new ToolStripMenuItem("&Undo",null,(s,e)=>m_undo.Undo(),Keys.Control|Keys.Z);
+			m_redoItem=new ToolStripMenuItem("&Redo",null,(s,e)=>m_undo.Redo(),Keys.Control|Keys.Y);
+			edit.DropDownItems.Add(m_undoItem);
+			edit.DropDownItems.Add(m_redoItem);
+			edit.DropDownItems.Add("&Workspace...",null,(s,e)=>EditWorkspace());
+			edit.DropDownOpening+=(s,e)=>UpdateUndoItems();
+			ToolStripMenuItem cell=new ToolStripMenuItem("&Cell");
+			cell.DropDownItems.Add(string.Empty);
+			cell.DropDownOpening+=(s,e)=>FillCellMenu(cell.DropDownItems,ActiveMdiChild as WindowForm);
+			menu.Items.AddRange(new ToolStripItem[] { file,edit,cell });
+			MainMenuStrip=menu;
+			StatusStrip status=new StatusStrip();
+			status.Items.Add(m_status);
+			Controls.Add(status);
+			Controls.Add(menu);
+			UpdateUndoItems();
+		}
+		public void ShowWorkspace()
+		{
+			foreach(Form child in MdiChildren)
+			{
+				child.Dispose();
+			}
+			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
+			Text=PSString.JoinSpace(c_sName,workspace.Name);
+			workspace.ForEachObject(w=>ShowWindow(w as WindowObject));
+		}
+		public WindowObject NewWindow()
+		{
+			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
+			WindowObject window=workspace.CreateObject(null) as WindowObject;
+			window.SetActive(true);
+			try
+			{
+				ShowWindow(window);
+			}
+			catch(Exception e)
+			{
+				workspace.RemoveObject(window);
+				ShowError(e);
+				return null;
+			}
+			Modified=true;
+			return window;
+		}
+		public void SaveAll()
+		{
+			foreach(Form child in MdiChildren)
+			{
+				WindowForm form=child as WindowForm;
+				if(form != null)
+				{
+					form.StoreBounds();
+				}
+			}
+			PSSDK.ClientManager.SaveAll();
+		}
+		internal void OnWindowClosed(WindowForm form)
+		{
+			m_undo.RemoveTarget(form);
+		}
+		internal CellPlugin FindCell(WindowForm except,CellPluginStyle style)
+		{
+			foreach(Form child in MdiChildren)
+			{
+				WindowForm form=child as WindowForm;
+				CellPlugin cell=(form != null && form != except) ? form.FindCell(style) : null;
+				if(cell != null)
+				{
+					return cell;
+				}
+			}
+			return null;
+		}
+		internal void FillCellMenu(ToolStripItemCollection items,WindowForm form)
+		{
+			items.Clear();
+			PSSDK.PluginManager.ForEachPlugin(PluginType.Cell,TypeStyles.Full,item=>items.Add(item.Name,null,(s,e)=>form.AddCell(item)).Enabled=form != null);
+			items.Add(new ToolStripSeparator());
+			items.Add("&Settings...",null,(s,e)=>form.EditCell()).Enabled=form != null && form.FocusItem != null;
+		}
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
+			if(!e.Cancel)
+			{
+				SaveAll();
+				m_bShutdown=true;
+			}
+		}
+		private void EditWorkspace()
+		{
+			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
+			if(PSSDK.ObjectLibrary.EditObject(this,workspace,workspace.ObjectTypeName,true))
+			{
+				ShowWorkspace();
+			}
+		}
+		private void ShowWindow(WindowObject window)
+		{
+			WindowForm form=new WindowForm(this,window);
+			form.MdiParent=this;
+			form.Show();
+		}
+		private void UpdateUndoItems()
+		{
+			m_undoItem.Enabled=m_undo.CanUndo;
+			m_undoItem.Text=PSString.JoinSpace("&Undo",m_undo.UndoMenuText);
+			m_redoItem.Enabled=m_undo.CanRedo;
+			m_redoItem.Text=PSString.JoinSpace("&Redo",m_undo.RedoMenuText);
+		}
+
+		#region IPluginHost Members
+
+		public string ApplicationDescription
+		{
+			get { return c_sName; }
+		}
+		public string ApplicationName
+		{
+			get { return c_sName; }
+		}
+		public string ApplicationPath
+		{
+			get { return AppDomain.CurrentDomain.BaseDirectory; }
+		}
+		public bool IgnoreUndoError
+		{
+			get { return m_bShutdown; }
+		}
+		public bool InForm
+		{
+			get { return m_nForm > 0; }
+		}
+		public bool InShutdown
+		{
+			get { return m_bShutdown; }
+		}
+		public IUndo LastUndo
+		{
+			get
+			{
+				UndoManagerRequest request=m_undo.CurrentRequest;
+				return (request != null) ? request.Request : null;
+			}
+		}
+		public bool Modified
+		{
+			get { return ClientEnvironment.Modified; }
+			set { ClientEnvironment.Modified=value; }
+		}
+		public void AddUndo(IUndo undo)
+		{
+			m_undo.Add(new UndoManagerRequest(undo,ActiveMdiChild));
+		}
+		public AllowUndoType AllowUndo(IUndoParent parent)
+		{
+			if(m_undo.IsProcessingRequest)
+			{
+				return AllowUndoType.DontCommit;
+			}
+			if(m_bShutdown || PSSDK.MaxUndoSteps <= 0)
+			{
+				return AllowUndoType.None;
+			}
+			return AllowUndoType.Commit;
+		}
+		public MessageResult BroadcastMessage(MessageCode code,MessageArgs m)
+		{
+			MessageResult result=ClientEnvironment.ProcessMessage(code,m);
+			IWorkspaceObject workspace=(PSSDK.ClientManager != null) ? PSSDK.ClientManager.Workspace : null;
+			for(int i=0;result == null && workspace != null && i < workspace.ObjectCount;i++)
+			{
+				result=workspace.GetObject(i).OnMessage(code,m);
+			}
+			if(result == null && PSSDK.ClientManager != null && PSSDK.ObjectLibrary != null)
+			{
+				result=PSSDK.ClientManager.OnMessage(code,m);
+			}
+			return result;
+		}
+		public void EnterForm()
+		{
+			m_nForm++;
+		}
+		public string GetDefaultObjectName(ObjectType objectType,TypeStyles typeStyles)
+		{
+			WorkspaceObject workspace=(PSSDK.ClientManager != null) ? PSSDK.ClientManager.Workspace as WorkspaceObject : null;
+			if(objectType == ObjectType.Provider && workspace != null && workspace.DataSource != null)
+			{
+				return workspace.DataSource.Name;
+			}
+			return string.Empty;
+		}
+		public void LeaveForm()
+		{
+			if(m_nForm > 0)
+			{
+				m_nForm--;
+			}
+		}
+		public void RemoveUndo(IUndo undo)
+		{
+			m_undo.RemoveRequest(undo);
+		}
+		public void ShowError(Exception e)
+		{
+			if(PSSDK.MessageLog != null)
+			{
+				PSSDK.AddMessage(e.Message,c_sName,MessageStyle.Error | MessageStyle.Application);
+			}
+			Trace(e.ToString());
+			ShowStatus(e.Message);
+		}
+		public void ShowHelp(string sHelpFile,int nTopicId)
+		{
+			Help.ShowHelp(this,Path.Combine(ApplicationPath,sHelpFile),HelpNavigator.TopicId,nTopicId.ToString());
+		}
+		public void ShowStatus(string sMessage)
+		{
+			m_status.Text=sMessage;
+		}
+		public void Trace(string sMessage)
+		{
+			System.Diagnostics.Trace.WriteLine(sMessage);
+		}
+
+		#endregion
+
+		#region IUndoParent Members
+
+		public void ChangeObject(object o)
+		{
+		}
+		public void UpdateObject(object o)
+		{
+			PSSDK.BroadcastMessage(MessageCode.ObjectChanged,new ObjectChangedMessageArgs(o,true));
+			if(o == PSSDK.ClientManager.Workspace)
+			{
+				ShowWorkspace();
+			}
+		}
+
+		#endregion
+	}
+}
