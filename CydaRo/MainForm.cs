@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using A;
-using CydaRo.Client.CellTables;
 using CydaRo.Client.Objects;
 using CydaRo.Client.Systems;
 using CydaRo.Client.Undo;
@@ -28,8 +27,10 @@ namespace CydaRo
 		private readonly ToolStripMenuItem m_redoItem;
 		private bool m_bShutdown=false;
 		private int m_nForm=0;
-		public MainForm()
+		private readonly string m_sApplicationPath;
+		public MainForm(string sApplicationPath)
 		{
+			m_sApplicationPath=sApplicationPath;
 			Text=c_sName;
 			IsMdiContainer=true;
 			Size=new Size(1024,768);
@@ -39,12 +40,11 @@ namespace CydaRo
 			file.DropDownItems.Add(new ToolStripMenuItem("&Save",null,(s,e)=>SaveAll(),Keys.Control|Keys.S));
 			file.DropDownItems.Add("E&xit",null,(s,e)=>Close());
 			ToolStripMenuItem edit=new ToolStripMenuItem("&Edit");
-			m_undoItem=new ToolStripMenuItem("&Undo",null,(s,e)=>m_undo.Undo(),Keys.Control|Keys.Z);
-			m_redoItem=new ToolStripMenuItem("&Redo",null,(s,e)=>m_undo.Redo(),Keys.Control|Keys.Y);
+			m_undoItem=new ToolStripMenuItem("&Undo",null,(s,e)=>Undo(),Keys.Control|Keys.Z);
+			m_redoItem=new ToolStripMenuItem("&Redo",null,(s,e)=>Redo(),Keys.Control|Keys.Y);
 			edit.DropDownItems.Add(m_undoItem);
 			edit.DropDownItems.Add(m_redoItem);
 			edit.DropDownItems.Add("&Workspace...",null,(s,e)=>EditWorkspace());
-			edit.DropDownOpening+=(s,e)=>UpdateUndoItems();
 			ToolStripMenuItem cell=new ToolStripMenuItem("&Cell");
 			cell.DropDownItems.Add(string.Empty);
 			cell.DropDownOpening+=(s,e)=>FillCellMenu(cell.DropDownItems,ActiveMdiChild as WindowForm);
@@ -65,6 +65,7 @@ namespace CydaRo
 			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
 			Text=PSString.JoinSpace(c_sName,workspace.Name);
 			workspace.ForEachObject(w=>ShowWindow(w as WindowObject));
+			ShowStatus(string.Empty);
 		}
 		public WindowObject NewWindow()
 		{
@@ -143,6 +144,16 @@ namespace CydaRo
 			form.MdiParent=this;
 			form.Show();
 		}
+		public void Undo()
+		{
+			m_undo.Undo();
+			UpdateUndoItems();
+		}
+		public void Redo()
+		{
+			m_undo.Redo();
+			UpdateUndoItems();
+		}
 		private void UpdateUndoItems()
 		{
 			m_undoItem.Enabled=m_undo.CanUndo;
@@ -163,7 +174,7 @@ namespace CydaRo
 		}
 		public string ApplicationPath
 		{
-			get { return AppDomain.CurrentDomain.BaseDirectory; }
+			get { return m_sApplicationPath; }
 		}
 		public bool IgnoreUndoError
 		{
@@ -193,6 +204,7 @@ namespace CydaRo
 		public void AddUndo(IUndo undo)
 		{
 			m_undo.Add(new UndoManagerRequest(undo,ActiveMdiChild));
+			UpdateUndoItems();
 		}
 		public AllowUndoType AllowUndo(IUndoParent parent)
 		{
@@ -243,6 +255,7 @@ namespace CydaRo
 		public void RemoveUndo(IUndo undo)
 		{
 			m_undo.RemoveRequest(undo);
+			UpdateUndoItems();
 		}
 		public void ShowError(Exception e)
 		{

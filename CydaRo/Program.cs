@@ -21,7 +21,7 @@ namespace CydaRo
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Application.ThreadException+=(s,e)=>PSSDK.ShowError(e.Exception);
-			MainForm mainWindow=new MainForm();
+			MainForm mainWindow=new MainForm(AppDomain.CurrentDomain.BaseDirectory);
 			Start(mainWindow);
 			Timer timer=new Timer();
 			timer.Interval=1000;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using A;
-using CydaRo.Client;
 using CydaRo.Client.CellTables;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
@@ -46,8 +45,10 @@ namespace CydaRo
 		{
 			CellObject cell=PSSDK.ObjectLibrary.CreateObject(null,ObjectType.Cell,null) as CellObject;
 			PSSDK.PluginManager.SetPlugin(cell,0,item);
-			ObjectClipUndo undo=ObjectClipUndo.Start(m_table.RootStrip,this,item.Name,true);
-			m_table.AddSibling(undo,cell,null,CellStripType.Column,m_table.GetFocusNode(false));
+			CellNode node=m_table.GetFocusNode(false);
+			CellStrip target=node.Parent as CellStrip;
+			ObjectClipUndo undo=ObjectClipUndo.Start(target,this,item.Name,true);
+			m_table.AddSibling(undo,cell,target,CellStripType.Column,node);
 			if(undo != null)
 			{
 				undo.Finish(true,false);

@@ -1,4 +1,6 @@
 using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.IO;
 using A;
 using CydaRo.Client;
@@ -12,31 +14,81 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Undo;
+using Microsoft.CSharp;
 using Xunit;
-
-[assembly: PluginProvider("CydaRo.Tests.TestPlugins")]
 
 namespace CydaRo.Tests
 {
+	/// <summary>
+	/// One application folder for the client tests, with two plug-in assemblies compiled into its plug-ins folder:
+	/// Probe.dll (the "Chart" cell every new window holds) and Future.dll (an item that asks for a newer SDK).
+	/// They keep one path for the whole run, as a plug-in assembly is loaded once per process.
+	/// </summary>
+	public sealed class ClientFixture : IDisposable
+	{
+		const string Source = @"
+using System;
+using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Plugins;
+[assembly: PluginProvider(""Probe.Provider"")]
+namespace Probe
+{
+	public class Provider : IPluginProvider
+	{
+		public PluginItem[] Items { get { return new[] { Cell.Probe }; } }
+		public Version Version { get { return new Version(VERSION); } }
+	}
+	[Serializable]
+	public class Cell : CellPlugin
+	{
+		public static readonly PluginItem Probe = new PluginItem(typeof(Cell), PluginType.Cell, ""NAME"", 0L);
+		public override PluginItem Item { get { return Probe; } }
+		public override bool Evaluate(Evaluation evaluation) { return true; }
+		public override void GetUsage(Usage usage) { }
+		protected override ICellUserControl CreateNewControl() { return null; }
+	}
+}";
+
+		public readonly string Folder = Path.Combine(Path.GetTempPath(), "CydaRoClientTests_" + Guid.NewGuid().ToString("N"));
+		public readonly string Plugins;
+
+		public ClientFixture()
+		{
+			PSSDK.PluginHost = new TestHost(Folder);
+			using (ClientManager manager = new ClientManager())
+				Plugins = manager.PluginsFolder;
+			PSSDK.PluginHost = null;
+			Directory.CreateDirectory(Plugins);
+			Version version = PSSDK.Version;
+			Compile("Probe", PluginNames.ChartCell, version.Major + ", " + version.Minor);
+			Compile("Future", "Future", version.Major + ", " + (version.Minor + 1));
+		}
+
+		void Compile(string name, string item, string version)
+		{
+			CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Windows.Forms.dll", typeof(PSSDK).Assembly.Location }, Path.Combine(Plugins, name + ".dll"));
+			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(options, Source.Replace("NAME", item).Replace("VERSION", version));
+			Assert.False(results.Errors.HasErrors, results.Errors.Count > 0 ? results.Errors[0].ToString() : null);
+		}
+
+		public void Dispose()
+		{
+			if (Directory.Exists(Folder))
+				Directory.Delete(Folder, true);
+		}
+	}
+
 	/// <summary>Client tests share PSSDK's and ClientEnvironment's static state: they run one at a time, after the others.</summary>
 	[CollectionDefinition("Client", DisableParallelization = true)]
-	public class ClientCollection
+	public class ClientCollection : ICollectionFixture<ClientFixture>
 	{
 	}
 
-	public class TestPlugins : IPluginProvider
-	{
-		public static readonly PluginItem Probe = new PluginItem(typeof(TestPlugins), PluginType.Value, "Test probe", 0L);
-
-		public PluginItem[] Items { get { return new[] { Probe }; } }
-		public Version Version { get { return PSSDK.Version; } }
-	}
-
-	/// <summary>A host as the program's main window is one: application folder, undo list, status.</summary>
+	/// <summary>A host as the program's main window is one: application folder, undo list, errors, status.</summary>
 	public sealed class TestHost : IPluginHost, IUndoParent
 	{
 		public readonly UndoManager Undo = new UndoManager();
-		public string Status = string.Empty;
+		public readonly List<Exception> Errors = new List<Exception>();
 
 		public TestHost(string path) { ApplicationPath = path; }
 
@@ -55,9 +107,9 @@ namespace CydaRo.Tests
 		public string GetDefaultObjectName(ObjectType objectType, TypeStyles typeStyles) { return string.Empty; }
 		public void LeaveForm() { }
 		public void RemoveUndo(IUndo undo) { Undo.RemoveRequest(undo); }
-		public void ShowError(Exception e) { throw new Exception("ShowError: " + e.Message, e); }
+		public void ShowError(Exception e) { Errors.Add(e); }
 		public void ShowHelp(string sHelpFile, int nTopicId) { }
-		public void ShowStatus(string sMessage) { Status = sMessage; }
+		public void ShowStatus(string sMessage) { }
 		public void Trace(string sMessage) { }
 		public void ChangeObject(object o) { }
 		public void UpdateObject(object o) { }
@@ -66,13 +118,18 @@ namespace CydaRo.Tests
 	[Collection("Client")]
 	public class ClientTests : IDisposable
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "CydaRoClientTests_" + Guid.NewGuid().ToString("N"));
+		readonly ClientFixture fixture;
 		readonly TestHost host;
 
-		public ClientTests()
+		public ClientTests(ClientFixture fixture)
 		{
-			Directory.CreateDirectory(folder);
-			host = new TestHost(folder);
+			this.fixture = fixture;
+			host = new TestHost(fixture.Folder);
+			foreach (string folder in Directory.GetDirectories(fixture.Folder))
+				if (folder != fixture.Plugins)
+					Directory.Delete(folder, true);
+			foreach (string file in Directory.GetFiles(fixture.Folder))
+				File.Delete(file);
 			Start();
 		}
 
@@ -93,8 +150,7 @@ namespace CydaRo.Tests
 		public void Dispose()
 		{
 			Stop();
-			if (Directory.Exists(folder))
-				Directory.Delete(folder, true);
+			Assert.Empty(host.Errors);
 		}
 
 		[Fact]
@@ -106,7 +162,9 @@ namespace CydaRo.Tests
 			WindowObject window = workspace.CreateObject(null) as WindowObject;
 			window.Name = "Quotes";
 			ClientEnvironment.ClientManager.SetWorkspace(workspace);
+			PSSDK.Modified = true;
 			PSSDK.ClientManager.SaveAll();
+			Assert.False(PSSDK.Modified);
 
 			Stop();
 			Start();
@@ -122,25 +180,17 @@ namespace CydaRo.Tests
 		[Fact]
 		public void PluginItemIsFoundByTypeAndName()
 		{
-			// The loader reads plug-in assemblies from the plug-ins folder: this one is put there.
-			string plugins = ClientEnvironment.ClientManager.PluginsFolder;
-			Directory.CreateDirectory(plugins);
-			File.Copy(typeof(TestPlugins).Assembly.Location, Path.Combine(plugins, "CydaRo.Tests.dll"));
-			Stop();
-			Start();
-
-			PluginItem item = PSSDK.PluginManager.FindPluginItem(PluginType.Value, "Test probe");
-			Assert.Equal("Test probe", item.Name);
-			Assert.Equal(PluginType.Value, item.PluginType);
-			Assert.Equal(typeof(TestPlugins).FullName, item.Type.FullName);
-			PSSDKException e = Assert.Throws<PSSDKException>(() => PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Test probe"));
-			Assert.Equal(PSSDKExceptionCode.PluginNotFound, e.Code);
+			PluginItem item = PSSDK.PluginManager.FindPluginItem(PluginType.Cell, PluginNames.ChartCell);
+			Assert.Equal(PluginNames.ChartCell, item.Name);
+			Assert.Equal(PluginType.Cell, item.PluginType);
+			Assert.Equal("Probe.Cell", item.Type.FullName);
 		}
 
 		[Fact]
 		public void MessageIsRecordedAndReadBack()
 		{
-			using (MessageLog log = new MessageLog(folder, "Messages"))
+			Assert.Same(ClientEnvironment.Messages, PSSDK.MessageLog);
+			using (MessageLog log = new MessageLog(fixture.Folder, "Messages"))
 			{
 				log.AddMessage("Disk full", "Quotes", MessageStyle.Error);
 				IVirtualCollection<IMessage> messages = log.GetMessages(new MessageFilter());
@@ -167,6 +217,35 @@ namespace CydaRo.Tests
 			Assert.True(host.Undo.CanRedo);
 			host.Undo.Redo();
 			Assert.Equal(5, workspace.ExprLevels);
+		}
+
+		[Fact]
+		public void PluginAskingForANewerSdkIsNotLoaded()
+		{
+			PSSDKException e = Assert.Throws<PSSDKException>(() => PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Future"));
+			Assert.Equal(PSSDKExceptionCode.PluginNotFound, e.Code);
+			Assert.Equal("The plug-in Future of type " + PSSDK.PluginManager.GetPluginTypeName(PluginType.Cell) + " was not found.", e.Message);
+		}
+
+		[Fact]
+		public void LibraryNamesAreUniqueWhateverTheirCase()
+		{
+			ObjectLibrary library = ClientEnvironment.ObjectManager;
+			library.CreateObject(null, ObjectType.Workspace, "Desk");
+			PSSDKException e = Assert.Throws<PSSDKException>(() => library.CreateObject(null, ObjectType.Window, "DESK"));
+			Assert.Equal(PSSDKExceptionCode.NameNotUnique, e.Code);
+		}
+
+		[Fact]
+		public void CancelledChangeIsRestoredAndLeavesNothingToUndo()
+		{
+			WorkspaceObject workspace = PSSDK.ClientManager.Workspace as WorkspaceObject;
+			ObjectUndo undo = ObjectUndo.Start(workspace, host, "Edit workspace", false, false);
+			workspace.ExprLevels = 5;
+			undo.Finish(false, true);
+			Assert.Equal(2, workspace.ExprLevels);
+			Assert.False(host.Undo.CanUndo);
+			Assert.Null(PSSDK.LastUndo);
 		}
 	}
 }

@@ -53,6 +53,10 @@ namespace CydaRo.SDK {
 			Size.Width += 8;
 			Size.Height += 8;
 
+			CreateFonts();
+		}
+
+		static void CreateFonts() {
 			Fonts = new Font[4];
 			Fonts[(int)FontType.Normal] = new Font(FontFamily.GenericSansSerif, 8.25F);
 			Fonts[(int)FontType.Bold] = new Font(FontFamily.GenericSansSerif, 8.25F, FontStyle.Bold);
@@ -190,7 +194,11 @@ namespace CydaRo.SDK {
 		}
 
 
-		public static Font GetFont(FontType fontType) { return Fonts[(int)fontType]; }
+		public static Font GetFont(FontType fontType) {
+			if(Fonts == null)
+				CreateFonts();
+			return Fonts[(int)fontType];
+		}
 
 		public static string GetConnectionStatusString(ConnectionStatus status) {
 			switch(status) {
