@@ -87,40 +87,7 @@ namespace CydaRo.SDK.Analytics
 
 		public static bool Calculate(ref DoubleSeries dest, ISeries a, double dB, Func<double, double, double> func)
 		{
-			int nFill = a.Filled;
-
-			if (!DoubleSeries.CheckLength(ref dest, nFill))
-			{
-				return false;
-			}
-
-			int i = 0;
-
-			try
-			{
-				double dA;
-
-				for (; i < nFill; i++)
-				{
-					if (a.GetAsDouble(out dA, i) && !double.IsNaN(dA) && !double.IsNaN(dB))
-					{
-						dest[i] = func(dA, dB);
-					}
-					else
-					{
-						dest[i] = double.NaN;
-					}
-				}
-			}
-			catch
-			{
-			}
-			finally
-			{
-				dest.Filled = i;
-			}
-
-			return (i > 0);
+			return Calculate(ref dest, a, dA => double.IsNaN(dB) ? double.NaN : func(dA, dB));
 		}
 
 		public static bool Calculate(ref DoubleSeries dest, ISeries a, ISeries b, ISeries c, Func<double, double, double, double> func)
