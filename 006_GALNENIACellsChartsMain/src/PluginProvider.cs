@@ -30,7 +30,7 @@ namespace GALNENIA.Cells.Charts
         {
             get
             {
-                return PackageInfo.Version;
+                return VersionInfo.Current;
             }
         }
 

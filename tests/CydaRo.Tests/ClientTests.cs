@@ -51,6 +51,8 @@ namespace Probe
 
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "CydaRoClientTests_" + Guid.NewGuid().ToString("N"));
 		public readonly string Plugins;
+		/// <summary>bin/Plugins, where the plug-in parts build: the fixture's plug-ins folder gets a copy.</summary>
+		public static readonly string BuiltPlugins = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../bin/Plugins"));
 
 		public ClientFixture()
 		{
@@ -59,6 +61,8 @@ namespace Probe
 				Plugins = manager.PluginsFolder;
 			PSSDK.PluginHost = null;
 			Directory.CreateDirectory(Plugins);
+			foreach (string file in Directory.Exists(BuiltPlugins) ? Directory.GetFiles(BuiltPlugins, "*.dll") : new string[0])
+				File.Copy(file, Path.Combine(Plugins, Path.GetFileName(file)));
 			Version version = PSSDK.Version;
 			Compile("Probe", PluginNames.ChartCell, version.Major + ", " + version.Minor);
 			Compile("Future", "Future", version.Major + ", " + (version.Minor + 1));

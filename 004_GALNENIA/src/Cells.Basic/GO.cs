@@ -127,7 +127,7 @@ namespace A
 		{
 			get
 			{
-				return WD.A;
+				return VersionInfo.Current;
 			}
 		}
 	}

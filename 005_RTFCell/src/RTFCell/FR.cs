@@ -26,7 +26,7 @@ namespace A
         {
             get
             {
-                return WD.A;
+                return VersionInfo.Current;
             }
         }
     }

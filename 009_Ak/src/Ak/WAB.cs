@@ -386,7 +386,7 @@ namespace GALNENIA.Providers.IQFeed
 
 		protected override string KF => DBB.A(2655);
 
-		public static string ClientVersion => WD.A.ToString();
+		public static string ClientVersion => VersionInfo.Current.ToString();
 
 		protected override EventWaitHandle[] QF => waitHandles;
 

@@ -22,7 +22,7 @@ namespace A
         {
             get
             {
-                return WD.A;
+                return VersionInfo.Current;
             }
         }
     }

@@ -105,7 +105,7 @@ namespace GALNENIA.Values.Math
 		/// </summary>
 		public Version Version
 		{
-			get { return WD.A; }
+			get { return VersionInfo.Current; }
 		}
 	}
 }
