@@ -10,10 +10,11 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Undo;
 using CydaRo.Client.Objects;
+using CydaRo.Cells.Basic;
 
 namespace A
 {
-    class XN : UN, IClipTarget, CydaRo.SDK.Undo.IObjectItemUndoParent
+    class XN : CellParentControlBase, IClipTarget, CydaRo.SDK.Undo.IObjectItemUndoParent
     {
         private System.ComponentModel.IContainer components;
         private X pluginPanel;
@@ -23,7 +24,7 @@ namespace A
         private PluginComboBox comboBoxPluginList;
         private Label labelPlugin;
         private bool m_bUpdating;
-        private MI m_pluginControl;
+        private ParameterButton m_pluginControl;
         private IPluginForm m_pluginForm;
         private CydaRo.Client.Objects.NamedObject m_namedObject;
         private System.Drawing.Rectangle m_minimumBounds;
@@ -42,12 +43,12 @@ namespace A
             m_minimumBounds = Rectangle.Empty;
             Initialize();
             InitializePluginPanel();
-            m_minimumBounds = pluginPanel.A;
+            m_minimumBounds = pluginPanel.PageBounds;
 
             comboBoxPluginList.SetPluginType(ePluginType, typeStyles);
             RefreshPlugin(false);
-            OH = Size;
-            IG = true;
+            UseSize = Size;
+            InUpdate = true;
         }
 
         protected override void Dispose(bool disposing)
@@ -149,7 +150,7 @@ namespace A
 
         public void ClipCopy()
         {
-            throw new PSSDKException(PSSDKExceptionCode.FunctionNotImplemented);
+            throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
         }
 
         public string ClipCopyMenuText
@@ -159,17 +160,17 @@ namespace A
 
         public void ClipCut()
         {
-            throw new PSSDKException(PSSDKExceptionCode.FunctionNotImplemented);
+            throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
         }
 
         public void ClipDelete()
         {
-            throw new PSSDKException(PSSDKExceptionCode.FunctionNotImplemented);
+            throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
         }
 
         public void ClipPaste()
         {
-            throw new PSSDKException(PSSDKExceptionCode.FunctionNotImplemented);
+            throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
         }
 
         public string ClipPasteMenuText
@@ -206,8 +207,8 @@ namespace A
         private void InitializePluginPanel()
         {
             pluginPanel = new X(this);
-            pluginPanel.A = new Rectangle(0, 40, 304, 152);
-            pluginPanel.A = 14;
+            pluginPanel.PageBounds = new Rectangle(0, 40, 304, 152);
+            pluginPanel.PageStyle = 14;
         }
         #region ObjectItemUndoableClip Members
 
@@ -220,7 +221,7 @@ namespace A
                 OIP.UndoItemClip(bInsert, undo);
             }
             else
-                throw new PSSDKException(PSSDKExceptionCode.FunctionNotImplemented);
+                throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
         }
 
         #endregion
@@ -239,7 +240,7 @@ namespace A
                 OIP.UndoItemMove(bRedo, undo);
             }
             else
-                throw new PSSDKException(PSSDKExceptionCode.FunctionNotImplemented);
+                throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
         }
 
         #endregion
@@ -255,12 +256,12 @@ namespace A
         [XmlIgnore]
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override IObjectEditParent ZC
+        public override IObjectEditParent EditObject
         {
-            get { return base.ZC; }
+            get { return base.EditObject; }
             set
             {
-                base.ZC = value;
+                base.EditObject = value;
 
                 IPluginUserControl userControl = m_pluginForm as IPluginUserControl;
 
@@ -273,7 +274,7 @@ namespace A
         {
             get
             {
-                Rectangle panelBounds = pluginPanel.A;
+                Rectangle panelBounds = pluginPanel.PageBounds;
                 return new Rectangle(0, panelBounds.Top, Width, Height - panelBounds.Top);
             }
             set
@@ -287,7 +288,7 @@ namespace A
                     nWidth = nMinWidth;
 
                 Rectangle bounds = new Rectangle(current.Left, current.Top, nWidth, nHeight);
-                pluginPanel.A = bounds;
+                pluginPanel.PageBounds = bounds;
             }
         }
 
@@ -315,17 +316,17 @@ namespace A
         [XmlIgnore]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public override NamedObject JG
+        public override NamedObject NamedObject
         {
             get { return m_namedObject; }
             set
             {
                 m_namedObject = value;
 
-                bool bEnabled = IG;
-                IG = false;
+                bool bEnabled = InUpdate;
+                InUpdate = false;
                 comboBoxPluginList.PluginParent = m_namedObject as IPluginParent;
-                IG = bEnabled;
+                InUpdate = bEnabled;
 
                 RefreshPlugin(false);
             }
@@ -372,12 +373,12 @@ namespace A
                     else if (m_pluginForm != null)
                         control = m_pluginForm as Control;
 
-                    Control oldControl = pluginPanel.A;
+                    Control oldControl = pluginPanel.Page;
 
                     if (control != null)
                     {
                         if (oldControl != control)
-                            pluginPanel.A(control);
+                            pluginPanel.AddPage(control);
 
                         IPluginUserControl userControl = m_pluginForm as IPluginUserControl;
 
@@ -385,10 +386,10 @@ namespace A
                             userControl.EditParent = (IPluginEditParent)this;
                     }
 
-                    pluginPanel.A = control;
+                    pluginPanel.Page = control;
 
                     if (oldControl != null && oldControl != control)
-                        pluginPanel.B(oldControl);
+                        pluginPanel.RemovePage(oldControl);
 
                     PluginBounds = bounds;
                 }
@@ -406,7 +407,7 @@ namespace A
             }
         }
 
-        public override void KG()
+        public override void UpdateControl()
         {
             if (m_pluginForm != null)
                 m_pluginForm.EnableControls();
@@ -422,7 +423,7 @@ namespace A
         {
             base.OnClientSizeChanged(e);
 
-            if (IG)
+            if (InUpdate)
                 ShowPluginControl(true);
         }
 
@@ -437,15 +438,15 @@ namespace A
                 pictureBoxSeparator.Left = client.Left;
                 pictureBoxSeparator.Width = client.Width - 2;
 
-                Rectangle bounds = pluginPanel.A;
+                Rectangle bounds = pluginPanel.PageBounds;
                 bounds.X = client.Left;
                 bounds.Width = client.Width;
                 bounds.Height = client.Height - bounds.Top;
-                pluginPanel.A = bounds;
+                pluginPanel.PageBounds = bounds;
             }
         }
 
-        public override void NG()
+        public override void RefreshItems()
         {
         }
 
@@ -510,7 +511,7 @@ namespace A
 
         private void comboBoxPluginList_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (IG && !m_bUpdating)
+            if (InUpdate && !m_bUpdating)
                 RefreshPlugin(true);
         }
 

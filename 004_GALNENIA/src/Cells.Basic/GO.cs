@@ -10,7 +10,6 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Objects;
 
-using PA = CydaRo.SDK.PropertyAssistant;
 using PC = CydaRo.SDK.PropertyCaption;
 using PI = CydaRo.SDK.Controls.PropertyItem;
 
@@ -30,9 +29,9 @@ namespace A
 			SuspendLayout();
 			InitializeComponent();
 			PI[] items = {
-				new ObjectRefPropertyItem(0, string.Empty, PC.DataSource, string.Empty, CellStyle.SelfObjectOnly),
-				new ObjectRefPropertyItem(1, string.Empty, PC.SymbolList, CellStyle.SelfObjectOnly),
-				new SymbolPropertyItem(PropertyName.SymbolText, PropertyName.Symbol, string.Empty, PC.Symbol, CellStyle.HideExtension), new IntervalPropertyItem(PropertyName.Interval, string.Empty, PC.Interval, CellStyle.SelfObjectOnly) };
+				new ObjectRefPropertyItem(0, string.Empty, PC.DataSource, string.Empty, CellStyle.NoLinks),
+				new ObjectRefPropertyItem(1, string.Empty, PC.SymbolList, CellStyle.NoLinks),
+				new SymbolPropertyItem(PropertyName.SymbolText, PropertyName.Symbol, string.Empty, PC.Symbol, CellStyle.NoEditButton), new IntervalPropertyItem(PropertyName.Interval, string.Empty, PC.Interval, CellStyle.NoLinks) };
 
 			PropertyList.AddPropertyItems(items);
 			ResumeLayout(true);
@@ -61,7 +60,7 @@ namespace A
 			set
 			{
 				if (value == null)
-					throw new PSSDKException(PSSDKExceptionCode.NullwspInSetSelectedTile);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 				ParentObject = value;
 			}
 		}
@@ -115,7 +114,7 @@ namespace A
 		{
 			get
 			{
-				CydaRo.SDK.Plugins.PluginItem[] items = new CydaRo.SDK.Plugins.PluginItem[]{GALNENIA.Cells.Basic.ScreenItems.ConditionScreenItem.A, GALNENIA.Cells.Basic.SignalItems.ConditionSignalItem.A, GALNENIA.Cells.Basic.MessageLog.MessageLogCell.bv, NO.A, GALNENIA.Cells.Basic.ObjectManager.ObjectManagerCell.fc, GALNENIA.Cells.Basic.Tracker.TrackerCell.b, GALNENIA.Cells.Basic.ScreenItems.ValueScreenItem.A, GALNENIA.Cells.Basic.SignalItems.ValueSignalItem.A};
+				CydaRo.SDK.Plugins.PluginItem[] items = new CydaRo.SDK.Plugins.PluginItem[]{GALNENIA.Cells.Basic.ScreenItems.ConditionScreenItem.PluginItem, GALNENIA.Cells.Basic.SignalItems.ConditionSignalItem.ItemDefinition, GALNENIA.Cells.Basic.MessageLog.MessageLogCell.bv, NO.A, GALNENIA.Cells.Basic.ObjectManager.ObjectManagerCell.ItemDescriptor, GALNENIA.Cells.Basic.Tracker.TrackerCell.b, GALNENIA.Cells.Basic.ScreenItems.ValueScreenItem.PluginItem, GALNENIA.Cells.Basic.SignalItems.ValueSignalItem.ItemDescriptor};
 
 				return items;
 			}
@@ -127,7 +126,7 @@ namespace A
 		{
 			get
 			{
-				return VersionInfo.Current;
+				return CydaRo.SDK.Plugins.VersionInfo.Current;
 			}
 		}
 	}
@@ -164,7 +163,7 @@ namespace GALNENIA.Cells.Basic.MessageLog
 		/// <summary>
 		/// Plugin item.
 		/// </summary>
-		public static readonly PluginItem bv = new PluginItem(typeof(MessageLogCell), PluginType.Cell, RN.sMessageLogCell, A);
+		public static readonly PluginItem bv = new PluginItem(typeof(MessageLogCell), PluginType.Cell, Resources.sMessageLogCell, (long)A);
 		/// <summary>
 		/// Override plugin item.
 		/// </summary>
@@ -224,7 +223,7 @@ namespace GALNENIA.Cells.Basic.MessageLog
 		/// Create cell user control.
 		/// </summary>
 		/// <returns>Cell user control.</returns>
-		protected override ICellUserControl EG()
+		protected override ICellUserControl CreateNewControl()
 		{
 			return new DO(this);
 		}

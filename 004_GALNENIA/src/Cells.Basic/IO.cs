@@ -7,6 +7,8 @@ using System.Xml.Serialization;
 using CydaRo.Client.Objects;
 using CydaRo.SDK.Controls;
 using PC = CydaRo.SDK.PropertyCaption;
+using CydaRo.Cells.Basic;
+using GALNENIA.Cells.Basic.Forms;
 
 namespace A {
   /// <summary>
@@ -21,7 +23,7 @@ namespace A {
     public IO() {
       this.SuspendLayout();
       InitializeComponent();
-      PropertyItem[] items = { new CheckboxPropertyItem(NQ.A(6128), RN.sSizeToFit) };
+      PropertyItem[] items = { new CheckboxPropertyItem(NQ.A(6128), Resources.sSizeToFit) };
       this.PropertyList.AddPropertyItems(items);
       ResumeLayout(true);
     }
@@ -41,7 +43,7 @@ namespace A {
   /// <summary>
   /// Workspace object editor control.
   /// </summary>
-  internal class JO : UN {
+  internal class JO : CellParentControlBase {
     private static AP activeTab = AP.B;
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.TabControl tabControl;
@@ -50,7 +52,7 @@ namespace A {
     private System.Windows.Forms.TabPage dataPage;
     private GO dataForm;
     private System.Windows.Forms.TabPage settingsPage;
-    private RO settingsForm;
+    private WorkspacePropertyForm settingsForm;
 
     /// <summary>
     /// Workspace object editor constructor.
@@ -62,8 +64,8 @@ namespace A {
       dataPage.Text = PC.Data;
       settingsPage.Text = PC.Settings;
       b_ = PH;
-      base.OH = Size;
-      IG = true;
+      base.UseSize = Size;
+      InUpdate = true;
       ResumeLayout(false);
     }
     /// <summary>
@@ -85,7 +87,7 @@ namespace A {
       dataPage = new System.Windows.Forms.TabPage();
       dataForm = new GO();
       settingsPage = new System.Windows.Forms.TabPage();
-      settingsForm = new RO();
+      settingsForm = new WorkspacePropertyForm();
       tabControl.SuspendLayout();
       colorsPage.SuspendLayout();
       dataPage.SuspendLayout();
@@ -185,12 +187,12 @@ namespace A {
     [XmlIgnore]
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public override bool IG {
+    public override bool InUpdate {
       get {
-        return base.IG;
+        return base.InUpdate;
       }
       set {
-        base.IG = value;
+        base.InUpdate = value;
         colorsForm.Initialized = value;
         dataForm.Initialized = value;
         settingsForm.Initialized = value;
@@ -202,7 +204,7 @@ namespace A {
     [XmlIgnore]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
-    public override CydaRo.Client.Objects.NamedObject JG {
+    public override CydaRo.Client.Objects.NamedObject NamedObject {
       get {
         return dataForm.OH;
       }
@@ -210,8 +212,8 @@ namespace A {
         WorkspaceObject workspaceObject = value as WorkspaceObject;
         colorsForm.OH = workspaceObject;
         dataForm.OH = workspaceObject;
-        settingsForm.OH = workspaceObject;
-        OG(false);
+        settingsForm.Workspace = workspaceObject;
+        SwitchCheckStates(false);
       }
     }
     /// <summary>
@@ -220,12 +222,12 @@ namespace A {
     [Browsable(false)]
     [XmlIgnore]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public override CydaRo.SDK.Objects.IObjectEditParent ZC {
+    public override CydaRo.SDK.Objects.IObjectEditParent EditObject {
       get {
-        return base.ZC;
+        return base.EditObject;
       }
       set {
-        base.ZC = value;
+        base.EditObject = value;
         colorsForm.EditParent = (IPropertyEditParent)value;
         dataForm.EditParent = (IPropertyEditParent)value;
         settingsForm.EditParent = (IPropertyEditParent)value;
@@ -234,8 +236,8 @@ namespace A {
     /// <summary>
     /// Enable controls.
     /// </summary>
-    public override void KG() {
-      base.KG();
+    public override void UpdateControl() {
+      base.UpdateControl();
       colorsForm.EnableControls();
       dataForm.EnableControls();
       settingsForm.EnableControls();
@@ -244,7 +246,7 @@ namespace A {
     /// Notification handler, unused here.
     /// </summary>
     /// <param name="o">Argument.</param>
-    public override void LG(object o) {
+    public override void AddObject(object o) {
     }
     /// <summary>
     /// Selected index changed.
@@ -257,21 +259,21 @@ namespace A {
     /// <summary>
     /// Init context.
     /// </summary>
-    public override void NG() {
+    public override void RefreshItems() {
     }
     /// <summary>
     /// Update data.
     /// </summary>
     /// <param name="flag">Flags.</param>
-    public override void OG(bool flag) {
-      WorkspaceObject workspaceObject = JG as WorkspaceObject;
+    public override void SwitchCheckStates(bool flag) {
+      WorkspaceObject workspaceObject = NamedObject as WorkspaceObject;
       if (workspaceObject != null) {
-        base.OG(flag);
+        base.SwitchCheckStates(flag);
         colorsForm.UpdateData(flag);
         dataForm.UpdateData(flag);
         settingsForm.UpdateData(flag);
       }
-      KG();
+      UpdateControl();
     }
   }
 }

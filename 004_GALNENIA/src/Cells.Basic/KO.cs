@@ -7,6 +7,8 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Objects;
 
+using GALNENIA.Cells.Basic.Forms;
+
 using PC = CydaRo.SDK.PropertyCaption;
 
 namespace A
@@ -22,8 +24,8 @@ namespace A
 		public KO()
 		{
 			AddColumn(new CheckboxColumn(PC.Enabled));
-			AddColumn(new PluginColumn(RN.sItem, GridColumnStyle.Max));
-			this.BF();
+			AddColumn(new PluginColumn(Resources.sItem, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
+			this.RefreshGrid();
 		}
 		private static DataFormats.Format clipboardFormat = DataFormats.GetFormat(typeof(ScreenItem).FullName);
 		/// <summary>
@@ -151,7 +153,7 @@ namespace A
 		/// <summary>
 		/// Override clipboard format.
 		/// </summary>
-		protected override DataFormats.Format VB
+		protected override DataFormats.Format ClipboardFormat
 		{
 			get
 			{
@@ -182,9 +184,9 @@ namespace A
 		/// Create item.
 		/// </summary>
 		/// <returns>Item.</returns>
-		protected override ObjectItem TB()
+		protected override ObjectItem NewItem()
 		{
-			return new TO(this);
+			return new ScreenItemRow(this);
 		}
 	}
 }

@@ -22,8 +22,8 @@ namespace A
 		public LO()
 		{
 			AddColumn(new CheckboxColumn(PC.Enabled));
-			AddColumn(new PluginColumn(RN.sItem, GridColumnStyle.Max));
-			this.BF();
+			AddColumn(new PluginColumn(Resources.sItem, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
+			this.RefreshGrid();
 		}
 		private static DataFormats.Format clipboardFormat = DataFormats.GetFormat(typeof(SignalItem).FullName);
 		/// <summary>
@@ -49,7 +49,7 @@ namespace A
 		/// <summary>
 		/// Override clipboard format.
 		/// </summary>
-		protected override DataFormats.Format VB
+		protected override DataFormats.Format ClipboardFormat
 		{
 			get
 			{
@@ -181,7 +181,7 @@ namespace A
 		/// Create item.
 		/// </summary>
 		/// <returns>Item.</returns>
-		protected override ObjectItem TB()
+		protected override ObjectItem NewItem()
 		{
 			return new FQ(this);
 		}

@@ -52,7 +52,7 @@ namespace A
 		/// <returns>Execution status flag.</returns>
 		public override bool Edit(Control control, INamedObject namedObject)
 		{
-			return QP.OH(control, namedObject as NamedObject);
+			return GALNENIA.Cells.Basic.ObjectManager.ObjectSettingsForm.EditObject(control, namedObject as NamedObject);
 		}
 	}
 }

@@ -10,13 +10,14 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
 
 using PC = CydaRo.SDK.PropertyCaption;
+using CydaRo.Cells.Basic;
 
 namespace A
 {
 	/// <summary>
 	/// Market object editor control.
 	/// </summary>
-	internal class PO : UN
+	internal class PO : CellParentControlBase
 	{
 		private static OO activeTab;
 		private System.ComponentModel.IContainer components;
@@ -29,10 +30,10 @@ namespace A
 		public PO() {
 			SuspendLayout();
 			InitializeComponent();
-			sessionsPage.Text = RN.sSessions;
+			sessionsPage.Text = Resources.sSessions;
 			c_ = PH;
-			base.OH = Size;
-			IG = true;
+			base.UseSize = Size;
+			InUpdate = true;
 			ResumeLayout(false);
 		}
 		/// <summary>
@@ -63,13 +64,13 @@ namespace A
 		[Browsable(false)]
 		[XmlIgnore]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override bool IG {
+		public override bool InUpdate {
 			get {
-				return base.IG;
+				return base.InUpdate;
 			}
 			set {
-				base.IG = value;
-				sessionsForm.B = value;
+				base.InUpdate = value;
+				sessionsForm.Initialized = value;
 			}
 		}
 		/// <summary>
@@ -78,14 +79,14 @@ namespace A
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[XmlIgnore]
 		[Browsable(false)]
-		public override NamedObject JG {
+		public override NamedObject NamedObject {
 			get {
-				return sessionsForm.B;
+				return sessionsForm.MarketObject;
 			}
 			set {
 				MarketObject marketObject = value as MarketObject;
-				sessionsForm.B = marketObject;
-				OG(false);
+				sessionsForm.MarketObject = marketObject;
+				SwitchCheckStates(false);
 			}
 		}
 		/// <summary>
@@ -94,27 +95,27 @@ namespace A
 		[XmlIgnore]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override CydaRo.SDK.Objects.IObjectEditParent ZC {
+		public override CydaRo.SDK.Objects.IObjectEditParent EditObject {
 			get {
-				return base.ZC;
+				return base.EditObject;
 			}
 			set {
-				base.ZC = value;
-				sessionsForm.A = value;
+				base.EditObject = value;
+				sessionsForm.EditParent = value;
 			}
 		}
 		/// <summary>
 		/// Notification handler, unused here.
 		/// </summary>
 		/// <param name="o">Argument.</param>
-		public override void LG(object o) {
+		public override void AddObject(object o) {
 		}
 		/// <summary>
 		/// Enable controls.
 		/// </summary>
-		public override void KG() {
-			base.KG();
-			sessionsForm.C();
+		public override void UpdateControl() {
+			base.UpdateControl();
+			sessionsForm.EnableControls();
 		}
 		/// <summary>
 		/// Selected index changed.
@@ -127,17 +128,17 @@ namespace A
 		/// <summary>
 		/// Init context.
 		/// </summary>
-		public override void NG() {
-			sessionsForm.D();
+		public override void RefreshItems() {
+			sessionsForm.ClearSessionSelection();
 		}
 		/// <summary>
 		/// Update data.
 		/// </summary>
 		/// <param name="flag">Flags.</param>
-		public override void OG(bool flag) {
-			base.OG(flag);
-			sessionsForm.C(flag);
-			KG();
+		public override void SwitchCheckStates(bool flag) {
+			base.SwitchCheckStates(flag);
+			sessionsForm.UpdateData(flag);
+			UpdateControl();
 		}
 		/// <summary>
 		/// Dispose.

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace GALNENIA.Cells.Basic.SignalItems
 {
@@ -18,10 +19,10 @@ namespace GALNENIA.Cells.Basic.SignalItems
 
 			PropertyItem[] items = new PropertyItem[]
 			{
-				new TextPropertyItem( PropertyName.ShortName, PropertyCaption.ShortName, CellStyle.RequiredValue, 32),
+				new TextPropertyItem( PropertyName.ShortName, PropertyCaption.ShortName, CellStyle.SingleLine, 32),
 				new PluginPropertyItem(pluginList, 0),
 				new PluginPropertyItem(pluginList, 1),
-				new CheckboxPropertyItem(Properties.Resources.sRequired)
+				new CheckboxPropertyItem(Resources.sRequired)
 			};
 
 			PluginList = new FormPluginList(pluginList, this, items);

@@ -33,8 +33,8 @@ namespace GALNENIA.Cells.Basic.SignalItems
             0);
 
         static private readonly PluginListItem[] s_ListItems = new PluginListItem[] {
-            new PluginListItem(PluginType.Value,  RN.sCondition,   PluginListItemStyle.None, ValuePlugin.BoolTypes),
-            new PluginListItem(PluginType.Value,  RN.sSentiment,   PluginListItemStyle.None, new TypeStyles(TypeStyle.SignalValue)),
+            new PluginListItem(PluginType.Value,  Resources.sCondition,   PluginListItemStyle.None, ValuePlugin.BoolTypes),
+            new PluginListItem(PluginType.Value,  Resources.sSentiment,   PluginListItemStyle.None, new TypeStyles(15L)),
         };
 
         #region Method Overrides
@@ -54,8 +54,8 @@ namespace GALNENIA.Cells.Basic.SignalItems
             {
                 int nLength = evaluation.SeriesLength;
 
-                if (DoubleSeries.Fill(ref min, evaluation, ref nLength, result) &&
-                    BoolSeries.Fill(ref conditions, evaluation, ref nLength, condition))
+                if (DoubleSeries.Fill(ref min, evaluation, ref nLength, result, 0) &&
+                    BoolSeries.Fill(ref conditions, evaluation, ref nLength, condition, 0))
                 {
                     for ( ; nPlaced < nLength; nPlaced++)
                     {
@@ -92,12 +92,12 @@ namespace GALNENIA.Cells.Basic.SignalItems
             usage.MaxTotalResults = 1;
         }
 
-        protected override void MB(StreamingContext ctx)
+        protected override void _OnDeserialized(StreamingContext ctx)
         {
-            base.MB (ctx);
+            base._OnDeserialized(ctx);
             
             if (m_pluginList == null || m_pluginList.Parent != this)
-                throw new PSSDKException(PSSDKExceptionCode.IdenticalObject);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
         }
 
         #endregion
@@ -119,7 +119,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
             set
             {
                 if (value == null)
-                    throw new PSSDKException(PSSDKExceptionCode.IdenticalObject);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 
                 m_pluginList = value;
                 m_pluginList.Parent = this;
@@ -185,7 +185,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
         #region Plugin Overrides
         public override IPluginForm CreateForm()
         {
-            return new UP(m_pluginList);
+            return new ValueSignalItemForm(m_pluginList);
         }
 
         public override string GetText(
@@ -198,14 +198,14 @@ namespace GALNENIA.Cells.Basic.SignalItems
 
             if (nLevel < nTotalLevels)
             {
-                string sCondition = string.Format(RN.sConditionFormat, m_pluginList.GetText(0, nLevel, nTotalLevels, false));
-                string sResult = string.Format(RN.sSentimentFormat, m_pluginList.GetText(1, nLevel, nTotalLevels, false));
+                string sCondition = string.Format(Resources.sConditionFormat, m_pluginList.GetText(0, nLevel, nTotalLevels, false));
+                string sResult = string.Format(Resources.sSentimentFormat, m_pluginList.GetText(1, nLevel, nTotalLevels, false));
                 string sShort = ShortName;
 
                 if (!string.IsNullOrEmpty(sShort))
                     sShort += PSString.SpaceMinus;
 
-                string sRequired = (m_bRequired ? RN.sRequiredPrefix : string.Empty);
+                string sRequired = (m_bRequired ? Resources.sRequiredPrefix : string.Empty);
                 string sText = PSString.JoinSpace(sCondition, sResult);
 
                 S = sShort + sRequired + sText;

@@ -26,10 +26,10 @@ namespace A
 
             PropertyItem[] items = new PropertyItem[] 
 			{
-                new ColorPropertyItem(NQ.A(5488), RN.sLabelBackColor, RN.sLabelBack),
-                new ColorPropertyItem(NQ.A(5517), RN.sLabelTextColor, RN.sLabelText),
-                new ColorPropertyItem(NQ.A(5546),   RN.sValueBackColor,    RN.sValueBack),
-                new ColorPropertyItem(NQ.A(5575), RN.sValueTextColor, RN.sValueText),
+                new ColorPropertyItem(NQ.A(5488), Resources.sLabelBackColor, Resources.sLabelBack),
+                new ColorPropertyItem(NQ.A(5517), Resources.sLabelTextColor, Resources.sLabelText),
+                new ColorPropertyItem(NQ.A(5546),   Resources.sValueBackColor,    Resources.sValueBack),
+                new ColorPropertyItem(NQ.A(5575), Resources.sValueTextColor, Resources.sValueText),
 			};
 
             PropertyList pl = PropertyList;

@@ -8,8 +8,8 @@ using CydaRo.SDK;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Windows;
 using CydaRo.Client.Objects;
+using GALNENIA.Cells.Basic.Forms;
 
 namespace A
 {
@@ -17,23 +17,23 @@ namespace A
 	{
 		public HP()
 		{
-            AddColumn(new TextColumn("I/O " + RN.sName + "I/O ", CellStyle.Flat | CellStyle.NoSaveBorder, 32));
-			AddColumn(new GQ(RN.sInputType));
-            AddColumn(new VariantColumn(RN.sDefault, GridColumnStyle.NoAddSelect));
+            AddColumn(new TextColumn("I/O " + Resources.sName + "I/O ", CellStyle.SingleLine, 32));
+			AddColumn(new GQ(Resources.sInputType));
+            AddColumn(new VariantColumn(Resources.sDefault, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
 
-			BF();
+			RefreshGrid();
 		}
 
         public TextCell         NameCell            { get { return GetCell(0) as TextCell;            } }
         public CheckboxCell     DefaultCheckboxCell { get { return GetCell(2) as CheckboxCell;        } }
 
-        protected override ObjectItem TB()
+        protected override ObjectItem NewItem()
         {
-            return new WO(this);
+            return new InputRow(this);
         }
 
         private static DataFormats.Format InputFormat = DataFormats.GetFormat(typeof(Input).FullName);
-        protected override DataFormats.Format VB { get { return InputFormat; } } 
+        protected override DataFormats.Format ClipboardFormat { get { return InputFormat; } } 
 
         public override object CreateObject(object nextObject)
         {
@@ -107,7 +107,7 @@ namespace A
         }
 
         public IQ              InputTypeCell { get { return GetCell(1) as IQ;             } }
-        public InputManager    Inputs        { get { EvaluationObject eo = Object as EvaluationObject; return eo.OH(true);  } }
+        public InputManager    Inputs        { get { EvaluationObject eo = Object as EvaluationObject; return eo.GetInputManager(true);  } }
         public override string ObjectName    { get { return Input.ObjectTypeName; } }
         
         public PluginCell      DefaultCell   { get { return GetCell(2) as PluginCell;     } }

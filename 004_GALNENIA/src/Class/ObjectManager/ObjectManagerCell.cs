@@ -71,7 +71,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			get { return 1750; }
 		}
 
-		protected override ICellUserControl EG()
+		protected override ICellUserControl CreateNewControl()
 		{
 			return new ObjectManagerControl(this);
 		}

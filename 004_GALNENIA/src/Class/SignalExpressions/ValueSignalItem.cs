@@ -5,6 +5,7 @@ using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace GALNENIA.Cells.Basic.SignalItems
 {
@@ -18,9 +19,9 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		{
 		}
 		#region Serialization
-		protected override void MB(System.Runtime.Serialization.StreamingContext context)
+		protected override void _OnDeserialized(System.Runtime.Serialization.StreamingContext context)
 		{
-			base.MB(context);
+			base._OnDeserialized(context);
 			if (m_pluginList == null || m_pluginList.Parent != this)
 			{
 				throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
@@ -31,7 +32,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		/*************************************************************************************
 		 * Plugin Implementation
 		 */
-		public static readonly PluginItem ItemDescriptor = new PluginItem(typeof(ValueSignalItem), PluginType.SignalItem, Properties.Resources.sValueSignalItem, 0);
+		public static readonly PluginItem ItemDescriptor = new PluginItem(typeof(ValueSignalItem), PluginType.SignalItem, Resources.sValueSignalItem, 0);
 
 		//************************************************************************************
 		// SignalItemPlugin Overrides
@@ -92,7 +93,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 
 		private static readonly PluginListItem[] _listItems = new PluginListItem[]
 		{
-			new PluginListItem( PluginType.Value, Properties.Resources.sSentiment, PluginListItemStyle.Single, new TypeStyles( 15L)),
+			new PluginListItem( PluginType.Value, Resources.sSentiment, PluginListItemStyle.Single, new TypeStyles( 15L)),
 		};
 		public PluginListItem[] ListItems
 		{
@@ -143,7 +144,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		}
 		public override IPluginForm CreateForm()
 		{
-			return new ValueSignalItemEditForm(m_pluginList);
+			return new GP(m_pluginList);
 		}
 
 		//************************************************************************************
@@ -160,7 +161,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			if (nLevel < nTotalLevels)
 			{
 				string sShortName = ShortName;
-				string sFunctionName = string.Format(Properties.Resources.sSentimentFormat, m_pluginList.GetText(0, nLevel, nTotalLevels, false));
+				string sFunctionName = string.Format(Resources.sSentimentFormat, m_pluginList.GetText(0, nLevel, nTotalLevels, false));
 				sName = PSString.JoinSpaceMinus(sShortName, sFunctionName);
 			}
 			else

@@ -10,6 +10,8 @@ using System.ComponentModel;
 using CydaRo.SDK.Controls;
 using System.Xml.Serialization;
 using GALNENIA.Cells.Basic.SignalItems;
+using CydaRo.Cells.Basic;
+using A;
 
 namespace GALNENIA.Cells.Basic.ObjectManager
 {
@@ -19,8 +21,8 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 		private System.Windows.Forms.Button m_buttonHelp;
 		private System.Windows.Forms.Button m_buttonCancel;
 		private System.Windows.Forms.Button m_buttonOK;
-		private ObjectEditControl m_differences;
-		private PropertyPageHost m_propertyPage;
+		private CommonCellEditor m_differences;
+		private MP m_propertyPage;
 		private bool m_bModified;
 
 		private static Size s_lastSize = Size.Empty;
@@ -37,21 +39,21 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			SuspendLayout();
 			InitializeComponent();
 
-			m_propertyPage = new PropertyPageHost(this);
+			m_propertyPage = new MP(this);
 			m_propertyPage.PageStyle = 1;
 			m_propertyPage.PageBounds = new Rectangle(9, 193, 434, 108);
-			m_differences.PropertyPage = m_propertyPage;
-			m_differences.EditParent = this;
-			m_differences.SetObject(namedObject);
+			m_differences.ObjectEditorHandler = new ObjectEditorHandler(m_propertyPage);
+			m_differences.EditObjectParent = this;
+			m_differences.UpdateCommon(namedObject);
 
 			IObjectLibrary library = PSSDK.ObjectLibrary;
 			string sTypeName = library.GetObjectTypeName(namedObject.ObjectType);
-			Text = string.Format(Properties.Resources.sObjectSettingsCaption, sTypeName);
+			Text = string.Format(Resources.sObjectSettingsCaption, sTypeName);
 
 			bool bResize = false;
 			Size pageSize = m_propertyPage.PageSize;
-			ObjectItemPage itemPage = m_propertyPage.PluginList;
-			Size requiredSize = itemPage.__LastSize;
+			CellParentControlBase itemPage = m_propertyPage.CurrentEditor;
+			Size requiredSize = itemPage.UseSize;
 			Size newPageSize = pageSize;
 			Size formSize = Size;
 			Size minSize = MinimumSize;
@@ -129,17 +131,17 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			this.m_buttonHelp = new System.Windows.Forms.Button();
 			this.m_buttonCancel = new System.Windows.Forms.Button();
 			this.m_buttonOK = new System.Windows.Forms.Button();
-			this.m_differences = new ObjectEditControl();
+			this.m_differences = new CommonCellEditor();
 			this.SuspendLayout();
 			// 
 			// m_buttonHelp
 			// 
 			this.m_buttonHelp.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.m_buttonHelp.Location = new System.Drawing.Point(368, 80);
-			this.m_buttonHelp.Name = StringTable.Get(7042);
+			this.m_buttonHelp.Name = NQ.A(7042);
 			this.m_buttonHelp.Size = new System.Drawing.Size(75, 23);
 			this.m_buttonHelp.TabIndex = 4;
-			this.m_buttonHelp.Text = StringTable.Get(7063);
+			this.m_buttonHelp.Text = NQ.A(7063);
 			this.m_buttonHelp.UseVisualStyleBackColor = true;
 			this.m_buttonHelp.Click += new System.EventHandler(this.OnHelpClick);
 			// 
@@ -148,10 +150,10 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			this.m_buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.m_buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.m_buttonCancel.Location = new System.Drawing.Point(368, 41);
-			this.m_buttonCancel.Name = StringTable.Get(7078);
+			this.m_buttonCancel.Name = NQ.A(7078);
 			this.m_buttonCancel.Size = new System.Drawing.Size(75, 23);
 			this.m_buttonCancel.TabIndex = 3;
-			this.m_buttonCancel.Text = StringTable.Get(7103);
+			this.m_buttonCancel.Text = NQ.A(7103);
 			this.m_buttonCancel.UseVisualStyleBackColor = true;
 			// 
 			// m_buttonOK
@@ -159,10 +161,10 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			this.m_buttonOK.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.m_buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_buttonOK.Location = new System.Drawing.Point(368, 12);
-			this.m_buttonOK.Name = StringTable.Get(7116);
+			this.m_buttonOK.Name = NQ.A(7116);
 			this.m_buttonOK.Size = new System.Drawing.Size(75, 23);
 			this.m_buttonOK.TabIndex = 2;
-			this.m_buttonOK.Text = StringTable.Get(7133);
+			this.m_buttonOK.Text = NQ.A(7133);
 			this.m_buttonOK.UseVisualStyleBackColor = true;
 			this.m_buttonOK.Click += new System.EventHandler(this.OnOKClick);
 			// 
@@ -171,7 +173,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			this.m_differences.Location = new System.Drawing.Point(2, 4);
 			this.m_differences.Margin = new System.Windows.Forms.Padding(0);
 			this.m_differences.MinimumSize = new System.Drawing.Size(350, 188);
-			this.m_differences.Name = StringTable.Get(6701);
+			this.m_differences.Name = NQ.A(6701);
 			this.m_differences.Size = new System.Drawing.Size(356, 188);
 			this.m_differences.TabIndex = 0;
 			// 
@@ -189,11 +191,11 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.MinimumSize = new System.Drawing.Size(460, 300);
-			this.Name = StringTable.Get(7138);
+			this.Name = NQ.A(7138);
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = StringTable.Get(7171);
+			this.Text = NQ.A(7171);
 			this.ResumeLayout(false);
 		}
 
@@ -287,8 +289,8 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
 		public void FinishPropertyUndo(CydaRo.SDK.Undo.IUndo undo, bool bCommit, bool bRestore)
 		{
-			ObjectItemPage e = m_propertyPage.PluginList;
-			e.CheckAdvanced();
+			CellParentControlBase e = m_propertyPage.CurrentEditor;
+			e.UpdateControl();
 		}
 
 		public CydaRo.SDK.Undo.IUndo StartPropertyUndo(object o, string sMenuText)

@@ -4,22 +4,23 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using CydaRo.SDK;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Client;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Undo;
 using CydaRo.Client.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Objects;
+using A;
+using CydaRo.Cells.Basic;
 
 namespace GALNENIA.Cells.Basic.SignalItems
 {
-	internal class DSignalItemForm : ObjectItemPage, IObjectItemUndoParent
+	internal class DSignalItemForm : CellParentControlBase, IObjectItemUndoParent
 	{
 		private System.ComponentModel.IContainer components = null;
-		private InputGrid m_inputs;
+		private HP m_inputs;
 		private System.Windows.Forms.TabPage m_pageInputs;
 		private CydaRo.SDK.Controls.ItemTools m_inputItemTools;
-		private ScreenItemGrid m_itemPage;
+		private KO m_itemPage;
 		private System.Windows.Forms.TabPage m_pageItems;
 		private CydaRo.SDK.Controls.ItemTools m_itemToolsControl;
 		private System.Windows.Forms.TabControl m_tabControl;
@@ -34,16 +35,16 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			SuspendLayout();
 
 			InitializeComponent();
-			m_pageInputs.Text = Properties.Resources.sInputs;
+			m_pageInputs.Text = Resources.sInputs;
 			m_inputs.ItemTools = m_inputItemTools;
 			m_inputItemTools.ToolsParent = m_inputs;
 
-			m_pageItems.Text = Properties.Resources.sItems;
+			m_pageItems.Text = Resources.sItems;
 			m_itemPage.ItemTools = m_itemToolsControl;
 			m_itemToolsControl.ToolsParent = m_itemPage;
 
 			_ItemDisplayTypes = LastItemDisplayType;
-			__LastSize = Size;
+			UseSize = Size;
 			__Minimum = true;
 			ResumeLayout(false);
 		}
@@ -60,10 +61,10 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		private void InitializeComponent()
 		{
 			this.m_pageInputs = new System.Windows.Forms.TabPage();
-			this.m_inputs = new InputGrid();
+			this.m_inputs = new HP();
 			this.m_inputItemTools = new CydaRo.SDK.Controls.ItemTools();
 			this.m_pageItems = new System.Windows.Forms.TabPage();
-			this.m_itemPage = new ScreenItemGrid();
+			this.m_itemPage = new KO();
 			this.m_itemToolsControl = new CydaRo.SDK.Controls.ItemTools();
 			this.m_tabControl = new System.Windows.Forms.TabControl();
 			this.m_pageInputs.SuspendLayout();
@@ -77,19 +78,19 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.m_pageInputs.Controls.Add(this.m_inputs);
 			this.m_pageInputs.Controls.Add(this.m_inputItemTools);
 			this.m_pageInputs.Location = new System.Drawing.Point(4, 22);
-			this.m_pageInputs.Name = StringTable.Get(5080);
+			this.m_pageInputs.Name = NQ.A(5080);
 			this.m_pageInputs.Size = new System.Drawing.Size(421, 92);
 			this.m_pageInputs.TabIndex = 0;
-			this.m_pageInputs.Text = StringTable.Get(5101);
+			this.m_pageInputs.Text = NQ.A(5101);
 			// 
 			// m_inputs
 			// 
 			this.m_inputs.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.m_inputs.AutoScrollMinSize = new System.Drawing.Size(0, 19);
 			this.m_inputs.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.m_inputs.Font = new System.Drawing.Font(StringTable.Get(5114), 8.25F);
+			this.m_inputs.Font = new System.Drawing.Font(NQ.A(5114), 8.25F);
 			this.m_inputs.Location = new System.Drawing.Point(0, 26);
-			this.m_inputs.Name = StringTable.Get(5155);
+			this.m_inputs.Name = NQ.A(5155);
 			this.m_inputs.ShowSelection = true;
 			this.m_inputs.Size = new System.Drawing.Size(420, 64);
 			this.m_inputs.TabIndex = 1;
@@ -101,7 +102,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.m_inputItemTools.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
 			this.m_inputItemTools.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
 			this.m_inputItemTools.Location = new System.Drawing.Point(0, 2);
-			this.m_inputItemTools.Name = StringTable.Get(5176);
+			this.m_inputItemTools.Name = NQ.A(5176);
 			this.m_inputItemTools.TabIndex = 0;
 			this.m_inputItemTools.TabStop = true;
 			// 
@@ -111,19 +112,19 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.m_pageItems.Controls.Add(this.m_itemPage);
 			this.m_pageItems.Controls.Add(this.m_itemToolsControl);
 			this.m_pageItems.Location = new System.Drawing.Point(4, 22);
-			this.m_pageItems.Name = StringTable.Get(5855);
+			this.m_pageItems.Name = NQ.A(5855);
 			this.m_pageItems.Size = new System.Drawing.Size(421, 245);
 			this.m_pageItems.TabIndex = 1;
-			this.m_pageItems.Text = StringTable.Get(5216);
+			this.m_pageItems.Text = NQ.A(5216);
 			// 
 			// m_itemPage
 			// 
 			this.m_itemPage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.m_itemPage.AutoScrollMinSize = new System.Drawing.Size(0, 19);
 			this.m_itemPage.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.m_itemPage.Font = new System.Drawing.Font(StringTable.Get(5114), 8.25F);
+			this.m_itemPage.Font = new System.Drawing.Font(NQ.A(5114), 8.25F);
 			this.m_itemPage.Location = new System.Drawing.Point(0, 26);
-			this.m_itemPage.Name = StringTable.Get(5874);
+			this.m_itemPage.Name = NQ.A(5874);
 			this.m_itemPage.ShowSelection = true;
 			this.m_itemPage.Size = new System.Drawing.Size(420, 217);
 			this.m_itemPage.TabIndex = 1;
@@ -135,7 +136,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.m_itemToolsControl.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
 			this.m_itemToolsControl.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
 			this.m_itemToolsControl.Location = new System.Drawing.Point(0, 2);
-			this.m_itemToolsControl.Name = StringTable.Get(5893);
+			this.m_itemToolsControl.Name = NQ.A(5893);
 			this.m_itemToolsControl.TabIndex = 0;
 			this.m_itemToolsControl.TabStop = true;
 			// 
@@ -145,7 +146,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.m_tabControl.Controls.Add(this.m_pageItems);
 			this.m_tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_tabControl.Location = new System.Drawing.Point(0, 0);
-			this.m_tabControl.Name = StringTable.Get(7202);
+			this.m_tabControl.Name = NQ.A(7202);
 			this.m_tabControl.Padding = new System.Drawing.Point(0, 0);
 			this.m_tabControl.SelectedIndex = 0;
 			this.m_tabControl.Size = new System.Drawing.Size(429, 118);
@@ -159,7 +160,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.Controls.Add(this.m_tabControl);
 			this.Margin = new System.Windows.Forms.Padding(0);
 			this.MinimumSize = new System.Drawing.Size(200, 50);
-			this.Name = StringTable.Get(7225);
+			this.Name = NQ.A(7225);
 			this.Size = new System.Drawing.Size(429, 118);
 			this.m_pageInputs.ResumeLayout(false);
 			this.m_pageInputs.PerformLayout();
@@ -253,21 +254,21 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		}
 
 		[XmlIgnore, DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden), Browsable( false)]
-		public override IObjectEditParent ObjectEditParent
+		public override IObjectEditParent EditObject
 		{
 			get
 			{
-				return base.ObjectEditParent;
+				return base.EditObject;
 			}
 			set
 			{
-				base.ObjectEditParent = value;
+				base.EditObject = value;
 				m_inputs.UndoParent = value;
 				m_itemPage.UndoParent = value;
 			}
 		}
 		[XmlIgnore, DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden), Browsable( false)]
-		public override NamedObject ObjectItem
+		public override NamedObject NamedObject
 		{
 			get
 			{
@@ -280,7 +281,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			}
 		}
 
-		public override void ObjectItemAdded( object o)
+		public override void AddObject( object o)
 		{
 			if (o is IScreenItem)
 			{

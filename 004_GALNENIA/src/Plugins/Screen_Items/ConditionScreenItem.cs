@@ -31,7 +31,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
             }
             set
             {
-                if (value == null) throw new PSSDKException(PSSDKExceptionCode.Misc_Null);
+                if (value == null) throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 m_pluginList = value;
                 m_pluginList.Parent = this;
             }
@@ -39,11 +39,11 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 
         static readonly PluginListItem[] pluginListItems = new PluginListItem[]
         {
-              new PluginListItem(PluginType.Value, A.RN.sCondition, 
+              new PluginListItem(PluginType.Value, A.Resources.sCondition, 
                     PluginListItemStyle.Default
                     , ValuePlugin.BoolTypes),              // It must result in TRUE or FALSE
 
-              new PluginListItem(PluginType.Value, A.RN.sWeight, 
+              new PluginListItem(PluginType.Value, A.Resources.sWeight, 
                     PluginListItemStyle.Default,            // It does not have to be built
                     new TypeStyles(15L)),
         };
@@ -172,12 +172,12 @@ namespace GALNENIA.Cells.Basic.ScreenItems
             usage.MaxTotalResults = 1;
         }
 
-        protected override void MB(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.MB(context);
+            base._OnDeserialized(context);
             if (m_pluginList == null || m_pluginList.Parent != this)
             {
-                throw new PSSDKException(PSSDKExceptionCode.Misc_Null);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
             }
         }
 
@@ -208,8 +208,8 @@ namespace GALNENIA.Cells.Basic.ScreenItems
             if (nLevel < nTotalLevels)
             {
                 // First
-                string sCond   = string.Format(A.RN.sConditionFormat, m_pluginList.GetText(0, nLevel, nTotalLevels, false));
-                string sWeight = string.Format(A.RN.sWeightFormat,    m_pluginList.GetText(1, nLevel, nTotalLevels, false));
+                string sCond   = string.Format(A.Resources.sConditionFormat, m_pluginList.GetText(0, nLevel, nTotalLevels, false));
+                string sWeight = string.Format(A.Resources.sWeightFormat,    m_pluginList.GetText(1, nLevel, nTotalLevels, false));
                 
                 // Second : Prepend short name, if specified
                 string sShortName = ShortName;
@@ -217,7 +217,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
                     sShortName += PSString.SpaceMinus;
 
                 // Third, prepend prefix if (Required = true)
-                string sPrefix = m_bRequired? A.RN.sRequiredPrefix : String.Empty;
+                string sPrefix = m_bRequired? A.Resources.sRequiredPrefix : String.Empty;
 
                 //
                 // Last Phase

@@ -40,9 +40,9 @@ namespace A{
 
         public string TypeString { get { return typeString; } }
 
-        protected override bool F()
+        protected override bool PerformDisposeOperation()
         {
-            bool disposed = base.F();
+            bool disposed = base.PerformDisposeOperation();
             if (disposed)
                 Canvas.DisposeBrush(ref fillBrush);
             return disposed;

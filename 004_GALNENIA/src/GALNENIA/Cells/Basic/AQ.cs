@@ -4,27 +4,28 @@ namespace A
     using CydaRo.SDK.Controls;
     using System.ComponentModel;
     using System.Xml.Serialization;
+    using CydaRo.Cells.Basic;
 
-    internal class AQ : UN
+    internal class AQ : CellParentControlBase
     {
         private NamedObject namedObject;
         private IContainer components;
 
         [XmlIgnore, Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override bool IG
+        public override bool InUpdate
         {
             get
             {
-                return base.IG;
+                return base.InUpdate;
             }
             set
             {
-                base.IG = value;
+                base.InUpdate = value;
             }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore]
-        public override NamedObject JG
+        public override NamedObject NamedObject
         {
             get
             {
@@ -36,7 +37,7 @@ namespace A
             }
         }
         
-        public override void NG()
+        public override void RefreshItems()
         {
         }
 
@@ -44,8 +45,8 @@ namespace A
         {
             SuspendLayout();
             InitializeComponent();
-            base.OH = Size;
-            IG = true;
+            base.UseSize = Size;
+            InUpdate = true;
             ResumeLayout(false);
         }
 

@@ -8,8 +8,9 @@ namespace A
     using System.ComponentModel;
     using System.Windows.Forms;
     using System.Xml.Serialization;
+    using CydaRo.Cells.Basic;
 
-    internal class BQ : UN
+    internal class BQ : CellParentControlBase
     {
         private IContainer components;
         private TabControl tabControl;
@@ -23,8 +24,8 @@ namespace A
             InitializeComponent();
             dataPage.Text = PropertyCaption.Data;
             SelectedTab = Default;
-            base.OH = Size;
-            IG = true;
+            base.UseSize = Size;
+            InUpdate = true;
             ResumeLayout(false);
         }
 
@@ -106,21 +107,21 @@ namespace A
         }
 
         [XmlIgnore, Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override bool IG
+        public override bool InUpdate
         {
             get
             {
-                return base.IG;
+                return base.InUpdate;
             }
             set
             {
-                base.IG = value;
+                base.InUpdate = value;
                 dataControl.Initialized = value;
             }
         }
 
         [XmlIgnore, Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override NamedObject JG
+        public override NamedObject NamedObject
         {
             get
             {
@@ -130,31 +131,31 @@ namespace A
             {
                 WindowObject windowObject = value as WindowObject;
                 dataControl.OH = windowObject;
-                OG(false);
+                SwitchCheckStates(false);
             }
         }
 
         [Browsable(false), XmlIgnore, DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override IObjectEditParent ZC
+        public override IObjectEditParent EditObject
         {
             get
             {
-                return base.ZC;
+                return base.EditObject;
             }
             set
             {
-                base.ZC = value;
+                base.EditObject = value;
                 dataControl.EditParent = (IPropertyEditParent)value;
             }
         }
 
-        public override void KG()
+        public override void UpdateControl()
         {
-            base.KG();
+            base.UpdateControl();
             dataControl.EnableControls();
         }
 
-        public override void LG(object link)
+        public override void AddObject(object link)
         {
         }
 
@@ -163,19 +164,19 @@ namespace A
             Default = (CQ)tabControl.SelectedIndex;
         }
 
-        public override void NG()
+        public override void RefreshItems()
         {
         }
 
-        public override void OG(bool bSave)
+        public override void SwitchCheckStates(bool bSave)
         {
-            WindowObject objectValue = JG as WindowObject;
+            WindowObject objectValue = NamedObject as WindowObject;
             if (objectValue != null)
             {
-                base.OG(bSave);
+                base.SwitchCheckStates(bSave);
                 dataControl.UpdateData(bSave);
             }
-            KG();
+            UpdateControl();
         }
     }
 }

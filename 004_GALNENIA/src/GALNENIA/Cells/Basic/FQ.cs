@@ -78,7 +78,7 @@ namespace A
 
         public override void UpdateClipState()
         {
-            PluginCell pluginCell = owner.OH;
+            PluginCell pluginCell = owner.ItemCell;
             if (pluginCell != null)
             {
                 SignalItem signalItem = Object as SignalItem;
@@ -100,7 +100,7 @@ namespace A
                 Enabled = signalItem.Enabled;
                 checkboxCellData.Checked = Enabled;
                 PluginCellData pluginCellData = PluginData;
-                PluginCell pluginCell = owner.OH;
+                PluginCell pluginCell = owner.ItemCell;
                 pluginCellData.Update(pluginCell, signalItem, CydaRo.SDK.Plugins.PluginType.SignalItem, PluginStyle);
             }
         }

@@ -25,8 +25,8 @@ namespace A
         {
             SuspendLayout();
             InitializeComponent();
-            sessionsControl.B += new EventHandler(SessionsChanged);
-            timeZoneComboBox.A = SC.A;
+            sessionsControl.SessionsChanged += new EventHandler(SessionsChanged);
+            timeZoneComboBox.TimeZones = WB.AllTimeZones;
             ResumeLayout(false);
         }
 
@@ -144,8 +144,8 @@ namespace A
                     IUndo undo = null;
                     try
                     {
-                        undo = editParent.StartObjectUndo(RN.sSessions, false, true);
-                        marketObject.Sessions = sessionsControl.A;
+                        undo = editParent.StartObjectUndo(Resources.sSessions, false, true);
+                        marketObject.Sessions = sessionsControl.Sessions;
                         EnableControls();
                         flag = true;
                     }
@@ -165,14 +165,14 @@ namespace A
         {
             try
             {
-                if (Initialized && timeZoneComboBox.A())
+                if (Initialized && timeZoneComboBox.HasTimeZone())
                 {
                     bool flag = false;
                     IUndo undo = null;
                     try
                     {
-                        undo = editParent.StartObjectUndo(RN.sTimeZone, false, true);
-                        if (marketObject.OH(timeZoneComboBox.A))
+                        undo = editParent.StartObjectUndo(Resources.sTimeZone, false, true);
+                        if (marketObject.ModifyTimeZone(timeZoneComboBox.TimeZone))
                         {
                             UpdateData(false);
                             flag = true;
@@ -192,16 +192,16 @@ namespace A
 
         public void ClearSessionSelection()
         {
-            sessionsControl.E();
+            sessionsControl.ClearSelection();
         }
 
         public void UpdateData(bool bSave)
         {
-            sessionsControl.E();
+            sessionsControl.ClearSelection();
             if ((MarketObject != null) && !bSave)
             {
-                sessionsControl.A = marketObject.Sessions;
-                timeZoneComboBox.A = marketObject.TimeZone;
+                sessionsControl.Sessions = marketObject.Sessions;
+                timeZoneComboBox.TimeZone = marketObject.TimeZone;
             }
             EnableControls();
         }

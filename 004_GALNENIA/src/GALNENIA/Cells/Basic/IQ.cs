@@ -25,57 +25,57 @@ namespace A
             switch (inputType)
             {
                 case InputType.Boolean:
-                    return RN.sInputCheckbox;
+                    return Resources.sInputCheckbox;
 
                 case InputType.Color:
-                    return RN.sInputColor;
+                    return Resources.sInputColor;
 
                 case InputType.Condition:
-                    return RN.sInputCondition;
+                    return Resources.sInputCondition;
 
                 case InputType.Date:
-                    return RN.sInputDate;
+                    return Resources.sInputDate;
 
                 case InputType.DateTime:
-                    return RN.sInputDateTime;
+                    return Resources.sInputDateTime;
 
                 case InputType.DayOfWeek:
-                    return RN.sInputDayOfWeek;
+                    return Resources.sInputDayOfWeek;
 
                 case InputType.Integer:
-                    return RN.sInputInteger;
+                    return Resources.sInputInteger;
 
                 case InputType.Length:
-                    return RN.sInputLength;
+                    return Resources.sInputLength;
 
                 case InputType.MarketSession:
-                    return RN.sInputMarketSession;
+                    return Resources.sInputMarketSession;
 
                 case InputType.Month:
-                    return RN.sInputMonth;
+                    return Resources.sInputMonth;
 
                 case InputType.Numeric:
-                    return RN.sInputNumeric;
+                    return Resources.sInputNumeric;
 
                 case InputType.Price:
-                    return RN.sInputPrice;
+                    return Resources.sInputPrice;
 
                 case InputType.Real:
-                    return RN.sInputReal;
+                    return Resources.sInputReal;
 
                 case InputType.String:
-                    return RN.sInputString;
+                    return Resources.sInputString;
 
                 case InputType.Time:
-                    return RN.sInputTime;
+                    return Resources.sInputTime;
 
                 case InputType.TimeSpan:
-                    return RN.sInputTimeSpan;
+                    return Resources.sInputTimeSpan;
 
                 case InputType.Volume:
-                    return RN.sInputVolume;
+                    return Resources.sInputVolume;
             }
-            throw new PSSDKException(PSSDKExceptionCode.ObjectInvalidRuleInputType);
+            throw new PSSDKException(PSSDKExceptionCode.BadEnum);
         }
 
         public override string MaxDisplayText

@@ -4,16 +4,17 @@ namespace A
     using CydaRo.SDK;
     using CydaRo.SDK.Controls;
     using System;
+    using GALNENIA.Cells.Basic;
 
     internal sealed class WP : ObjectItem
     {
-        private LQ owner;
+        private InputList owner;
 
         public WP()
         {
         }
 
-        public WP(LQ owner)
+        public WP(InputList owner)
         {
             this.owner = owner;
         }
@@ -22,7 +23,7 @@ namespace A
         {
             if (change != CellChangeStyle.Validate)
             {
-                throw new PSSDKException(PSSDKExceptionCode.DataChangeNotSupported);
+                throw new PSSDKException(PSSDKExceptionCode.NotSupported);
             }
             PluginCellData pluginCellData = PluginData;
             ValueObject valueObject = this.owner.Object as ValueObject;
@@ -85,7 +86,7 @@ namespace A
 
         public override void UpdateClipState()
         {
-            PluginCell pluginCell = this.owner.OH;
+            PluginCell pluginCell = this.owner.InputCell;
             if (pluginCell != null)
             {
                 ValueObject valueObject = this.owner.Object as ValueObject;
@@ -99,7 +100,7 @@ namespace A
             {
                 ValueObject valueObject = this.owner.Object as ValueObject;
                 PluginCellData pluginCellData = PluginData;
-                PluginCell pluginCell = this.owner.OH;
+                PluginCell pluginCell = this.owner.InputCell;
                 pluginCellData.Update(pluginCell, valueObject, CydaRo.SDK.Plugins.PluginType.Value, PluginStyle);
             }
         }

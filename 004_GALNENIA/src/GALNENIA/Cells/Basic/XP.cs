@@ -11,8 +11,9 @@ namespace A
     using System.Drawing;
     using System.Windows.Forms;
     using System.Xml.Serialization;
+    using CydaRo.Cells.Basic;
 
-    internal class XP : UN
+    internal class XP : CellParentControlBase
     {
         private IContainer components;
         private Label symbolsLabel;
@@ -25,8 +26,8 @@ namespace A
         {
             SuspendLayout();
             InitializeComponent();
-            base.OH = Size;
-            IG = true;
+            base.UseSize = Size;
+            InUpdate = true;
             ResumeLayout(false);
         }
 
@@ -93,15 +94,15 @@ namespace A
             {
                 if (change != CellChangeStyle.Value)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.DataChangeNotSupported);
+                    throw new PSSDKException(PSSDKExceptionCode.NotSupported);
                 }
                 if (cell == marketControl.ObjectRefCell)
                 {
-                    OH(RN.sMarket);
+                    UpdateProperty(Resources.sMarket);
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.DataCellNotFound);
+                    throw new PSSDKException(PSSDKExceptionCode.NotSupported);
                 }
             }
             catch (Exception exception)
@@ -123,11 +124,11 @@ namespace A
             {
                 if (cell == marketControl.ObjectRefCell)
                 {
-                    n = OH(marketControl.ObjectRef, RN.sMarket);
+                    n = CellPicked(marketControl.ObjectRef, Resources.sMarket);
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.DataCellNotFound);
+                    throw new PSSDKException(PSSDKExceptionCode.NotSupported);
                 }
             }
             catch (Exception exception)
@@ -150,11 +151,11 @@ namespace A
             {
                 if (cell == marketControl.ObjectRefCell)
                 {
-                    OH(RN.sMarket);
+                    UpdateProperty(Resources.sMarket);
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.DataCellNotFound);
+                    throw new PSSDKException(PSSDKExceptionCode.NotSupported);
                 }
             }
             catch (Exception exception)
@@ -169,11 +170,11 @@ namespace A
             {
                 if (cell == marketControl.ObjectRefCell)
                 {
-                    OH(marketControl.ObjectRefCell, RN.sMarket, string.Empty);
+                    CellChanged(marketControl.ObjectRefCell, Resources.sMarket, string.Empty);
                 }
                 else
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.DataCellNotFound);
+                    throw new PSSDKException(PSSDKExceptionCode.NotSupported);
                 }
             }
             catch (Exception exception)
@@ -183,7 +184,7 @@ namespace A
         }
 
         [XmlIgnore, Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override NamedObject JG
+        public override NamedObject NamedObject
         {
             get
             {
@@ -193,7 +194,7 @@ namespace A
             {
                 symbolList = value as SymbolListObject;
                 symbolsTextBox.Text = TickersText;
-                OG(false);
+                SwitchCheckStates(false);
             }
         }
 
@@ -222,7 +223,7 @@ namespace A
             }
         }
 
-        public override void KG()
+        public override void UpdateControl()
         {
             bool flag = symbolList != null;
             marketLabel.Enabled = flag;
@@ -244,7 +245,7 @@ namespace A
                         string text = symbolsTextBox.Text.Trim();
                         if (string.Compare(symbolList.Tickers, text, true) != 0)
                         {
-                            undo = StartObjectUndo(RN.sSymbolListSymbols, false, false);
+                            undo = StartObjectUndo(Resources.sSymbolListSymbols, false, false);
                             symbolList.Tickers = text;
                             flag = true;
                             symbolsTextBox.Text = TickersText;
@@ -262,11 +263,11 @@ namespace A
             }
         }
 
-        public override void NG()
+        public override void RefreshItems()
         {
         }
 
-        public override void OG(bool bSave)
+        public override void SwitchCheckStates(bool bSave)
         {
             if (symbolList != null)
             {
@@ -274,11 +275,11 @@ namespace A
                 {
                     IObjectRefListParent objectRefListParent = symbolList;
                     marketControl.ObjectRefList = objectRefListParent.ObjectRefList;
-                    marketControl.LinkResolution = LinkResolution.Linked;
+                    marketControl.LinkResolution = LinkResolution.None;
                 }
                 marketControl.UpdateData(bSave, symbolList, string.Empty, null);
             }
-            KG();
+            UpdateControl();
         }
     }
 }

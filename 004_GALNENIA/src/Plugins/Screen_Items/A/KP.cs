@@ -5,7 +5,7 @@ namespace A
     internal class KP : XN
     {
         public KP()
-            : base(CydaRo.SDK.Plugins.PluginType.ScreenItem, new CydaRo.SDK.TypeStyles())
+            : base(CydaRo.SDK.Plugins.PluginType.Provider, new CydaRo.SDK.TypeStyles())
         {
         }
     }

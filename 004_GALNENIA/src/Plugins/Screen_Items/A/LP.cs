@@ -6,12 +6,13 @@ using System.Xml.Serialization;
 
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Objects;
+using GALNENIA.Cells.Basic;
 
 namespace A
 {
     internal class LP
     {
-        private KQ topControl;
+        private CommonCellEditor topControl;
         private MP editPanel;
         private SplitterPanel splitterPanel;
 
@@ -20,7 +21,7 @@ namespace A
             splitterPanel = panel;
             splitterPanel.Layout += new LayoutEventHandler(OnPanelLayout);
 
-            topControl = new KQ();
+            topControl = new CommonCellEditor();
 
             splitterPanel.SuspendLayout();
 
@@ -32,8 +33,8 @@ namespace A
             topControl.TabIndex = 0;
 
             editPanel = new MP(splitterPanel);
-            editPanel.A = 1;
-            editPanel.A = new Rectangle(9, 192, 340, 96);
+            editPanel.PageStyle = 1;
+            editPanel.PageBounds = new Rectangle(9, 192, 340, 96);
 
             splitterPanel.Controls.Add(topControl);
             splitterPanel.Margin = new Padding(0);
@@ -42,7 +43,7 @@ namespace A
             splitterPanel.Size = new Size(355, 297);
             splitterPanel.ResumeLayout(false);
 
-            topControl.A = editPanel;
+            topControl.ObjectEditorHandler = new ObjectEditorHandler(editPanel);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -50,11 +51,11 @@ namespace A
         [XmlIgnore]
         public IObjectEditParent EditParent
         {
-            get { return topControl.A; }
-            set { topControl.A = value; }
+            get { return topControl.EditObjectParent; }
+            set { topControl.EditObjectParent = value; }
         }
 
-        public KQ TopControl
+        public CommonCellEditor TopControl
         {
             get { return topControl; }
         }
@@ -74,7 +75,7 @@ namespace A
             if (topControl != null && editPanel != null)
             {
                 Rectangle client = splitterPanel.ClientRectangle;
-                Rectangle bounds = editPanel.A;
+                Rectangle bounds = editPanel.PageBounds;
 
                 int nMargin = bounds.Left - client.Left;
                 int nScaledMargin = Canvas.ScaleXToY(nMargin);
@@ -85,7 +86,7 @@ namespace A
                 bounds.Width = Math.Max(0, client.Right - nMargin + 3 - bounds.Left);
                 bounds.Height = Math.Max(0, client.Bottom - nScaledMargin - bounds.Top);
 
-                editPanel.A = bounds;
+                editPanel.PageBounds = bounds;
             }
         }
 

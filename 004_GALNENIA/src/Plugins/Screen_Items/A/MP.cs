@@ -8,6 +8,8 @@ using System.ComponentModel;
 using CydaRo.SDK;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
+using CydaRo.Cells.Basic;
+using GALNENIA.Cells.Basic.SignalItems;
 
 namespace A
 {
@@ -16,10 +18,10 @@ namespace A
         private YN overviewControl;
         private PO propertiesForm;
         private KP behaviorForm;
-        private RP tagsForm;
+        private DSignalItemForm tagsForm;
         private BO displayForm;
         private XP errorForm;
-        private VN nnfForm;
+        private CellItemParentControlBase nnfForm;
         private BQ fileForm;
         private JO weightsForm;
 
@@ -34,7 +36,7 @@ namespace A
             overviewControl.Size = new System.Drawing.Size(304, 50);
             overviewControl.Visible = false;
 
-            A(overviewControl);
+            AddPage(overviewControl);
 
             propertiesForm = new PO();
 
@@ -44,7 +46,7 @@ namespace A
             propertiesForm.Size = new System.Drawing.Size(303, 50);
             propertiesForm.Visible = false;
 
-            A(propertiesForm);
+            AddPage(propertiesForm);
 
             behaviorForm = new KP();
 
@@ -54,9 +56,9 @@ namespace A
             behaviorForm.Size = new System.Drawing.Size(303, 50);
             behaviorForm.Visible = false;
 
-            A(behaviorForm);
+            AddPage(behaviorForm);
 
-            tagsForm = new RP();
+            tagsForm = new DSignalItemForm();
 
             tagsForm.Location = new System.Drawing.Point(0, 0);
             tagsForm.Margin = new System.Windows.Forms.Padding(0);
@@ -64,7 +66,7 @@ namespace A
             tagsForm.Size = new System.Drawing.Size(303, 50);
             tagsForm.Visible = false;
 
-            A(tagsForm);
+            AddPage(tagsForm);
 
             displayForm = new BO();
 
@@ -74,7 +76,7 @@ namespace A
             displayForm.Size = new System.Drawing.Size(303, 50);
             displayForm.Visible = false;
 
-            A(displayForm);
+            AddPage(displayForm);
 
             errorForm = new XP();
 
@@ -84,9 +86,9 @@ namespace A
             errorForm.Size = new System.Drawing.Size(303, 50);
             errorForm.Visible = false;
 
-            A(errorForm);
+            AddPage(errorForm);
 
-            nnfForm = new VN();
+            nnfForm = new CellItemParentControlBase();
 
             nnfForm.Location = new System.Drawing.Point(0, 0);
             nnfForm.Margin = new System.Windows.Forms.Padding(0);
@@ -94,7 +96,7 @@ namespace A
             nnfForm.Size = new System.Drawing.Size(303, 50);
             nnfForm.Visible = false;
 
-            A(nnfForm);
+            AddPage(nnfForm);
 
             fileForm = new BQ();
 
@@ -104,7 +106,7 @@ namespace A
             fileForm.Size = new System.Drawing.Size(303, 50);
             fileForm.Visible = false;
 
-            A(fileForm);
+            AddPage(fileForm);
 
             weightsForm = new JO();
 
@@ -114,16 +116,16 @@ namespace A
             weightsForm.Size = new System.Drawing.Size(303, 50);
             weightsForm.Visible = false;
 
-            A(weightsForm);
+            AddPage(weightsForm);
         }
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [XmlIgnore]
-        public UN CurrentEditor
+        public CellParentControlBase CurrentEditor
         {
-            get { return base.A as UN; }
-            set { base.A = value; }
+            get { return base.Page as CellParentControlBase; }
+            set { base.Page = value; }
         }
         
         public YN OverviewControl
@@ -136,26 +138,26 @@ namespace A
         [XmlIgnore]
         public CydaRo.SDK.Objects.IObjectEditParent ParentObject
         {
-            get { return nnfForm.ZC; }
+            get { return nnfForm.EditObject; }
             set
             {
-                overviewControl.ZC = value;
+                overviewControl.EditObject = value;
 
-                propertiesForm.ZC = value;
+                propertiesForm.EditObject = value;
 
-                behaviorForm.ZC = value;
+                behaviorForm.EditObject = value;
 
-                tagsForm.ZC = value;
+                tagsForm.EditObject = value;
 
-                displayForm.ZC = value;
+                displayForm.EditObject = value;
 
-                errorForm.ZC = value;
+                errorForm.EditObject = value;
 
-                nnfForm.ZC = value;
+                nnfForm.EditObject = value;
 
-                fileForm.ZC = value;
+                fileForm.EditObject = value;
 
-                weightsForm.ZC = value;
+                weightsForm.EditObject = value;
             }
         }
 
@@ -175,7 +177,7 @@ namespace A
             }
         }
 
-        public RP TagsForm
+        public DSignalItemForm TagsForm
         {
             get
             {
@@ -199,7 +201,7 @@ namespace A
             }
         }
 
-        public VN NnfForm
+        public CellItemParentControlBase NnfForm
         {
             get
             {
@@ -225,46 +227,46 @@ namespace A
 
         public void UpdateCurrentEditor()
         {
-            UN subObject = CurrentEditor;
+            CellParentControlBase subObject = CurrentEditor;
             if (subObject != null)
             {
-                subObject.NG();
+                subObject.RefreshItems();
             }
         }
 
-        public UN AssociateEditGrid(NamedObject no, bool bForce)
+        public CellParentControlBase AssociateEditGrid(NamedObject no, bool bForce)
         {
-            UN subObject = null;
+            CellParentControlBase subObject = null;
 
             if (no != null && !no.Group)
             {
                 switch (no.ObjectType)
                 {
-                    case ObjectType.ScreenItem:
+                    case ObjectType.Cell:
                         subObject = overviewControl;
                         break;
-                    case ObjectType.FormatScreenItem:
+                    case ObjectType.Market:
                         subObject = propertiesForm;
                         break;
-                    case ObjectType.EvaluationScreenItem:
+                    case ObjectType.Provider:
                         subObject = behaviorForm;
                         break;
-                    case ObjectType.HeaderScreenItem:
+                    case ObjectType.Screen:
                         subObject = tagsForm;
                         break;
-                    case ObjectType.GraphicsScreenItem:
+                    case ObjectType.Signal:
                         subObject = displayForm;
                         break;
-                    case ObjectType.ConditionScreenItem:
+                    case ObjectType.SymbolList:
                         subObject = errorForm;
                         break;
-                    case ObjectType.FunctionScreenItem:
+                    case ObjectType.Value:
                         subObject = nnfForm;
                         break;
-                    case ObjectType.PlotDataScreenItem:
+                    case ObjectType.Window:
                         subObject = fileForm;
                         break;
-                    case ObjectType.SummaryScreenItem:
+                    case ObjectType.Workspace:
                         subObject = weightsForm;
                         break;
                     default:
@@ -274,10 +276,10 @@ namespace A
 
                 if (subObject != null)
                 {
-                    if (bForce || CurrentEditor != subObject || subObject.JG != no)
+                    if (bForce || CurrentEditor != subObject || subObject.NamedObject != no)
                     {
-                        subObject.IG = true;
-                        subObject.JG = no;
+                        subObject.InUpdate = true;
+                        subObject.NamedObject = no;
                     }
                 }
             }
@@ -287,7 +289,7 @@ namespace A
 
         internal void UpdateClipState()
         {
-            UN subObject = CurrentEditor;
+            CellParentControlBase subObject = CurrentEditor;
             if (null != subObject) 
             {
                 subObject.UpdateClipState();

@@ -16,10 +16,10 @@ namespace A
 
             PropertyItem[] propertyItems = new PropertyItem[]
             {
-                new TextPropertyItem(CydaRo.SDK.PropertyName.ShortName, CydaRo.SDK.PropertyCaption.ShortName, CellStyle.Flat | CellStyle.NoSaveBorder, 32),
+                new TextPropertyItem(CydaRo.SDK.PropertyName.ShortName, CydaRo.SDK.PropertyCaption.ShortName, CellStyle.SingleLine, 32),
                 new PluginPropertyItem(pluginList, 0),
                 new PluginPropertyItem(pluginList, 1),
-                new CheckboxPropertyItem(RN.sRequired)
+                new CheckboxPropertyItem(Resources.sRequired)
              };
 
             PluginList = new CydaRo.SDK.Plugins.FormPluginList(pluginList, this, propertyItems);

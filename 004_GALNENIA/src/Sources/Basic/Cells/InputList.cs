@@ -3,12 +3,11 @@ using System;
 using CydaRo.Client.Objects;
 
 using CydaRo.SDK;
-using CydaRo.SDK.Compilation;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Objects;
+using A;
 
-using GALNENIA.Cells.Basic.Resources;
 
 namespace GALNENIA.Cells.Basic
 {
@@ -16,16 +15,16 @@ namespace GALNENIA.Cells.Basic
 	{
 		public InputList()
 		{
-			AddColumn(new PluginColumn(Strings.sItem, GridColumnStyle.ShowAll));
+			AddColumn(new PluginColumn(Resources.sItem, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
 
-			VehicleClassChanged();
+			RefreshGrid();
 
 			ShowSelection = false;
 		}
 
-		protected override ObjectItem GetNewItem()
+		protected override ObjectItem NewItem()
 		{
-			return new InputItem(this);
+			return new WP(this);
 		}
 
 		public override void ForEachObject(Action<object> action)
@@ -60,7 +59,7 @@ namespace GALNENIA.Cells.Basic
 		}
 
 
-		protected override System.Windows.Forms.DataFormats.Format ObjectFormat
+		protected override System.Windows.Forms.DataFormats.Format ClipboardFormat
 		{
 			get
 			{

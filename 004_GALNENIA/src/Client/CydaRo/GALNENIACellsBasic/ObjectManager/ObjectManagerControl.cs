@@ -15,6 +15,10 @@ using CydaRo.SDK.Controls;
 
 using CydaRo.Client;
 using CydaRo.Client.Objects;
+using CydaRo.Client.Views;
+using CydaRo.Cells.Basic;
+using GALNENIA.Cells.Basic.SignalItems;
+using A;
 
 namespace GALNENIA.Cells.Basic.ObjectManager
 {
@@ -26,7 +30,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
         private bool m_bInitializing = false;
 
-        private PropertyEditControl m_propertyEditControl = null;
+        private LP m_propertyEditControl = null;
 
 		#endregion Private instance variables
 		#region Public constructors
@@ -48,16 +52,16 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             SetToolStripItemImages();
             
             // Initialize the object tree
-            m_objectsTreeView.ObjectTypeInfo = ClientData.TypeInfo;
+            m_objectsTreeView.ObjectTypeInfo = ClientEnvironment.ObjectManager;
             m_objectsTreeView.DisplayObjects();
             m_objectsTreeView.SelectedNode = m_objectsTreeView.Nodes[0];
 
-            m_objectsTreeView.ObjectTypeInfo.ObjectCreate += new EventHandler<ObjectCreateEventArgs>(OnObjectCreate);
-            m_objectsTreeView.ObjectTypeInfo.ObjectDelete += new EventHandler<ObjectCreateEventArgs>(OnObjectDelete);
+            m_objectsTreeView.ObjectTypeInfo.ObjectAdded += new EventHandler<NamedObjectEventArgs>(OnObjectCreate);
+            m_objectsTreeView.ObjectTypeInfo.ObjectRemoved += new EventHandler<NamedObjectEventArgs>(OnObjectDelete);
 
             // Create the property edit control
-            m_propertyEditControl = new PropertyEditControl(m_splitContainer.Panel2);
-            m_propertyEditControl.ParentControl = this;
+            m_propertyEditControl = new LP(m_splitContainer.Panel2);
+            m_propertyEditControl.EditParent = this;
 
             m_splitContainer.Panel1MinSize = m_objectsTreeView.MinimumSize.Width;
             m_splitContainer.Panel2MinSize = m_splitContainer.Panel2.MinimumSize.Width;
@@ -87,22 +91,22 @@ namespace GALNENIA.Cells.Basic.ObjectManager
                     OnObjectChanged(m as ObjectChangedMessageArgs);
                   break;
 
-                case MessageCode.ObjectSelected:
+                case MessageCode.ObjectUpdated:
                     if (Visible && (m_propertyEditControl != null))
-                        m_propertyEditControl.InputChange();
+                        m_propertyEditControl.EditPanel.UpdateCurrentEditor();
                   break;
 
-                case MessageCode.ObjectInsert:
+                case MessageCode.ObjectModified:
                   OnObjectInsert(m as ObjectMessageArgs);
                   break;
 
-                case MessageCode.ObjectsConfigurationChanged:
+                case MessageCode.SettingsChanged:
                     OnObjectsConfigurationChanged();
                     break;
 
                 // Refresh the display after importing or a language change
-                case MessageCode.ImportCompleted:
-                case MessageCode.InterfaceLanguageChanged:
+                case MessageCode.ResetWorkspace:
+                case MessageCode.FontSizeChanged:
                   Refresh();
                   break;
             }
@@ -124,7 +128,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
                 if (! bCommit)
                 {
-                    ObjectManagerTreeNode node = m_objectsTreeView.SelectedNode as ObjectManagerTreeNode;
+                    NamedObjectTreeNode node = m_objectsTreeView.SelectedNode as NamedObjectTreeNode;
                     if (node != null)
                         SelectObjectItem(node, true);
                 }
@@ -148,7 +152,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
         public void ModifyObjectItem(bool bApplyChildren, bool bForceUpdate)
         {
-            ObjectManagerTreeNode node = m_objectsTreeView.SelectedNode as ObjectManagerTreeNode;
+            NamedObjectTreeNode node = m_objectsTreeView.SelectedNode as NamedObjectTreeNode;
 
             if (node != null)
             {
@@ -177,27 +181,27 @@ namespace GALNENIA.Cells.Basic.ObjectManager
         public void ObjectTypeChange()
         {
             // Enable/Disable UI items (generically)
-            UpdateUI();
+            SelectObjectItem();
         }
 
         public void UndoItemClip(bool bInsert, ObjectItemClipUndo undo)
         {
-            IObjectItemUndoParent undoParent = PropertyEditEntityObject.EditObject as IObjectItemUndoParent;
+            IObjectItemUndoParent undoParent = PropertyEditValueObject.CurrentEditor as IObjectItemUndoParent;
 
             if (undoParent != null)
               undoParent.UndoItemClip(bInsert, undo);
             else
-              throw new PSSDKException(PSSDKExceptionCode.NoObjectSelected);
+              throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
         }
 
         public void UndoItemMove(bool bRedo, ObjectItemMoveUndo undo)
         {
-            IObjectItemUndoParent undoParent = PropertyEditEntityObject.EditObject as IObjectItemUndoParent;
+            IObjectItemUndoParent undoParent = PropertyEditValueObject.CurrentEditor as IObjectItemUndoParent;
 
             if (undoParent != null)
               undoParent.UndoItemMove(bRedo, undo);
             else
-              throw new PSSDKException(PSSDKExceptionCode.NoObjectSelected);
+              throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
         }
 
         public void UndoClip(bool bInsert, ObjectClipUndo undo)
@@ -212,7 +216,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             NamedObject m = o as NamedObject;
             if (m != null)
             {
-                ObjectManagerTreeNode node = m_objectsTreeView.ObjectToNode(m);
+                NamedObjectTreeNode node = m_objectsTreeView.ObjectToNode(m);
                 if (node != null)
                     m_objectsTreeView.ObjectNode = node;
             }
@@ -224,7 +228,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             NamedObject m = o as NamedObject;
             if (m != null)
             {
-                ObjectManagerTreeNode node = m_objectsTreeView.ObjectToNode(m);
+                NamedObjectTreeNode node = m_objectsTreeView.ObjectToNode(m);
                 if (node != null)
                 {
                     string sImageKey = node.ImageKey; 
@@ -271,22 +275,22 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 		#endregion Private methods (abstract CellUserControl class)
 		#region Private properties
 
-        private ObjectManagerObjectControl PropertyEditEntityObject
+        private CommonCellEditor PropertyEditEntityObject
         {
-            get { return m_propertyEditControl.EditObject; }
+            get { return m_propertyEditControl.TopControl; }
         }
 
-        private ValueManagerObjectControl PropertyEditValueObject
+        private MP PropertyEditValueObject
         {
-            get { return m_propertyEditControl.ValueObject; }
+            get { return m_propertyEditControl.EditPanel; }
         }
 
         private NamedObject SelectedNameObject
         {
             get 
             {
-                ObjectManagerTreeNode node = m_objectsTreeView.SelectedNode as ObjectManagerTreeNode;
-                return (node != null) ? node.Object : null;
+                NamedObjectTreeNode node = m_objectsTreeView.SelectedNode as NamedObjectTreeNode;
+                return (node != null) ? node.NamedObject : null;
             }
         }
 
@@ -294,19 +298,19 @@ namespace GALNENIA.Cells.Basic.ObjectManager
         {
             get 
             { 
-                ObjectManagerTreeNode node = m_objectsTreeView.SelectedNode as ObjectManagerTreeNode;
-                return (node != null) ? node.ObjectType : ObjectType.None;
+                NamedObjectTreeNode node = m_objectsTreeView.SelectedNode as NamedObjectTreeNode;
+                return (node != null) ? node.ObjectType : ObjectType.Named;
             }
         }
 
 		#endregion Private properties
 		#region Private methods (ObjectManagerTreeView event handlers)
 
-        private void OnObjectCreate(object sender, ObjectCreateEventArgs e)
+        private void OnObjectCreate(object sender, NamedObjectEventArgs e)
         {
-            if (e.Node == null)
+            if (m_objectsTreeView.ObjectToNode(e.Object) == null)
             {
-                ObjectManagerTreeNode node = m_objectsTreeView.CreateObjectNode(e.Node);
+                NamedObjectTreeNode node = m_objectsTreeView.CreateObjectNode(e.Object);
                 if (node != null)
                 {
                     m_objectsTreeView.ObjectNode = node;
@@ -317,30 +321,30 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             }
             else
             {
-                m_objectsTreeView.ObjectNode = e.Node;
+                m_objectsTreeView.ObjectNode = m_objectsTreeView.ObjectToNode(e.Object);
 
                 // Keep tree consistent with object type (ex. CL->MT)
                 ModifyObjectItem(true, false);
 
-                M_MainForm.MessageHandler.OnObjectCreate((INamedObject)e.Node);
+                PSSDK.BroadcastMessage(MessageCode.ObjectModified, new ObjectMessageArgs(e.Object));
             }
         }
  
-        private void OnObjectDelete(object sender, ObjectCreateEventArgs e)
+        private void OnObjectDelete(object sender, NamedObjectEventArgs e)
         {
-            if (e.Node == null)
+            if (m_objectsTreeView.ObjectToNode(e.Object) == null)
             {
-                m_objectsTreeView.DeleteObjectNode(e.Node);
+                m_objectsTreeView.DeleteObjectNode(e.Object);
 
                 PSSDK.Modified = true;
             }
             else
             {
-                m_objectsTreeView.ObjectNode = e.Node;
+                m_objectsTreeView.ObjectNode = m_objectsTreeView.ObjectToNode(e.Object);
 
                 PSSDK.Modified = true;
 
-                M_MainForm.MessageHandler.OnObjectDelete((INamedObject)e.Node);
+                PSSDK.BroadcastMessage(MessageCode.ObjectModified, new ObjectMessageArgs(e.Object));
             }
         }
 
@@ -348,7 +352,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
         private void OnObjectsConfigurationChanged()
         {
-            M_MainForm.Cell.NotifyServer();
+            PSSDK.Modified = true;
         }
 
         private void OnObjectChanged(ObjectChangedMessageArgs objChangeArgs)
@@ -358,7 +362,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             NamedObject o = objChangeArgs.Object as NamedObject;
             if (o != null)
             {
-                ObjectManagerTreeNode node = m_objectsTreeView.ObjectToNode(o);
+                NamedObjectTreeNode node = m_objectsTreeView.ObjectToNode(o);
 	            if (node != null)
 	            {
                     if (m_objectsTreeView.SelectedNode == node)
@@ -366,7 +370,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
                         SelectObjectItem(node, bForceUpdate);
                     }
 
-                    M_MainForm.Cell.NotifyServer();
+                    PSSDK.Modified = true;
 
                     m_objectsTreeView.ModifySortedNode(node, bForceUpdate);
 	            }
@@ -380,7 +384,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             NamedObject o = m.Object as NamedObject;
             if (o != null)
             {
-                ObjectManagerTreeNode node = m_objectsTreeView.ObjectToNode(o);
+                NamedObjectTreeNode node = m_objectsTreeView.ObjectToNode(o);
                 if (node != null)
                     m_objectsTreeView.ModifySortedNode(node, false);
             }
@@ -398,9 +402,9 @@ namespace GALNENIA.Cells.Basic.ObjectManager
         {
             try
             {
-                ObjectManagerTypeInfo o = ClientData.TypeInfo;
+                ObjectLibrary o = ClientEnvironment.ObjectManager;
                 string sObjectType = o.GetObjectTypeName(type);
-                return String.Format(Strings.sInsertObjectTip, sObjectType.ToLower());
+                return String.Format(Resources.sInsertObjectTip, sObjectType.ToLower());
             }
             catch
             {
@@ -410,36 +414,36 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
         private void SetToolStripItemImages()
         {
-            ObjectManagerTypeInfo c = ClientData.TypeInfo;
+            ObjectLibrary c = ClientEnvironment.ObjectManager;
 
-            bool bCommunicationEnabled = ClientData.Enabled(ClientType.Communication);
-            bool bEthernetEnabled = ClientData.Enabled(ClientType.Ethernet);
-            bool bRelayEnabled = ClientData.Enabled(ClientType.Relay);
-            bool bVMEEnabled = ClientData.Enabled(ClientType.VME);
+            bool bCommunicationEnabled = ClientEnvironment.HasClientType(ClientType.AnalyticObjects);
+            bool bEthernetEnabled = ClientEnvironment.HasClientType(ClientType.GeneralObjects);
+            bool bRelayEnabled = ClientEnvironment.HasClientType(ClientType.TradingObjects);
+            bool bVMEEnabled = ClientEnvironment.HasClientType(ClientType.WorkspaceObjects);
 
             if (bCommunicationEnabled)
             {
-                m_addScreensToolStripItem.Image = c.GetObjectTypeImage(ObjectType.ScreenGroup);
-                m_addSignalsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.SignalGroup);
-                m_addValuesToolStripItem.Image = c.GetObjectTypeImage(ObjectType.ValueGroup);
+                m_addScreensToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Screen);
+                m_addSignalsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Signal);
+                m_addValuesToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Value);
             }
 
             if (bEthernetEnabled)
             {
-                m_addEthernetPortsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.EthernetPort);
-                m_addModicomToolStripItem.Image = c.GetObjectTypeImage(ObjectType.ModicomPort);
+                m_addEthernetPortsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Provider);
+                m_addModicomToolStripItem.Image = c.GetObjectTypeImage(ObjectType.SymbolList);
             }
 
             if (bRelayEnabled)
             {
-                m_addConnectionsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.RelayConnection);
+                m_addConnectionsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Market);
             }
 
             if (bVMEEnabled)
             {
-                m_addModuleGroupsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.VMEModuleGroup);
-                m_addMvmeInputModulesToolStripItem.Image = c.GetObjectTypeImage(ObjectType.VMEInputModule);
-                m_addMvmeOutputModulesToolStripItem.Image = c.GetObjectTypeImage(ObjectType.VMEOutputModule);
+                m_addModuleGroupsToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Cell);
+                m_addMvmeInputModulesToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Window);
+                m_addMvmeOutputModulesToolStripItem.Image = c.GetObjectTypeImage(ObjectType.Workspace);
             }
 
             // Update visibilities (which depend upon options)
@@ -454,41 +458,41 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             m_addMvmeOutputModulesToolStripItem.Visible = bVMEEnabled;
 
             PSSDK.InitializeToolStripItem(m_objectToolStripMenuItem, String.Empty);
-            PSSDK.InitializeToolStripItem(m_addModuleGroupsToolStripItem, GetInsertMenuTip(ObjectType.VMEModuleGroup));
-            PSSDK.InitializeToolStripItem(m_addGroupsToolStripItem, GetInsertMenuTip(ObjectType.GroupObject));
-            PSSDK.InitializeToolStripItem(m_addConnectionsToolStripItem, GetInsertMenuTip(ObjectType.RelayConnection));
-            PSSDK.InitializeToolStripItem(m_addEthernetPortsToolStripItem, GetInsertMenuTip(ObjectType.EthernetPort));
-            PSSDK.InitializeToolStripItem(m_addScreensToolStripItem, GetInsertMenuTip(ObjectType.ScreenGroup));
-            PSSDK.InitializeToolStripItem(m_addSignalsToolStripItem, GetInsertMenuTip(ObjectType.SignalGroup));
-            PSSDK.InitializeToolStripItem(m_addModicomToolStripItem, GetInsertMenuTip(ObjectType.ModicomPort));
-            PSSDK.InitializeToolStripItem(m_addValuesToolStripItem, GetInsertMenuTip(ObjectType.ValueGroup));
-            PSSDK.InitializeToolStripItem(m_addMvmeInputModulesToolStripItem, GetInsertMenuTip(ObjectType.VMEInputModule));
-            PSSDK.InitializeToolStripItem(m_addMvmeOutputModulesToolStripItem, GetInsertMenuTip(ObjectType.VMEOutputModule));
+            PSSDK.InitializeToolStripItem(m_addModuleGroupsToolStripItem, GetInsertMenuTip(ObjectType.Cell));
+            PSSDK.InitializeToolStripItem(m_addGroupsToolStripItem, GetInsertMenuTip(ObjectType.Group));
+            PSSDK.InitializeToolStripItem(m_addConnectionsToolStripItem, GetInsertMenuTip(ObjectType.Market));
+            PSSDK.InitializeToolStripItem(m_addEthernetPortsToolStripItem, GetInsertMenuTip(ObjectType.Provider));
+            PSSDK.InitializeToolStripItem(m_addScreensToolStripItem, GetInsertMenuTip(ObjectType.Screen));
+            PSSDK.InitializeToolStripItem(m_addSignalsToolStripItem, GetInsertMenuTip(ObjectType.Signal));
+            PSSDK.InitializeToolStripItem(m_addModicomToolStripItem, GetInsertMenuTip(ObjectType.SymbolList));
+            PSSDK.InitializeToolStripItem(m_addValuesToolStripItem, GetInsertMenuTip(ObjectType.Value));
+            PSSDK.InitializeToolStripItem(m_addMvmeInputModulesToolStripItem, GetInsertMenuTip(ObjectType.Window));
+            PSSDK.InitializeToolStripItem(m_addMvmeOutputModulesToolStripItem, GetInsertMenuTip(ObjectType.Workspace));
             PSSDK.InitializeToolStripItem(m_presentToolStripMenuItem, String.Empty);
             PSSDK.InitializeToolStripItem(m_insertAtScreenTopToolStripSeparator, String.Empty);
             PSSDK.InitializeToolStripItem(m_screenEnableToolStripSeparator, String.Empty);
-            PSSDK.InitializeToolStripItem(m_enableDisableItemToolStripMenuItem, Strings.sScreenEnableItemTip);
-            PSSDK.InitializeToolStripItem(m_screenInsertToolStripMenuItem, Strings.sScreenInsertInputTip);
-            PSSDK.InitializeToolStripItem(m_screenInsertItemToolStripMenuItem, Strings.sScreenInsertItemTip);
-            PSSDK.InitializeToolStripItem(m_screenMoveInputDownToolStripMenuItem, Strings.sScreenMoveInputDownTip);
-            PSSDK.InitializeToolStripItem(m_screenMoveInputUpToolStripMenuItem, Strings.sScreenMoveInputUpTip);
-            PSSDK.InitializeToolStripItem(m_screenMoveItemDownToolStripMenuItem, Strings.sScreenMoveItemDownTip);
-            PSSDK.InitializeToolStripItem(m_screenMoveItemUpToolStripMenuItem, Strings.sScreenMoveItemUpTip);
+            PSSDK.InitializeToolStripItem(m_enableDisableItemToolStripMenuItem, Resources.sScreenEnableItemTip);
+            PSSDK.InitializeToolStripItem(m_screenInsertToolStripMenuItem, Resources.sScreenInsertInputTip);
+            PSSDK.InitializeToolStripItem(m_screenInsertItemToolStripMenuItem, Resources.sScreenInsertItemTip);
+            PSSDK.InitializeToolStripItem(m_screenMoveInputDownToolStripMenuItem, Resources.sScreenMoveInputDownTip);
+            PSSDK.InitializeToolStripItem(m_screenMoveInputUpToolStripMenuItem, Resources.sScreenMoveInputUpTip);
+            PSSDK.InitializeToolStripItem(m_screenMoveItemDownToolStripMenuItem, Resources.sScreenMoveItemDownTip);
+            PSSDK.InitializeToolStripItem(m_screenMoveItemUpToolStripMenuItem, Resources.sScreenMoveItemUpTip);
             PSSDK.InitializeToolStripItem(m_clientToolStripMenuItem, String.Empty);
             PSSDK.InitializeToolStripItem(m_insertAtClientTopToolStripSeparator, String.Empty);
             PSSDK.InitializeToolStripItem(m_commandEnableToolStripSeparator, String.Empty);
-            PSSDK.InitializeToolStripItem(m_commandEnableToolStripMenuItem, Strings.sSignalEnableItemTip);
-            PSSDK.InitializeToolStripItem(m_commandInsertInputToolStripMenuItem, Strings.sSignalInsertInputTip);
-            PSSDK.InitializeToolStripItem(m_commandInsertItemToolStripMenuItem, Strings.sSignalInsertItemTip);
-            PSSDK.InitializeToolStripItem(m_commandMoveInputDownToolStripMenuItem, Strings.sSignalMoveInputDownTip);
-            PSSDK.InitializeToolStripItem(m_commandMoveInputUpToolStripMenuItem, Strings.sSignalMoveInputUpTip);
-            PSSDK.InitializeToolStripItem(m_commandMoveItemDownMenuItem, Strings.sSignalMoveItemDownTip);
-            PSSDK.InitializeToolStripItem(m_commandMoveItemUpToolStripMenuItem, Strings.sSignalMoveItemUpTip);
+            PSSDK.InitializeToolStripItem(m_commandEnableToolStripMenuItem, Resources.sSignalEnableItemTip);
+            PSSDK.InitializeToolStripItem(m_commandInsertInputToolStripMenuItem, Resources.sSignalInsertInputTip);
+            PSSDK.InitializeToolStripItem(m_commandInsertItemToolStripMenuItem, Resources.sSignalInsertItemTip);
+            PSSDK.InitializeToolStripItem(m_commandMoveInputDownToolStripMenuItem, Resources.sSignalMoveInputDownTip);
+            PSSDK.InitializeToolStripItem(m_commandMoveInputUpToolStripMenuItem, Resources.sSignalMoveInputUpTip);
+            PSSDK.InitializeToolStripItem(m_commandMoveItemDownMenuItem, Resources.sSignalMoveItemDownTip);
+            PSSDK.InitializeToolStripItem(m_commandMoveItemUpToolStripMenuItem, Resources.sSignalMoveItemUpTip);
             PSSDK.InitializeToolStripItem(m_valuesToolStripMenuItem, String.Empty);
             PSSDK.InitializeToolStripItem(m_insertAtValuesTopToolStripSeparator, String.Empty);
-            PSSDK.InitializeToolStripItem(m_insertValueInputToolStripMenuItem, Strings.sValueInsertInputTip);
-            PSSDK.InitializeToolStripItem(m_valueMoveInputDownToolStripMenuItem, Strings.sValueMoveInputDownTip);
-            PSSDK.InitializeToolStripItem(m_valueMoveInputUpToolStripMenuItem, Strings.sValueMoveInputUpTip);
+            PSSDK.InitializeToolStripItem(m_insertValueInputToolStripMenuItem, Resources.sValueInsertInputTip);
+            PSSDK.InitializeToolStripItem(m_valueMoveInputDownToolStripMenuItem, Resources.sValueMoveInputDownTip);
+            PSSDK.InitializeToolStripItem(m_valueMoveInputUpToolStripMenuItem, Resources.sValueMoveInputUpTip);
         }
 
         #region Object insert
@@ -504,12 +508,12 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             try
             {
                 // Get the attributes of the object to create
-                ObjectManagerTypeInfo info = m_objectsTreeView.ObjectTypeInfo;
-                ObjectTypeInfo oinfo = info.FindObjectTypeInfo(type);
-                ObjectManagerTreeNode selectedNode = m_objectsTreeView.SelectedObjectNode;
-                GroupObject group = (selectedNode != null) ? selectedNode.Object as GroupObject : null;
+                ObjectLibrary info = m_objectsTreeView.ObjectTypeInfo;
+                ObjectTypeInfo oinfo = info.GetTypeInfo(type);
+                NamedObjectTreeNode selectedNode = m_objectsTreeView.SelectedObjectNode;
+                GroupObject group = (selectedNode != null) ? selectedNode.NamedObject as GroupObject : null;
 
-                string sMenuText = Strings.sInsertObject;
+                string sMenuText = Resources.sInsertObject;
                 string sObjectInsert = String.Format(sMenuText, oinfo.Name);
 
                 undo = ObjectClipUndo.Start(group, m_objectsTreeView as IObjectUndoParent, sObjectInsert, true);
@@ -541,52 +545,52 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
         private void OnModuleGroups(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.VMEModuleGroup);
+            InsertObjectNode(ObjectType.Cell);
         }
 
         private void OnGroups(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.GroupObject);
+            InsertObjectNode(ObjectType.Group);
         }
 
         private void OnConnections(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.RelayConnection);
+            InsertObjectNode(ObjectType.Market);
         }
 
         private void OnEthernetPorts(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.EthernetPort);
+            InsertObjectNode(ObjectType.Provider);
         }
 
         private void OnScreens(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.ScreenGroup);
+            InsertObjectNode(ObjectType.Screen);
         }
 
         private void OnSignals(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.SignalGroup);
+            InsertObjectNode(ObjectType.Signal);
         }
 
         private void OnModicomPort(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.ModicomPort);
+            InsertObjectNode(ObjectType.SymbolList);
         }
 
         private void OnValues(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.ValueGroup);
+            InsertObjectNode(ObjectType.Value);
         }
 
         private void OnMvmeInput(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.VMEInputModule);
+            InsertObjectNode(ObjectType.Window);
         }
 
         private void OnMvmeOutput(object sender, EventArgs e)
         {
-            InsertObjectNode(ObjectType.VMEOutputModule);
+            InsertObjectNode(ObjectType.Workspace);
         }
 
         #endregion Object insert
@@ -596,17 +600,17 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
         private void OnInsertValueInput(object sender, EventArgs e)
         {
-            PropertyEditValueObject.ValueEditor.OnInsertValueInput();
+            PropertyEditValueObject.NnfForm.OnNew();
         }
 
         private void OnInsertValueMoveUp(object sender, EventArgs e)
         {
-            PropertyEditValueObject.ValueEditor.OnInsertInputMoveUp();
+            PropertyEditValueObject.NnfForm.MoveItemUp();
         }
 
         private void OnInsertValueMoveDown(object sender, EventArgs e)
         {
-            PropertyEditValueObject.ValueEditor.OnInsertInputMoveDown();
+            PropertyEditValueObject.NnfForm.MoveItemDown();
         }
 
         #endregion Values menu actions
@@ -618,62 +622,62 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
             if (bEnable)
             {
-                ScreenObjectEditor editEntity = PropertyEditEntityObject.ScreenEditor;
+                DSignalItemForm editEntity = PropertyEditValueObject.TagsForm;
 
                 bool bScreenInput = 
-                  (editEntity.ObjectType == ScreenEditType.Input);
+                  (editEntity._ItemDisplayTypes == ItemDisplayType.Inputs);
 
                 bool bScreenItem = 
-                  (editEntity.ObjectType == ScreenEditType.Item);
+                  (editEntity._ItemDisplayTypes == ItemDisplayType.Items);
 
                 // Enable/disable based upon editted object
-                m_screenInsertToolStripMenuItem.Enabled = editEntity.AddInput;
-                m_screenInsertItemToolStripMenuItem.Enabled = editEntity.AddItem;
+                m_screenInsertToolStripMenuItem.Enabled = editEntity.CanNewInput;
+                m_screenInsertItemToolStripMenuItem.Enabled = editEntity.CanNewItem;
                 m_screenMoveInputDownToolStripMenuItem.Enabled =
-                  (bScreenInput && editEntity.InputMoveDown);
+                  (bScreenInput && editEntity.CanMoveInputDown);
                 m_screenMoveInputUpToolStripMenuItem.Enabled =
-                  (bScreenInput && editEntity.InputMoveUp);
+                  (bScreenInput && editEntity.CanMoveInputUp);
                 m_screenMoveItemDownToolStripMenuItem.Enabled =
-                  (bScreenItem && editEntity.ItemMoveDown);
+                  (bScreenItem && editEntity.CanMoveItemDown);
                 m_screenMoveItemUpToolStripMenuItem.Enabled =
-                  (bScreenItem && editEntity.ItemMoveUp);
+                  (bScreenItem && editEntity.CanMoveItemUp);
                 m_enableDisableItemToolStripMenuItem.Enabled = bScreenItem;
             }
         }
 
         private void OnEnableDisable(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnEnableDisable();
+            PropertyEditValueObject.TagsForm.EnableItem();
         }
 
         private void OnInsertPresentInput(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnInsertInput();
+            PropertyEditValueObject.TagsForm.InsertInput();
         }
         
         private void OnInsertPresentItem(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnInsertItem();
+            PropertyEditValueObject.TagsForm.InsertItem();
         }
 
         private void OnPresentInputMoveUp(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnInputMoveUp();
+            PropertyEditValueObject.TagsForm.MoveInputUp();
         }
 
         private void OnPresentInputMoveDown(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnInputMoveDown();
+            PropertyEditValueObject.TagsForm.MoveInputDown();
         }
 
         private void OnMovePresentItemUp(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnItemMoveUp();
+            PropertyEditValueObject.TagsForm.MoveItemUp();
         }
 
         private void OnMovePresentItemDown(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.ScreenEditor.OnItemMoveDown();
+            PropertyEditValueObject.TagsForm.MoveItemDown();
         }
 
         #endregion Screen menu actions		
@@ -685,62 +689,62 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
             if (bEnable)
             {
-                SignalObjectEditor editEntity = PropertyEditEntityObject.SignalEditor;
+                BO editEntity = PropertyEditValueObject.DisplayForm;
 
                 bool bCommandInput = 
-                  (editEntity.ObjectType == SignalEditType.Input);
+                  (editEntity._ItemDisplayTypes == ItemDisplayType.Inputs);
 
                 bool bCommandItem = 
-                  (editEntity.ObjectType == SignalEditType.Item);
+                  (editEntity._ItemDisplayTypes == ItemDisplayType.Items);
 
                 // Enable/disable based upon editted object
-                m_commandInsertInputToolStripMenuItem.Enabled = editEntity.AddInput;
-                m_commandInsertItemToolStripMenuItem.Enabled = editEntity.AddItem;
+                m_commandInsertInputToolStripMenuItem.Enabled = editEntity.CanNewInput;
+                m_commandInsertItemToolStripMenuItem.Enabled = editEntity.CanNewItem;
                 m_commandMoveInputDownToolStripMenuItem.Enabled =
-                  (bCommandInput && editEntity.InputMoveDown);
+                  (bCommandInput && editEntity.CanMoveInputDown);
                 m_commandMoveInputUpToolStripMenuItem.Enabled =
-                  (bCommandInput && editEntity.InputMoveUp);
+                  (bCommandInput && editEntity.CanMoveInputUp);
                 m_commandMoveItemDownMenuItem.Enabled =
-                  (bCommandItem && editEntity.ItemMoveDown);
+                  (bCommandItem && editEntity.CanMoveItemDown);
                 m_commandMoveItemUpToolStripMenuItem.Enabled =
-                  (bCommandItem && editEntity.ItemMoveUp);
+                  (bCommandItem && editEntity.CanMoveItemUp);
                 m_commandEnableToolStripMenuItem.Enabled = bCommandItem;
             }
         }
 
         private void OnCommandEnableDisable(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnEnableDisable();
+            PropertyEditValueObject.DisplayForm.EnableItem();
         }
 
         private void OnCommandInsertInput(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnInsertInput();
+            PropertyEditValueObject.DisplayForm.InsertInput();
         }
 
         private void OnCommandInsertItem(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnInsertItem();
+            PropertyEditValueObject.DisplayForm.InsertItem();
         }
 
         private void OnCommandInputMoveUp(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnInputMoveUp();
+            PropertyEditValueObject.DisplayForm.MoveInputUp();
         }
 
         private void OnCommandInputMoveDown(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnInputMoveDown();
+            PropertyEditValueObject.DisplayForm.MoveInputDown();
         }
 
         private void OnCommandItemMoveUp(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnItemMoveUp();
+            PropertyEditValueObject.DisplayForm.MoveItemUp();
         }
 
         private void OnCommandItemMoveDown(object sender, EventArgs e)
         {
-            PropertyEditEntityObject.SignalEditor.OnItemMoveDown();
+            PropertyEditValueObject.DisplayForm.MoveItemDown();
         }
 
         #endregion Client menu actions
@@ -752,12 +756,12 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
             if (bEnable)
             {
-                ValueObjectEditor editValue = PropertyEditValueObject.ValueEditor;
+                CellItemParentControlBase editValue = PropertyEditValueObject.NnfForm;
 
                 // Enable/disable based upon editted object
-                m_insertValueInputToolStripMenuItem.Enabled = editValue.InsertValueInput;
-                m_valueMoveInputDownToolStripMenuItem.Enabled = editValue.ValueInputMoveDown;
-                m_valueMoveInputUpToolStripMenuItem.Enabled = editValue.ValueInputMoveUp;
+                m_insertValueInputToolStripMenuItem.Enabled = editValue.CanNew;
+                m_valueMoveInputDownToolStripMenuItem.Enabled = editValue.CanMoveDown;
+                m_valueMoveInputUpToolStripMenuItem.Enabled = editValue.CanMoveUp;
             }
         }
 
@@ -770,33 +774,33 @@ namespace GALNENIA.Cells.Basic.ObjectManager
         {
             ObjectType type = SelectedObjectType;
 
-            EnablePresentMenuItems(type == ObjectType.ScreenGroup);
-            EnableClientMenuItems(type == ObjectType.SignalGroup);
-            EnableValuesMenuItems(type == ObjectType.ValueGroup);
+            EnablePresentMenuItems(type == ObjectType.Screen);
+            EnableClientMenuItems(type == ObjectType.Signal);
+            EnableValuesMenuItems(type == ObjectType.Value);
         }
 
         #endregion Private methods (Modify object nodes)
 
         private void m_objectsTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            ObjectManagerTreeNode node = e.Node as ObjectManagerTreeNode;
+            NamedObjectTreeNode node = e.Node as NamedObjectTreeNode;
 
             BeginInvoke(new SupplyObjectedDelegate(SelectObjectItem), node, false);
         }
 
-        public void SelectObjectItem(ObjectManagerTreeNode node, bool bForce)
+        public void SelectObjectItem(NamedObjectTreeNode node, bool bForce)
         {
-            ObjectType typeCurrent = PropertyEditEntityObject.ObjectType;
+            ObjectType typeCurrent = PropertyEditEntityObject.CurrentObjectType;
             ObjectTypeInfo typeInfo = m_objectsTreeView.GetObjectTypeInfo(node);
             
-            PropertyEditEntityObject.SelectObjectItem(typeInfo, node, bForce);
+            PropertyEditEntityObject.UpdateCommon(typeInfo, node, bForce);
 
             if (typeInfo.ObjectType != typeCurrent)
                 ObjectTypeChange();
         }
 
         private delegate void SupplyObjectedDelegate(
-            ObjectManagerTreeNode node,
+            NamedObjectTreeNode node,
             bool bForce);
     }
 

@@ -561,7 +561,7 @@ namespace Cells.Basic
 					{
 						// Bump tracker horizontal scrollbar out of the way...
 						//LLLLLLLLLLLLL.VVVVVVVVVVVVVVVVVVVVVVVVV.
-						ScrollHelper.Scroll(this, ScrollType.Bottom0);
+						ScrollHelper.Scroll(this, ScrollType.Left | ScrollType.End);
 					}
 				}
 			}

@@ -7,14 +7,15 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 
 using CydaRo.Client.Objects;
+using CydaRo.Client.Views;
 
 using CydaRo.SDK;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Undo;
+using A;
 
-using GALNENIA.Cells.Basic.Resources;
 
 namespace GALNENIA.Cells.Basic
 {
@@ -27,7 +28,7 @@ namespace GALNENIA.Cells.Basic
 
 		public CommonCellEditor()
 		{
-			mObjectType = ObjectType.Any;
+			mObjectType = ObjectType.Named;
 
 			InitializeComponent();
 		}
@@ -76,7 +77,7 @@ namespace GALNENIA.Cells.Basic
 		[XmlIgnore]
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ObjectParentInfo ObjectParent {
+		public NamedGroup ObjectParent {
 			get {
 				if (mHandler != null) {
 					return mHandler.ObjectParent;
@@ -169,7 +170,7 @@ namespace GALNENIA.Cells.Basic
 				string value = noteBox.Text.Trim();
 				if (string.Compare(mCommonObject.Description, value, false) != 0)
 				{
-					undo = parent.StartObjectUndo(Strings.sObjectDescription, false, false) as ObjectUndo;
+					undo = parent.StartObjectUndo(Resources.sObjectDescription, false, false) as ObjectUndo;
 
 					mCommonObject.Description = value;
 					value = mCommonObject.Description;
@@ -211,7 +212,7 @@ namespace GALNENIA.Cells.Basic
 					bResetName = false;
 
 					string path = mCommonObject.NestedName;
-					undo = parent.StartObjectUndo(Strings.sObjectName, false, false) as ObjectUndo;
+					undo = parent.StartObjectUndo(Resources.sObjectName, false, false) as ObjectUndo;
 
 					mCommonObject.Name = value;
 					value = mCommonObject.Name;
@@ -253,7 +254,7 @@ namespace GALNENIA.Cells.Basic
 				string value = groupBox.Text.Trim();
 				if (string.Compare(mCommonObject.ShortName, value, false) != 0)
 				{
-					undo = parent.StartObjectUndo(Strings.sObjectShortName, false, false) as ObjectUndo;
+					undo = parent.StartObjectUndo(Resources.sObjectShortName, false, false) as ObjectUndo;
 
 					mCommonObject.ShortName = value;
 					value = mCommonObject.ShortName;
@@ -286,14 +287,14 @@ namespace GALNENIA.Cells.Basic
 		}
 
 
-		public void UpdateCommon(ObjectTypeInfo oti, CommonCell common, bool bForceUpdate)
+		public void UpdateCommon(ObjectTypeInfo oti, NamedObjectTreeNode common, bool bForceUpdate)
 		{
 			if (common == null) {
 				return;
 			}
 
-			NamedObject entryCommon = common.CommonObject;
-			ObjectType entryType = common.CurrentObjectType;
+			NamedObject entryCommon = common.NamedObject;
+			ObjectType entryType = common.ObjectType;
 			if (mCommonObject == entryCommon && mObjectType == entryType && !bForceUpdate) {
 				return;
 			}
@@ -303,9 +304,9 @@ namespace GALNENIA.Cells.Basic
 
 			label3.Text = oti.Name;
 
-			nameBox.Text = common.CurrentName;
-			noteBox.Text = common.CurrentDescription;
-			groupBox.Text = common.CurrentShortName;
+			nameBox.Text = common.ObjectName;
+			noteBox.Text = common.Description;
+			groupBox.Text = common.ShortName;
 
 			bool bReadOnly = (mCommonObject == null || mObjectType == ObjectType.Group);
 			nameBox.ReadOnly = bReadOnly;

@@ -7,6 +7,7 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Undo;
+using A;
 
 namespace CydaRo.Cells.Basic
 {
@@ -19,13 +20,13 @@ namespace CydaRo.Cells.Basic
     {
         private IContainer components;
 
-        private HighlightInputCellGrid InputGrid;
+        private HP InputGrid;
 
         private TabPage InputsTabPage;
 
         private ItemTools Inputs_ItemTools;
 
-        private ValueCellGrid ValueGrid;
+        private GALNENIA.Cells.Basic.InputList ValueGrid;
 
         private TabPage ValueTabPage;
 
@@ -130,10 +131,10 @@ namespace CydaRo.Cells.Basic
         {
             this.tabControl1 = new TabControl();
             this.InputsTabPage = new TabPage();
-            this.InputGrid = new HighlightInputCellGrid();
+            this.InputGrid = new HP();
             this.Inputs_ItemTools = new ItemTools();
             this.ValueTabPage = new TabPage();
-            this.ValueGrid = new ValueCellGrid();
+            this.ValueGrid = new GALNENIA.Cells.Basic.InputList();
             this.tabControl1.SuspendLayout();
             this.InputsTabPage.SuspendLayout();
             this.ValueTabPage.SuspendLayout();

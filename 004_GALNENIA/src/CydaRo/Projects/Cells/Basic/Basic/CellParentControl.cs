@@ -149,7 +149,7 @@ namespace CydaRo.Cells.Basic
                 // If value unchanged
                 if (value == this.GetPropertyValue<bool>(propertyName))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                    throw new PSSDKException(PSSDKExceptionCode.Aborted);
                 }
 
                 // Set property
@@ -323,7 +323,7 @@ namespace CydaRo.Cells.Basic
                 // If value unchanged
                 if (value == this.GetPropertyValue<double>(cellName))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                    throw new PSSDKException(PSSDKExceptionCode.Aborted);
                 }
 
                 // Set property
@@ -351,7 +351,7 @@ namespace CydaRo.Cells.Basic
         {
             if (!this.InUpdate)
             {
-                throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                throw new PSSDKException(PSSDKExceptionCode.Aborted);
             }
 
             // Get referenced object
@@ -478,7 +478,7 @@ namespace CydaRo.Cells.Basic
                 // If value unchanged
                 if (value == this.GetPropertyValue<int>(cellName))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                    throw new PSSDKException(PSSDKExceptionCode.Aborted);
                 }
 
                 // Set property
@@ -524,7 +524,7 @@ namespace CydaRo.Cells.Basic
         {
             if (!this.InUpdate)
             {
-                throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                throw new PSSDKException(PSSDKExceptionCode.Aborted);
             }
 
             // Object reference
@@ -543,7 +543,7 @@ namespace CydaRo.Cells.Basic
 
                 // Pick object
                 IObjectLibrary o = PSSDK.ObjectLibrary;
-                if (o.PickObject(this, or, PickObjectType.Cell))
+                if (o.PickObject(this, or, PickObjectType.Choose))
                 {
                     // Delete link value
                     if (!String.IsNullOrEmpty(linkPropertyName))
@@ -615,7 +615,7 @@ namespace CydaRo.Cells.Basic
                 // If value unchanged
                 if (value == this.GetPropertyValue<string>(cellName))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                    throw new PSSDKException(PSSDKExceptionCode.Aborted);
                 }
 
                 // Set property
@@ -744,7 +744,7 @@ namespace CydaRo.Cells.Basic
                 // If value unchanged
                 if (value == this.GetPropertyValue<uint>(cellName))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.NoChange);
+                    throw new PSSDKException(PSSDKExceptionCode.Aborted);
                 }
 
                 // Set property
@@ -793,7 +793,7 @@ namespace CydaRo.Cells.Basic
         /// <exception cref="ArgumentNullException"><para><paramref name="cell"/> is null</para></exception>
         public virtual CellDropStyle CellDropDownStyle(Cell cell)
         {
-            return CellDropStyle.None;
+            return CellDropStyle.Parent;
         }
 
         /// <summary>
@@ -1147,6 +1147,11 @@ namespace CydaRo.Cells.Basic
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [XmlIgnore]
         public System.Drawing.Size UseSize { get; set; } = Size.Empty;
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [XmlIgnore]
+        public bool __Minimum { get; set; }
 
         /// <summary>
         /// Gets or sets the class that implements the control's SystemObject.

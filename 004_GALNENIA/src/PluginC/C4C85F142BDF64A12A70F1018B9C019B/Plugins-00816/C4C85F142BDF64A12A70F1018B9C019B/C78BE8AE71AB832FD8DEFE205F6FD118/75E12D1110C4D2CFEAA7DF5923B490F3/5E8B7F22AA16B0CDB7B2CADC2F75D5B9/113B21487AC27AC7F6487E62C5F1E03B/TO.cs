@@ -7,6 +7,7 @@ using CydaRo.SDK.Plugins;
 using GALNENIA.Cells.Basic;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Analytics;
+using A;
 
 namespace GALNENIA.Cells.Basic.Forms
 {
@@ -14,7 +15,7 @@ namespace GALNENIA.Cells.Basic.Forms
 	{
 		#region Construction
 		public ScreenItemRow() { }
-		public ScreenItemRow(ScreenItemGrid grid) { this.grid = grid; }
+		public ScreenItemRow(KO grid) { this.grid = grid; }
 		#endregion 
 
 		#region Cell data
@@ -76,7 +77,7 @@ namespace GALNENIA.Cells.Basic.Forms
 		#region UpdateClipState
 		public override void UpdateClipState()
 		{
-			PluginCell cell = grid.CellPlugin;
+			PluginCell cell = grid.ItemCell;
 			if (cell != null)
 				cell.UpdateClipState(Object as ScreenItem, 0);
 		}
@@ -96,12 +97,12 @@ namespace GALNENIA.Cells.Basic.Forms
 			{
 				checkCell.Checked = this.Enabled = item.Enabled;
 				PluginCellData pluginCell = this.PluginData;
-				PluginCell ecell = grid.CellPlugin;
+				PluginCell ecell = grid.ItemCell;
 				pluginCell.Update(ecell, item, PluginType.ScreenItem, this.PluginStyles);
 			}
 		}
 		#endregion
 
-		private ScreenItemGrid grid;
+		private KO grid;
 	}
 }

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Messages;
+using A;
 
 
 namespace GALNENIA.Cells.Basic.Forms
@@ -17,7 +18,7 @@ namespace GALNENIA.Cells.Basic.Forms
 	internal sealed class InputRow : ObjectItem
 	{
 		#region Construction
-		public InputRow(InputGrid grid)
+		public InputRow(HP grid)
 		{
 			this.grid = grid;
 			// Check column
@@ -25,7 +26,7 @@ namespace GALNENIA.Cells.Basic.Forms
 			this.checkCell.Data = this.checkCell.CreateData();
 			this.checkCell.Parent = grid;
 			// Rest
-			EnumCell<InputType> typeCell = this.grid.TypeCell;
+			EnumCell<InputType> typeCell = this.grid.InputTypeCell;
 			this.typeData = typeCell.CreateData() as EnumCellData<InputType>;
 			TextCell textCell = this.grid.NameCell;
 			this.nameData = textCell.CreateData() as TextCellData;
@@ -41,7 +42,7 @@ namespace GALNENIA.Cells.Basic.Forms
 
 			if (columns == null || (columns.ColumnCount != 3 || 
 				checkCell == null || checkCell.Data == null || typeData == null || nameData == null || pluginCell == null || pluginCell.Data == null))
-				throw new PSSDKException(PSSDKExceptionCode.kData);
+				throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 
 		public override Cell GetCell(int nColumn)
@@ -69,7 +70,7 @@ namespace GALNENIA.Cells.Basic.Forms
 				else
 					return this.checkCell.Data as CellInstanceData;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.kData);
+			throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 
 		#region CellChanged
@@ -86,7 +87,7 @@ namespace GALNENIA.Cells.Basic.Forms
 				PSSDK.PluginManager.SetColorValuePlugin(input, 0, pluginData.Color);
 			}
 			else
-				throw new PSSDKException(PSSDKExceptionCode.kData);
+				throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 		#endregion 
 
@@ -112,7 +113,7 @@ namespace GALNENIA.Cells.Basic.Forms
 			Input input = Object as Input;
 			if (cell == grid.NameCell)
 				input.InputName = this.nameData.Text;
-			else if (cell == grid.CellPlugin)
+			else if (cell == grid.DefaultCell)
 			{
 				PluginCellData plugin = this.PluginData;
 				PSSDK.PluginManager.ParsePlugin(input, 0, plugin.Text);
@@ -164,7 +165,7 @@ namespace GALNENIA.Cells.Basic.Forms
 		#region UpdateClipsState
 		public override void UpdateClipState()
 		{
-			PluginCell cell = grid.CellPlugin;
+			PluginCell cell = grid.DefaultCell;
 			if (cell != null)
 			{
 				IInput input = Object as IInput;
@@ -251,7 +252,7 @@ namespace GALNENIA.Cells.Basic.Forms
 		private InputType inputType;
 		private EnumCellData<InputType> typeData;
 		private TextCellData nameData;
-		private InputGrid grid;
+		private HP grid;
 		private PluginCell pluginCell;
 	}
 	#endregion 

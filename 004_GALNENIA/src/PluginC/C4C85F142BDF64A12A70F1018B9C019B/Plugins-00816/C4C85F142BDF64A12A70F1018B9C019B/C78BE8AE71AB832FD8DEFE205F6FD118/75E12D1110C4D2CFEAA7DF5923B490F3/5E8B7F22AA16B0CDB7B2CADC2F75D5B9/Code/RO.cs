@@ -4,6 +4,7 @@ using System.ComponentModel;
 using CydaRo.SDK.Controls;
 using System.Xml.Serialization;
 using CydaRo.Client.Objects;
+using A;
 
 namespace GALNENIA.Cells.Basic.Forms
 {
@@ -31,17 +32,17 @@ namespace GALNENIA.Cells.Basic.Forms
 			InitializeComponent();
 			
 			PropertyItem[] items = new PropertyItem[] {
-				new IntPropertyItem(PSSDK.BasicResourceManager.GetString(sCellSpacingSize), RN.sCellSpacing, string.Empty, 
+				new IntPropertyItem(Resources.ResourceManager.GetString(sCellSpacingSize), Resources.sCellSpacing, string.Empty, 
 					0, 20),
-				new CheckboxPropertyItem(PSSDK.BasicResourceManager.GetString(sShowSelection), RN.sShowSelection),
-				new CheckboxPropertyItem(PSSDK.BasicResourceManager.GetString(sUse3D), RN.sUse3D),
-				new CheckboxPropertyItem(PSSDK.BasicResourceManager.GetString(sLimitExpr), RN.sLimitExpr),
-				new IntPropertyItem(PSSDK.BasicResourceManager.GetString(sExprLevels), RN.sExprLevels, string.Empty,
+				new CheckboxPropertyItem(Resources.ResourceManager.GetString(sShowSelection), Resources.sShowSelection),
+				new CheckboxPropertyItem(Resources.ResourceManager.GetString(sUse3D), Resources.sUse3D),
+				new CheckboxPropertyItem(Resources.ResourceManager.GetString(sLimitExpr), Resources.sLimitExpr),
+				new IntPropertyItem(Resources.ResourceManager.GetString(sExprLevels), Resources.sExprLevels, string.Empty,
 					1, 10),
-				new CheckboxPropertyItem(PSSDK.BasicResourceManager.GetString(sLimitUndo), RN.sLimitUndo),
-				new IntPropertyItem(PSSDK.BasicResourceManager.GetString(sUndoSteps), RN.sUndoSteps, string.Empty,
+				new CheckboxPropertyItem(Resources.ResourceManager.GetString(sLimitUndo), Resources.sLimitUndo),
+				new IntPropertyItem(Resources.ResourceManager.GetString(sUndoSteps), Resources.sUndoSteps, string.Empty,
 					0, 100),
-				new CheckboxPropertyItem(PSSDK.BasicResourceManager.GetString(sEmptyBuffer), RN.sEmptyBuffer)
+				new CheckboxPropertyItem(Resources.ResourceManager.GetString(sEmptyBuffer), Resources.sEmptyBuffer)
 			};
 
 			this.PropertyList.AddPropertyItems(items);
@@ -58,7 +59,7 @@ namespace GALNENIA.Cells.Basic.Forms
 			set 
 			{
 				if (value == null)
-					throw new PSSDKException(PSSDKExceptionCode.kNullValue);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 				this.ParentObject = value; 
 			}
 		}

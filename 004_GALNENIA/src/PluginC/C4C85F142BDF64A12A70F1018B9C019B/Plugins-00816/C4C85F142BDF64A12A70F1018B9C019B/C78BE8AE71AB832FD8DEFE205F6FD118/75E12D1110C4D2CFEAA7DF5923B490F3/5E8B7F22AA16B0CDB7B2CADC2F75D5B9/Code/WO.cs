@@ -10,6 +10,7 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Analytics;
 using System.Runtime.Serialization;
 using GALNENIA.Cells.Basic.Forms;
+using A;
 
 
 namespace GALNENIA.Cells.Basic.ScreenItems
@@ -23,11 +24,11 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 		public ValueScreenItem() { }
 		// Plugin definition
 		public static readonly PluginItem PluginItem = new PluginItem(typeof(ValueScreenItem), PluginType.ScreenItem,
-			RN.sValueScreenItem, 0);
+			Resources.sValueScreenItem, 0);
 
 		// ListItems
 		private static readonly PluginListItem[] sListItems = new PluginListItem[] { 
-			new PluginListItem(PluginType.Value, RN.sWeight, 
+			new PluginListItem(PluginType.Value, Resources.sWeight, 
 				PluginListItemStyle.None, new TypeStyles(15L))
 		};
 
@@ -55,11 +56,11 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 			usage.MaxTotalResults = 1;
 		}
 
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.MB(context);
+			base._OnDeserialized(context);
 			if (m_pluginList == null || m_pluginList.Parent != this)
-				throw new PSSDKException(PSSDKExceptionCode.kIntegrity);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}
 
 		// PluginItem
@@ -72,7 +73,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 			set
 			{
 				if (value == null)
-					throw new PSSDKException(PSSDKExceptionCode.kIntegrity);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				m_pluginList = value;
 				m_pluginList.Parent = this;
 			}
@@ -125,7 +126,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 		// CreateForm
 		public override IPluginForm CreateForm()
 		{
-			return new ValueScreenItemForm(m_pluginList);
+			return new JP(m_pluginList);
 		}
 		#region GetText
 		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
@@ -135,7 +136,7 @@ namespace GALNENIA.Cells.Basic.ScreenItems
 			if (nLevel < nTotalLevels)
 			{
 				string sName = ShortName;
-				string sFunc = string.Format(RN.sWeightFormat,
+				string sFunc = string.Format(Resources.sWeightFormat,
 					m_pluginList.GetText(0, nLevel, nTotalLevels, false));
 				
 				sText = PSString.JoinSpaceMinus(sName, sFunc);
