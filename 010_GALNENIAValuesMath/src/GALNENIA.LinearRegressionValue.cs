@@ -5,6 +5,7 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Analytics;
 using GALNENIA.Values.Math.Common;
+using A;
 
 namespace GALNENIA.Values.Math.Statistics
 {
@@ -28,7 +29,7 @@ namespace GALNENIA.Values.Math.Statistics
 
         #region Data
 
-        private LinearRegressionType m_type = LinearRegressionType.Valley;
+        private LinearRegressionType m_type = LinearRegressionType.Value;
 
         #endregion
         
@@ -37,7 +38,7 @@ namespace GALNENIA.Values.Math.Statistics
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(LinearRegressionValue), PluginType.Value, MathStrings.sLinearRegressionValue, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(LinearRegressionValue), PluginType.Value, Properties.Resources.sLinearRegressionValue, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
@@ -98,7 +99,7 @@ namespace GALNENIA.Values.Math.Statistics
         /// </summary>
         public override IPluginForm CreateForm()
         {
-            return new LinearRegressionForm(this);
+            return new LFB(this);
         }
 
 		#region Properties
@@ -120,7 +121,7 @@ namespace GALNENIA.Values.Math.Statistics
         public override void Clear()
         {
             base.Clear();
-            m_type = LinearRegressionType.Valley;
+            m_type = LinearRegressionType.Value;
         }
 
         /// <summary>
@@ -170,7 +171,7 @@ namespace GALNENIA.Values.Math.Statistics
 		{
 			get
 			{
-				return MathStrings.sLinearRegressionHeaderFormat + LinearRegressionTypeCell.GetText(m_type) + MathStrings.sLinearRegressionFooterFormat;
+				return Properties.Resources.sLinearRegressionHeaderFormat + LinearRegressionTypeCell.ToDisplayString(m_type) + Properties.Resources.sLinearRegressionFooterFormat;
 			}
 		}
 
@@ -213,11 +214,11 @@ namespace GALNENIA.Values.Math.Common
             base.Cell = new LinearRegressionTypeCell();
         }
 
-        protected override LinearRegressionType PE
+        protected override LinearRegressionType default_value
         {
             get
             {
-                return LinearRegressionType.Valley;
+                return LinearRegressionType.Value;
             }
         }
     }

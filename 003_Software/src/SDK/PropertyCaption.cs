@@ -31,6 +31,11 @@ namespace CydaRo.SDK {
         public static readonly string Condition = ResourceStringTable.GetString(1550);
 
         /// <summary>
+        /// Property caption: Condition 2
+        /// </summary>
+        public static readonly string Condition2 = ResourceStringTable.GetString(30080);
+
+        /// <summary>
         /// Property caption: Data
         /// </summary>
         public static readonly string Data = ResourceStringTable.GetString(1569);
@@ -159,6 +164,11 @@ namespace CydaRo.SDK {
         /// Property caption: Source
         /// </summary>
         public static readonly string Source = ResourceStringTable.GetString(1916);
+
+        /// <summary>
+        /// Property caption: Source 2
+        /// </summary>
+        public static readonly string Source2 = ResourceStringTable.GetString(30000);
 
         /// <summary>
         /// Property caption: Symbol

@@ -13,7 +13,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 	{
 		#region Declaration
 
-		public static readonly PluginItem PluginInfo = new PluginItem (typeof (ArcsineValue), PluginType.Value, MathStrings.sArcsineValue, ArcsineValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem (typeof (ArcsineValue), PluginType.Value, Properties.Resources.sArcsineValue, ArcsineValue.ResultType);
 		public const long InputTypes = 15L;
 		public const long ResultType = 2L;
 		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(ArcsineValue.InputTypes))};
@@ -42,7 +42,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		{
 			get
             {
-                return MathStrings.sArcsineFormat;
+                return Properties.Resources.sArcsineFormat;
             }
 		}
 
@@ -58,7 +58,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 
 		#region EvaluationPlugin
 
-		public override bool Operate(ref DoubleSeries result, ISeries source)
+		public override bool Calculate(ref DoubleSeries result, ISeries source)
         {
 			return TA.ArcSin(ref result, source);
         }

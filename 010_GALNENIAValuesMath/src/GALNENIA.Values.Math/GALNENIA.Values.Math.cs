@@ -200,7 +200,7 @@ namespace GALNENIA.Values.Math.Operators
 		public OrOperator()
 		{ }
 
-		public static readonly PluginItem PluginInfo 		= new PluginItem(typeof(OrOperator), PluginType.Value, MathStrings.sOrOperator, OrOperator.ConditionTypes);
+		public static readonly PluginItem PluginInfo 		= new PluginItem(typeof(OrOperator), PluginType.Value, Properties.Resources.sOrOperator, OrOperator.ConditionTypes);
 		public const long ConditionTypes = 134217728L;
 		private static readonly PluginListItem[] listItems	= new PluginListItem[]	{new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.Normal, new TypeStyles(OrOperator.ConditionTypes)),
 																			 new PluginListItem(PluginType.Value, PropertyCaption.Condition2, PluginListItemStyle.Link, new TypeStyles(OrOperator.ConditionTypes))};
@@ -226,7 +226,7 @@ namespace GALNENIA.Values.Math.Operators
 		{
 			get
 			{
-				return MathStrings.sOrFormat;
+				return Properties.Resources.sOrFormat;
 			}
 		}
 

@@ -13,11 +13,11 @@ namespace GALNENIA.Values.Math.Expressions
 	{
 		#region Declaration
 
-		public static readonly PluginItem PluginInfo = new PluginItem (typeof (HypotenuseValue), PluginType.Value, MathStrings.sHypotenuseValue, HypotenuseValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem (typeof (HypotenuseValue), PluginType.Value, Properties.Resources.sHypotenuseValue, HypotenuseValue.ResultType);
 		public const long InputTypes = 15L;
         public const long ResultType = 2L;
-		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, MathStrings.sSideA, PluginListItemStyle.Normal, new TypeStyles(HypotenuseValue.InputTypes)),
-																					 new PluginListItem (PluginType.Value, MathStrings.sSideB, PluginListItemStyle.Link, new TypeStyles(HypotenuseValue.InputTypes))};
+		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, Properties.Resources.sSideA, PluginListItemStyle.Normal, new TypeStyles(HypotenuseValue.InputTypes)),
+																					 new PluginListItem (PluginType.Value, Properties.Resources.sSideB, PluginListItemStyle.Link, new TypeStyles(HypotenuseValue.InputTypes))};
 
 		#endregion
 
@@ -43,7 +43,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
             {
-                return MathStrings.sHypotenuseFormat;
+                return Properties.Resources.sHypotenuseFormat;
             }
 		}
 
@@ -59,7 +59,7 @@ namespace GALNENIA.Values.Math.Expressions
 
 		#region EvaluationPlugin
 
-		public override bool Operate(ref DoubleSeries result, ISeries first, ISeries second)
+		public override bool Calculate(ref DoubleSeries result, ISeries first, ISeries second)
         {
 			return TA.Hypotenuse(ref result, first, second);
         }

@@ -10,7 +10,7 @@ namespace GALNENIA.Values.Math.Operators
 	[Serializable]
 	public class NotEqualOperator : BinaryOperator
 	{
-		public static readonly PluginItem PluginInfo 			= new PluginItem(typeof(NotEqualOperator), PluginType.Value, MathStrings.sNotEqualOperator, NotEqualOperator.ResultType);
+		public static readonly PluginItem PluginInfo 			= new PluginItem(typeof(NotEqualOperator), PluginType.Value, Properties.Resources.sNotEqualOperator, NotEqualOperator.ResultType);
 		public const long InputTypes = 4286578703L;
 		public const long ResultType = 134217728L;
 		private static readonly PluginListItem[] listItems		= new PluginListItem[]	{new PluginListItem(PluginType.Value, PropertyCaption.Left, PluginListItemStyle.Normal, new TypeStyles(NotEqualOperator.InputTypes)),
@@ -36,7 +36,7 @@ namespace GALNENIA.Values.Math.Operators
 		{
 			get
 			{
-				return MathStrings.sNotEqualFormat;
+				return Properties.Resources.sNotEqualFormat;
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace GALNENIA.Values.Math.Expressions
 		public const long InputTypes = 15L;
 		public const long ResultType = 2L;
 		private static readonly PluginListItem[] listItems			= new PluginListItem[]	{new PluginListItem (PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(PercentChangeValue.InputTypes)),
-																					 new PluginListItem (PluginType.Value, MathStrings.sBase, PluginListItemStyle.Link, new TypeStyles(PercentChangeValue.InputTypes))};
+																					 new PluginListItem (PluginType.Value, Properties.Resources.sBase, PluginListItemStyle.Link, new TypeStyles(PercentChangeValue.InputTypes))};
 
 		#endregion
 
@@ -43,7 +43,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
             {
-                return MathStrings.sPercentChangeFormat;
+                return Properties.Resources.sPercentChangeFormat;
             }
 		}
 
@@ -59,7 +59,7 @@ namespace GALNENIA.Values.Math.Expressions
 
 		#region EvaluationPlugin
 
-		public override bool Operate(ref DoubleSeries result, ISeries source, ISeries baseSeries)
+		public override bool Calculate(ref DoubleSeries result, ISeries source, ISeries baseSeries)
         {
 			return TA.PercentChange(ref result, source, baseSeries);
         }

@@ -13,7 +13,7 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		#region Declaration
 		
-		public static readonly PluginItem PluginInfo = new PluginItem(typeof (StandardDeviationValue), PluginType.Value, MathStrings.sStandardDeviationValue, StandardDeviationValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem(typeof (StandardDeviationValue), PluginType.Value, Properties.Resources.sStandardDeviationValue, StandardDeviationValue.ResultType);
 		public const long ResultType = 2L;
 		private static readonly PluginListItem[] listItems =
 			new PluginListItem[]{new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
@@ -98,7 +98,7 @@ namespace GALNENIA.Values.Math.Statistics
 		{
 			get
             {
-                return MathStrings.sStandardDeviationFormat;
+                return Properties.Resources.sStandardDeviationFormat;
             }
 		}
 

@@ -28,7 +28,7 @@ namespace A
 
             pls = new PropertyItem[]
                   {
-                      new PropertyItem(PropertyName.ValueType, LinearRegressionType, XType.String, null, PropertyCaption.Type, PropertyItemEditStyle.DropDownList),
+                      new GALNENIA.Values.Math.Common.LinearRegressionTypePropertyItem(LinearRegressionType, string.Empty, PropertyCaption.Type),
                       new PluginPropertyItem(childPlugins, 1) , 
 					  new PluginPropertyItem(childPlugins, 0), 
 					  new IntPropertyItem(PropertyName.Offset, PropertyCaption.Offset, string.Empty, 0, 9999) 

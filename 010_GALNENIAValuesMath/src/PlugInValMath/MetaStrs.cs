@@ -55,13 +55,13 @@ namespace A
 			switch (value)
 			{
 				case LinearRegressionType.Intercept:
-					return FFB.sIntercept;
+					return GALNENIA.Values.Math.Properties.Resources.sIntercept;
 				case LinearRegressionType.Slope:
-					return FFB.sSlope;
+					return GALNENIA.Values.Math.Properties.Resources.sSlope;
 				case LinearRegressionType.Value:
-					return FFB.sValue;
+					return GALNENIA.Values.Math.Properties.Resources.sValue;
 				default:
-					throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidErrorCode);
+					throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.BadEnum);
 			}
 		}
 		#endregion EnumCell.

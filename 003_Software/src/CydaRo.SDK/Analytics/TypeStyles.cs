@@ -9,6 +9,7 @@ namespace CydaRo.SDK
         public const long AllTypes = 0x3fffffffffffffffL;
         public const long Internal = 0x4000000000000000L;
         public const long NoTypes = 0L;
+        public const long R = 0x2000000000000000L;
         private long m_lAllowed;
         private long m_lNotAllowed;
         private long m_lRequired;

@@ -16,7 +16,7 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		public const long VarianceStyles = 0x02;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(CovarianceValue), PluginType.Value, Strings.sCovarianceValue, VarianceStyles);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(CovarianceValue), PluginType.Value, Properties.Resources.sCovarianceValue, VarianceStyles);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
@@ -67,7 +67,7 @@ namespace GALNENIA.Values.Math.Statistics
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sCovarianceFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sCovarianceFormat; } }
 		public override int TopicId { get { return 8820; } }
 
 		#endregion

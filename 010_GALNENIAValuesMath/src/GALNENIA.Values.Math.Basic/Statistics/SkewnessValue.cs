@@ -14,7 +14,7 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		public const long SkewnessStyleId = 0x02;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(SkewnessValue), PluginType.Value, Strings.sSkewnessValue, SkewnessStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(SkewnessValue), PluginType.Value, Properties.Resources.sSkewnessValue, SkewnessStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
@@ -58,7 +58,7 @@ namespace GALNENIA.Values.Math.Statistics
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sSkewnessFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sSkewnessFormat; } }
 		public override int TopicId { get { return 8920; } }
 
 		#endregion

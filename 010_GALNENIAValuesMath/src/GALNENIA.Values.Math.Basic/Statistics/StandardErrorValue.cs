@@ -15,7 +15,7 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		public const long StandardErrorStyleId = 0x02;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(StandardErrorValue), PluginType.Value, Strings.sStandardErrorValue, StandardErrorStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(StandardErrorValue), PluginType.Value, Properties.Resources.sStandardErrorValue, StandardErrorStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Required, ValuePlugin.LengthTypes),
@@ -61,7 +61,7 @@ namespace GALNENIA.Values.Math.Statistics
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sStandardErrorFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sStandardErrorFormat; } }
 		public override int TopicId { get { return 8940; } }
 
 		#endregion

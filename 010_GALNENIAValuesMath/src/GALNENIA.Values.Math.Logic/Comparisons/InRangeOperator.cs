@@ -17,7 +17,7 @@ namespace GALNENIA.Values.Math.Operators
 		public const long InRangeStyles = 0xB180000F;
 		public const long LogicalStyleId = 0x08000000;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(InRangeOperator), PluginType.Value, Strings.sInRangeOperator, LogicalStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(InRangeOperator), PluginType.Value, Properties.Resources.sInRangeOperator, LogicalStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(InRangeStyles)),
@@ -29,10 +29,10 @@ namespace GALNENIA.Values.Math.Operators
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sInRangeFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sInRangeFormat; } }
 		public override int TopicId { get { return 8560;	} }
 
-		public override bool Compare(ref BoolSeries bsResult, ISeries leftSeries, ISeries middleSeries, ISeries rightSeries)
+		public override bool NH(ref BoolSeries bsResult, ISeries leftSeries, ISeries middleSeries, ISeries rightSeries)
 		{
 			return TA.InRange(ref bsResult, leftSeries, middleSeries, rightSeries);
 		}

@@ -16,7 +16,7 @@ namespace GALNENIA.Values.Math.Operators
 		public const long CompareStyles = 0xB180000F;
 		public const long LogicalStyleId = 0x08000000;
 
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(LessEqualOperator), PluginType.Value, Strings.sLessEqualOperator, LogicalStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(LessEqualOperator), PluginType.Value, Properties.Resources.sLessEqualOperator, LogicalStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Left, PluginListItemStyle.Required, new TypeStyles(CompareStyles)),
@@ -25,10 +25,10 @@ namespace GALNENIA.Values.Math.Operators
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sLessEqualFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sLessEqualFormat; } }
 		public override int TopicId { get { return 8571; } }
 
-		public override bool Compare(ref BoolSeries bsResult, ISeries leftSeries, ISeries rightSeries)
+		public override bool Operate(ref BoolSeries bsResult, ISeries leftSeries, ISeries rightSeries)
 		{
 			return TA.LessEqual(ref bsResult, leftSeries, rightSeries);
 		}

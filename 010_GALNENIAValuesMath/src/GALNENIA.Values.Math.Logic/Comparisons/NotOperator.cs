@@ -15,7 +15,7 @@ namespace GALNENIA.Values.Math.Operators
 	public class NotOperator : SourceValue
 	{
 		public const long LogicalStyleId = 0x08000000;
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(NotOperator), PluginType.Value, Strings.sNotOperator, LogicalStyleId);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(NotOperator), PluginType.Value, Properties.Resources.sNotOperator, LogicalStyleId);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 		{
 			new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.Required, new TypeStyles(LogicalStyleId))
@@ -69,7 +69,7 @@ namespace GALNENIA.Values.Math.Operators
 		}
 		protected override string TextFormat
 		{
-			get { return Strings.sNotFormat; }
+			get { return Properties.Resources.sNotFormat; }
 		}
 		public override int TopicId
 		{

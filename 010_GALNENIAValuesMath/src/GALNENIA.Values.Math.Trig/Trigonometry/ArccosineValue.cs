@@ -16,7 +16,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		public const long NumericStyleMask = 0x0F;
 		public const long Options = 0x02;
 	
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(ArccosineValue), PluginType.Value, Strings.sArccosineValue, Options);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(ArccosineValue), PluginType.Value, Properties.Resources.sArccosineValue, Options);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
@@ -24,7 +24,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sArccosineFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sArccosineFormat; } }
 		public override int TopicId { get { return 8960; } }
 
 		public override bool Calculate(ref DoubleSeries dsResult, ISeries sourceSeries)

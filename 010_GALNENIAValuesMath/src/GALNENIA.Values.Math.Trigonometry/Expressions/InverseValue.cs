@@ -18,7 +18,7 @@ namespace GALNENIA.Values.Math.Expressions
 		public const long NumericStyleMask = 0x0F;
 		public const long Options = 0x02;
 	
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(InverseValue), PluginType.Value, Strings.sInverseValue, Options);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(InverseValue), PluginType.Value, Properties.Resources.sInverseValue, Options);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
@@ -28,7 +28,7 @@ namespace GALNENIA.Values.Math.Expressions
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sInverseFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sInverseFormat; } }
 		public override int TopicId { get { return 8300; } }
 
 		public override bool Calculate(ref DoubleSeries dsResult, ISeries sourceSeries)

@@ -17,7 +17,7 @@ namespace GALNENIA.Values.Math.Expressions
 	{
 		public const long NumericStyleMask = 0x0F;
 		public const long Options = 0x02;
-		public static readonly PluginItem ItemInit = new PluginItem(typeof(RoundValue), PluginType.Value, Strings.sRoundValue, Options);
+		public static readonly PluginItem ItemInit = new PluginItem(typeof(RoundValue), PluginType.Value, Properties.Resources.sRoundValue, Options);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required, new TypeStyles(NumericStyleMask))
@@ -54,11 +54,11 @@ namespace GALNENIA.Values.Math.Expressions
 		}
 
 		public override PluginItem Item { get { return ItemInit; } }
-		public override string EditName { get { return Strings.sPlaces; } }
+		public override string EditName { get { return Properties.Resources.sPlaces; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
 		public override int MaxEdit { get { return 9; } }
 		public override int MinEdit { get { return 0; } }
-		protected override string TextFormat { get { return Strings.sRoundFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sRoundFormat; } }
 		public override int TopicId { get { return 8380; } }
 
 		#endregion

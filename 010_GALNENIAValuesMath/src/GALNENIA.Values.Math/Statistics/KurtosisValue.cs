@@ -13,7 +13,7 @@ namespace GALNENIA.Values.Math.Statistics
 	{
 		#region Declaration
 	
-		public static readonly PluginItem PluginInfo = new PluginItem(typeof(KurtosisValue), PluginType.Value, MathStrings.sKurtosisValue, KurtosisValue.ResultType);
+		public static readonly PluginItem PluginInfo = new PluginItem(typeof(KurtosisValue), PluginType.Value, Properties.Resources.sKurtosisValue, KurtosisValue.ResultType);
 		public const long ResultType = 2L;
 		private static readonly PluginListItem[] listItems = new PluginListItem[]	{new PluginListItem(PluginType.Value, PropertyCaption.Length, PluginListItemStyle.Normal, ValuePlugin.LengthTypes), 
 																		 new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Normal, new TypeStyles(15L))};
@@ -91,7 +91,7 @@ namespace GALNENIA.Values.Math.Statistics
         {
 			get
             {
-                return MathStrings.sKurtosisFormat;
+                return Properties.Resources.sKurtosisFormat;
             }
 		}
 

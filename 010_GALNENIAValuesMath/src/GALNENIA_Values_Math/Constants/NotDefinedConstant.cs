@@ -27,7 +27,7 @@ namespace GALNENIA.Values.Math.Constants
         }
 		
 
-        protected override string TextFormat { get { return FFB.sNotDefinedFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sNotDefinedFormat; } }
 		public override int TopicId { get { return 8110; } }	
 
 

@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Expressions
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(AbsoluteValue), PluginType.Value, FFB.sAbsValue, TypeStyles);
+            new PluginItem(typeof(AbsoluteValue), PluginType.Value, Properties.Resources.sAbsValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -38,13 +38,13 @@ namespace GALNENIA.Values.Math.Expressions
             get { return AbsoluteValue.theListItems; }
         }
         
-        protected override string TextFormat { get { return FFB.sAbsFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sAbsFormat; } }
 		public override int TopicId { get { return 8210; } }	
 
 
         //---- IDoubleValue Implementation -----------------------------
 
-        public override bool MH(ref DoubleSeries results, ISeries input)
+        public override bool Calculate(ref DoubleSeries results, ISeries input)
         {
             return TA.Abs(ref results, input);
         }

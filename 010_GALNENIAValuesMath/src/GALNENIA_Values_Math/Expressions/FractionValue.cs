@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Expressions
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(FractionValue), PluginType.Value, FFB.sFractionValue, TypeStyles);
+            new PluginItem(typeof(FractionValue), PluginType.Value, Properties.Resources.sFractionValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -38,13 +38,13 @@ namespace GALNENIA.Values.Math.Expressions
             get { return FractionValue.theListItems; }
         }
 		
-        protected override string TextFormat { get { return FFB.sFractionFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sFractionFormat; } }
 		public override int TopicId { get { return 8270; } }	
 
 
         //---- IDoubleValue Implementation -----------------------------
 
-        public override bool MH(ref DoubleSeries results, ISeries input)
+        public override bool Calculate(ref DoubleSeries results, ISeries input)
         {
             return TA.Fraction(ref results, input);
         }

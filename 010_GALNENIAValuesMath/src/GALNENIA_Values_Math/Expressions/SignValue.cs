@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Expressions
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(SignValue), PluginType.Value, FFB.sSignValue, TypeStyles);
+            new PluginItem(typeof(SignValue), PluginType.Value, Properties.Resources.sSignValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -37,13 +37,13 @@ namespace GALNENIA.Values.Math.Expressions
             get { return SignValue.theListItems; }
         }
 	
-        protected override string TextFormat { get { return FFB.sSignFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sSignFormat; } }
 		public override int TopicId { get { return 8390; } }	
 
 
         //---- IDoubleValue Implementation -----------------------------
 
-        public override bool MH(ref DoubleSeries results, ISeries input)
+        public override bool Calculate(ref DoubleSeries results, ISeries input)
         {
             return TA.Sign(ref results, input);
         }

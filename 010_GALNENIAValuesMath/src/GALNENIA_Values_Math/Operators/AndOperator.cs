@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Operators
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(AndOperator), PluginType.Value, FFB.sAndOperator, TypeStyles);
+            new PluginItem(typeof(AndOperator), PluginType.Value, Properties.Resources.sAndOperator, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -40,13 +40,13 @@ namespace GALNENIA.Values.Math.Operators
         }
 
         protected override string TextFormat
-        { get { return FFB.sAndFormat; } }
+        { get { return Properties.Resources.sAndFormat; } }
 		public override int TopicId { get { return 8510; } }	
 
 
         //---- IBoolValue Implementation -------------------------------
 
-        public override bool NH(ref BoolSeries results, BoolSeries left, BoolSeries right)
+        public override bool Operate(ref BoolSeries results, BoolSeries left, BoolSeries right)
         {
             return TA.And(ref results, left, right);
         }

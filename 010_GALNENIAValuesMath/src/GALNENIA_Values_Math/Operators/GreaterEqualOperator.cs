@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Operators
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(GreaterEqualOperator), PluginType.Value, FFB.sGreaterEqualOperator, TypeStyles);
+            new PluginItem(typeof(GreaterEqualOperator), PluginType.Value, Properties.Resources.sGreaterEqualOperator, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -39,12 +39,12 @@ namespace GALNENIA.Values.Math.Operators
             get { return GreaterEqualOperator.theListItems; }
         }
 
-        protected override string TextFormat { get { return FFB.sGreaterEqualFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sGreaterEqualFormat; } }
 		public override int TopicId { get { return 8531; } }	
 
         //---- IBoolValue Implementation -------------------------------
 
-        public override bool NH(ref BoolSeries results, ISeries left, ISeries right)
+        public override bool Operate(ref BoolSeries results, ISeries left, ISeries right)
         {
             return TA.GreaterEqual(ref results, left, right);
         }

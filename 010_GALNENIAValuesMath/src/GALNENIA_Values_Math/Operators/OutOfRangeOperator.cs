@@ -19,7 +19,7 @@ namespace GALNENIA.Values.Math.Operators
 
         //---- SourceValue Implementation -----------------------------
 
-        public static readonly PluginItem TheItem  =new PluginItem(typeof(OutOfRangeOperator), PluginType.Value, FFB.sOutOfRangeOperator, TypeStyles);
+        public static readonly PluginItem TheItem  =new PluginItem(typeof(OutOfRangeOperator), PluginType.Value, Properties.Resources.sOutOfRangeOperator, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -39,7 +39,7 @@ namespace GALNENIA.Values.Math.Operators
             get { return OutOfRangeOperator.theListItems; }
         }
 
-        protected override string TextFormat { get { return FFB.sOutOfRangeFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sOutOfRangeFormat; } }
 		public override int TopicId { get { return 8620; } }	
 
         //---- IBoolValue Implementation -------------------------------

@@ -18,7 +18,7 @@ namespace GALNENIA.Values.Math.Statistics
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(CorrelationValue), PluginType.Value, FFB.sCorrelationValue, TypeStyles);
+            new PluginItem(typeof(CorrelationValue), PluginType.Value, Properties.Resources.sCorrelationValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -81,7 +81,7 @@ namespace GALNENIA.Values.Math.Statistics
         }
 
         protected override string TextFormat
-        { get { return FFB.sCorrelationFormat; } }
+        { get { return Properties.Resources.sCorrelationFormat; } }
 		public override int TopicId { get { return 8810; } }	
 
     }

@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Statistics
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(MedianValue), PluginType.Value, FFB.sMedianValue, TypeStyles);
+            new PluginItem(typeof(MedianValue), PluginType.Value, Properties.Resources.sMedianValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -75,7 +75,7 @@ namespace GALNENIA.Values.Math.Statistics
         }
 
         protected override string TextFormat
-        { get { return FFB.sMedianFormat; } }
+        { get { return Properties.Resources.sMedianFormat; } }
 		public override int TopicId { get { return 8890; } }	
     }
 }

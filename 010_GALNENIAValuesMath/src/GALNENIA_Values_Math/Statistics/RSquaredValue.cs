@@ -18,7 +18,7 @@ namespace GALNENIA.Values.Math.Statistics
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(RSquaredValue), PluginType.Value, FFB.sRSquaredValue, TypeStyles);
+            new PluginItem(typeof(RSquaredValue), PluginType.Value, Properties.Resources.sRSquaredValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -81,7 +81,7 @@ namespace GALNENIA.Values.Math.Statistics
         }
 
         protected override string TextFormat
-        { get { return FFB.sRSquaredFormat; } }
+        { get { return Properties.Resources.sRSquaredFormat; } }
 		public override int TopicId { get { return 8910; } }	
 
     }

@@ -19,7 +19,7 @@ namespace GALNENIA.Values.Math.Statistics
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(VarianceValue), PluginType.Value, FFB.sVarianceValue, TypeStyles);
+            new PluginItem(typeof(VarianceValue), PluginType.Value, Properties.Resources.sVarianceValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -79,7 +79,7 @@ namespace GALNENIA.Values.Math.Statistics
             get { return VarianceValue.theListItems; }
         }
         protected override string TextFormat
-        { get { return FFB.sVarianceFormat; } }
+        { get { return Properties.Resources.sVarianceFormat; } }
 		public override int TopicId { get { return 8950; } }	
     }
 }

@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Trigonometry
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(HyperbolicArccosineValue), PluginType.Value, FFB.sHyperbolicArccosineValue, TypeStyles);
+            new PluginItem(typeof(HyperbolicArccosineValue), PluginType.Value, Properties.Resources.sHyperbolicArccosineValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -37,13 +37,13 @@ namespace GALNENIA.Values.Math.Trigonometry
             get { return HyperbolicArccosineValue.theListItems; }
         }
 	
-        protected override string TextFormat { get { return FFB.sHyperbolicArccosineFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sHyperbolicArccosineFormat; } }
 		public override int TopicId { get { return 8961; } }	
 
 
         //---- IDoubleValue Implementation -----------------------------
 
-        public override bool MH(ref DoubleSeries results, ISeries input)
+        public override bool Calculate(ref DoubleSeries results, ISeries input)
         {
             return TA.ArcCosH(ref results, input);
         }

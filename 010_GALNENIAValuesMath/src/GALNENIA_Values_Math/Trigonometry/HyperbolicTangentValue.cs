@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Trigonometry
         //---- SourceValue Implementation -----------------------------
 
         public static readonly PluginItem TheItem  =
-            new PluginItem(typeof(HyperbolicTangentValue), PluginType.Value, FFB.sHyperbolicTangentValue, TypeStyles);
+            new PluginItem(typeof(HyperbolicTangentValue), PluginType.Value, Properties.Resources.sHyperbolicTangentValue, TypeStyles);
 
         private static readonly PluginListItem[] theListItems = 
             {
@@ -37,13 +37,13 @@ namespace GALNENIA.Values.Math.Trigonometry
             get { return HyperbolicTangentValue.theListItems; }
         }
 	
-        protected override string TextFormat { get { return FFB.sHyperbolicTangentFormat; } }
+        protected override string TextFormat { get { return Properties.Resources.sHyperbolicTangentFormat; } }
 		public override int TopicId { get { return 8995; } }	
 
 
         //---- IDoubleValue Implementation -----------------------------
 
-        public override bool MH(ref DoubleSeries results, ISeries input)
+        public override bool Calculate(ref DoubleSeries results, ISeries input)
         {
             return TA.TanH(ref results, input);
         }

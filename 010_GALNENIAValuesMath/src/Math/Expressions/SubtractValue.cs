@@ -18,7 +18,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 		}
 
-		public static readonly PluginItem Instance = new PluginItem(typeof(SubtractValue),PluginType.Value,Resources.sSubtractValue,InstanceRequires);
+		public static readonly PluginItem Instance = new PluginItem(typeof(SubtractValue),PluginType.Value,Properties.Resources.sSubtractValue,InstanceRequires);
 
 		private static readonly PluginListItem[] ListPluginItems = new PluginListItem[] 
 		{
@@ -53,11 +53,11 @@ namespace GALNENIA.Values.Math.Expressions
 
 		protected override bool AllowWrap{get{return true;}}
 		public override PluginListItem[] ListItems{get{return ListPluginItems;}}
-		protected override string TextFormat{get{return Resources.sSubtractFormat;}}
+		protected override string TextFormat{get{return Properties.Resources.sSubtractFormat;}}
 		public override int TopicId{get{return 8420;}}
 		#endregion Public Properties
 		#region Public Procedures
-		public override bool DoCalculation(ref DoubleSeries target,ISeries source1,ISeries source2)
+		public override bool Calculate(ref DoubleSeries target,ISeries source1,ISeries source2)
 		{
 			return TA.Subtract(ref target,source1,source2);
 		}
@@ -75,7 +75,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 		}
 
-		public static readonly PluginItem Instance = new PluginItem(typeof(NegateValue),PluginType.Value,Resources.sNegateValue,InstanceRequires);
+		public static readonly PluginItem Instance = new PluginItem(typeof(NegateValue),PluginType.Value,Properties.Resources.sNegateValue,InstanceRequires);
 
 		private static readonly PluginListItem[] ListPluginItems = new PluginListItem[] 
 		{
@@ -85,11 +85,11 @@ namespace GALNENIA.Values.Math.Expressions
 		#region Public Properties
 		public override PluginItem Item{get{return Instance;}}
 		public override PluginListItem[] ListItems{get{return ListPluginItems;}}
-		protected override string TextFormat{get{return Resources.sNegateFormat;}}
+		protected override string TextFormat{get{return Properties.Resources.sNegateFormat;}}
 		public override int TopicId{get{return 8350;}}
 		#endregion Public Properties
 		#region Public Procedures
-		public override bool DoCalculation(ref DoubleSeries target,ISeries source)
+		public override bool Calculate(ref DoubleSeries target,ISeries source)
 		{ 
 			return TA.Negate(ref target,source);
 		}
@@ -107,7 +107,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 		}
 
-		public static readonly PluginItem Instance = new PluginItem(typeof(ExponentValue),PluginType.Value,Resources.sExponentValue,InstanceRequires);
+		public static readonly PluginItem Instance = new PluginItem(typeof(ExponentValue),PluginType.Value,Properties.Resources.sExponentValue,InstanceRequires);
 
 		private static readonly PluginListItem[] ListPluginItems = new PluginListItem[] 
 		{
@@ -117,11 +117,11 @@ namespace GALNENIA.Values.Math.Expressions
 		#region Public Properties
 		public override PluginItem Item{get{return Instance;}}
 		public override PluginListItem[] ListItems{get{return ListPluginItems;}}
-		protected override string TextFormat{get{return Resources.sExponentFormat;}}
+		protected override string TextFormat{get{return Properties.Resources.sExponentFormat;}}
 		public override int TopicId{get{return 8250;}}
 		#endregion Public Properties
 		#region Public Procedures
-		public override bool DoCalculation(ref DoubleSeries target,ISeries source)
+		public override bool Calculate(ref DoubleSeries target,ISeries source)
 		{ 
 			return TA.Exponent(ref target,source);
 		}

@@ -19,7 +19,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		{
 		}
 
-		public static readonly PluginItem Instance = new PluginItem(typeof(HyperbolicSineValue),PluginType.Value,Resources.sHyperbolicSineValue,InstanceRequires);
+		public static readonly PluginItem Instance = new PluginItem(typeof(HyperbolicSineValue),PluginType.Value,Properties.Resources.sHyperbolicSineValue,InstanceRequires);
 
 		private static readonly PluginListItem[] ListPluginItems = new PluginListItem[] 
 		{
@@ -29,11 +29,11 @@ namespace GALNENIA.Values.Math.Trigonometry
 		#region Public Properties
 		public override PluginItem Item{get{return Instance;}}
 		public override PluginListItem[] ListItems{get{return ListPluginItems;}}
-		protected override string TextFormat{get{return Resources.sHyperbolicSineFormat;}}
+		protected override string TextFormat{get{return Properties.Resources.sHyperbolicSineFormat;}}
 		public override int TopicId{get{return 8991;}}
 		#endregion
 		#region Public Procedures
-		public override bool DoCalculation(ref DoubleSeries target,ISeries source)
+		public override bool Calculate(ref DoubleSeries target,ISeries source)
 		{
 			return TA.SinH(ref target,source);
 		}
@@ -51,7 +51,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		{
 		}
 
-		public static readonly PluginItem Instance = new PluginItem(typeof(RadiansToDegreesValue),PluginType.Value,Resources.sRadiansToDegreesValue,InstanceRequires);
+		public static readonly PluginItem Instance = new PluginItem(typeof(RadiansToDegreesValue),PluginType.Value,Properties.Resources.sRadiansToDegreesValue,InstanceRequires);
 
 		private static readonly PluginListItem[] ListPluginItems = new PluginListItem[] 
 		{
@@ -61,11 +61,11 @@ namespace GALNENIA.Values.Math.Trigonometry
 		#region Public Properties
 		public override PluginItem Item{get{return Instance;}}
 		public override PluginListItem[] ListItems{get{return ListPluginItems;}}
-		protected override string TextFormat{get{return Resources.sRadiansToDegreesFormat;}}
+		protected override string TextFormat{get{return Properties.Resources.sRadiansToDegreesFormat;}}
 		public override int TopicId{get{return 8985;}}
 		#endregion Public Properties
 		#region Public Procedures
-		public override bool DoCalculation(ref DoubleSeries target,ISeries source)
+		public override bool Calculate(ref DoubleSeries target,ISeries source)
 		{
 			return TA.RadiansToDegrees(ref target,source);
 		}

@@ -22,9 +22,9 @@ namespace GALNENIA.Values.Math.Operators
 		public static readonly PluginItem ItemInit = new PluginItem(typeof(IfThenElseOperator), PluginType.Value, PluginNames.IfThenElseOperator, IfThenElseItemStyles);
 		private static readonly PluginListItem[] ListItemsInit = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.Value, Strings.sIfCondition, PluginListItemStyle.Required, ValuePlugin.BoolTypes),
-				new PluginListItem(PluginType.Value, Strings.sThenSource, PluginListItemStyle.Required | PluginListItemStyle.Suspended, new TypeStyles(IfThenElseStyles)),
-				new PluginListItem(PluginType.Value, Strings.sElseSource, PluginListItemStyle.Optional, new TypeStyles(IfThenElseStyles))
+				new PluginListItem(PluginType.Value, Properties.Resources.sIfCondition, PluginListItemStyle.Required, ValuePlugin.BoolTypes),
+				new PluginListItem(PluginType.Value, Properties.Resources.sThenSource, PluginListItemStyle.Required | PluginListItemStyle.Suspended, new TypeStyles(IfThenElseStyles)),
+				new PluginListItem(PluginType.Value, Properties.Resources.sElseSource, PluginListItemStyle.Optional, new TypeStyles(IfThenElseStyles))
 			};
 	
 		#region Evaluation Members
@@ -139,7 +139,7 @@ namespace GALNENIA.Values.Math.Operators
 
 		public override PluginItem Item { get { return ItemInit; } }
 		public override PluginListItem[] ListItems { get { return ListItemsInit; } }
-		protected override string TextFormat { get { return Strings.sIfThenElseFormat; } }
+		protected override string TextFormat { get { return Properties.Resources.sIfThenElseFormat; } }
 		public override int TopicId { get { return 8550; } }
 
 		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)

@@ -12,7 +12,7 @@ namespace GALNENIA.Values.Math.Expressions
 	public class AverageValue : BinaryExpression
 	{
 		// Class variables
-		public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(AverageValue), PluginType.Value, FFB.sAverageValue, CurrentAbilityId);
+		public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(AverageValue), PluginType.Value, Properties.Resources.sAverageValue, CurrentAbilityId);
         private static readonly PluginListItem[] m_PluginListItems =
             new PluginListItem[]
                 {
@@ -47,7 +47,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// </summary>
 		protected override string TextFormat
 		{
-			get { return FFB.sAverageFormat; }
+			get { return Properties.Resources.sAverageFormat; }
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace GALNENIA.Values.Math.Range
 	public class FloorValue : UnaryExpression
 	{
 		// Class variables
-		public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(FloorValue), PluginType.Value, FFB.sFloorValue, CurrentAbilityId);
+		public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(FloorValue), PluginType.Value, Properties.Resources.sFloorValue, CurrentAbilityId);
 		private static readonly PluginListItem[] m_PluginListItems =
 			new PluginListItem[]
 				{
@@ -46,7 +46,7 @@ namespace GALNENIA.Values.Math.Range
 		/// </summary>
 		protected override string TextFormat
 		{
-			get { return FFB.sFloorFormat; }
+			get { return Properties.Resources.sFloorFormat; }
 		}
 
 		/// <summary>

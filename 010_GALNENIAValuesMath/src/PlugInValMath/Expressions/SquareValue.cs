@@ -12,7 +12,7 @@ namespace GALNENIA.Values.Math.Expressions
 	public class SquareValue : UnaryExpression
 	{
 		// Class variables
-		public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(SquareValue), PluginType.Value, FFB.sSquareValue, CurrentAbilityId);
+		public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(SquareValue), PluginType.Value, Properties.Resources.sSquareValue, CurrentAbilityId);
 		private static readonly PluginListItem[] m_PluginListItems =
 			new PluginListItem[]
 				{
@@ -46,7 +46,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// </summary>
 		protected override string TextFormat
 		{
-			get { return FFB.sSquareFormat; }
+			get { return Properties.Resources.sSquareFormat; }
 		}
 
 		/// <summary>

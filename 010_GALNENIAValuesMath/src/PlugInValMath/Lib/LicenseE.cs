@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Text;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using GALNENIA.Values.Math.Resources;
 
 namespace A
 {
@@ -13,7 +14,7 @@ namespace A
 
 		internal static void Validate()
 		{
-			string expectedToken = NFB.A(4697);
+			string expectedToken = StringTable.GetString(4697);
 			if (Environment.Version.Major >= 4)
 			{
 				StrongNameValidator.ClrHostValidator.Verify(expectedToken);
@@ -38,7 +39,7 @@ namespace A
 						{
 							if (expected[i] != publicKeyToken[i])
 							{
-								throw new System.Exception(NFB.A(4722));
+								throw new System.Exception(StringTable.GetString(4722));
 							}
 						}
 					}
@@ -55,7 +56,7 @@ namespace A
 					verified = (wasVerified && signatureValid);
 					if (!verified)
 					{
-						throw new System.Exception(string.Format(NFB.A(4763), wasVerified, signatureValid, location));
+						throw new System.Exception(string.Format(StringTable.GetString(4763), wasVerified, signatureValid, location));
 					}
 				}
 			}
@@ -65,7 +66,7 @@ namespace A
 			}
 			if (!verified)
 			{
-				string text = NFB.A(4903) + System.Reflection.Assembly.GetExecutingAssembly().GetName().Name + NFB.A(4986);
+				string text = StringTable.GetString(4903) + System.Reflection.Assembly.GetExecutingAssembly().GetName().Name + StringTable.GetString(4986);
 				if (error != null)
 				{
 					text += error.Message;
@@ -211,7 +212,7 @@ namespace A
 							{
 								if (expected[i] != publicKeyToken[i])
 								{
-									throw new System.Exception(NFB.A(5093));
+									throw new System.Exception(StringTable.GetString(5093));
 								}
 							}
 						}
@@ -226,7 +227,7 @@ namespace A
 						verified = ClrHostValidator.IsSignatureValid(location);
 						if (!verified)
 						{
-							throw new System.Exception(NFB.A(5134));
+							throw new System.Exception(StringTable.GetString(5134));
 						}
 					}
 				}
@@ -236,7 +237,7 @@ namespace A
 				}
 				if (!verified)
 				{
-					string text = NFB.A(4903) + System.Reflection.Assembly.GetExecutingAssembly().GetName().Name + NFB.A(4986);
+					string text = StringTable.GetString(4903) + System.Reflection.Assembly.GetExecutingAssembly().GetName().Name + StringTable.GetString(4986);
 					if (error != null)
 					{
 						text += error.Message;
@@ -260,7 +261,7 @@ namespace A
 						metaHost = (System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(intPtr) as ICLRMetaHost);
 						System.Runtime.InteropServices.Marshal.Release(intPtr);
 						string text = System.Environment.Version.ToString();
-						text = NFB.A(5191) + text.Substring(0, text.LastIndexOf('.'));
+						text = StringTable.GetString(5191) + text.Substring(0, text.LastIndexOf('.'));
 						intPtr = System.IntPtr.Zero;
 						hr = metaHost.GetRuntime(text, ref ClrHostValidator.ClrRuntimeInfoIid, out intPtr);
 						if (hr == 0 && intPtr != System.IntPtr.Zero)

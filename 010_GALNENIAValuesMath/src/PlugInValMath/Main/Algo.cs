@@ -33,7 +33,7 @@ namespace A
 			{
 				System.IO.Stream manifestResourceStream = executingAssembly.GetManifestResourceStream(text);
 
-				byte[] rawAssembly = MFB.A(0, manifestResourceStream);
+				byte[] rawAssembly = GALNENIA.Values.Math.Resources.ResourceDecoder.Decode(0, manifestResourceStream);
 				return Assembly.Load(rawAssembly);
 			}
 			return null;

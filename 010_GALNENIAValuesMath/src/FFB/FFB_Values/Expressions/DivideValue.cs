@@ -29,7 +29,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// </summary>
 		static public readonly PluginItem TypeItem = new PluginItem(
 			typeof(DivideValue), PluginType.Value,
-			FFB.sDivideValue, HandledTypes);
+			Properties.Resources.sDivideValue, HandledTypes);
 
 		/// <summary>
 		/// Plugin item properties
@@ -107,7 +107,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return FFB.sDivideFormat;
+				return Properties.Resources.sDivideFormat;
 			}
 		}
 
@@ -130,7 +130,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// <param name="C">Second input series</param>
 		/// <returns><b>true</b> if the evaluation succeeds, <b>false</b> otherwise</returns>
 
-		public override bool MH(ref DoubleSeries A,
+		public override bool Calculate(ref DoubleSeries A,
 			ISeries B, ISeries C)
 		{
 			return TA.Divide(ref A, B, C);

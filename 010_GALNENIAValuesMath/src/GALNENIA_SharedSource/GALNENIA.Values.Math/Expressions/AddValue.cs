@@ -20,7 +20,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 		}
 
-		public static readonly PluginItem et = new PluginItem(typeof(AddValue), PluginType.Value, global::A.FFB.sAddValue, B);
+		public static readonly PluginItem et = new PluginItem(typeof(AddValue), PluginType.Value, Properties.Resources.sAddValue, B);
 		private static readonly PluginListItem[] listItems = new PluginListItem[] {
 			new PluginListItem(PluginType.Value, PropertyCaption.Left, PluginListItemStyle.D, new TypeStyles(A)),
 			new PluginListItem(PluginType.Value, PropertyCaption.Right, PluginListItemStyle.A, new TypeStyles(A)),
@@ -70,7 +70,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return global::A.FFB.sAddFormat;
+				return Properties.Resources.sAddFormat;
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace GALNENIA.Values.Math.Expressions
 			get { return 8220; }
 		}
 
-		public override bool MH(ref DoubleSeries result, ISeries left, ISeries right)
+		public override bool Calculate(ref DoubleSeries result, ISeries left, ISeries right)
 		{
 			return CydaRo.SDK.Analytics.TA.Add(ref result, left, right);
 		}

@@ -27,7 +27,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// </summary>
 		static public readonly PluginItem TypeItem = new PluginItem(
 			typeof(FactorialValue), PluginType.Value,
-			FFB.sFactorialValue, HandledTypes);
+			Properties.Resources.sFactorialValue, HandledTypes);
 
 		/// <summary>
 		/// The plugin-specific list items
@@ -58,7 +58,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return FFB.sFactorialFormat;
+				return Properties.Resources.sFactorialFormat;
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// <param name="A">Result series</param>
 		/// <param name="B">First input series</param>
 		/// <returns><b>true</b> if the evaluation succeeds, <b>false</b> otherwise</returns>
-		public override bool MH(ref DoubleSeries A,
+		public override bool Calculate(ref DoubleSeries A,
 			ISeries B)
 		{
 			return TA.Factorial(ref A, B);

@@ -27,7 +27,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// </summary>
 		static public readonly PluginItem TypeItem = new PluginItem(
 			typeof(ModValue), PluginType.Value,
-			FFB.sModValue, HandledTypes);
+			Properties.Resources.sModValue, HandledTypes);
 
 		/// <summary>
 		/// The plugin type-specific list items
@@ -61,7 +61,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return FFB.sModFormat;
+				return Properties.Resources.sModFormat;
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// <param name="B">First input series</param>
 		/// <param name="C">Second input series</param>
 		/// <returns><b>true</b> if the evaluation succeeds, <b>false</b> otherwise</returns>
-		public override bool MH(ref DoubleSeries A, ISeries B, ISeries C)
+		public override bool Calculate(ref DoubleSeries A, ISeries B, ISeries C)
 		{
 			return TA.Mod(ref A, B, C);
 		}

@@ -65,7 +65,7 @@ namespace GALNENIA.Values.Math.Operators
 		{
 			get
 			{
-				return FFB.sGreaterThanFormat;
+				return Properties.Resources.sGreaterThanFormat;
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace GALNENIA.Values.Math.Operators
 		/// <param name="C">Second input series</param>
 		/// <returns><b>true</b> if the evaluation succeeds, <b>false</b> otherwise</returns>
 
-		public override bool NH(ref BoolSeries A,
+		public override bool Operate(ref BoolSeries A,
 			ISeries B, ISeries C)
 		{
 			return TA.GreaterThan(ref A, B, C);

@@ -23,7 +23,7 @@ namespace GALNENIA.Values.Math.Statistics
 		/// </summary>
 		static public readonly PluginItem TypeItem = new PluginItem(
 			typeof(DispersionValue), PluginType.Value,
-			FFB.sDispersionValue, Types);
+			Properties.Resources.sDispersionValue, Types);
 
 
 		/// <summary>
@@ -101,7 +101,7 @@ namespace GALNENIA.Values.Math.Statistics
 		{
 			get
 			{
-				return FFB.sDispersionFormat;
+				return Properties.Resources.sDispersionFormat;
 			}
 		}
 

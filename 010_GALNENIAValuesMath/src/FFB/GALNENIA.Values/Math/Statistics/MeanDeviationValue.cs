@@ -23,7 +23,7 @@ namespace GALNENIA.Values.Math.Statistics
 		/// </summary>
 		static public readonly PluginItem TypeItem = new PluginItem(
 			typeof(MeanDeviationValue), PluginType.Value,
-			FFB.sMeanDeviationValue, Types);
+			Properties.Resources.sMeanDeviationValue, Types);
 
 
 		/// <summary>
@@ -101,7 +101,7 @@ namespace GALNENIA.Values.Math.Statistics
 		{
 			get
 			{
-				return FFB.sMeanDeviationFormat;
+				return Properties.Resources.sMeanDeviationFormat;
 			}
 		}
 

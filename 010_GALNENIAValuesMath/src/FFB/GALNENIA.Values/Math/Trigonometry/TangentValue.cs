@@ -27,7 +27,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		/// </summary>
 		static public readonly PluginItem TypeItem = new PluginItem(
 			typeof(TangentValue), PluginType.Value,
-			FFB.sTangentValue, HandledTypes);
+			Properties.Resources.sTangentValue, HandledTypes);
 
 		/// <summary>
 		/// The plugin type-specific list items
@@ -58,7 +58,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		{
 			get
 			{
-				return FFB.sTangentFormat;
+				return Properties.Resources.sTangentFormat;
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		/// <param name="A">Result series</param>
 		/// <param name="B">First input series</param>
 		/// <returns><b>true</b> if the evaluation succeeds, <b>false</b> otherwise</returns>
-		public override bool MH(ref DoubleSeries A,
+		public override bool Calculate(ref DoubleSeries A,
 			ISeries B)
 		{
 			return TA.Tan(ref A, B);

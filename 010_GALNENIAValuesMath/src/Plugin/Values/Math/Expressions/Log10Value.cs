@@ -36,7 +36,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(Log10Value), PluginType.Value, MathStrings.sLog10Value, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(Log10Value), PluginType.Value, Properties.Resources.sLog10Value, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
@@ -74,7 +74,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return MathStrings.sLog10Format;
+				return Properties.Resources.sLog10Format;
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace GALNENIA.Values.Math.Expressions
         /// <summary>
         /// Performs a mathematical operation on a series of data.
         /// </summary>
-        public override bool ExecuteCalculation(ref DoubleSeries result, ISeries source)
+        public override bool Calculate(ref DoubleSeries result, ISeries source)
         {
             return TA.Log10(ref result, source);
         }	

@@ -37,7 +37,7 @@ namespace GALNENIA.Values.Math.Expressions
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(MultiplyValue), PluginType.Value, MathStrings.sMultiplyValue, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(MultiplyValue), PluginType.Value, Properties.Resources.sMultiplyValue, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
@@ -113,7 +113,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return MathStrings.sMultiplyFormat;
+				return Properties.Resources.sMultiplyFormat;
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace GALNENIA.Values.Math.Expressions
         /// <summary>
         /// Performs a mathematical operation on a series of data.
         /// </summary>
-        public override bool ExecuteCalculation(ref DoubleSeries result, ISeries first, ISeries second)
+        public override bool Calculate(ref DoubleSeries result, ISeries first, ISeries second)
         {
             return TA.Multiply(ref result, first, second);
         }	

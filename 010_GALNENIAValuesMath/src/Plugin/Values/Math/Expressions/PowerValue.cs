@@ -36,12 +36,12 @@ namespace GALNENIA.Values.Math.Expressions
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(PowerValue), PluginType.Value, MathStrings.sPowerValue, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(PowerValue), PluginType.Value, Properties.Resources.sPowerValue, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
             new PluginListItem(PluginType.Value, CydaRo.SDK.PropertyCaption.Source, PluginListItemStyle.Default, new TypeStyles(SourceTypeStyles)),
-            new PluginListItem(PluginType.Value, MathStrings.sPower, PluginListItemStyle.Default, new TypeStyles(SourceTypeStyles))
+            new PluginListItem(PluginType.Value, Properties.Resources.sPower, PluginListItemStyle.Default, new TypeStyles(SourceTypeStyles))
         };
 
 		#region Properties
@@ -75,7 +75,7 @@ namespace GALNENIA.Values.Math.Expressions
 		{
 			get
 			{
-				return MathStrings.sPowerFormat;
+				return Properties.Resources.sPowerFormat;
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace GALNENIA.Values.Math.Expressions
         /// <summary>
         /// Performs a mathematical operation on a series of data.
         /// </summary>
-        public override bool ExecuteCalculation(ref DoubleSeries result, ISeries first, ISeries second)
+        public override bool Calculate(ref DoubleSeries result, ISeries first, ISeries second)
         {
             return TA.Power(ref result, first, second);
         }	

@@ -36,7 +36,7 @@ namespace GALNENIA.Values.Math.Range
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(MinimumValue), PluginType.Value, MathStrings.sMinimumValue, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(MinimumValue), PluginType.Value, Properties.Resources.sMinimumValue, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
@@ -75,7 +75,7 @@ namespace GALNENIA.Values.Math.Range
 		{
 			get
 			{
-				return MathStrings.sMinimumFormat;
+				return Properties.Resources.sMinimumFormat;
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace GALNENIA.Values.Math.Range
         /// <summary>
         /// Performs a mathematical operation on a series of data.
         /// </summary>
-        public override bool ExecuteCalculation(ref DoubleSeries result, ISeries first, ISeries second)
+        public override bool Calculate(ref DoubleSeries result, ISeries first, ISeries second)
         {
             return TA.Minimum(ref result, first, second);
         }	

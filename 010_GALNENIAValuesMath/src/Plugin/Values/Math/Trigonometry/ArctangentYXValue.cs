@@ -36,12 +36,12 @@ namespace GALNENIA.Values.Math.Trigonometry
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(ArctangentYXValue), PluginType.Value, MathStrings.sArctangentYXValue, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(ArctangentYXValue), PluginType.Value, Properties.Resources.sArctangentYXValue, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
-            new PluginListItem(PluginType.Value, MathStrings.sY, PluginListItemStyle.Default, new TypeStyles(SourceTypeStyles)),
-            new PluginListItem(PluginType.Value, MathStrings.sX, PluginListItemStyle.Child, new TypeStyles(SourceTypeStyles))
+            new PluginListItem(PluginType.Value, Properties.Resources.sY, PluginListItemStyle.Default, new TypeStyles(SourceTypeStyles)),
+            new PluginListItem(PluginType.Value, Properties.Resources.sX, PluginListItemStyle.Child, new TypeStyles(SourceTypeStyles))
         };
 
 		#region Properties
@@ -75,7 +75,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		{
 			get
 			{
-				return MathStrings.sArctangentYXFormat;
+				return Properties.Resources.sArctangentYXFormat;
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace GALNENIA.Values.Math.Trigonometry
         /// <summary>
         /// Performs a mathematical operation on a series of data.
         /// </summary>
-        public override bool ExecuteCalculation(ref DoubleSeries result, ISeries first, ISeries second)
+        public override bool Calculate(ref DoubleSeries result, ISeries first, ISeries second)
         {
             return TA.ArcTanYX(ref result, first, second);
         }	

@@ -36,7 +36,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		/// <summary>
 		/// Static property which returns the <see cref="PluginItem" /> object which this plugin provides.
 		/// </summary>
-		public static readonly PluginItem PluginItem = new PluginItem(typeof(HyperbolicArctangentValue), PluginType.Value, MathStrings.sHyperbolicArctangentValue, PluginStyleId);
+		public static readonly PluginItem PluginItem = new PluginItem(typeof(HyperbolicArctangentValue), PluginType.Value, Properties.Resources.sHyperbolicArctangentValue, PluginStyleId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[]
         {
@@ -74,7 +74,7 @@ namespace GALNENIA.Values.Math.Trigonometry
 		{
 			get
 			{
-				return MathStrings.sHyperbolicArctangentFormat;
+				return Properties.Resources.sHyperbolicArctangentFormat;
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace GALNENIA.Values.Math.Trigonometry
         /// <summary>
         /// Performs a mathematical operation on a series of data.
         /// </summary>
-        public override bool ExecuteCalculation(ref DoubleSeries result, ISeries source)
+        public override bool Calculate(ref DoubleSeries result, ISeries source)
         {
             return TA.ArcTanH(ref result, source);
         }	

@@ -12,7 +12,7 @@ namespace GALNENIA.Values.Math.Expressions
     [System.Serializable]
     public class LogNValue : UnaryExpression
     {
-        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(LogNValue), PluginType.Value, FFB.sLogNValue, CurrentAbilityId);
+        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(LogNValue), PluginType.Value, Properties.Resources.sLogNValue, CurrentAbilityId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[] {
                     new PluginListItem(PluginType.Value, PropertyCaption.Source, new TypeStyles(SourceTypeStyles))};
@@ -52,7 +52,7 @@ namespace GALNENIA.Values.Math.Expressions
         {
             get
             {
-                return FFB.sLogNFormat;
+                return Properties.Resources.sLogNFormat;
             }
         }
 

@@ -12,7 +12,7 @@ namespace GALNENIA.Values.Math.Trigonometry
     [System.Serializable]
     public class CosineValue : UnaryExpression
     {
-        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(CosineValue), PluginType.Value, FFB.sCosineValue, CurrentAbilityId);
+        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(CosineValue), PluginType.Value, Properties.Resources.sCosineValue, CurrentAbilityId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[] {
                     new PluginListItem(PluginType.Value, PropertyCaption.Source, new TypeStyles(SourceTypeStyles))};
@@ -52,7 +52,7 @@ namespace GALNENIA.Values.Math.Trigonometry
         {
             get
             {
-                return FFB.sCosineFormat;
+                return Properties.Resources.sCosineFormat;
             }
         }
 

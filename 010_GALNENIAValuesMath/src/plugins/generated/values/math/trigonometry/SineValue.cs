@@ -12,7 +12,7 @@ namespace GALNENIA.Values.Math.Trigonometry
     [System.Serializable]
     public class SineValue : UnaryExpression
     {
-        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(SineValue), PluginType.Value, FFB.sSineValue, CurrentAbilityId);
+        public static readonly PluginItem m_ThisPlugin = new PluginItem(typeof(SineValue), PluginType.Value, Properties.Resources.sSineValue, CurrentAbilityId);
 
         private static readonly PluginListItem[] m_PluginListItems = new PluginListItem[] {
                     new PluginListItem(PluginType.Value, PropertyCaption.Source, new TypeStyles(SourceTypeStyles))};
@@ -52,7 +52,7 @@ namespace GALNENIA.Values.Math.Trigonometry
         {
             get
             {
-                return FFB.sSineFormat;
+                return Properties.Resources.sSineFormat;
             }
         }
 
