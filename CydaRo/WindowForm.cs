@@ -107,7 +107,7 @@ namespace CydaRo
 
 		public Control Control
 		{
-			get { return this; }
+			get { return m_back; }
 		}
 		public CellItem FocusItem
 		{

@@ -597,6 +597,7 @@ namespace CydaRo.Client.CellTables
             Debug.Assert( null != ParentControl );
 
             cp.PluginContainer = this;
+            cp.UpdateSize();
 
             cp.Workspace = Workspace;
             cp.BaseDataLink = BaseDataLink;

@@ -42,7 +42,7 @@ namespace A
 
 		public virtual T MoveIndex(int nIndex)
 		{
-			if (nIndex < 0 || nIndex >= Count)
+			if (m_table == null || nIndex < 0 || nIndex >= m_table.RowCount)
 				throw new CollectionException(CollectionExceptionCode.InvalidIndex_Value);
 			m_current = m_table.GetRow(nIndex) as T;
 			m_nPos = nIndex;

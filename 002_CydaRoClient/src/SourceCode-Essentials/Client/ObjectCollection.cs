@@ -228,7 +228,7 @@ namespace A
 					}
 					else
 					{
-						m_indexes.Capacity = 0;
+						m_indexes.Clear();
 					}
 					m_iIndexCount = base.Count;
 					m_iIndexPos = -1;
@@ -259,7 +259,7 @@ namespace A
 			{
 				if (m_indexes != null)
 				{
-					m_indexes.Capacity = 0;
+					m_indexes.Clear();
 					m_indexes = null;
 				}
 				m_iIndexCount = 0;

@@ -655,7 +655,7 @@ namespace CydaRo.SDK.Controls
 			}
 
 			m_totalSize = new Size(total, y);
-			Size scrollSize = new Size(total + RowHeaderWidth, y + HeaderHeight);
+			Size scrollSize = (y + HeaderHeight > 0) ? new Size(total + RowHeaderWidth, y + HeaderHeight) : Size.Empty;
 			if (AutoScrollMinSize != scrollSize)
 				AutoScrollMinSize = scrollSize;
 			NeedsUpdate = false;

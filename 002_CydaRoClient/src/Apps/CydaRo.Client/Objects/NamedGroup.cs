@@ -63,7 +63,7 @@ namespace CydaRo.Client.Objects
             if (string.IsNullOrEmpty(sName))
                 throw new PSSDKException(PSSDKExceptionCode.InvalidString);
 
-            NamedObject no = m_objectList.Find(ObjectType.Group, sName);
+            NamedObject no = m_objectList.Find(ObjectType.Named, sName);
             if ((no != null) && (no != this))
             {
                 throw new PSSDKException(PSSDKExceptionCode.NameNotUnique, sName);

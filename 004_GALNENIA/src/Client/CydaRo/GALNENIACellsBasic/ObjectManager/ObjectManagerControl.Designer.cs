@@ -75,7 +75,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addModuleGroupsToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addModuleGroupsToolStripItem.Name = "m_addModuleGroupsToolStripItem";
             this.m_addModuleGroupsToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addModuleGroupsToolStripItem.Text = "Module Group";
+            this.m_addModuleGroupsToolStripItem.Text = "Cell";
             this.m_addModuleGroupsToolStripItem.Click += new System.EventHandler(this.OnModuleGroups);
             // 
             // m_addGroupsToolStripItem
@@ -90,7 +90,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addConnectionsToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addConnectionsToolStripItem.Name = "m_addConnectionsToolStripItem";
             this.m_addConnectionsToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addConnectionsToolStripItem.Text = "Connection";
+            this.m_addConnectionsToolStripItem.Text = "Market";
             this.m_addConnectionsToolStripItem.Click += new System.EventHandler(this.OnConnections);
             // 
             // m_addEthernetPortsToolStripItem
@@ -98,7 +98,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addEthernetPortsToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addEthernetPortsToolStripItem.Name = "m_addEthernetPortsToolStripItem";
             this.m_addEthernetPortsToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addEthernetPortsToolStripItem.Text = "Ethernet Port";
+            this.m_addEthernetPortsToolStripItem.Text = "Provider";
             this.m_addEthernetPortsToolStripItem.Click += new System.EventHandler(this.OnEthernetPorts);
             // 
             // m_addScreensToolStripItem
@@ -114,7 +114,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addSignalsToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addSignalsToolStripItem.Name = "m_addSignalsToolStripItem";
             this.m_addSignalsToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addSignalsToolStripItem.Text = "Signal Group";
+            this.m_addSignalsToolStripItem.Text = "Signal";
             this.m_addSignalsToolStripItem.Click += new System.EventHandler(this.OnSignals);
             // 
             // m_addModicomToolStripItem
@@ -122,7 +122,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addModicomToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addModicomToolStripItem.Name = "m_addModicomToolStripItem";
             this.m_addModicomToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addModicomToolStripItem.Text = "Modicom Port";
+            this.m_addModicomToolStripItem.Text = "Symbol List";
             this.m_addModicomToolStripItem.Click += new System.EventHandler(this.OnModicomPort);
             // 
             // m_addValuesToolStripItem
@@ -130,7 +130,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addValuesToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addValuesToolStripItem.Name = "m_addValuesToolStripItem";
             this.m_addValuesToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addValuesToolStripItem.Text = "Value Group";
+            this.m_addValuesToolStripItem.Text = "Value";
             this.m_addValuesToolStripItem.Click += new System.EventHandler(this.OnValues);
             // 
             // m_addMvmeInputModulesToolStripItem
@@ -138,7 +138,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addMvmeInputModulesToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addMvmeInputModulesToolStripItem.Name = "m_addMvmeInputModulesToolStripItem";
             this.m_addMvmeInputModulesToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addMvmeInputModulesToolStripItem.Text = "Input Module";
+            this.m_addMvmeInputModulesToolStripItem.Text = "Window";
             this.m_addMvmeInputModulesToolStripItem.Click += new System.EventHandler(this.OnMvmeInput);
             // 
             // m_addMvmeOutputModulesToolStripItem
@@ -146,7 +146,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             this.m_addMvmeOutputModulesToolStripItem.ImageTransparentColor = System.Drawing.Color.FromArgb(0, 255, 0);
             this.m_addMvmeOutputModulesToolStripItem.Name = "m_addMvmeOutputModulesToolStripItem";
             this.m_addMvmeOutputModulesToolStripItem.Size = new System.Drawing.Size(158, 22);
-            this.m_addMvmeOutputModulesToolStripItem.Text = "Output Module";
+            this.m_addMvmeOutputModulesToolStripItem.Text = "Workspace";
             this.m_addMvmeOutputModulesToolStripItem.Click += new System.EventHandler(this.OnMvmeOutput);
             // 
             // m_presentToolStripMenuItem

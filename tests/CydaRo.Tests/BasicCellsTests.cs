@@ -1,0 +1,285 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using A;
+using CydaRo.Client.Objects;
+using CydaRo.SDK;
+using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.MessageLog;
+using CydaRo.SDK.Objects;
+using CydaRo.SDK.Plugins;
+using Xunit;
+
+namespace CydaRo.Tests
+{
+	/// <summary>The basic cells part (GALNENIA.Cells.Basic) as the program runs it: its cells in a window, its object editor on Edit > Workspace.</summary>
+	[Collection("Client")]
+	public class BasicCellsTests : IDisposable
+	{
+		readonly ClientFixture fixture;
+		MainForm form;
+
+		public BasicCellsTests(ClientFixture fixture)
+		{
+			this.fixture = fixture;
+			foreach (string folder in Directory.GetDirectories(fixture.Folder))
+				if (folder != fixture.Plugins)
+					Directory.Delete(folder, true);
+			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Messages.*"))
+				File.Delete(file);
+			Start();
+		}
+
+		void Start()
+		{
+			form = new MainForm(fixture.Folder);
+			Program.Start(form);
+			form.Show();
+		}
+
+		void Restart()
+		{
+			form.SaveAll();
+			Dispose();
+			Start();
+		}
+
+		public void Dispose()
+		{
+			Program.Stop();
+			form.Dispose();
+		}
+
+		/// <summary>A cell of the part added to a new window as the Cell menu adds it.</summary>
+		CellPlugin AddCell(string name)
+		{
+			form.NewWindow();
+			WindowForm window = (WindowForm)form.ActiveMdiChild;
+			window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, name));
+			Application.DoEvents();
+			return (CellPlugin)window.FocusItem.Cell;
+		}
+
+		static T Find<T>(Control root, Func<T, bool> match) where T : Control
+		{
+			foreach (Control child in root.Controls)
+			{
+				T found = (child is T && match((T)child)) ? (T)child : Find(child, match);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static ToolStripMenuItem Item(ToolStripItemCollection items, string text)
+		{
+			return items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+		}
+
+		static void Raise(Control control, string handler, EventArgs e)
+		{
+			typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+			Application.DoEvents();
+		}
+
+		static int Errors()
+		{
+			MessageFilter filter = new MessageFilter();
+			filter.RequiredStyle = MessageStyle.Error;
+			using (IVirtualCollection<IMessage> errors = ClientEnvironment.Messages.GetMessages(filter))
+				return errors.Count;
+		}
+
+		[Fact]
+		public void ProviderFilesItsEightItemsWhereTheClientLooksThemUp()
+		{
+			PluginItem[] items = {
+				PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Message Log"),
+				PSSDK.PluginManager.FindPluginItem(PluginType.Cell, PluginNames.ObjectManagerCell),
+				PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Tracker"),
+				PSSDK.PluginManager.FindPluginItem(PluginType.ObjectEdit, PluginNames.ObjectEditor),
+				PSSDK.PluginManager.FindPluginItem(PluginType.ScreenItem, PluginNames.ConditionScreenItem),
+				PSSDK.PluginManager.FindPluginItem(PluginType.ScreenItem, "Value Screen Item"),
+				PSSDK.PluginManager.FindPluginItem(PluginType.SignalItem, PluginNames.ConditionSignalItem),
+				PSSDK.PluginManager.FindPluginItem(PluginType.SignalItem, "Value Signal Item") };
+			Assert.All(items, item => Assert.Equal("GALNENIA.Cells.Basic", item.Type.Assembly.GetName().Name));
+		}
+
+		[Fact]
+		public void WorkspaceEditorSavesAChangeThatUndoAndRedoTakeBackAndPutBack()
+		{
+			WorkspaceObject workspace = (WorkspaceObject)PSSDK.ClientManager.Workspace;
+			int spacing = workspace.CellSpacingSize;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ObjectSettingsForm");
+				if (dialog == null || !dialog.Visible)
+					return;
+				timer.Stop();
+				PropertyList list = Find<PropertyList>(dialog, l => l.ParentObject == workspace && l.GetItem(0).Property == "CellSpacingSize");
+				IntPropertyItem item = (IntPropertyItem)list.GetItem(0);
+				item.Value = spacing + 3;
+				list.CellChanged(item.Cell, CellChangeStyle.Value);
+				((Button)dialog.AcceptButton).PerformClick();
+			};
+			timer.Start();
+			Item(Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick();
+			timer.Dispose();
+			Assert.Equal(spacing + 3, workspace.CellSpacingSize);
+			form.Undo();
+			Assert.Equal(spacing, workspace.CellSpacingSize);
+			form.Redo();
+			Assert.Equal(spacing + 3, workspace.CellSpacingSize);
+
+			Restart();
+			Assert.Equal(spacing + 3, ((WorkspaceObject)PSSDK.ClientManager.Workspace).CellSpacingSize);
+			Assert.Equal(0, Errors());
+		}
+
+		[Fact]
+		public void ObjectManagerCreatesRenamesAndDeletesLibraryObjectsForGood()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
+			Application.DoEvents();
+			NamedObject list = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.SymbolList);
+			TextBox name = Find<TextBox>((Control)cell.Control, b => b.Name == "nameBox");
+			Assert.Equal(list.Name, name.Text);
+			name.Text = "Banks";
+			Raise(name, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Banks", list.Name);
+
+			Restart();
+			Assert.NotNull(ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Banks"));
+			cell = AddCell(PluginNames.ObjectManagerCell);
+			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
+			tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Banks");
+			Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+			Assert.Null(ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Banks"));
+
+			Restart();
+			Assert.Null(ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Banks"));
+			Assert.Equal(0, Errors());
+		}
+
+		[Theory]
+		[InlineData("")]
+		[InlineData("TAKEN")]
+		public void ObjectKeepsItsNameWhenGivenAnEmptyOrTakenOne(string newName)
+		{
+			ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.Market, "Taken");
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
+			Application.DoEvents();
+			NamedObject list = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.SymbolList);
+			string oldName = list.Name;
+			TextBox name = Find<TextBox>((Control)cell.Control, b => b.Name == "nameBox");
+			name.Text = newName;
+			Raise(name, "OnLeave", EventArgs.Empty);
+			Assert.Equal(oldName, list.Name);
+			Assert.Equal(1, Errors());
+		}
+
+		[Fact]
+		public void MessageLogCellListsNewMessagesFiltersThemByStyleAndClears()
+		{
+			CellPlugin cell = AddCell("Message Log");
+			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
+			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
+			PSSDK.AddMessage("Connected", "IQFeed", MessageStyle.Information);
+			Application.DoEvents();
+			Assert.Equal(2, grid.RowCount);
+			ToolStripItemCollection menu = ((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems;
+			Item(menu, "Error").PerformClick();
+			Assert.Equal(1, grid.RowCount);
+			Item(menu, "&Clear").PerformClick();
+			Assert.Equal(0, grid.RowCount);
+			Assert.Equal(0, ClientEnvironment.Messages.RowCount);
+		}
+
+		[Fact]
+		public void TrackerCellIsTheTrackerOwnerAChartOfItsWindowFinds()
+		{
+			CellPlugin tracker = AddCell("Tracker");
+			CydaRo.Client.CellTables.CellStrip cells = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip;
+			CellPlugin chart = Enumerable.Range(0, cells.ChildCount).Select(i => ((CydaRo.Client.CellTables.CellItem)cells.Children[i]).Cell as CellPlugin).Single(c => c != tracker);
+			ITrackerOwner owner = chart.GetNearestCell(CellPluginStyle.Tracker) as ITrackerOwner;
+			Assert.Same(tracker, owner);
+			Tracker tracked = new Tracker(true);
+			owner.Tracker = tracked;
+			Assert.Same(tracked, ((ITrackerOwner)tracker.Control).Tracker);
+		}
+
+		/// <summary>An item plug-in of the part with its values, as the library reads one (null leaves a value out).</summary>
+		static Plugin ItemPlugin(PluginType type, string name, params Input[] values)
+		{
+			Plugin plugin = (Plugin)Activator.CreateInstance(PSSDK.PluginManager.FindPluginItem(type, name).Type);
+			PluginList list = new PluginList((IPluginListParent)plugin);
+			plugin.GetType().GetProperty("ChildPlugins").SetValue(plugin, list);
+			for (int i = 0; i < values.Length; i++)
+				if (values[i] != null)
+					list[i] = values[i];
+			return plugin;
+		}
+
+		/// <summary>The results of a screen or signal for three bars, computed as the client computes the object's series.</summary>
+		static double[] Results(IEvaluator evaluator)
+		{
+			ISeries results = null;
+			int bars = 3;
+			if (!Series.Fill(ref results, typeof(DoubleSeries), new Evaluation(false), ref bars, evaluator, 0))
+				return new double[0];
+			return Enumerable.Range(0, results.Filled).Select(i => results.GetAsDouble(i)).ToArray();
+		}
+
+		static ScreenObject Screen(params Plugin[] plugins)
+		{
+			ScreenObject screen = new ScreenObject();
+			PSList<IScreenItem> items = new PSList<IScreenItem>();
+			foreach (Plugin plugin in plugins)
+			{
+				ScreenItem item = new ScreenItem();
+				item.SetPlugin(0, plugin);
+				item.Enabled = true;
+				items.Add(item);
+			}
+			screen.Items = items;
+			return screen;
+		}
+
+		[Fact]
+		public void ScreenAndSignalWeighTheBarsWhereTheirConditionsHold()
+		{
+			Assert.Equal(new[] { 30.0, 25, 40 }, Results(Screen(
+				ItemPlugin(PluginType.ScreenItem, PluginNames.ConditionScreenItem, new Input(true, 1, 0, 1), new Input(false, 10, 20, 30)),
+				ItemPlugin(PluginType.ScreenItem, "Value Screen Item", new Input(false, 50, 50, 50)))));
+
+			SignalObject signal = new SignalObject();
+			PSList<ISignalItem> items = new PSList<ISignalItem>();
+			foreach (Plugin plugin in new[] {
+				ItemPlugin(PluginType.SignalItem, PluginNames.ConditionSignalItem, new Input(true, 1, 0, 1), new Input(false, 40, 40, 40)),
+				ItemPlugin(PluginType.SignalItem, "Value Signal Item", new Input(false, 20, 20, 20)) })
+			{
+				SignalItem item = new SignalItem();
+				item.SetPlugin(0, plugin);
+				item.Enabled = true;
+				items.Add(item);
+			}
+			signal.Items = items;
+			Assert.Equal(new[] { 30.0, 20, 30 }, Results(signal));
+		}
+
+		[Fact]
+		public void ScreenItemWithNoValueLeavesTheScreenWithoutResult()
+		{
+			Assert.Empty(Results(Screen(
+				ItemPlugin(PluginType.ScreenItem, PluginNames.ConditionScreenItem, new Input(true, 1, 0, 1), null),
+				ItemPlugin(PluginType.ScreenItem, "Value Screen Item", new Input(false, 50, 50, 50)))));
+		}
+	}
+}
