@@ -120,6 +120,16 @@ namespace CydaRo
 			PSSDK.PluginManager.ForEachPlugin(PluginType.Cell,TypeStyles.Full,item=>items.Add(item.Name,null,(s,e)=>form.AddCell(item)).Enabled=form != null);
 			items.Add(new ToolStripSeparator());
 			items.Add("&Settings...",null,(s,e)=>form.EditCell()).Enabled=form != null && form.FocusItem != null;
+			CellPlugin focus=(form != null && form.FocusItem != null) ? form.FocusItem.Cell as CellPlugin : null;
+			MenuStrip menu=(focus != null) ? focus.Menu : null;
+			if(menu != null)
+			{
+				ToolStripItem[] cellItems=new ToolStripItem[menu.Items.Count];
+				menu.Items.CopyTo(cellItems,0);
+				menu.Items.Clear();
+				items.Add(new ToolStripSeparator());
+				items.AddRange(cellItems);
+			}
 		}
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{

@@ -80,6 +80,11 @@ namespace CydaRo
 				m_table.SetBounds(ClientRectangle);
 			}
 		}
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			m_back.SendToBack();
+		}
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
 			base.OnFormClosing(e);
@@ -107,7 +112,7 @@ namespace CydaRo
 
 		public Control Control
 		{
-			get { return m_back; }
+			get { return this; }
 		}
 		public CellItem FocusItem
 		{
