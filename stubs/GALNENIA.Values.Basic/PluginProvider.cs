@@ -1,0 +1,44 @@
+// Stand-in for the basic value plug-ins of the full product, not shipped with these parts.
+using System;
+using System.Reflection;
+using CydaRo.SDK.Plugins;
+
+[assembly: AssemblyVersion("2.3.5065")]
+[assembly: PluginProvider("GALNENIA.Values.Basic.PluginProvider")]
+
+namespace GALNENIA.Values.Basic
+{
+	/// <summary>
+	/// Supplies the basic value plug-ins the SDK and the client look up by name
+	/// </summary>
+	public class PluginProvider : IPluginProvider
+	{
+		public PluginItem[] Items
+		{
+			get
+			{
+				return new PluginItem[]
+					{
+						CloseValue.TheItem,
+						OpenValue.TheItem,
+						HighValue.TheItem,
+						LowValue.TheItem,
+						VolumeValue.TheItem,
+						NumberValue.TheItem,
+						ColorValue.TheItem,
+						DefaultColorValue.TheItem,
+						TrueFalseConstant.TheItem,
+						StochasticValue.TheItem,
+						MidpointGradientValue.TheItem,
+						SymbolValue.TheItem,
+						QuoteNetPercentValue.TheItem,
+					};
+			}
+		}
+
+		public Version Version
+		{
+			get { return VersionInfo.Current; }
+		}
+	}
+}

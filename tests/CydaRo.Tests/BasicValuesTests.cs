@@ -1,0 +1,144 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using A;
+using CydaRo.Client;
+using CydaRo.SDK;
+using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Plugins;
+using Xunit;
+
+namespace CydaRo.Tests
+{
+	/// <summary>Bars a test gives, most recent first.</summary>
+	public sealed class GivenBars : Bars
+	{
+		readonly double[] open, high, low, close, volume;
+
+		public GivenBars(double[] open, double[] high, double[] low, double[] close, double[] volume) : base(true)
+		{
+			this.open = open; this.high = high; this.low = low; this.close = close; this.volume = volume;
+		}
+
+		public override bool Historical { get { return true; } }
+		public override bool ProcessRequest(BarRequest request) { return false; }
+		public override int ValueSize(BarValue barValue) { return close.Length; }
+		public override double Open(int nBar) { return open[nBar]; }
+		public override double High(int nBar) { return high[nBar]; }
+		public override double Low(int nBar) { return low[nBar]; }
+		public override double Close(int nBar) { return close[nBar]; }
+		public override double Volume(int nBar) { return volume[nBar]; }
+	}
+
+	/// <summary>A value with one input of each kind the client gives a default to: a colour, a length, a price.</summary>
+	public sealed class Holder : ValuePlugin, IPluginListParent
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(Holder), PluginType.Value, "Holder", 2L);
+		static readonly PluginListItem[] items =
+		{
+			new PluginListItem(PluginType.Value, "Color", PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+			new PluginListItem(PluginType.Value, "Length", PluginListItemStyle.Normal, ValuePlugin.LengthTypes),
+			new PluginListItem(PluginType.Value, "Price", PluginListItemStyle.Normal, new TypeStyles(0x4L)),
+		};
+
+		public Holder() { ChildPlugins = new PluginList(this); }
+		public PluginList ChildPlugins { get; private set; }
+		public PluginListItem[] ListItems { get { return items; } }
+		public override PluginItem Item { get { return TheItem; } }
+		public override bool Evaluate(Evaluation evaluation) { return false; }
+		public override void GetUsage(Usage usage) { }
+	}
+
+	[Collection("Client")]
+	public class BasicValuesTests : IDisposable
+	{
+		readonly TestHost host;
+		readonly GivenBars bars = new GivenBars(
+			new double[] { 5, 5, 5, 5 }, new double[] { 6, 7, 9, 8 }, new double[] { 2, 3, 4, 5 }, new double[] { 5, 6, 4, 8 }, new double[] { 100, 200, 300, 400 });
+
+		public BasicValuesTests(ClientFixture fixture)
+		{
+			host = new TestHost(fixture.Folder);
+			foreach (string folder in Directory.GetDirectories(fixture.Folder))
+				if (folder != fixture.Plugins)
+					Directory.Delete(folder, true);
+			foreach (string file in Directory.GetFiles(fixture.Folder))
+				File.Delete(file);
+			PSSDK.PluginHost = host;
+			ClientEnvironment.Initialize(ClientType.FullSupport);
+			PSSDK.SetActive(true);
+		}
+
+		public void Dispose()
+		{
+			PSSDK.SetActive(false);
+			ClientEnvironment.Shutdown();
+			PSSDK.PluginHost = null;
+			Assert.Empty(host.Errors);
+		}
+
+		/// <summary>The series a value computes for the bars asked for, newest first, as an overlay fills it.</summary>
+		ISeries Calc(Plugin value, int count, IBars from)
+		{
+			ISeries results = null;
+			Evaluation evaluation = new Evaluation(false) { Bars = from };
+			Series.Fill(ref results, ((EvaluationPlugin)value).SeriesType, evaluation, ref count, (IEvaluator)value, 0);
+			return results;
+		}
+
+		double[] Numbers(Plugin value, int count)
+		{
+			ISeries results = Calc(value, count, bars);
+			return Enumerable.Range(0, results.Filled).Select(i => Math.Round(results.GetAsDouble(i), 6)).ToArray();
+		}
+
+		static ValuePlugin New(PluginItem item)
+		{
+			ValuePlugin value = (ValuePlugin)Activator.CreateInstance(item.Type);
+			value.Clear();
+			return value;
+		}
+
+		[Fact]
+		public void ClientGivesEachInputKindItsDefaultValue()
+		{
+			Holder holder = new Holder();
+			PSSDK.PluginManager.SetDefaultPlugin(holder, 0, 1);
+			PSSDK.PluginManager.SetDefaultPlugin(holder, 1, 0);
+			PSSDK.PluginManager.SetDefaultPlugin(holder, 2, 2);
+			Assert.Equal(Color.Red.ToArgb(), ((ColorSeries)Calc(holder.GetPlugin(0), 1, bars))[0].ToArgb());
+			Assert.Equal(new[] { 10.0, 10 }, Numbers(holder.GetPlugin(1), 2));
+			Assert.Equal(new[] { 6.0, 7, 9 }, Numbers(holder.GetPlugin(2), 3));
+			Assert.Equal("High", holder.GetPlugin(2).Text);
+		}
+
+		[Fact]
+		public void ValuesComputeTheirSeriesFromTheBarsGiven()
+		{
+			Assert.Equal(new[] { 5.0, 6, 4, 8 }, Numbers(New(PluginItems.CloseValue), 4));
+			Assert.Equal(new[] { 100.0, 200 }, Numbers(New(PluginItems.VolumeValue), 2));
+
+			ValuePlugin stochastic = New(PluginItems.StochasticValue);
+			((IPluginListParent)stochastic).ChildPlugins.SetNumericPlugin(0, 3);
+			Assert.Equal(new[] { 42.857143, 50 }, Numbers(stochastic, 2));
+
+			ValuePlugin gradient = New(PluginItems.MidpointGradientValue);
+			PluginList inputs = ((IPluginListParent)gradient).ChildPlugins;
+			PSSDK.PluginManager.SetPlugin(gradient, 0, PluginItems.CloseValue);
+			inputs.SetNumericPlugin(1, 4);
+			inputs.SetNumericPlugin(2, 8);
+			ColorSeries colors = (ColorSeries)Calc(gradient, 4, bars);
+			Assert.Equal(new[] { Color.FromArgb(255, 128, 0), Color.Yellow, Color.Red, Color.Green }.Select(c => c.ToArgb()),
+				Enumerable.Range(0, colors.Filled).Select(i => colors[i].ToArgb()));
+		}
+
+		[Fact]
+		public void NoSeriesWithoutTheBarsNeeded()
+		{
+			Assert.Equal(0, Calc(New(PluginItems.CloseValue), 2, null).Filled);
+			ValuePlugin stochastic = New(PluginItems.StochasticValue);
+			Assert.Equal(0, Calc(stochastic, 1, bars).Filled);
+		}
+	}
+}
