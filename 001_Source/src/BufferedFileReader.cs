@@ -282,6 +282,7 @@ namespace App.Interop
                 bufferStart = 0L;
                 bufferIndex = (int)position;
                 count = (int)length;
+                stream.Seek(0L, SeekOrigin.Begin);
             }
             int offset = 0;
             count = stream.Read(buffer, offset, count);
@@ -297,6 +298,10 @@ namespace App.Interop
                 {
                     throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.BOF);
                 }
+            }
+            else
+            {
+                bufferIndex = (int)(position - bufferStart);
             }
         }
 

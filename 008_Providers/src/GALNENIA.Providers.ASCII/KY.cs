@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using CydaRo.SDK;
-using CydaRo.SDK.Grids;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Undo;
@@ -246,7 +245,7 @@ namespace GALNENIA.Providers.ASCII {
 					m_Cell.UpdateData (true, null);
 				}
 				else {
-					throw new PSSDKException (PSSDKExceptionCode.InvalidLinkLoad);
+					throw new PSSDKException (PSSDKExceptionCode.InvalidCellLink);
 				}
 			}
 			catch (Exception ex) {
@@ -276,7 +275,7 @@ namespace GALNENIA.Providers.ASCII {
 		/// Get the font for the cell.
 		/// </summary>
 		public Font CellFont (Cell cell, bool bBold) {
-			FontType  type = (bBold ? FontType.Bold : FontType.Standard);
+			FontType  type = (bBold ? FontType.Bold : FontType.Normal);
 			return 	PSSDK.GetFont (type);
 		}
 
@@ -414,19 +413,19 @@ namespace GALNENIA.Providers.ASCII {
 		private NumericUpDown m_nHeaderLines;
 		private Label m_lblInstructions;
 		private ItemTools m_instructionsTools;
-		private ASCIIInstructionGrid m_instructions;
+		private A.FieldList m_instructions;
 		private Label m_lblReference;
 		private ASCIIReferenceGrid m_Reference;
 		private Label m_lblDateTimeType;
-		private ASCIIDateTimeTypeComboBox m_cboDateTimeType;
+		private A.DateTimeTypeComboBox m_cboDateTimeType;
 		private Label m_lblDateType;
 		private ASCIIDateTypeComboBox m_cboDateType;
 		private Label m_lblTimeType;
 		private ASCIITimeTypeComboBox m_cboTimeType;
 		private Label m_lblHeaderSeparator;
-		private ASCIIFieldSeparatorComboBox m_cboHeaderSeparator;
+		private A.FieldSeparatorComboBox m_cboHeaderSeparator;
 		private Label m_lblDecimals;
-		private ASCIIDecimalTypeComboBox m_cboDecimals;
+		private A.DecimalTypeComboBox m_cboDecimals;
 		private Label m_lblVScale;
 		private ComboBox m_cboVScale;
 
@@ -452,19 +451,19 @@ namespace GALNENIA.Providers.ASCII {
 			this.m_nHeaderLines = new NumericUpDown();
 			this.m_lblInstructions = new Label();
 			this.m_instructionsTools = new ItemTools();
-			this.m_instructions = new ASCIIInstructionGrid();
+			this.m_instructions = new A.FieldList();
 			this.m_lblReference = new Label();
 			this.m_Reference = new ASCIIReferenceGrid();
 			this.m_lblDateTimeType = new Label();
-			this.m_cboDateTimeType = new ASCIIDateTimeTypeComboBox();
+			this.m_cboDateTimeType = new A.DateTimeTypeComboBox();
 			this.m_lblDateType = new Label();
 			this.m_cboDateType = new ASCIIDateTypeComboBox();
 			this.m_lblTimeType = new Label();
 			this.m_cboTimeType = new ASCIITimeTypeComboBox();
 			this.m_lblHeaderSeparator = new Label();
-			this.m_cboHeaderSeparator = new ASCIIFieldSeparatorComboBox();
+			this.m_cboHeaderSeparator = new A.FieldSeparatorComboBox();
 			this.m_lblDecimals = new Label();
-			this.m_cboDecimals = new ASCIIDecimalTypeComboBox();
+			this.m_cboDecimals = new A.DecimalTypeComboBox();
 			this.m_lblVScale = new Label();
 			this.m_cboVScale = new ComboBox();
 			((ISupportInitialize)(this.m_nHeaderLines)).BeginInit();

@@ -82,7 +82,7 @@ namespace GALNENIA.Providers.ASCII
           ff = ASCIIFieldFormat.Volume;
           break;
         default:
-          throw new PSSDKException(PSSDKExceptionCode.Internal);
+          throw new PSSDKException(PSSDKExceptionCode.InternalError);
       }  // sw
       return ff;
     }  // S
@@ -325,7 +325,7 @@ namespace GALNENIA.Providers.ASCII
           }  // fi
           else
           {
-            throw new PSSDKException(PSSDKExceptionCode.FormatCheckParse);
+            throw new PSSDKException(PSSDKExceptionCode.FieldFormat);
           }  // se
           break;
         case ASCIIDateType.MDYYYY:
@@ -335,7 +335,7 @@ namespace GALNENIA.Providers.ASCII
           }  // fi
           else
           {
-            throw new PSSDKException(PSSDKExceptionCode.FormatCheckParse);
+            throw new PSSDKException(PSSDKExceptionCode.FieldFormat);
           }  // se
           break;
         case ASCIIDateType.MMDDYYYY:
@@ -369,7 +369,7 @@ namespace GALNENIA.Providers.ASCII
           }  // se
           break;
         default:
-          throw new PSSDKException(PSSDKExceptionCode.Internal);
+          throw new PSSDKException(PSSDKExceptionCode.InternalError);
       }  // sw
       return ux;
     }  // GetDateParser
@@ -420,7 +420,7 @@ namespace GALNENIA.Providers.ASCII
           m_dVolumeScale = aif.VolumeScale;
           break;
         default:
-          throw new PSSDKException(PSSDKExceptionCode.Internal);
+          throw new PSSDKException(PSSDKExceptionCode.InternalError);
       }  // sw
     }  // PrepareParser
 
@@ -451,7 +451,7 @@ namespace GALNENIA.Providers.ASCII
           }  // se
           break;
         default:
-          throw new PSSDKException(PSSDKExceptionCode.Internal);
+          throw new PSSDKException(PSSDKExceptionCode.InternalError);
       }  // sw
       return ux;
     }  // GetTimeParser
@@ -588,28 +588,28 @@ namespace GALNENIA.Providers.ASCII
         switch (m_format)
         {
           case ASCIIFieldFormat.Date:
-            str0 = UY.sFieldFormatDate;
+            str0 = Resources.sFieldFormatDate;
             break;
           case ASCIIFieldFormat.DateTime:
-            str0 = UY.sFieldFormatDateTime;
+            str0 = Resources.sFieldFormatDateTime;
             break;
           case ASCIIFieldFormat.Numeric:
-            str0 = UY.sFieldFormatNumeric;
+            str0 = Resources.sFieldFormatNumeric;
             break;
           case ASCIIFieldFormat.Price:
-            str0 = UY.sFieldFormatPrice;
+            str0 = Resources.sFieldFormatPrice;
             break;
           case ASCIIFieldFormat.Text:
-            str0 = UY.sFieldFormatText;
+            str0 = Resources.sFieldFormatText;
             break;
           case ASCIIFieldFormat.Time:
-            str0 = UY.sFieldFormatTime;
+            str0 = Resources.sFieldFormatTime;
             break;
           case ASCIIFieldFormat.Volume:
-            str0 = UY.sFieldFormatVolume;
+            str0 = Resources.sFieldFormatVolume;
             break;
           default:
-            throw new PSSDKException(PSSDKExceptionCode.Internal);
+            throw new PSSDKException(PSSDKExceptionCode.InternalError);
         }  // sw
         return str0;
       }  // g
@@ -662,7 +662,7 @@ namespace GALNENIA.Providers.ASCII
           case ASCIIFieldType.Date:
           case ASCIIFieldType.DateTime:
           case ASCIIFieldType.Time:
-            us = UsageStyle.Time;
+            us = UsageStyle.DateTime;
             break;
           case ASCIIFieldType.OpenInterest:
             us = UsageStyle.OpenInterest;
@@ -674,7 +674,7 @@ namespace GALNENIA.Providers.ASCII
             us = UsageStyle.Volume;
             break;
           default:
-            throw new PSSDKException(PSSDKExceptionCode.Internal);
+            throw new PSSDKException(PSSDKExceptionCode.InternalError);
         }  // sw
         return us;
       }  // g

@@ -59,26 +59,26 @@ namespace GALNENIA.Providers.ASCII
         switch (m_dateType)
         {
           case ASCIIDateType.DMYYYY:
-            s = UY.sDateFormatDMYYYY;
+            s = Resources.sDateFormatDMYYYY;
             break;
           case ASCIIDateType.DDMMYYYY:
-            s = UY.sDateFormatDDMMYYYY;
+            s = Resources.sDateFormatDDMMYYYY;
             break;
           case ASCIIDateType.MDYYYY:
-            s = UY.sDateFormatMDYYYY;
+            s = Resources.sDateFormatMDYYYY;
             break;
           case ASCIIDateType.MMDDYYYY:
-            s = UY.sDateFormatMMDDYYYY;
+            s = Resources.sDateFormatMMDDYYYY;
             break;
           case ASCIIDateType.YYYYDDMM:
-            s = UY.sDateFormatYYYYDDMM;
+            s = Resources.sDateFormatYYYYDDMM;
             break;
           case ASCIIDateType.YYYYMMDD:
-            s = UY.sDateFormatYYYYMMDD;
+            s = Resources.sDateFormatYYYYMMDD;
             break;
           default:
             throw new CydaRo.SDK.PSSDKException(
-              CydaRo.SDK.PSSDKExceptionCode.Internal);
+              CydaRo.SDK.PSSDKExceptionCode.InternalError);
         }  // sw
 
         return s;
@@ -135,7 +135,7 @@ namespace GALNENIA.Providers.ASCII
             break;
           default:
             throw new CydaRo.SDK.PSSDKException(
-              CydaRo.SDK.PSSDKExceptionCode.Internal);
+              CydaRo.SDK.PSSDKExceptionCode.InternalError);
         }  // sw
         return s;
       }  // g
@@ -164,7 +164,7 @@ namespace GALNENIA.Providers.ASCII
             return '.';
           default:
             throw new CydaRo.SDK.PSSDKException(
-              CydaRo.SDK.PSSDKExceptionCode.Internal);
+              CydaRo.SDK.PSSDKExceptionCode.InternalError);
         }  // sw
       }  // g
     }  // p DecimalTypeChar
@@ -189,7 +189,7 @@ namespace GALNENIA.Providers.ASCII
             return '\t';
           default:
             throw new CydaRo.SDK.PSSDKException(
-              CydaRo.SDK.PSSDKExceptionCode.Internal);
+              CydaRo.SDK.PSSDKExceptionCode.InternalError);
         }  // sw
       }  // g
     }  // p
@@ -207,14 +207,14 @@ namespace GALNENIA.Providers.ASCII
         switch (m_timeType)
         {
           case ASCIITimeType.HHMM:
-            s = UY.sTimeFormatHHMM;
+            s = Resources.sTimeFormatHHMM;
             break;
           case ASCIITimeType.HHMMSS:
-            s = UY.sTimeFormatHHMMSS;
+            s = Resources.sTimeFormatHHMMSS;
             break;
           default:
             throw new CydaRo.SDK.PSSDKException(
-              CydaRo.SDK.PSSDKExceptionCode.Internal);
+              CydaRo.SDK.PSSDKExceptionCode.InternalError);
         }  // sw
         return s;
       }  // g
@@ -255,7 +255,7 @@ namespace GALNENIA.Providers.ASCII
         if (value < c_dMinVolumeScale || value > c_dMaxVolumeScale)
         {
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.VolumeScale);
+            CydaRo.SDK.PSSDKExceptionCode.PropertyRange);
         }  // fi
         m_dVolumeScale = value;
       }  // s
@@ -313,7 +313,7 @@ namespace GALNENIA.Providers.ASCII
           return '/';
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // S
 
@@ -331,7 +331,7 @@ namespace GALNENIA.Providers.ASCII
           return '/'.ToString();
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // GetDateSeparatorString
 
@@ -340,20 +340,20 @@ namespace GALNENIA.Providers.ASCII
       switch (dt0)
       {
         case ASCIIDateType.DMYYYY:
-          return UY.sDateDMYYYY;
+          return Resources.sDateDMYYYY;
         case ASCIIDateType.DDMMYYYY:
-          return UY.sDateDDMMYYYY;
+          return Resources.sDateDDMMYYYY;
         case ASCIIDateType.MDYYYY:
-          return UY.sDateMDYYYY;
+          return Resources.sDateMDYYYY;
         case ASCIIDateType.MMDDYYYY:
-          return UY.sDateMMDDYYYY;
+          return Resources.sDateMMDDYYYY;
         case ASCIIDateType.YYYYDDMM:
-          return UY.sDateYYYYDDMM;
+          return Resources.sDateYYYYDDMM;
         case ASCIIDateType.YYYYMMDD:
-          return UY.sDateYYYYMMDD;
+          return Resources.sDateYYYYMMDD;
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // S
 
@@ -369,7 +369,7 @@ namespace GALNENIA.Providers.ASCII
           return '.';
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // S
 
@@ -385,7 +385,7 @@ namespace GALNENIA.Providers.ASCII
           return '.'.ToString();
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // GetTimeSeparatorString
 
@@ -394,12 +394,12 @@ namespace GALNENIA.Providers.ASCII
       switch (tt0)
       {
         case ASCIITimeType.HHMM:
-          return UY.sTimeHHMM;
+          return Resources.sTimeHHMM;
         case ASCIITimeType.HHMMSS:
-          return UY.sTimeHHMMSS;
+          return Resources.sTimeHHMMSS;
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // S
 
@@ -419,7 +419,7 @@ namespace GALNENIA.Providers.ASCII
           break;
         default:
           throw new CydaRo.SDK.PSSDKException(
-            CydaRo.SDK.PSSDKExceptionCode.Internal);
+            CydaRo.SDK.PSSDKExceptionCode.InternalError);
       }  // sw
     }  // ParseFormat
     #endregion

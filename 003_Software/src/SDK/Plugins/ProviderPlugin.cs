@@ -18,6 +18,31 @@ namespace CydaRo.SDK.Plugins
 			get;
 		}
 
+		public const long OnlineStyle = 0x01;
+		public const long HasDataSourceStyle = 0x02;
+		public const long RealTimeStyle = 0x04;
+		public const long HistoricalOnlyStyle = 0x08;
+
+		public bool Online
+		{
+			get { return IsStyle(OnlineStyle); }
+		}
+
+		public bool HasDataSource
+		{
+			get { return IsStyle(HasDataSourceStyle); }
+		}
+
+		public bool RealTime
+		{
+			get { return IsStyle(RealTimeStyle); }
+		}
+
+		public bool HistoricalOnly
+		{
+			get { return IsStyle(HistoricalOnlyStyle); }
+		}
+
 		public abstract void Connect();
 
 		public abstract void Disconnect();

@@ -16,7 +16,7 @@ namespace GALNENIA.Providers.ASCII
 		public const int LineBuffer		= 256;
 		
         private ASCIIInterval intrval;
-		private ASCIIFile file;
+		private App.Interop.BufferedFileReader file;
 		private long lastPosition;
 		private long position;
 		private ASCIIMatchType matchType;
@@ -30,10 +30,10 @@ namespace GALNENIA.Providers.ASCII
 			// Nothing to construct here
 		}
 
-		protected override void UpdateSeries()
+		protected override void _InitBars()
 		{
 			LongSeries.CheckLength( ref  bPROCFS, TotalBars );
-			base.UpdateSeries(); // Must be last to make sure indicators are updated.
+			base._InitBars(); // Must be last to make sure indicators are updated.
 		}
 
 		/// <summary>
@@ -55,18 +55,18 @@ namespace GALNENIA.Providers.ASCII
 		/// </summary>
 		/// <param name="barNum">Which bar to fill</param>
 		/// <param name="bar">The bar data</param>
-		protected override void FillBar(int barNum, BarData bar)
+		protected override void _SetInternalSeriesBarData(int barNum, BarData bar)
 		{
-			base.FillBar(barNum, bar);
-			ASCIIBar barData = bar as ASCIIBar;
-			bPROCFS[ barNum ] = barData.bufferPosition;
+			base._SetInternalSeriesBarData(barNum, bar);
+			A.ASCIIBarData barData = bar as A.ASCIIBarData;
+			bPROCFS[ barNum ] = barData.FilePosition;
 		}
 
 		/// <summary>
 		/// Close the bars and release all resources. This will no longer
 		/// react to realtime or ticker request, is closing the file.
 		/// </summary>
-		protected override void Close()
+		protected override void _TermBars()
 		{
             CloseFile();
 			if( bPROCFS != null )
@@ -74,16 +74,16 @@ namespace GALNENIA.Providers.ASCII
 				bPROCFS.Dispose();
 			}
 			intrval =  null;
-			base.Close();
+			base._TermBars();
 		}
 
-		protected override int FindBarByReference( CydaRo.SDK.Plugins.IBarReference barRef )
+		protected override int _ResolveBarReference( CydaRo.SDK.Plugins.IBarReference barRef )
 		{
-			ASCIIBarRef myRef = barRef as ASCIIBarRef;
+			A.ASCIIBarReference myRef = barRef as A.ASCIIBarReference;
 			if ( myRef != null )
 			{
 				// See if position in BarRef is OK.
-				long bufferPosition = myRef.bufferPosition;
+				long bufferPosition = myRef.FilePosition;
 				int now = myRef.Bar;
 				if ( bufferPosition != this.bPROCFS[ now ] )
 				{
@@ -103,7 +103,7 @@ namespace GALNENIA.Providers.ASCII
 				}
 				return now;
 			}
-			return base.FindBarByReference( barRef );
+			return base._ResolveBarReference( barRef );
 		}
 
 		public override void InitializeBars()
@@ -113,10 +113,10 @@ namespace GALNENIA.Providers.ASCII
                 if ( intrval == null )
                 {
                     ASCIIDataSource dataSource = this.Provider as ASCIIDataSource;
-                    matchType = dataSource.FindInterval( ref intrval, Interval );
+                    matchType = dataSource.MatchInterval( ref intrval, Interval );
 				    if ( matchType == ASCIIMatchType.None )
 				    {
-					    throw new PSSDKException( PSSDKExceptionCode.ASCIIIntervalNotFound );
+					    throw new PSSDKException( PSSDKExceptionCode.IntervalNotAvailable );
 				    }
                     UsageStyle = intrval.UsageStyle;
                 }
@@ -130,7 +130,7 @@ namespace GALNENIA.Providers.ASCII
 			}
 			catch ( Exception ex )
 			{
-				Close();
+				_TermBars();
 				CloseFile();
 				throw ex;
 			}
@@ -169,7 +169,7 @@ namespace GALNENIA.Providers.ASCII
 				}
 				catch ( PSSDKException ex )
 				{
-					if ( ex.Code != PSSDKExceptionCode.ASCIIEndOfFile ) 
+					if ( ex.Code != PSSDKExceptionCode.BOF ) 
 					{
 						throw ex;
 					}
@@ -185,8 +185,8 @@ namespace GALNENIA.Providers.ASCII
 
 				if ( isReload ) // Reloading bar we already have. Just load the first bad line.
 				{
-					line = file.Read( LineBuffer, readingHistory );
-					if ( file.Position >= file.Length )
+					line = file.ReadLine( LineBuffer, readingHistory );
+					if ( file.Position >= file.FileLength )
 					{	// Raed past the end. Don't reload last bar. It isn't done yet.
 						return 0;
 					}
@@ -198,20 +198,20 @@ namespace GALNENIA.Providers.ASCII
 					long now;
 					if ( readingHistory )
 					{
-						line = file.Read( LineBuffer, readingHistory );
+						line = file.ReadLine( LineBuffer, readingHistory );
 						now = file.Position;
 					}
 					else
 					{
 						now = file.Position;
-						line = file.Read( LineBuffer, readingHistory );
+						line = file.ReadLine( LineBuffer, readingHistory );
 					}
-					if ( line == null )
+					if ( line == null || now < lastPosition )
 					{
 						break;
 					}
-					ASCIIBar barData = new ASCIIBar();
-					barData.bufferPosition = now;
+					A.ASCIIBarData barData = new A.ASCIIBarData();
+					barData.FilePosition = now;
 					intrval.AddBarData( barData, line );
 					request.AddBar( barData );
 					--barsToRead;
@@ -236,7 +236,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <param name="beginning">Indicates whether we are moving towards the beginning
 		/// (<b>true</b>) or end (<b>false</b>).</param>
 		/// <param name="barsToCenter">Number of bars to scroll.</param>
-		protected override void ScrollBars( bool beginning, int barsToCenter )
+		protected override void _ScrollInternalSeries( bool beginning, int barsToCenter )
 		{
 			if ( barsToCenter > 0 )
 			{
@@ -249,7 +249,7 @@ namespace GALNENIA.Providers.ASCII
 					this.bPROCFS.ScrollToFront( barsToCenter );
 				}
 			}
-			base.ScrollBars( beginning, barsToCenter );
+			base._ScrollInternalSeries( beginning, barsToCenter );
 		}
 
 		private void CloseFile()
@@ -269,15 +269,15 @@ namespace GALNENIA.Providers.ASCII
             {
                 throw new PSAnalyticsException(PSAnalyticsExceptionCode.DataNotAvailable, ticker);
             }
-            file = new ASCIIFile(dataSpec, FileMode.Open, FileAccess.Read, FileShare.Read, BufferSize);
-			if ( file.Length <= 0 )	// bail if file size is zero, hence file not found.
+            file = new App.Interop.BufferedFileReader(dataSpec, FileMode.Open, FileAccess.Read, FileShare.Read, BufferSize);
+			if ( file.FileLength <= 0 )	// bail if file size is zero, hence file not found.
 			{	// Clean-up and throw error.
 				throw new PSAnalyticsException( PSAnalyticsExceptionCode.DataNotAvailable, ticker );
 			}
 
             for (uint headerLines = intrval.HeaderLines; headerLines > 0; --headerLines)
 			{	// Read past header lines of data source.
-				file.Read( LineBuffer, false );	// Throw-away read
+				file.ReadLine( LineBuffer, false );	// Throw-away read
 			}
 			lastPosition = file.Position;
         }
@@ -288,7 +288,7 @@ namespace GALNENIA.Providers.ASCII
 			{
 				return base.BarReference( nBar );
 			}
-			return new ASCIIBarRef( nBar, DateTime( nBar ), this.bPROCFS[ nBar ] );
+			return new A.ASCIIBarReference( nBar, DateTime( nBar ), this.bPROCFS[ nBar ] );
 		}
 
 		/// <summary>
@@ -320,7 +320,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <returns>The size of the specified Bar Value.</returns>
 		public override int ValueSize( BarValue barValue )
 		{
-			if ( barValue == BarValue.POSITION )
+			if ( barValue == BarValue.Offset )
 			{
 				if ( bPROCFS == null )
 				{
@@ -351,7 +351,7 @@ namespace GALNENIA.Providers.ASCII
 			bool unknown = base.UpdateAttributes();
 			if ( unknown )
 			{
-				Close();
+				_TermBars();
 			}
 			return unknown;
 		}
@@ -369,9 +369,9 @@ namespace GALNENIA.Providers.ASCII
 		/// <param name="barsToMerge">Bars to merge into the current bar.</param>
 		/// <param name="allocatedBars">Number of allocated bars.</param>
 		/// <returns>Number of bars merged.</returns>
-		protected override int MergeBars( BarRequest request, PSList<BarData> barsToMerge, int allocatedBars)
+		protected override int _MergeBaseBars( BarRequest request, PSList<BarData> barsToMerge, int allocatedBars)
 		{
-			int barsMerged = base.MergeBars( request, barsToMerge, allocatedBars);
+			int barsMerged = base._MergeBaseBars( request, barsToMerge, allocatedBars);
 
 			if ( barsMerged > savedEnd )
 			{
@@ -407,17 +407,17 @@ namespace GALNENIA.Providers.ASCII
 				EnterLock();
 				if ( !this.Historical )
 				{
-					throw new PSSDKException( PSSDKExceptionCode.RealtimeBarState );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidOperation );
 				}
-				ASCIIBarRef barRef = request.BarReference as ASCIIBarRef;
+				A.ASCIIBarReference barRef = request.BarReference as A.ASCIIBarReference;
 				int barsToReq = 0;
 
 				try
 				{
 					InitializeBars();
-					long fileEnd = file.Length;
+					long fileEnd = file.FileLength;
 
-					long firstBufferPosition = barRef.bufferPosition;
+					long firstBufferPosition = barRef.FilePosition;
 
 					if ( firstBufferPosition < fileEnd )
 					{
@@ -427,7 +427,7 @@ namespace GALNENIA.Providers.ASCII
                         if (firstBufferPosition >= firstSeriesPosition && firstBufferPosition <= lastSeriesPosition)
                         {
                             // already loaded
-                            left = FindBarByReference(barRef);
+                            left = _ResolveBarReference(barRef);
                         }
                         else
                         {
@@ -437,7 +437,7 @@ namespace GALNENIA.Providers.ASCII
                             barsToReq = LoadData(request, backwards, true, readingHistory, TotalBars);
                             if (barsToReq > 0)
                             {
-                                left = FindBarByReference(barRef);
+                                left = _ResolveBarReference(barRef);
                             }
                         }
                     }
@@ -469,14 +469,14 @@ namespace GALNENIA.Providers.ASCII
 			{
 				case BarRequestType.Scroll:
 					return ProcessBarScroll( request );
-				case BarRequestType.BarReference:
+				case BarRequestType.MoveToReference:
 					return BarScrollBarReference( request );
-				case BarRequestType.ScrollDown:
+				case BarRequestType.Fill:
 					return ProcessBarScroll( request );
-				case BarRequestType.ScrollBarReference:
+				case BarRequestType.ScrollToTime:
 					return ScrollBar( request );
 				default:
-					throw new PSSDKException( PSSDKExceptionCode.UnrecognizedBarRequest );
+					throw new PSSDKException( PSSDKExceptionCode.NotSupported );
 			}
 		}
 
@@ -496,14 +496,14 @@ namespace GALNENIA.Providers.ASCII
 
 				if ( !this.Historical )
 				{
-					action = BarScroll.ToFuture; // Don't let it just replace bars during realtime.
+					action = BarScroll.Newest; // Don't let it just replace bars during realtime.
 				}
 
 				try
 				{
 					int totalBars = TotalBars;
 					InitializeBars();
-                    long fileEnd = file.Length;
+                    long fileEnd = file.FileLength;
                     int filled = bPROCFS.Filled;
                     bool readingHistory = false;
                     bool forward = true;
@@ -511,7 +511,7 @@ namespace GALNENIA.Providers.ASCII
                     int barsToRead;
                     switch (action)
                     {
-                        case BarScroll.ToBeginning:
+                        case BarScroll.Oldest:
                             if (filled == 0 || this.bPROCFS[filled - 1] > this.lastPosition)
                             {
                                 readingHistory = false;
@@ -523,7 +523,7 @@ namespace GALNENIA.Providers.ASCII
                                 barsToRead = 0;    // No bars to return
                             }
                             break;
-                        case BarScroll.PageBack:
+                        case BarScroll.Back:
                             if (filled > 0 && this.bPROCFS[filled - 1] > this.lastPosition)
                             {
                                 readingHistory = true;
@@ -550,7 +550,7 @@ namespace GALNENIA.Providers.ASCII
                                 barsToRead = 0;    // No bars to return
                             }
                             break;
-                        case BarScroll.PageForward:
+                        case BarScroll.Forward:
                             if (filled > 0)
                             {
                                 if (file.Position < fileEnd || !IsNewest)
@@ -585,7 +585,7 @@ namespace GALNENIA.Providers.ASCII
                                 barsToRead = 0;    // No bars to return
                             }
                             break;
-                        case BarScroll.ToFuture:
+                        case BarScroll.Newest:
                             if (filled == 0 || file.Position < fileEnd || !IsNewest)
                             {
                                 readingHistory = true;
@@ -598,7 +598,7 @@ namespace GALNENIA.Providers.ASCII
                             }
                             break;
                         default:
-                            throw new PSSDKException(PSSDKExceptionCode.UnrecognizedBarRequest);
+                            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
                     }
 					barsFilled = barsToRead;
 					if ( barsFilled > 0 )
@@ -609,7 +609,7 @@ namespace GALNENIA.Providers.ASCII
 						}
 						catch ( PSSDKException ex )
 						{
-							if ( ex.Code != PSSDKExceptionCode.ASCIIEndOfFile ) 
+							if ( ex.Code != PSSDKExceptionCode.BOF ) 
 							{
 								throw ex;
 							}
@@ -654,13 +654,13 @@ namespace GALNENIA.Providers.ASCII
 				EnterLock();
 				if ( !this.Historical )
 				{
-					throw new PSSDKException( PSSDKExceptionCode.RealtimeBarState );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidOperation );
 				}
 				try
 				{
 					if ( this.bPROCFS == null )
 					{
-						throw new PSSDKException( PSSDKExceptionCode.NoSkeyCache );
+						throw new PSSDKException( PSSDKExceptionCode.ObjectInit );
 					}
 
 					DateTime myFirstTime = this.DateTime(0);
@@ -670,7 +670,7 @@ namespace GALNENIA.Providers.ASCII
 					}
 
 					InitializeBars();
-					long fileEnd = file.Length;
+					long fileEnd = file.FileLength;
 					int totalBars = TotalBars;
 					bool backwards = myFirstTime > time;
 					bool forward = true;
@@ -703,7 +703,7 @@ namespace GALNENIA.Providers.ASCII
 					}
 					catch ( PSSDKException ex )
 					{
-						if ( ex.Code != PSSDKExceptionCode.ASCIIEndOfFile ) 
+						if ( ex.Code != PSSDKExceptionCode.BOF ) 
 						{
 							throw ex;
 						}
@@ -729,7 +729,7 @@ namespace GALNENIA.Providers.ASCII
 			{
 				ExitLock();
 			}
-			NotifyBarsChanged( BarScroll.PageForward, barsMoved );
+			NotifyBarsChanged( BarScroll.Forward, barsMoved );
 			return true;
 		}
 	}

@@ -21,13 +21,13 @@ namespace A
       switch ((ASCIIDateTimeType)value)
       {
         case ASCIIDateTimeType.DateTime:
-          str = UY.sDateTimeDateTime;
+          str = Resources.sDateTimeDateTime;
           break;
         case ASCIIDateTimeType.TimeDate:
-          str = UY.sDateTimeTimeDate;
+          str = Resources.sDateTimeTimeDate;
           break;
         default:
-          throw new PSSDKException(PSSDKExceptionCode.Internal);
+          throw new PSSDKException(PSSDKExceptionCode.InternalError);
       }  // sw
       return str;
     }  // GetName

@@ -14,10 +14,10 @@ namespace A {
             base.AddColumn(new TextColumn(Resources.sRootPath, (GridColumnStyle)69, (CellStyle)136));
             base.AddColumn(new TextColumn(Resources.sFileMask, (GridColumnStyle)69, (CellStyle)136));
             base.AddColumn(new TextColumn(Resources.sFormat, (GridColumnStyle)85, (CellStyle)8));
-            this.BF();
+            this.RefreshGrid();
         }
         private static DataFormats.Format intervalFormat = DataFormats.GetFormat(typeof(ASCIIInterval).FullName);
-        protected override ObjectItem TB() {
+        protected override ObjectItem NewItem() {
             return new HY(this);
         }
         public override object CreateObject(object nextObject) {
@@ -76,7 +76,7 @@ namespace A {
         }
         public override void SetObjectEnabled(object o, bool bEnabled) {
         }
-        protected override string FG {
+        protected override string ClipEditStatus {
             get {
                 return ObjectName;
             }
@@ -105,7 +105,7 @@ namespace A {
                 return (object)base.GetCell(0) as TextCell;
             }
         }
-        protected override DataFormats.Format VB {
+        protected override DataFormats.Format ClipboardFormat {
             get {
                 return intervalFormat;
             }

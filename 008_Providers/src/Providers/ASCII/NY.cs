@@ -10,8 +10,8 @@ namespace A {
                 return YY.A(1394);
             }
         }
-        protected override bool F() {
-            bool result = base.F();
+        protected override bool PerformDisposeOperation() {
+            bool result = base.PerformDisposeOperation();
             return result;
         }
         public override bool ProcessRequest(QuoteRequest request) {

@@ -10,7 +10,7 @@ namespace A {
     public sealed class FieldList : ObjectItemList {
         public FieldList() {
             base.AddColumn(new FieldColumn(Resources.sField, (GridColumnStyle)85));
-            this.BF();
+            this.RefreshGrid();
         }
         private static DataFormats.Format fieldFormat = DataFormats.GetFormat(typeof(ASCIIField).FullName);
         public ASCIIInterval Interval {
@@ -23,7 +23,7 @@ namespace A {
                 return (object)base.GetCell(0) as YX;
             }
         }
-        protected override DataFormats.Format VB {
+        protected override DataFormats.Format ClipboardFormat {
             get {
                 return fieldFormat;
             }
@@ -88,7 +88,7 @@ namespace A {
         }
         public override void SetObjectEnabled(object o, bool bEnabled) {
         }
-        protected override ObjectItem TB() {
+        protected override ObjectItem NewItem() {
             return new BY(this);
         }
     }

@@ -119,13 +119,13 @@ namespace GALNENIA.Providers.ASCII
 			manager.ScrollBarsToTime(null, bars as Bars, tim);
 		}
 
-		protected override void MB(System.Runtime.Serialization.StreamingContext context)
+		protected override void _OnDeserialized(System.Runtime.Serialization.StreamingContext context)
 		{
-			base.MB(context);
+			base._OnDeserialized(context);
 			
 			if (Online || !HasDataSource || !HistoricalOnly || RealTime || m_intervals == null)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.ObjectCannotBeNull);
+				throw new PSSDKException(PSSDKExceptionCode.NullPointerException);
 			}
 		}
 		
@@ -133,9 +133,9 @@ namespace GALNENIA.Providers.ASCII
 		/// Release the manager, if necessary.
 		/// </summary>
 		/// <returns>Returns the result of the base implementation.</returns>
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool bResult = base.F();
+			bool bResult = base.PerformDisposeOperation();
 
 			if (!bResult)
 			{
@@ -167,7 +167,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <returns>Returns the resulting form, or null.</returns>
 		public override CydaRo.SDK.Controls.IPluginForm CreateForm()
 		{
-			return new A.VY();
+			return new A.IntervalsEditControl();
 		}
 		
         private A.ZX Manager
@@ -461,7 +461,7 @@ namespace GALNENIA.Providers.ASCII
 			{
 				if (value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ObjectCannotBeNull);
+					throw new PSSDKException(PSSDKExceptionCode.NullPointerException);
 				} 
 				
 				ASCIIInterval interval;
@@ -472,7 +472,7 @@ namespace GALNENIA.Providers.ASCII
 					interval = ((System.Collections.Generic.List<ASCIIInterval>)value)[i];
 					if (interval == null)
 					{
-						throw new PSSDKException(PSSDKExceptionCode.ObjectCannotBeNull);
+						throw new PSSDKException(PSSDKExceptionCode.NullPointerException);
 					}
 					interval.Parent = this;
 					interval.OH();
