@@ -10,6 +10,10 @@ namespace GALNENIA.Providers.ASCII {
 		public const int PreviewLines = 10;
 		private ASCIIInterval m_Interval;
 
+		public ASCIIReferenceGrid() {
+			ShowColumnHeader = true;
+		}
+
 		public ASCIIInterval Interval {
 			get { return m_Interval; }
 			set {

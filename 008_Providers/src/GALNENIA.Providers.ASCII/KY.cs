@@ -22,7 +22,7 @@ namespace GALNENIA.Providers.ASCII {
 		}
 
 		public ASCIIIntervalEditor(ASCIIInterval interval) {
-			m_bLoaded = true;
+			m_bLoaded = false;
 			// Save
 			m_Interval = interval;
 			// Suspend
