@@ -56,11 +56,17 @@ namespace A
         && Part(out b0, s0, ref i0, nB, cSep) && Part(out c0, s0, ref i0, nC, '\0');
     }  // Parts
 
+    private static bool Fixed(out int a0, out int b0, out int c0, string s0, int i0, int nA, int nB, int nC)
+    {
+      b0 = c0 = 0;
+      return Digits(out a0, s0, i0, nA) && Digits(out b0, s0, i0 + nA, nB)
+        && Digits(out c0, s0, i0 + nA + nB, nC);
+    }  // Fixed
+
     // DDMMYYYY
     public static bool A(out int d, out int m, out int y, string s0, int i0)
     {
-      m = y = 0;
-      return Digits(out d, s0, i0, 2) && Digits(out m, s0, i0 + 2, 2) && Digits(out y, s0, i0 + 4, 4);
+      return Fixed(out d, out m, out y, s0, i0, 2, 2, 4);
     }  // A
 
     // DD.MM.YYYY
@@ -86,8 +92,7 @@ namespace A
     // MMDDYYYY
     public static bool B(out int d, out int m, out int y, string s0, int i0)
     {
-      d = y = 0;
-      return Digits(out m, s0, i0, 2) && Digits(out d, s0, i0 + 2, 2) && Digits(out y, s0, i0 + 4, 4);
+      return Fixed(out m, out d, out y, s0, i0, 2, 2, 4);
     }  // B
 
     // D.M.YYYY
@@ -106,8 +111,7 @@ namespace A
     // YYYYDDMM
     public static bool C(out int d, out int m, out int y, string s0, int i0)
     {
-      d = m = 0;
-      return Digits(out y, s0, i0, 4) && Digits(out d, s0, i0 + 4, 2) && Digits(out m, s0, i0 + 6, 2);
+      return Fixed(out y, out d, out m, s0, i0, 4, 2, 2);
     }  // C
 
     // M/D/YYYY
@@ -134,8 +138,7 @@ namespace A
     // YYYYMMDD
     public static bool D(out int d, out int m, out int y, string s0, int i0)
     {
-      d = m = 0;
-      return Digits(out y, s0, i0, 4) && Digits(out m, s0, i0 + 4, 2) && Digits(out d, s0, i0 + 6, 2);
+      return Fixed(out y, out m, out d, s0, i0, 4, 2, 2);
     }  // D
 
     // MM/DD/YYYY
@@ -147,8 +150,7 @@ namespace A
     // HHMMSS
     public static bool E(out int h, out int m, out int s, string s0, int i0)
     {
-      m = s = 0;
-      return Digits(out h, s0, i0, 2) && Digits(out m, s0, i0 + 2, 2) && Digits(out s, s0, i0 + 4, 2);
+      return Fixed(out h, out m, out s, s0, i0, 2, 2, 2);
     }  // E
 
     // YYYY-DD-MM
