@@ -300,6 +300,8 @@ namespace CydaRo.SDK {
 
 		public static string Unnamed { get { return A.OM.sUnnamed; } }
 
+		public static string UIBuilderPkt { get { return A.ResourceStringTable.GetString(21945); } }
+
 		public static MessageResult BroadcastMessage(MessageCode code, MessageArgs m) {
 			if(Host != null)
 				return Host.BroadcastMessage(code, m);

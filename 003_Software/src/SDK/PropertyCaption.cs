@@ -20,6 +20,8 @@ namespace CydaRo.SDK {
         /// </summary>
         public static readonly string Color = ResourceStringTable.GetString(1526);
 
+        public static readonly string Color2 = ResourceStringTable.GetString(33000);
+
         /// <summary>
         /// Property caption: Colors
         /// </summary>

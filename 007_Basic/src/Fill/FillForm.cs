@@ -5,6 +5,7 @@ using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Charting;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Fill
 {
@@ -12,13 +13,13 @@ namespace GALNENIA.Overlays.Basic.Fill
 	{
 		public CtrlPointTypeAdapter()
 		{
-            this.m_itemList = new System.Collections.Generic.List<PointTypeDisplayInfo>();
-			ItemHeight = Math.Max(PointTypeDisplayInfo.Height, ItemHeight);
+            this.m_itemList = new System.Collections.Generic.List<PointTypeItem>();
+			ItemHeight = Math.Max(PointTypeItem.ItemHeight, ItemHeight);
         }
 
-        private System.Collections.Generic.List<PointTypeDisplayInfo> m_itemList = new System.Collections.Generic.List<PointTypeDisplayInfo>();
+        private System.Collections.Generic.List<PointTypeItem> m_itemList = new System.Collections.Generic.List<PointTypeItem>();
 
-		public CtrlPointTypeAdapter(CellFormat format, int maxFilter, int maxSize)
+		public CtrlPointTypeAdapter(PointTypeCell format, int maxFilter, int maxSize)
 			: base(format, maxFilter, maxSize)
 		{
 		}
@@ -30,9 +31,9 @@ namespace GALNENIA.Overlays.Basic.Fill
 			{
 				return;
 			}
-			PointTypeDisplayInfo info = this.m_itemList[i];
+			PointTypeItem info = this.m_itemList[i];
             Graphics gr = e.Graphics;
-			PointTypeDisplayInfo.Draw(gr, info.PointType, e.Bounds, e.ForeColor, e.BackColor, e.State != DrawItemState.Disabled, e.State == DrawItemState.Focus);
+			PointTypeItem.DrawItem(gr, info.PointType, e.Bounds, e.ForeColor, e.BackColor, e.State != DrawItemState.Disabled, e.State == DrawItemState.Focus);
 		}
 		public override void Initialize()
 		{
@@ -44,16 +45,16 @@ namespace GALNENIA.Overlays.Basic.Fill
 			Array.Copy(aa, a, nCount);
 			for (int i = 0; i < nCount; ++i)
 			{
-                this.m_itemList.Add(new PointTypeDisplayInfo(a[i]));
+                this.m_itemList.Add(new PointTypeItem(a[i]));
             }
             this.m_itemList.Sort();
-            Fill();
+            CalcBoxHeight();
             DataSource = this.m_itemList;
-			DisplayMember = PointTypeDisplayInfo.m_strDisplay;
-			ValueMember = PointTypeDisplayInfo.m_strValue;
+			DisplayMember = "DisplayText";
+			ValueMember = "PointType";
 			EndUpdate();
         }
-        protected override int Count
+        protected override int ItemCount
         {
             get { return this.m_itemList.Count; }
         }
@@ -66,8 +67,8 @@ namespace GALNENIA.Overlays.Basic.Fill
 			}
 			set
 			{
-				FlagDisplayInfo info = value as FlagDisplayInfo;
-				SelectedValue = info.Value;
+				MarkerCellData info = value as MarkerCellData;
+				SelectedValue = info.PointType;
 			}
 		}
     }

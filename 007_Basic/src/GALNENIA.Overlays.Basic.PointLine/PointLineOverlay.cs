@@ -11,6 +11,8 @@ using System.Drawing.Drawing2D;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK;
 using CydaRo.SDK.Messages;
+using CydaRo.Client.FEZAV;
+using A;
 
 
 namespace GALNENIA.Overlays.Basic.PointLine
@@ -74,7 +76,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             bool bShowLine = ShowLine;
             ChartLinePlugin line = Line;
             ChartPointPlugin point = Point;
-            PointFill pt = (point != null) ? point.PointFill : PointFill.Fill;
+            PointFill pt = (point != null) ? point.PointFill : PointFill.Solid;
 
             
             IBars bars = draw.Bars;
@@ -90,11 +92,11 @@ namespace GALNENIA.Overlays.Basic.PointLine
             int nSeriesFilled = (values != null) ? values.Filled : 0;
 
             bool bNoDrawData = ((nBarsFilled == 0) || (nSeriesFilled == 0) || (point == null) ||
-                ((pt != PointFill.Frame) && (fillColors == null)) ||
-                ((pt != PointFill.Fill) && (frameColors == null)) ||
+                ((pt != PointFill.Framed) && (fillColors == null)) ||
+                ((pt != PointFill.Solid) && (frameColors == null)) ||
                 (bShowLine && ((lineColors == null) || (line == null))));
 
-            bool bIsTimePane = pane.PaneType == ChartPaneType.Time;
+            bool bIsTimePane = pane.PaneType == ChartPaneType.Box;
 
             int nMaxBar;
 
@@ -140,7 +142,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             
             Rectangle rcClipPoints = Rectangle.Intersect(oArea.TotalRangeArea, rcClip);
                         
-            InstanceLine lineData = null;
+            ChartLineDrawHelper lineData = null;
             PointRenderer pointData = null;
 
             try
@@ -205,13 +207,13 @@ namespace GALNENIA.Overlays.Basic.PointLine
                     pointData.Fill = pt;
                     pointData.Type = point.PointType;
 
-                    if (pt != PointFill.Frame)
+                    if (pt != PointFill.Framed)
                     {
                         clr = PrepColor(fillColors, ref nEnd, out bFillVar, clrError);
                         pointData.FixFillColor(clr, clrError);
                     }
 
-                    if (pt != PointFill.Fill)
+                    if (pt != PointFill.Solid)
                     {
                         clr = PrepColor(frameColors, ref nEnd, out bFrameVar, clrError);
                         pointData.FixFrameColor(clr, clrError);
@@ -222,15 +224,15 @@ namespace GALNENIA.Overlays.Basic.PointLine
 
                 if (bShowLine && (!bNoDrawData))
                 {
-                    lineData = new InstanceLine(line);
-                    lineData.SwingWidth = nBarSize;
-                    lineData.DrawAll = bDrawAll;
-                    lineData.FirstSwing = 0;
-                    lineData.SwingOffset = 0;
-                    lineData.LastSwing = nTotalBarSize;
-                    lineData.UseStep = UseStep;                    
+                    lineData = new ChartLineDrawHelper(line);
+                    lineData.BarPad = nBarSize;
+                    lineData.DrawLine = bDrawAll;
+                    lineData.LineOffset = 0;
+                    lineData.MarkerInterval = 0;
+                    lineData.BarWidth = nTotalBarSize;
+                    lineData.Stepped = UseStep;                    
 
-                    lineData.DrawLine(draw, lineColors, nStart, ref nEnd);
+                    lineData.AddSeries(draw, lineColors, nStart, ref nEnd);
                 }
 
                 if (bDrawLegends)
@@ -301,7 +303,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
 
                         if (lineData != null)
                         {
-                            lineData.DrawLine(draw, bars, valueAxis, values,
+                            lineData.Draw(draw, bars, valueAxis, values,
                                 lineColors, nLeft, nStart, nEnd, nTimeCurrent, nTimeEnd);
                         }
 
@@ -392,7 +394,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             HitTestMatch match = HitTestMatch.None;
             match = base.HitTest(draw, pt);
 
-            if ((match != HitTestMatch.None) && (PaneType != ChartPaneType.Time))
+            if ((match != HitTestMatch.None) && (PaneType != ChartPaneType.Box))
             {
                 match = HitTestMatch.None;
                 PointLineOverlayInstance instance = draw.Instance as PointLineOverlayInstance;
@@ -487,7 +489,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
                             {
                                 ChartLinePlugin line = Line;
 
-                                match = InstanceLine.HitTest(draw, pt,
+                                match = ChartLineDrawHelper.HitTest(draw, pt,
                                     barAxis, valueAxis, values, nStart, nEnd,
                                     nLeft, (int)line.Thickness, bUseStep);
 
@@ -536,13 +538,13 @@ namespace GALNENIA.Overlays.Basic.PointLine
 
         #region Serialisation
 
-        protected override void DeserializeMembers(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.DeserializeMembers(context);
+            base._OnDeserialized(context);
 
             if (m_pluginList == null)
             {
-                throw new PSSDKException(PSSDKExceptionCode.MissingParameter);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
             }
         }
 
@@ -579,13 +581,13 @@ namespace GALNENIA.Overlays.Basic.PointLine
                     pointData.Fill = pt;
                     pointData.Type = point.PointType;
 
-                    if (pt != PointFill.Frame)
+                    if (pt != PointFill.Framed)
                     {
                         pointData.FixFillColor(instance.GetColorValue(displayInfo,
                             1, nBar), clrDefault);
                     }
 
-                    if (pt != PointFill.Fill)
+                    if (pt != PointFill.Solid)
                     {
                         pointData.FixFrameColor(instance.GetColorValue(displayInfo,
                             2, nBar), clrDefault);
@@ -636,7 +638,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             }
             else
             {
-                throw new PSSDKException(PSSDKExceptionCode.ArgumentOutOfRange);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
             }
         }
         
@@ -662,7 +664,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.MissingParameter);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 }
 
                 m_pluginList = value as PointLineOverlayPluginList;
@@ -788,9 +790,9 @@ namespace GALNENIA.Overlays.Basic.PointLine
         {
             get
             {
-                if (PaneType == ChartPaneType.Time)
+                if (PaneType == ChartPaneType.Box)
                 {
-                    return SortValueType.SortOverlayOnHighValue;
+                    return SortValueType.Numeric;
                 }
 
                 return base.SortType;
@@ -864,11 +866,11 @@ namespace GALNENIA.Overlays.Basic.PointLine
         {
             switch (PaneType)
             {
-                case ChartPaneType.Time:
-                    return new PointLinePointForm(new PointLineTimeOverlayPluginUserControl(m_pluginList));
+                case ChartPaneType.Box:
+                    return new EditControl(new HU(m_pluginList));
 
-                case ChartPaneType.Value:
-                    return new PointLineValueForm(new PointLineTimeOverlayPluginUserControl(m_pluginList));
+                case ChartPaneType.Chart:
+                    return new RF(new HU(m_pluginList));
 
                 default:
                     return null;
@@ -884,7 +886,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
                 PointLineOverlayInstance instance = draw.Instance as PointLineOverlayInstance;
 
                 ChartAxisType eType = ValueAxisType;
-                bool bIsTime = PaneType == ChartPaneType.Time;
+                bool bIsTime = PaneType == ChartPaneType.Box;
 
                 OverlayRange eRange = RangeType;
 
@@ -894,11 +896,11 @@ namespace GALNENIA.Overlays.Basic.PointLine
                     eRange = pane.DefaultRange;
                 }
 
-                if (eRange == OverlayRange.All ||
-                    eRange == OverlayRange.Visible ||
+                if (eRange == OverlayRange.EntireSeries ||
+                    eRange == OverlayRange.VisibleBars ||
                     (bIsTime && eRange == OverlayRange.Default))
                 {
-                    bool bVisibleOnly = (eRange != OverlayRange.All);
+                    bool bVisibleOnly = (eRange != OverlayRange.EntireSeries);
 
                     size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex, 
                         bVisibleOnly, eType);

@@ -7,6 +7,8 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
 using System.Drawing.Drawing2D;
+using A;
+using GALNENIA.Overlays.Basic.Fill;
 
 namespace GALNENIA.Overlays.Basic.PointLine
 {
@@ -22,7 +24,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             return m_fThick.CompareTo(other.m_fThick);
         }
 
-        [ExcludeEditor(Exclude = true)]
+        [QL(Exclude = true)]
         public override string ToString()
         {
             return Text;
@@ -38,7 +40,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             get { return string.Empty; }
         }
 
-        [ExcludeEditor(Exclude = true)]
+        [QL(Exclude = true)]
         public float Thickness
         {
             get { return m_fThick; }
@@ -98,13 +100,13 @@ namespace GALNENIA.Overlays.Basic.PointLine
     {
         public HatchListBox()
         {
-            m_items = new List<HatchCell>();
-            ItemHeight = Math.Max(HatchCell.Height, ItemHeight);
+            m_items = new List<HatchStyleItem>();
+            ItemHeight = Math.Max(HatchStyleItem.ItemHeight, ItemHeight);
         }
 
-        private List<HatchCell> m_items = new List<HatchCell>();
+        private List<HatchStyleItem> m_items = new List<HatchStyleItem>();
 
-        public HatchListBox(HatchEditCell cell, int nWidth, int nHeight)
+        public HatchListBox(MarkerCell cell, int nWidth, int nHeight)
             : base(cell, nWidth, nHeight)
         {
 
@@ -115,9 +117,9 @@ namespace GALNENIA.Overlays.Basic.PointLine
             int nItem = e.Index;
             if (nItem < 0 || nItem > m_items.Count) return;
 
-            HatchCell hc = m_items[nItem];
+            HatchStyleItem hc = m_items[nItem];
             Graphics g = e.Graphics;
-            HatchCell.Draw(g, hc.HatchStyle, e.Bounds,
+            HatchStyleItem.DrawItem(g, hc.HatchStyle, e.Bounds,
                 e.ForeColor, e.BackColor, e.State != DrawItemState.Disabled,
                 e.State == DrawItemState.Focus);
         }
@@ -134,18 +136,18 @@ namespace GALNENIA.Overlays.Basic.PointLine
 
             for (int i = 0; i < nLength; i++)
             {
-                m_items.Add(new HatchCell(styles[i]));
+                m_items.Add(new HatchStyleItem(styles[i]));
             }
 
-            SetMaxDrawWidth();
+            CalcBoxHeight();
             DataSource = m_items;
-            DisplayMember = PSStrings.sHatchCell;
-            ValueMember = PSStrings.sValuePropertyWiseName;
+            DisplayMember = ResourceStrings.Get(194);
+            ValueMember = "HatchStyle";
 
             EndUpdate();
         }
 
-        protected override int MaxItems
+        protected override int ItemCount
         {
             get
             {
@@ -182,7 +184,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             if (bThickness)
             {
                 arrItems = new PropertyItem[3];
-                arrItems[2] = new ThicknessPropertyItem(sThickness, PSStrings.sThickness);
+                arrItems[2] = new ThicknessPropertyItem(sThickness, Strings.sThickness);
             }
             else
             {
@@ -190,7 +192,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             }
 
             arrItems[0] = new PluginPropertyItem(list, 0);
-            arrItems[1] = new StylePropertyItem(sStyle, PSStrings.sStyle);
+            arrItems[1] = new StylePropertyItem(sStyle, Strings.sStyle);
 
             PluginList = new FormPluginList(list, this, arrItems);
             PropertyList plist = PropertyList;
@@ -204,8 +206,8 @@ namespace GALNENIA.Overlays.Basic.PointLine
             UpdateData(false);
         }
 
-        public static readonly string sStyle = PSStrings.sStyle;
-        public static readonly string sThickness = PSStrings.sThickness;
-        public static readonly string sLine = PSStrings.sLine;
+        public static readonly string sStyle = ResourceStrings.Get(2145);
+        public static readonly string sThickness = ResourceStrings.Get(211);
+        public static readonly string sLine = Strings.sLine;
     }
 }

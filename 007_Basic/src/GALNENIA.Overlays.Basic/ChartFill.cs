@@ -51,9 +51,9 @@ namespace GALNENIA.Overlays.Basic.Charting
         #endregion
 
         #region ISerializeObject implementation
-        protected override void OnDeserialize(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.OnDeserialize(context);
+            base._OnDeserialized(context);
             if (m_pluginList == null || m_pluginList.Parent != this)
             {
                 throw new PSSDKException(PSSDKExceptionCode.InvalidPlugin);
@@ -229,7 +229,7 @@ namespace GALNENIA.Overlays.Basic.Charting
         #region CreateForm()
         public override IPluginForm CreateForm()
         {
-            return new GALNENIA.Overlays.Basic.ChartFillForm(m_pluginList);
+            return new GALNENIA.Overlays.Basic.Condition.ConditionOverlayForm(m_pluginList);
         }
         #endregion
 

@@ -36,6 +36,24 @@ namespace CydaRo.SDK.Plugins
 			m_dSortValue = dValue;
 		}
 
+		public void UpdateDataSortValue(IChartDraw draw)
+		{
+			double dValue = Double.NaN;
+			OverlayInstance instance = draw.Instance;
+			IDisplayInfo displayInfo = draw.DisplayInfo;
+			IBars bars = draw.Bars;
+			if (instance != null && displayInfo != null && bars != null)
+			{
+				int nTimeBar = draw.Bar;
+				int nMaxTimeBar = nTimeBar;
+				int nBar, nMaxBar;
+				if (displayInfo.MapTimeBarRangeToBars(instance.DataIndex, ref nTimeBar, ref nMaxTimeBar, out nBar, out nMaxBar)
+					&& nBar >= 0 && nBar < bars.ValueSize(BarValue.Close))
+					dValue = bars.Close(nBar);
+			}
+			m_dSortValue = dValue;
+		}
+
 		public double MaxRange
 		{
 			get { return m_dMaxRange; }

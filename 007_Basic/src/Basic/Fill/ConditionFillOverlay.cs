@@ -11,12 +11,14 @@ using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Charting;
+using CydaRo.Client.FEZAV;
+using A;
 #endregion
 
 namespace GALNENIA.Overlays.Basic.Fill
 {
 	[Serializable]
-	public sealed class ConditionFillOverlay:OverlayPlugin,IConditionFillOverlay
+	public sealed class ConditionFillOverlay:OverlayPlugin,IConditionFillOverlay, IPluginListParent
 	{ 
 		public ConditionFillOverlay():base() {}
 
@@ -75,15 +77,15 @@ namespace GALNENIA.Overlays.Basic.Fill
 			BoolSeries condValues = draw.GetValues(VALUE_CONDITION) as BoolSeries;
 
 			ChartFillPlugin fill = Fill;
-			FillType fillType = fill==null?FillType.Null:fill.FillType;
+			FillType fillType = fill==null?FillType.Solid:fill.FillType;
 			ChartLinePlugin lineColorSquare=EdgeLine;
 			int nFilled = bars==null?0:bars.BarsFilled;
 			int nCondFilled = condValues == null? 0: condValues.Filled;
 			bool bNoData = 
 				nFilled==0 || nCondFilled==0 || fill==null || color1==null ||
-				(fillType!=FillType.Null && color2 == null) || (bColorEdge && (edgeColors == null || lineColorSquare == null));
+				(fillType!=FillType.Solid && color2 == null) || (bColorEdge && (edgeColors == null || lineColorSquare == null));
 
-			bool bIsTicker = pane.PaneType==ChartPaneType.Ticker;
+			bool bIsTicker = pane.PaneType==ChartPaneType.Box;
 			int nMax;
 			if(bNoData)
 			{
@@ -106,7 +108,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			int nRight = rcTRange.Right - nTotalBar;
 			int nBarHalf = nBarSize/2;
 
-			BarFillRenderer fillRects=null;
+			AreaFillHelper fillRects=null;
 			LineRenderer fillLn=null;
 			try
 			{
@@ -140,15 +142,15 @@ namespace GALNENIA.Overlays.Basic.Fill
 				Brush brdefBack = draw.BackBrush;
 				Brush brText = draw.TextBrush;
 				int nSpacing = bSelection?overlayArea.SelectionSpacing:0;
-				fillRects = new BarFillRenderer(fill);
-				fillRects.BarSize = nBarSize;
-				fillRects.DrawAll = bDrawAll;
-				fillRects.RightOffset = nBarHalf + nBarPad;
-				fillRects.WriteBottom = rcTRange.Bottom;
-				fillRects.WriteTop = rcTRange.Top;
-				fillRects.SpaceOffset = nSpacing;
-				fillRects.Undefined=false;
-				fillRects.Prepare(draw,color1,color2, nR, ref nEnd);
+				fillRects = new AreaFillHelper(fill);
+				fillRects.BarWidth = nBarSize;
+				fillRects.DrawChart = bDrawAll;
+				fillRects.FlatTopStep = nBarHalf + nBarPad;
+				fillRects.RangeMin = rcTRange.Bottom;
+				fillRects.RangeMax = rcTRange.Top;
+				fillRects.BackSelection = nSpacing;
+				fillRects.StepDrawMode=false;
+				fillRects.BeginDraw(draw,color1,color2, nR, ref nEnd);
 
 				bool bUndefError = false;
 				Color colDefError = draw.ActiveErrorBackColor;
@@ -222,11 +224,11 @@ namespace GALNENIA.Overlays.Basic.Fill
 									nUndefRight = nRight + nBarSize;
 								}
 								nUndefLeft = nRight - nBarPad;
-								fillRects.DrawEdgeRect(new Point(nMid,nUndefTop), new Point(nMid,nUndefBottom), (nSpacing>0) && ((nR%nSpacing)==0));
+								fillRects.AddPoint(new Point(nMid,nUndefTop), new Point(nMid,nUndefBottom), (nSpacing>0) && ((nR%nSpacing)==0));
 								if(bDrawAll)
 								{
-									if(fillRects.VariableColor1) fillRects.FixColor1(color1[nR]);
-									if(fillRects.VariableColor2) fillRects.FixColor2(color2[nR]);
+									if(fillRects.FillColorValid) fillRects.SetColor(color1[nR]);
+									if(fillRects.FillColor2Valid) fillRects.SetColor2(color2[nR]);
 									if(bUndefError)fillLn.FixColor(edgeColors[nR],colDefError);
 								}
 							}
@@ -241,29 +243,29 @@ namespace GALNENIA.Overlays.Basic.Fill
 								}
 								else
 								{
-									fillRects.StartNewEdge();
+									fillRects.CloseGroup();
 								}
 							}
 							else
 							{
-								fillRects.StartNewEdge();
+								fillRects.CloseGroup();
 							}
-							if(fillRects.StartPath)
+							if(fillRects.GroupOpen)
 							{
-								fillRects.FinishPath(draw);
+								fillRects.DrawPoints(draw);
 								if(fillLn!=null)
 								{
 									if(!bPreviousUndefined)
 									{
 										fillLn.DrawLine(g,nUndefRight, nUndefTop, nUndefRight, nUndefBottom);
 									}
-									bPreviousUndefined=fillRects.UndefinedBorder;
+									bPreviousUndefined=fillRects.TransparentGroup;
 									if(!bPreviousUndefined)
 									{
 										fillLn.DrawLine(g,nUndefLeft, nUndefTop, nUndefLeft, nUndefBottom);
 									}
 								}
-								fillRects.EndPath();
+								fillRects.ResetPoints();
 							}
 						}
 						if(bIsTicker && ShowTicker)
@@ -289,7 +291,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 		{
 			HitTestMatch match = 0;
 			match = base.HitTest(draw,pt);
-			if(match!=0 && PaneType!=ChartPaneType.Ticker)
+			if(match!=0 && PaneType!=ChartPaneType.Box)
 			{
 				match = 0;
 				ConditionFillOverlayInstance destData = draw.Instance as ConditionFillOverlayInstance;
@@ -365,10 +367,10 @@ namespace GALNENIA.Overlays.Basic.Fill
 			m_pluginList.GetUsage(usage);
 		}
 
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.MB (context);
-			if(m_pluginList==null)throw new PSSDKException(PSSDKExceptionCode.NotLoaded);
+			base._OnDeserialized(context);
+			if(m_pluginList==null)throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}
 
 		public override ObjectInstanceData CreateData()
@@ -393,14 +395,14 @@ namespace GALNENIA.Overlays.Basic.Fill
 						fillMain.FixColor(
 							instance.GetColorValue(displayInfo,VALUE_FILL1,nBar),
 							clrDefault);
-						if(ft!=FillType.Null)
+						if(ft!=FillType.Solid)
 						{
-							if(ft==FillType.Fade)
+							if(ft==FillType.Gradient)
 							{
 								fillMain.RangeMin=rcSquare.Bottom;
 								fillMain.RangeMax=rcSquare.Top;
 							}
-							else if(ft==FillType.Hatch)
+							else if(ft==FillType.Hatched)
 							{
 								fillMain.HatchStyle=fillPlugin.HatchStyle;
 							}
@@ -437,7 +439,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 					}
 					break;
 				}
-				default: throw new PSSDKException(PSSDKExceptionCode.ValueOutOfRange);
+				default: throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 		}
 
@@ -462,16 +464,16 @@ namespace GALNENIA.Overlays.Basic.Fill
 			get{return m_pluginList;}
 			set
 			{
-				if(value==null)throw new PSSDKException(PSSDKExceptionCode.NotLoaded);
+				if(value==null)throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				m_pluginList = value as ConditionFillOverlayPluginList;
 				m_pluginList.Parent=this;
-				m_pluginList.EnableEvents();
+				m_pluginList.AllowEdgeThickness();
 			}
 		}
 
 		public PluginListItem[] ListItems
 		{
-			get{return ConditionFillOverlayPluginList.ChildItems;}
+			get{return ConditionFillOverlayPluginList.ListItems;}
 		}
 
 		public override void Clear() 
@@ -497,7 +499,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 		{
 			get
 			{ 
-				if(PaneType==ChartPaneType.Ticker)return SortValueType.Max;
+				if(PaneType==ChartPaneType.Box)return SortValueType.Numeric;
 				return base.SortType;
 			}
 		}
@@ -578,8 +580,8 @@ namespace GALNENIA.Overlays.Basic.Fill
 		{ 
 			switch(PaneType)
 			{
-				case ChartPaneType.Ticker: return new FillTickerPluginForm(new GeneralTab(m_pluginList));
-				case ChartPaneType.Chart: return new FillChartPluginForm(new GeneralTab(m_pluginList));
+				case ChartPaneType.Box: return new EditControl(new KU(m_pluginList));
+				case ChartPaneType.Chart: return new RF(new KU(m_pluginList));
 			}
 			return null;
 		}

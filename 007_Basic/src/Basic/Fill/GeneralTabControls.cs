@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Collections;
 using CydaRo.SDK.Charting;
 
 namespace GALNENIA.Overlays.Basic.Fill

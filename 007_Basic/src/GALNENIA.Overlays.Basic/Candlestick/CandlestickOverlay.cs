@@ -66,7 +66,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
                 ((bUseDownColor) && (downcolor == null))) ||
                 ((bShowFrame && (line == null)) ||
                 (edge == null));
-            bool bInfo = (pane.PaneType == ChartPaneType.Information);
+            bool bInfo = (pane.PaneType == ChartPaneType.Box);
             int iTop;
             if (bNoData)
             {
@@ -180,11 +180,11 @@ namespace GALNENIA.Overlays.Basic.Candlestick
                     var legendArea = pane.LegendArea;
                     if ((legendArea != null) && legendArea.Show)
                     {
-                        this.m_pluginList.OH(instance, draw, legendArea, paneTextBrush, paneBackBrush);
+                        this.m_pluginList.DrawLegend(instance, draw, legendArea, paneTextBrush, paneBackBrush);
                     }
                 }
                 if (bDrawLabels && (indexStartTime < indexEndTime) && 
-                    (bars != null) && (valueAxis.LabelType != LabelType.NoLabel))
+                    (bars != null) && (valueAxis.LabelType != LabelType.None))
                 {
                     valueAxis.DrawLabel(draw, bars.Close(indexStartTime), draw.LabelTextBrush, draw.LabelBackBrush);
                 }
@@ -324,7 +324,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
         {
             var matched = HitTestMatch.None;
             matched = base.HitTest(draw, pt);
-            if ((matched != HitTestMatch.None) && (base.PaneType != ChartPaneType.Information))
+            if ((matched != HitTestMatch.None) && (base.PaneType != ChartPaneType.Box))
             {
                 matched = HitTestMatch.None;
                 CandlestickOverlayInstance instance = draw.Instance as CandlestickOverlayInstance;
@@ -428,7 +428,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
                                     matched = draw.HitTestRect(pt, line);
                                     if (matched != HitTestMatch.None)
                                     {
-                                        matched = HitTestMatch.Body;
+                                        matched = HitTestMatch.Near;
                                     }
                                 }
                             }
@@ -472,7 +472,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
         public override void DrawLegendSquare(Graphics g, IDisplayInfo displayInfo, Rectangle rcSquare,
             OverlayInstance instance, int nIndex, int nBar, Color clrDefault, Brush brBack)
         {
-            throw new PSSDKException(PSSDKExceptionCode._56);
+            throw new PSSDKException(PSSDKExceptionCode.NotSupported);
         }
 
         public override bool HasLegendSquare
@@ -506,7 +506,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode._31);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 }
                 m_pluginList = value as CandlestickOverlayPluginList;
                 m_pluginList.Parent = this;
@@ -515,7 +515,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
 
         public PluginListItem[] ListItems
         {
-            get { return CandlestickOverlayPluginList.A; }
+            get { return CandlestickOverlayPluginList.m_pluginListItems; }
         }
 
         public override void Clear()
@@ -526,7 +526,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
             }
             base.Clear();
             m_style = DefaultStyle;
-            m_pluginList.OH();
+            m_pluginList.LoadDefaults();
         }
 
         public override void Copy(object o, bool bSet, bool bTotal)
@@ -544,9 +544,9 @@ namespace GALNENIA.Overlays.Basic.Candlestick
         {
             get
             {
-                if (base.PaneType == ChartPaneType.Information)
+                if (base.PaneType == ChartPaneType.Box)
                 {
-                    return SortValueType.DataMinToMax;
+                    return SortValueType.Numeric;
                 }
                 return base.SortType;
             }
@@ -564,7 +564,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
 
         public override void AddLegend(OverlayInstance instance, OverlaySize size, IChartDraw draw)
         {
-            ((SymbolOverlayPluginList)m_pluginList).OH(instance, size, draw);
+            ((SymbolOverlayPluginList)m_pluginList).PlotLegend(instance, size, draw);
         }
 
         public override void UpdateSortValue(IChartDraw draw)
@@ -610,33 +610,33 @@ namespace GALNENIA.Overlays.Basic.Candlestick
 
         public override string GetCaption(OverlayInstance instance, IDisplayInfo displayInfo)
         {
-            return this.m_pluginList.PH(instance, displayInfo);
+            return this.m_pluginList.GetLegendText(instance, displayInfo);
         }
 
         public override string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo)
         {
-            return this.m_pluginList.QH(instance, displayInfo);
+            return this.m_pluginList.GetItemName(instance, displayInfo);
         }
 
         public override string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo)
         {
-            return this.m_pluginList.OH(instance, displayInfo);
+            return this.m_pluginList.BuildText(instance, displayInfo);
         }
 
         public override string GetText()
         {
-            return this.m_pluginList.EH();
+            return this.m_pluginList.Suffix();
         }
 
         public override IPluginForm CreateForm()
         {
             switch (base.PaneType)
             {
-                case ChartPaneType.Information:
-                    return new global::A.QH(new global::A.RU(m_pluginList));
+                case ChartPaneType.Box:
+                    return new CydaRo.Client.FEZAV.EditControl(new global::A.CandlestickPropertyForm(m_pluginList));
 
-                case ChartPaneType.Price:
-                    return new global::A.RF(new global::A.RU(m_pluginList));
+                case ChartPaneType.Chart:
+                    return new global::A.RF(new global::A.CandlestickPropertyForm(m_pluginList));
 
                 default:
                     break;
@@ -651,7 +651,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
             {
                 CandlestickOverlayInstance instance = draw.Instance as CandlestickOverlayInstance;
                 ChartAxisType aAxis = base.ValueAxisType;
-                bool bInfo = base.PaneType == ChartPaneType.Information;
+                bool bInfo = base.PaneType == ChartPaneType.Box;
                 OverlayRange range = base.RangeType;
                 if (range == OverlayRange.Default)
                 {
@@ -661,8 +661,8 @@ namespace GALNENIA.Overlays.Basic.Candlestick
                 bool bAddRange;
                 switch (range)
                 {
-                    case OverlayRange.AllData:
-                    case OverlayRange.CurrentPane:
+                    case OverlayRange.EntireSeries:
+                    case OverlayRange.VisibleBars:
                         bAddRange = true;
                         break;
                     default:
@@ -671,7 +671,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
                 }
                 if (bAddRange)
                 {
-                    bool bIncludeHidden = range != OverlayRange.AllData;
+                    bool bIncludeHidden = range != OverlayRange.EntireSeries;
                     size.AddDataSourceRange(draw, instance.DataIndex, bIncludeHidden, aAxis);
                 }
                 OverlayData data = instance.Data as OverlayData;
@@ -687,12 +687,12 @@ namespace GALNENIA.Overlays.Basic.Candlestick
 
         public override void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars)
         {
-            m_pluginList.BG(instance, displayInfo, barScroll, nNewBars);
+            m_pluginList.ScrollChartColors(instance, displayInfo, barScroll, nNewBars);
         }
 
         public override void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars)
         {
-            m_pluginList.OH(instance, displayInfo, nChangedBars);
+            m_pluginList.UpdateChartColors(instance, displayInfo, nChangedBars);
         }
     }
 }

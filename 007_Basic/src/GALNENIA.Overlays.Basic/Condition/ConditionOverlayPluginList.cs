@@ -9,7 +9,7 @@ namespace GALNENIA.Overlays.Basic.Condition
     [Serializable]
     public sealed class ConditionOverlayPluginList : PluginList
     {
-        internal static readonly PluginListItem[] Items = new PluginListItem[] { new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.None, ValuePlugin.BoolTypes), new PluginListItem(PluginType.ChartPoint, A.NW.sPoint, PluginListItemStyle.None, TypeStyles.Full), new PluginListItem(PluginType.Value, A.NW.sLevel, PluginListItemStyle.None, TypeStyles.Full) };
+        internal static readonly PluginListItem[] Items = new PluginListItem[] { new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.None, ValuePlugin.BoolTypes), new PluginListItem(PluginType.ChartPoint, A.Strings.sPoint, PluginListItemStyle.None, TypeStyles.Full), new PluginListItem(PluginType.Value, A.Strings.sLevel, PluginListItemStyle.None, TypeStyles.Full) };
 
         public ConditionOverlayPluginList()
         {
@@ -24,7 +24,7 @@ namespace GALNENIA.Overlays.Basic.Condition
             if (!(base.GetPlugin(1) is ChartPointPlugin))
             {
                 base.SetPlugin(1, PluginItems.ChartPoint);
-                A.UB.C = true;
+                A.OverlaySettings.ChartLineAdded = true;
             }
         }
 
@@ -54,7 +54,7 @@ namespace GALNENIA.Overlays.Basic.Condition
                 shortName = shortName + PSString.ColonSpace;
             }
             string text = base.GetText(0, 0, PSSDK.ExprLevels, false);
-            return ((str + shortName) + text + A.NW.sConditionSuffix);
+            return ((str + shortName) + text + A.Strings.sConditionSuffix);
         }
 
         public string BuildShortName(OverlayInstance instance, CydaRo.SDK.IDisplayInfo displayInfo)
@@ -77,7 +77,7 @@ namespace GALNENIA.Overlays.Basic.Condition
         public string BuildDescription()
         {
             string text = base.GetText(0, 0, PSSDK.ExprLevels, false);
-            return (text + A.NW.sConditionSuffix);
+            return (text + A.Strings.sConditionSuffix);
         }
 
         public void ScrollValues(OverlayInstance instance, CydaRo.SDK.IDisplayInfo displayInfo, BarScroll scroll, int nScroll)
@@ -89,12 +89,12 @@ namespace GALNENIA.Overlays.Basic.Condition
             {
                 ChartPointPlugin plugin2 = base[1] as ChartPointPlugin;
                 PointFill pointFill = plugin2.PointFill;
-                if (pointFill != PointFill.Frame)
+                if (pointFill != PointFill.Framed)
                 {
                     plugin = plugin2.FillColorValue;
                     instance.ScrollColors(displayInfo, 1, plugin, -1, scroll, nScroll);
                 }
-                if (pointFill != PointFill.Filled)
+                if (pointFill != PointFill.Solid)
                 {
                     plugin = plugin2.FrameColorValue;
                     instance.ScrollColors(displayInfo, 2, plugin, -1, scroll, nScroll);
@@ -116,12 +116,12 @@ namespace GALNENIA.Overlays.Basic.Condition
             {
                 ChartPointPlugin plugin2 = base[1] as ChartPointPlugin;
                 PointFill pointFill = plugin2.PointFill;
-                if (pointFill != PointFill.Frame)
+                if (pointFill != PointFill.Framed)
                 {
                     plugin = plugin2.FillColorValue;
                     instance.UpdateColors(displayInfo, 1, plugin, -1, nBar);
                 }
-                if (pointFill != PointFill.Filled)
+                if (pointFill != PointFill.Solid)
                 {
                     plugin = plugin2.FrameColorValue;
                     instance.UpdateColors(displayInfo, 2, plugin, -1, nBar);

@@ -31,8 +31,8 @@ namespace GALNENIA.Overlays.Basic.Condition
                 ConditionOverlay overlayPlugin = this.m_instance.OverlayPlugin as ConditionOverlay;
                 ChartPointPlugin point = overlayPlugin.Point;
                 PointFill pointFill = point.PointFill;
-                bool flag = pointFill != PointFill.Frame;
-                bool flag2 = pointFill != PointFill.Filled;
+                bool flag = pointFill != PointFill.Framed;
+                bool flag2 = pointFill != PointFill.Solid;
                 int nDataIndex = this.m_instance.DataIndex;
                 int valuesIndex = this.m_instance.ValuesIndex;
                 Color colorValueBackColor = trackerDraw.ValueBackColor;
@@ -83,7 +83,7 @@ namespace GALNENIA.Overlays.Basic.Condition
                         try
                         {
                             trackerDraw.Indent();
-                            trackerDraw.DrawOverlayLabel(this.m_instance, 2, bar, false, A.NW.sLevel);
+                            trackerDraw.DrawOverlayLabel(this.m_instance, 2, bar, false, A.Strings.sLevel);
                         }
                         finally
                         {
@@ -193,7 +193,7 @@ namespace GALNENIA.Overlays.Basic.Condition
                     try
                     {
                         trackerDraw.Indent();
-                        int num2 = base.GetLabelWidth(trackerDraw, this.m_instance, 2, false, A.NW.sLevel);
+                        int num2 = base.GetLabelWidth(trackerDraw, this.m_instance, 2, false, A.Strings.sLevel);
                         if (labelWidth < num2)
                         {
                             labelWidth = num2;

@@ -11,6 +11,8 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
+using CydaRo.Client.FEZAV;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Fill
 {
@@ -121,7 +123,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 				((fillType != FillType.Solid) && (clrLine2 == null)) /* error */ ||
 				(bShowHighEdge && (clrHighEdgeLine == null || highEdgeSource == null)) /* error */ ||
 				(bShowLowEdge && (clrLowEdgeLine == null || lowEdgeSource == null)) /* error */;
-			bool bPerformance = (pane.PaneType == ChartPaneType.Performance);
+			bool bPerformance = (pane.PaneType == ChartPaneType.Box);
 
 			if (bInvalid)
 			{
@@ -149,9 +151,9 @@ namespace GALNENIA.Overlays.Basic.Fill
 			int xOffset = rcPane.Right - nTotalBarSize;
 			int xMiddle = nBarSize / 2;
 			//
-			RangeFillRenderer fillRenderer = null;
-			EdgeLineRenderer highEdgeRenderer = null;
-			EdgeLineRenderer lowEdgeRenderer = null;
+			AreaFillHelper fillRenderer = null;
+			ChartLineDrawHelper highEdgeRenderer = null;
+			ChartLineDrawHelper lowEdgeRenderer = null;
 			//
 			try
 			{
@@ -190,37 +192,37 @@ namespace GALNENIA.Overlays.Basic.Fill
 				Brush brBack = draw.BackBrush;
 				Brush brText = draw.TextBrush;
 				int nSelectionSpacing = bDrawSelection ? area.SelectionSpacing : 0;
-				fillRenderer = new RangeFillRenderer(fillSource);
-				fillRenderer.BarSize = nBarSize;
-				fillRenderer.UseAllBarColors = bDrawAll;
-				fillRenderer.OverlayLeft = (xMiddle + nPad);
-				fillRenderer.ValueMax = rcPane.Bottom;
-				fillRenderer.ValueMin = rcPane.Top;
-				fillRenderer.UseStep = bUseStep;
-				fillRenderer.DrawLines(draw, clrLine, clrLine2, nBar, ref nCurrent);
+				fillRenderer = new AreaFillHelper(fillSource);
+				fillRenderer.BarWidth = nBarSize;
+				fillRenderer.DrawChart = bDrawAll;
+				fillRenderer.FlatTopStep = (xMiddle + nPad);
+				fillRenderer.RangeMin = rcPane.Bottom;
+				fillRenderer.RangeMax = rcPane.Top;
+				fillRenderer.StepDrawMode = bUseStep;
+				fillRenderer.BeginDraw(draw, clrLine, clrLine2, nBar, ref nCurrent);
 				if (!bInvalid)
 				{
 					if (bShowHighEdge)
 					{
-						highEdgeRenderer = new EdgeLineRenderer(highEdgeSource);
-						highEdgeRenderer.BarSize = nBarSize;
-						highEdgeRenderer.UseAllBarColors = bDrawAll;
-						highEdgeRenderer.OverlayLeft = (xMiddle + nPad);
-						highEdgeRenderer.OffsetRight = nSelectionSpacing;
-						highEdgeRenderer.TotalBarSize = nTotalBarSize;
-						highEdgeRenderer.UseStep = bUseStep;
-						highEdgeRenderer.DrawLines(draw, clrHighEdgeLine, nBar, ref nCurrent);
+						highEdgeRenderer = new ChartLineDrawHelper(highEdgeSource);
+						highEdgeRenderer.BarPad = nBarSize;
+						highEdgeRenderer.DrawLine = bDrawAll;
+						highEdgeRenderer.LineOffset = (xMiddle + nPad);
+						highEdgeRenderer.MarkerInterval = nSelectionSpacing;
+						highEdgeRenderer.BarWidth = nTotalBarSize;
+						highEdgeRenderer.Stepped = bUseStep;
+						highEdgeRenderer.AddSeries(draw, clrHighEdgeLine, nBar, ref nCurrent);
 					}
 					if (bShowLowEdge)
 					{
-						lowEdgeRenderer = new EdgeLineRenderer(lowEdgeSource);
-						lowEdgeRenderer.BarSize = nBarSize;
-						lowEdgeRenderer.UseAllBarColors = bDrawAll;
-						lowEdgeRenderer.OverlayLeft = (xMiddle + nPad);
-						lowEdgeRenderer.OffsetRight = nSelectionSpacing;
-						lowEdgeRenderer.TotalBarSize = nTotalBarSize;
-						lowEdgeRenderer.UseStep = bUseStep;
-						lowEdgeRenderer.DrawLines(draw, clrLowEdgeLine, nBar, ref nCurrent);
+						lowEdgeRenderer = new ChartLineDrawHelper(lowEdgeSource);
+						lowEdgeRenderer.BarPad = nBarSize;
+						lowEdgeRenderer.DrawLine = bDrawAll;
+						lowEdgeRenderer.LineOffset = (xMiddle + nPad);
+						lowEdgeRenderer.MarkerInterval = nSelectionSpacing;
+						lowEdgeRenderer.BarWidth = nTotalBarSize;
+						lowEdgeRenderer.Stepped = bUseStep;
+						lowEdgeRenderer.AddSeries(draw, clrLowEdgeLine, nBar, ref nCurrent);
 					}
 				}
 				else if (bPerformance)
@@ -247,7 +249,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 					{
 						if (valAxis.LabelType != LabelType.None)
 						{
-							Brush baseBrush = fillType != FillType.Pulse ? fillRenderer.Brush : null;
+							Brush baseBrush = fillType != FillType.Gradient ? fillRenderer.Brush : null;
 							Brush   brLabel = baseBrush;
 
 							if (bufLowItem != null)
@@ -295,7 +297,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 							}
 						}
 						bool joinLines = nSelectionSpacing > 0 && !bShowHighEdge && !bShowLowEdge;
-						fillRenderer.JoinSpacing = joinLines ? nSelectionSpacing : 0;
+						fillRenderer.BackSelection = joinLines ? nSelectionSpacing : 0;
 						if (!bCanScale)
 						{
 							nBar = nCurrent;
@@ -370,7 +372,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 											yBottom = yPrevHigh;
 											yTop = yPrevLow;
 										}
-										fillRenderer.AddLine(new Point(xCross, yTop), new Point(xCross, yBottom), false);
+										fillRenderer.AddPoint(new Point(xCross, yTop), new Point(xCross, yBottom), false);
 									}
 									else
 									{
@@ -382,9 +384,9 @@ namespace GALNENIA.Overlays.Basic.Fill
 											xCross = x2;
 											yCross = yLow;
 										}
-										fillRenderer.AddLine(new Point(xCross, yCross), new Point(xCross, yCross), false);
+										fillRenderer.AddPoint(new Point(xCross, yCross), new Point(xCross, yCross), false);
 									}
-									fillRenderer.DrawSegment(draw);
+									fillRenderer.FlushPoints(draw);
 									if (bUseStep)
 									{
 										xCross = (xOffset + nBarSize);
@@ -398,7 +400,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 											yBottom = yHigh;
 											yTop = yLow;
 										}
-										fillRenderer.AddLine(new Point(xCross, yTop), new Point(xCross, yBottom), false);
+										fillRenderer.AddPoint(new Point(xCross, yTop), new Point(xCross, yBottom), false);
 									}
 									else
 									{
@@ -410,7 +412,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 											xCross = x2;
 											yCross = yLow;
 										}
-										fillRenderer.AddLine(new Point(xCross, yCross), new Point(xCross, yCross), false);
+										fillRenderer.AddPoint(new Point(xCross, yCross), new Point(xCross, yCross), false);
 									}
 								}
 								if (direction == RangeDirection.None)
@@ -428,28 +430,28 @@ namespace GALNENIA.Overlays.Basic.Fill
 									yTop = yLow;
 								}
 
-								fillRenderer.AddLine(new Point(xCenter, yTop), new Point(xCenter, yBottom), (joinLines && (nBar % nSelectionSpacing) == 0));
+								fillRenderer.AddPoint(new Point(xCenter, yTop), new Point(xCenter, yBottom), (joinLines && (nBar % nSelectionSpacing) == 0));
 
 								if (bDrawAll)
 								{
-									if (fillType == FillType.Pulse)
+									if (fillType == FillType.Gradient)
 									{
 										if (direction == RangeDirection.Rising)
 										{
-											fillRenderer.ValueMax = rcPane.Bottom;
-											fillRenderer.ValueMin = rcPane.Top;
+											fillRenderer.RangeMin = rcPane.Bottom;
+											fillRenderer.RangeMax = rcPane.Top;
 										}
 										else
 										{
-											fillRenderer.ValueMax = rcPane.Top;
-											fillRenderer.ValueMin = rcPane.Bottom;
+											fillRenderer.RangeMin = rcPane.Top;
+											fillRenderer.RangeMax = rcPane.Bottom;
 										}
 									}
-									if (fillRenderer.HasColors)
+									if (fillRenderer.FillColorValid)
 									{
 										fillRenderer.SetColor(clrLine[nBar]);
 									}
-									if (fillRenderer.HasColors2)
+									if (fillRenderer.FillColor2Valid)
 									{
 										fillRenderer.SetColor2(clrLine2[nBar]);
 									}
@@ -457,7 +459,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 							}
 							else
 							{
-								fillRenderer.EndPath();
+								fillRenderer.Finish();
 							}
 							nBar++;
 							if (nBar < nCurrent)
@@ -470,26 +472,26 @@ namespace GALNENIA.Overlays.Basic.Fill
 								}
 								else
 								{
-									fillRenderer.ClosePath();
+									fillRenderer.CloseGroup();
 								}
 							}
 							else
 							{
-								fillRenderer.ClosePath();
+								fillRenderer.CloseGroup();
 							}
-							if (fillRenderer.JoinLines)
+							if (fillRenderer.GroupOpen)
 							{
-								fillRenderer.Draw(draw);
-								fillRenderer.NextPath();
+								fillRenderer.DrawPoints(draw);
+								fillRenderer.ResetPoints();
 							}
 						}
 						if (highEdgeRenderer != null)
 						{
-							highEdgeRenderer.DrawLines(draw, bars, valAxis, bufHighItem, clrHighEdgeLine, xOffsetStart, nBarStart, nCurrentEnd, nTimeBarStart, nLastEnd);
+							highEdgeRenderer.Draw(draw, bars, valAxis, bufHighItem, clrHighEdgeLine, xOffsetStart, nBarStart, nCurrentEnd, nTimeBarStart, nLastEnd);
 						}
 						if (lowEdgeRenderer != null)
 						{
-							lowEdgeRenderer.DrawLines(draw, bars, valAxis, bufLowItem, clrLowEdgeLine, xOffsetStart, nBarStart, nCurrentEnd, nTimeBarStart, nLastEnd);
+							lowEdgeRenderer.Draw(draw, bars, valAxis, bufLowItem, clrLowEdgeLine, xOffsetStart, nBarStart, nCurrentEnd, nTimeBarStart, nLastEnd);
 						}
 						if (bPerformance && ShowTicker)
 						{
@@ -532,7 +534,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			HitTestMatch match = HitTestMatch.None;
 
 			match = base.HitTest(draw, pt);
-			if (match != HitTestMatch.None && PaneType != ChartPaneType.Performance)
+			if (match != HitTestMatch.None && PaneType != ChartPaneType.Box)
 			{
 				match = HitTestMatch.None;
 				//
@@ -629,7 +631,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 							valAxis.OffsetFromValue(out yOtherLow, bufLowItem[nCurrent - 1], scale))
 						{
 							xOther = xCenter + nTotalBarSize;
-							match = RangeFillRenderer.HitTestSegment(draw, pt, xCenter, yHigh, yLow, xOther, yOtherHigh, yOtherLow, bUseStep);
+							match = AreaFillHelper.HitTestArea(draw, pt, xCenter, yHigh, yLow, xOther, yOtherHigh, yOtherLow, bUseStep);
 							if (match != HitTestMatch.None)
 							{
 								break;
@@ -649,7 +651,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 							valAxis.OffsetFromValue(out yOtherLow, bufLowItem[nCurrent + 1], scale))
 						{
 							xOther = (xCenter - nTotalBarSize);
-							match = RangeFillRenderer.HitTestSegment(draw, pt, xOther, yOtherHigh, yOtherLow, xCenter, yHigh, yLow, bUseStep);
+							match = AreaFillHelper.HitTestArea(draw, pt, xOther, yOtherHigh, yOtherLow, xCenter, yHigh, yLow, bUseStep);
 							break;
 						}
 						Rectangle rcGap = Rectangle.FromLTRB(xOffset - barAxis.BarPad, yHigh, xCenter, yLow);
@@ -674,12 +676,12 @@ namespace GALNENIA.Overlays.Basic.Fill
 			m_pluginList.GetUsage(usage);
 		}
 
-		protected override void MB(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.MB(context);
+			base._OnDeserialized(context);
 			if (m_pluginList == null)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.NullParameter);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 			}
 		}
 
@@ -711,12 +713,12 @@ namespace GALNENIA.Overlays.Basic.Fill
 					fr.FixColor(instance.GetColorValue(displayInfo, FillColors, nBar), clrDefault);
 					if (type != FillType.Solid)
 					{
-						if (type == FillType.Pulse)
+						if (type == FillType.Gradient)
 						{
 							fr.RangeMin = rcSquare.Bottom;
 							fr.RangeMax = rcSquare.Top;
 						}
-						else if (type == FillType.Hatch)
+						else if (type == FillType.Hatched)
 						{
 							fr.HatchStyle = fill.HatchStyle;
 						}
@@ -792,7 +794,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			{
 				if (value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.NullParameter);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				}
 				m_pluginList = value as RangeFillOverlayPluginList;
 				m_pluginList.Parent = this;
@@ -924,7 +926,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			}
 			base.Clear();
 			m_style = PlotStyle.None;
-			m_pluginList.Clear();
+			m_pluginList.SetDefaults();
 		}
 
 		public override void Copy(object o, bool bSet, bool bTotal)
@@ -944,7 +946,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
 		public override SortValueType SortType
 		{
-			get { return (PaneType == ChartPaneType.Performance) ? SortValueType.StatisticsRangeValue : base.SortType; }
+			get { return (PaneType == ChartPaneType.Box) ? SortValueType.Numeric : base.SortType; }
 		}
 
 		#endregion
@@ -999,14 +1001,14 @@ namespace GALNENIA.Overlays.Basic.Fill
 			IPluginForm form;
 			switch (this.PaneType)
 			{
-				case ChartPaneType.Performance:
+				case ChartPaneType.Box:
 				{
-					form = new RangeFillOverlayPerfForm(new RangeFillOverlayPlugin(m_pluginList));
+					form = new EditControl(new RangeFillOverlayPlugin(m_pluginList));
 					break;
 				}
-				case ChartPaneType.Price:
+				case ChartPaneType.Chart:
 				{
-					form = new RangeFillOverlayPriceForm(new RangeFillOverlayPlugin(m_pluginList));
+					form = new RF(new RangeFillOverlayPlugin(m_pluginList));
 					break;
 				}
 				default:
@@ -1028,7 +1030,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			{
 				RangeFillOverlayInstance instance = draw.Instance as RangeFillOverlayInstance;
 				ChartAxisType type = ValueAxisType;
-				bool forPerfPane = (PaneType == ChartPaneType.Performance);
+				bool forPerfPane = (PaneType == ChartPaneType.Box);
 
 				OverlayRange range = RangeType;
 				if (range == OverlayRange.Default)
@@ -1036,10 +1038,10 @@ namespace GALNENIA.Overlays.Basic.Fill
 					range = draw.Pane.DefaultRange;
 				}
 
-				if (range == OverlayRange.Whole || range == OverlayRange.Total
+				if (range == OverlayRange.EntireSeries || range == OverlayRange.VisibleBars
 					|| (forPerfPane && range == OverlayRange.Default))
 				{
-					bool bWhole = (range != OverlayRange.Whole);
+					bool bWhole = (range != OverlayRange.EntireSeries);
 
 					size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex, bWhole, type);
 					size.AddValuesRange(draw, instance.DataIndex, (instance.ValuesIndex + 1), bWhole, type);

@@ -67,7 +67,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 				(bUseDownColor && csDownColor == null) ||
 				(bShowOpen && bUseOpenCloseColors && csOpenColor == null);
 
-			bool bPreview = pane.PaneType == Charts.ChartPaneType.Preview;
+			bool bPreview = pane.PaneType == Charts.ChartPaneType.Box;
 			int nMaxBars;
 			if (bIgnore)
 				nMaxBars = 0;
@@ -171,7 +171,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 					Charts.ILegendArea legendArea = pane.LegendArea;
 					if (legendArea != null && legendArea.Show)
 					{
-						m_pluginList.OH(instance, draw, legendArea, brushText, brushBack);
+						m_pluginList.DrawLegend(instance, draw, legendArea, brushText, brushBack);
 					}
 				}
 
@@ -306,7 +306,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 		public override Charts.HitTestMatch HitTest(Charts.IChartDraw draw, Point pt)
 		{
 			Charts.HitTestMatch match = base.HitTest(draw, pt);
-			if (match != Charts.HitTestMatch.None && PaneType != Charts.ChartPaneType.Preview)
+			if (match != Charts.HitTestMatch.None && PaneType != Charts.ChartPaneType.Box)
 			{
 				match = Charts.HitTestMatch.None;
 				BarOverlayInstance instance = draw.Instance as BarOverlayInstance;
@@ -398,7 +398,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 									Rectangle rcBar = Rectangle.FromLTRB(nXLeft, nYHigh, nXEnd, nYLow + 1);
 									match = draw.HitTestRect(pt, rcBar);
 									if (match != Charts.HitTestMatch.None)
-										match = Charts.HitTestMatch.Inside;
+										match = Charts.HitTestMatch.Near;
 								}
 							}
 						}
@@ -456,7 +456,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 
 		public override void DrawLegendSquare(Graphics g, SDK.IDisplayInfo displayInfo, Rectangle rcSquare, Plugins.OverlayInstance instance, int nIndex, int nBar, Color clrDefault, Brush brBack)
 		{
-			throw new SDK.PSSDKException(SDK.PSSDKExceptionCode.MulitpleValueOverlayLegend);
+			throw new SDK.PSSDKException(SDK.PSSDKExceptionCode.NotSupported);
 		}
 
 		public override bool HasLegendSquare
@@ -477,7 +477,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 			}
 			set
 			{
-				if (value == null) throw new SDK.PSSDKException(SDK.PSSDKExceptionCode.PluginListRequired);
+				if (value == null) throw new SDK.PSSDKException(SDK.PSSDKExceptionCode.InvalidObject);
 				
 				m_pluginList = value as BarOverlayPluginList;
 				m_pluginList.Parent = this;
@@ -486,7 +486,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 
 		public Plugins.PluginListItem[] ListItems
 		{
-			get { return BarOverlayPluginList.A; }
+			get { return BarOverlayPluginList.Items; }
 		}
 
 		public override void Clear()
@@ -496,7 +496,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 
 			base.Clear();
 			m_style = BarOverlayStyle.ShowOpen | BarOverlayStyle.ShowClose | BarOverlayStyle.UseDownColor;
-			m_pluginList.OH();
+			m_pluginList.OnClear();
 		}
 
 		public override void Copy(object o, bool bSet, bool bTotal)
@@ -514,8 +514,8 @@ namespace GALNENIA.Overlays.Basic.Bar
 		{
 			get
 			{
-				if (PaneType == Charts.ChartPaneType.Preview)
-					return SDK.SortValueType.MinMaxRange;
+				if (PaneType == Charts.ChartPaneType.Box)
+					return SDK.SortValueType.Numeric;
 				return base.SortType;
 			}
 		}
@@ -532,7 +532,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 
 		public override void AddLegend(Plugins.OverlayInstance instance, Plugins.OverlaySize size, Charts.IChartDraw draw)
 		{
-			((SymbolOverlayPluginList)m_pluginList).OH(instance, size, draw);
+			((SymbolOverlayPluginList)m_pluginList).PlotLegend(instance, size, draw);
 		}
 
 		public override void UpdateSortValue(Charts.IChartDraw draw)
@@ -573,17 +573,17 @@ namespace GALNENIA.Overlays.Basic.Bar
 		/// <param name="displayInfo">The current display parameters (periodicity, bartime, etc.)</param>
 		public override string GetCaption(Plugins.OverlayInstance instance, SDK.IDisplayInfo displayInfo)
 		{
-			return m_pluginList.PH(instance, displayInfo);
+			return m_pluginList.GetLegendText(instance, displayInfo);
 		}
 
 		public override string GetExtendedText(Plugins.OverlayInstance instance, SDK.IDisplayInfo displayInfo)
 		{
-			return m_pluginList.QH(instance, displayInfo);
+			return m_pluginList.GetItemName(instance, displayInfo);
 		}
 
 		public override string GetLegend(Plugins.OverlayInstance instance, SDK.IDisplayInfo displayInfo)
 		{
-			return m_pluginList.OH(instance, displayInfo);
+			return m_pluginList.BuildText(instance, displayInfo);
 		}
 
 		/// <summary>
@@ -592,16 +592,16 @@ namespace GALNENIA.Overlays.Basic.Bar
 		/// <returns>A text representation of this object</returns>
 		public override string GetText()
 		{
-			return m_pluginList.EH();
+			return m_pluginList.Suffix();
 		}
 
 		public override CydaRo.SDK.Controls.IPluginForm CreateForm()
 		{
 			switch (this.PaneType)
 			{
-				case Charts.ChartPaneType.Preview:
-					return new global::A.QH(new BarOverlayForm(m_pluginList));
-				case Charts.ChartPaneType.Secondary:
+				case Charts.ChartPaneType.Box:
+					return new CydaRo.Client.FEZAV.EditControl(new BarOverlayForm(m_pluginList));
+				case Charts.ChartPaneType.Chart:
 					return new global::A.RF(new BarOverlayForm(m_pluginList));
 			}
 			return null;
@@ -615,14 +615,14 @@ namespace GALNENIA.Overlays.Basic.Bar
 			{
 				BarOverlayInstance instance = draw.Instance as BarOverlayInstance;
 				Charts.ChartAxisType valueAxisType = ValueAxisType;
-				bool bPreview = PaneType == Charts.ChartPaneType.Preview;
+				bool bPreview = PaneType == Charts.ChartPaneType.Box;
 				Charts.OverlayRange rangeType = RangeType;
 				if (rangeType == Charts.OverlayRange.Default)
 					rangeType = draw.Pane.DefaultRange;
 
-				if ((bPreview && rangeType == Charts.OverlayRange.Default) || rangeType == Charts.OverlayRange.Pane || rangeType == Charts.OverlayRange.PaneWithoutProject)
+				if ((bPreview && rangeType == Charts.OverlayRange.Default) || rangeType == Charts.OverlayRange.VisibleBars || rangeType == Charts.OverlayRange.EntireSeries)
 				{
-					bool bDrawInPane = rangeType != Charts.OverlayRange.PaneWithoutProject;
+					bool bDrawInPane = rangeType != Charts.OverlayRange.EntireSeries;
 					size.AddDataSourceRange(draw, instance.DataIndex, bDrawInPane, valueAxisType);
 				}
 
@@ -639,12 +639,12 @@ namespace GALNENIA.Overlays.Basic.Bar
 
 		public override void ScrollBars(Plugins.OverlayInstance instance, SDK.IDisplayInfo displayInfo, Plugins.BarScroll barScroll, int nNewBars)
 		{
-			m_pluginList.BG(instance, displayInfo, barScroll, nNewBars);
+			m_pluginList.OnScrollBars(instance, displayInfo, barScroll, nNewBars);
 		}
 
 		public override void UpdateBars(Plugins.OverlayInstance instance, SDK.IDisplayInfo displayInfo, int nChangedBars)
 		{
-			m_pluginList.OH(instance, displayInfo, nChangedBars);
+			m_pluginList.OnUpdateBars(instance, displayInfo, nChangedBars);
 		}
 	}
 }

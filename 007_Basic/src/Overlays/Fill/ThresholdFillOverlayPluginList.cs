@@ -190,7 +190,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			overlayInstance.ScrollValues(displayInfo, 2, typeof(DoubleSeries), stochasticValuePlugin, barScroll, subsections);
 
 			ChartLinePlugin chartLinePlugin = this[3] as ChartLinePlugin;
-			Color clr = chartLinePlugin.ColorValue;
+			ValuePlugin clr = chartLinePlugin.ColorValue;
 			overlayInstance.ScrollColors(displayInfo, 3, clr, 0, barScroll, subsections);
 
 			ChartFillPlugin upperFillPlugin = this[4] as ChartFillPlugin;
@@ -245,7 +245,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			overlayInstance.UpdateValues(displayInfo, 2, typeof(DoubleSeries), stochasticValuePlugin, subsections);
 
 			ChartLinePlugin chartLinePlugin = this[3] as ChartLinePlugin;
-			Color clr = chartLinePlugin.ColorValue;
+			ValuePlugin clr = chartLinePlugin.ColorValue;
 			overlayInstance.UpdateColors(displayInfo, 3, clr, 0, subsections);
 
 			ChartFillPlugin upperFillPlugin = this[4] as ChartFillPlugin;

@@ -40,12 +40,12 @@ namespace A
 
 			PropertyItem[] propertyItems;
 
-			if (chartPaneType == ChartPaneType.Gauges)
+			if (chartPaneType == ChartPaneType.Box)
 			{
 				propertyItems = new PropertyItem[3] {
 					new PluginPropertyItem(pluginList, 0), 
 					new PluginPropertyItem(pluginList, 1), 
-					new CheckboxPropertyItem(MX.A(2115), Strings.sSizeToFit),
+					new CheckboxPropertyItem(ResourceStrings.Get(2115), Strings.sSizeToFit),
 				};
 			}
 			else

@@ -3,7 +3,7 @@ using CydaRo;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Plugins;
-using GALNENIA.Overlays.Basic.Resource;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Fill
 {
@@ -24,7 +24,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
         private void Init()
         {
-            m_trackerItem = new Value3OverlayTrackerItem(this, 0, 3, string.Empty, 1, -1, NW.sUpper, 2, -1, NW.sLower);
+            m_trackerItem = new Value3OverlayTrackerItem(this, 0, 3, string.Empty, 1, -1, Strings.sUpper, 2, -1, Strings.sLower);
         }
         #endregion
 

@@ -9,7 +9,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
     public class MarkerCellData : ComboBoxCellData
     {
-        private PointType m_pointType = PointType.Circle;
+        private PointType m_pointType = PointType.Dot;
 
         public MarkerCellData()
         {

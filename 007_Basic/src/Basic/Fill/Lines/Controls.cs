@@ -28,7 +28,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                 {
                     return data.PointType;
                 }
-                return CydaRo.SDK.Charting.PointType.None;
+                return CydaRo.SDK.Charting.PointType.Dot;
             }
             set
             {

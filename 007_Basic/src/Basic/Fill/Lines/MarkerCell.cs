@@ -8,6 +8,8 @@ namespace GALNENIA.Overlays.Basic.Fill
     using System.Drawing;
     using System.Drawing.Design;
     using System.Windows.Forms;
+    using A;
+    using GALNENIA.Overlays.Basic.PointLine;
 
     internal class MarkerCell : ComboBoxCell
     {
@@ -19,12 +21,12 @@ namespace GALNENIA.Overlays.Basic.Fill
         {
         }
 
-        public override void DrawItem(CellDraw cellDraw)
+        public override void DrawItem(CydaRo.SDK.Plugins.CellDraw cellDraw)
         {
             Graphics g = cellDraw.Graphics;
             HatchStyleCellData data = this.HatchData;
             Rectangle rcBounds = cellDraw.CellBounds;
-            ColorHatchStyle.Draw(g, data.HatchStyle, rcBounds, cellDraw.ActiveTextColor, cellDraw.ActiveBackColor, cellDraw.Enabled && base.Enabled, cellDraw.Focused);
+            HatchStyleItem.DrawItem(g, data.HatchStyle, rcBounds, cellDraw.ActiveTextColor, cellDraw.ActiveBackColor, cellDraw.Enabled && base.Enabled, cellDraw.Focused);
         }
 
         public override ObjectInstanceData CreateData()
@@ -34,14 +36,14 @@ namespace GALNENIA.Overlays.Basic.Fill
 
         public override IDropDownControl CreateDropDown()
         {
-            return new HatchStyleComboBox(this, Cell.A.Width, Cell.A.Height);
+            return new HatchListBox(this, _dropCellRect.Width, _dropCellRect.Height);
         }
 
-        protected override bool DC()
+        protected override bool OnLaunchDropDown()
         {
             HatchStyleCellData data = this.HatchData;
             ComboBoxEditor editor = new ComboBoxEditor(this);
-            ColorHatchStyle style = editor.EditValue(base.Parent as IServiceProvider, data) as ColorHatchStyle;
+            HatchStyleItem style = editor.EditValue(base.Parent as IServiceProvider, data) as HatchStyleItem;
             if ((style != null) && (data.HatchStyle != style.HatchStyle))
             {
                 data.HatchStyle = style.HatchStyle;

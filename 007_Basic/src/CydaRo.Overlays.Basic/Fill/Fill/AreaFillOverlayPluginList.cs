@@ -1,12 +1,10 @@
 using System;
 
 using CydaRo.SDK;
-using CydaRo.SDK.Arrays;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Charting;
-using CydaRo.SDK.Data;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Theming;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Fill
 {
@@ -28,9 +26,9 @@ namespace GALNENIA.Overlays.Basic.Fill
 				new PluginListItem(PluginType.Value, PropertyCaption.Source,
 				PluginListItemStyle.Direct,
 				new TypeStyles(15L)),
-				new PluginListItem(PluginType.ChartFill, Resources.sFill,
+				new PluginListItem(PluginType.ChartFill, Strings.sFill,
 				PluginListItemStyle.Direct, TypeStyles.Full),
-				new PluginListItem(PluginType.ChartLine, Resources.sEdgeLine,
+				new PluginListItem(PluginType.ChartLine, Strings.sEdgeLine,
 				PluginListItemStyle.Direct, TypeStyles.Full)
 			};
 
@@ -67,7 +65,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			if (!string.IsNullOrEmpty(sShort))
 				sShort += PSString.ColonSpace;
 
-			var sPr = sApplyTo + sShort + GetText(0, 0, PSSDK.ExprLevels, false) + Resources.sAreaFillSuffix;
+			var sPr = sApplyTo + sShort + GetText(0, 0, PSSDK.ExprLevels, false) + Strings.sAreaFillSuffix;
 
 			return sPr;
 		}		
@@ -92,7 +90,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
 		public string BuildMiniMenuText()
 		{
-			string sPr = GetText(0, 0, PSSDK.ExprLevels, false) + Resources.sAreaFillSuffix;
+			string sPr = GetText(0, 0, PSSDK.ExprLevels, false) + Strings.sAreaFillSuffix;
 
 			return sPr;
 		}
@@ -111,7 +109,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			pPn = pCF.ColorValue;
 			ovlInst.ScrollColors(dispInfo, 1, pPn, 0, bs, nBar);
 
-			if (pCF.FillType != FillType.Linear)
+			if (pCF.FillType != FillType.Solid)
 			{
 				pPn = pCF.ColorValue2;
 				ovlInst.ScrollColors(dispInfo, 2, pPn, 0, bs, nBar);
@@ -139,7 +137,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			pPn = pCF.ColorValue;
 			ovlInst.UpdateColors(dispInfo, 1, pPn, 0, bar);
 
-			if (pCF.FillType != FillType.Linear)
+			if (pCF.FillType != FillType.Solid)
 			{
 				pPn = pCF.ColorValue2;
 				ovlInst.UpdateColors(dispInfo, 2, pPn, 0, bar);

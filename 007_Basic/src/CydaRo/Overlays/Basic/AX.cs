@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using A;
 using SDK = CydaRo.SDK;
-using Charting = CydaRo.SDK.Charting;
+using Charts = CydaRo.SDK.Charting;
 using Controls = CydaRo.SDK.Controls;
 using Drawing2 = CydaRo.SDK.Drawing;
 using Plugins = CydaRo.SDK.Plugins;
@@ -22,15 +22,15 @@ namespace GALNENIA.Overlays.Basic
 	
 		public static void DrawItem(Graphics graphics, HatchStyle hatchStyle, Rectangle rectBounds, Color backColor, Color color2, bool bSelected, bool bShowFocus)
 		{
-			Charting.FillRenderer fillRenderer = null;
+			Charts.FillRenderer fillRenderer = null;
 
 			try
 			{
-				fillRenderer = new Charting.FillRenderer();
+				fillRenderer = new Charts.FillRenderer();
 				fillRenderer.HatchStyle = hatchStyle;
 				fillRenderer.Color = backColor;
 				fillRenderer.Color2 = color2;
-				fillRenderer.Type = Charting.FillType.Hatched;
+				fillRenderer.Type = Charts.FillType.Hatched;
 
 				Drawing2.Canvas.FillRectangle(graphics, color2, rectBounds, !bSelected);
 				Rectangle rcSquare = Rectangle.Inflate(rectBounds, -2, -2);
@@ -62,42 +62,42 @@ namespace GALNENIA.Overlays.Basic
 		[QL(Exclude=true)]
 		public HatchStyle HatchStyle { get { return m_hatchStyle; } }
 
-		public static int ItemHeight { get { return Charting.ChartManager.TotalThumbHeight; } }
+		public static int ItemHeight { get { return Charts.ChartManager.TotalThumbHeight; } }
 
 		public string Text { get { return string.Empty; } }
 	}
 	
-	internal class FillTypeCell : Controls.EnumCell<Charting.FillType>
+	internal class FillTypeCell : Controls.EnumCell<Charts.FillType>
 	{
 		public FillTypeCell() {}
 		public FillTypeCell(Controls.CellStyle cellStyle) : base(cellStyle) {}
 
-		public override string FormatValue(Charting.FillType value)
+		public override string FormatValue(Charts.FillType value)
 		{
 			return FormatFillType(value);
 		}
 
-		public static string FormatFillType(Charting.FillType fillType)
+		public static string FormatFillType(Charts.FillType fillType)
 		{
 			switch (fillType)
 			{
-				case Charting.FillType.Gradient:
-					return NW.sFillTypeGradient;
+				case Charts.FillType.Gradient:
+					return Strings.sFillTypeGradient;
 				
-				case Charting.FillType.Hatched:
-					return NW.sFillTypeHatched;
+				case Charts.FillType.Hatched:
+					return Strings.sFillTypeHatched;
 				
-				case Charting.FillType.Solid:
-					return NW.sFillTypeSolid;
+				case Charts.FillType.Solid:
+					return Strings.sFillTypeSolid;
 
 				default:
-					throw new SDK.PSSDKException(SDK.PSSDKExceptionCode.General);
+					throw new SDK.PSSDKException(SDK.PSSDKExceptionCode.Generic);
 			}
 		}
 
 		public override string MaxDisplayText
 		{
-			get { return FormatFillType(Charting.FillType.Gradient); }
+			get { return FormatFillType(Charts.FillType.Gradient); }
 		}
 	}
 }

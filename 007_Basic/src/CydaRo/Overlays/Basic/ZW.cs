@@ -32,12 +32,12 @@ namespace GALNENIA.Overlays.Basic.Bar
 				new Controls.PropertyItem[]
 			{
 				new Controls.PluginPropertyItem(pluginList, 0),
-				new Controls.CheckboxPropertyItem(MX.A(169), NW.sUseDownBarColor),
+				new Controls.CheckboxPropertyItem(ResourceStrings.Get(169), Strings.sUseDownBarColor),
 
 				new Controls.PluginPropertyItem(pluginList, 1),
-				new Controls.CheckboxPropertyItem(MX.A(2164), NW.sShowOpen),
-				new Controls.CheckboxPropertyItem(MX.A(2181), NW.sShowClose),
-				new Controls.CheckboxPropertyItem(MX.A(2200), NW.sUseOpenCloseColors),
+				new Controls.CheckboxPropertyItem(ResourceStrings.Get(2164), Strings.sShowOpen),
+				new Controls.CheckboxPropertyItem(ResourceStrings.Get(2181), Strings.sShowClose),
+				new Controls.CheckboxPropertyItem(ResourceStrings.Get(2200), Strings.sUseOpenCloseColors),
 
 				new Controls.PluginPropertyItem(pluginList, 3),
 				new Controls.PluginPropertyItem(pluginList, 2)

@@ -4,6 +4,8 @@ namespace A
     using CydaRo.SDK.Controls;
     using CydaRo.SDK.Plugins;
     using System;
+    using GALNENIA.Overlays.Basic.Common;
+    using GALNENIA.Overlays.Basic.PointLine;
 
     /// <summary>
     /// Combo box cell for choosing a line thickness.
@@ -23,11 +25,11 @@ namespace A
         /// Draws the item.
         /// </summary>
         /// <param name="cellDraw">The cell draw.</param>
-        public override void DrawItem(CellDraw cellDraw)
+        public override void DrawItem(CydaRo.SDK.Plugins.CellDraw cellDraw)
         {
-            TW.A(
+            ThumbCell.DrawThickness(
                 cellDraw.Graphics,
-                this.OH.OH,
+                this.OH.Multiplier,
                 cellDraw.CellBounds,
                 cellDraw.ActiveTextColor,
                 cellDraw.ActiveBackColor,
@@ -37,30 +39,30 @@ namespace A
 
         public override ObjectInstanceData CreateData()
         {
-            return new WV();
+            return new MultiplierCellData();
         }
 
         public override IDropDownControl CreateDropDown()
         {
-            return new UU(this, A.Width, A.Height);
+            return new LineThicknessListBox(this, _dropCellRect.Width, _dropCellRect.Height);
         }
 
-        protected override bool DC()
+        protected override bool OnLaunchDropDown()
         {
-            WV data = this.OH;
-            var val = new ComboBoxEditor(this).EditValue(this.Parent as IServiceProvider, data) as TW;
-            if (val != null && (data.OH != val.Thickness))
+            MultiplierCellData data = this.OH;
+            var val = new ComboBoxEditor(this).EditValue(this.Parent as IServiceProvider, data) as ThumbCell;
+            if (val != null && (data.Multiplier != val.Thickness))
             {
-                data.OH = val.Thickness;
+                data.Multiplier = val.Thickness;
                 Changed();
                 return true;
             }
             return false;
         }
 
-        public WV OH
+        public MultiplierCellData OH
         {
-            get { return base.Data as WV; }
+            get { return base.Data as MultiplierCellData; }
         }
     }
 }

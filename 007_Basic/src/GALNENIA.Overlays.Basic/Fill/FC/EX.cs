@@ -1,6 +1,8 @@
 namespace A
 {
     using CydaRo.SDK.Controls;
+    using GALNENIA.Overlays.Basic;
+    using GALNENIA.Overlays.Basic.PointLine;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -10,17 +12,17 @@ namespace A
     /// <summary>
     /// List box for choosing a dash style.
     /// </summary>
-    internal class EX : CellListBox
+    internal class DashStyleListBox : CellListBox
     {
-        private List<OV> m_items = new List<OV>();
+        private List<DashStyleItem> m_items = new List<DashStyleItem>();
 
-        public EX()
+        public DashStyleListBox()
         {
-            this.m_items = new List<OV>();
-            this.ItemHeight = Math.Max(OV.A, this.ItemHeight);
+            this.m_items = new List<DashStyleItem>();
+            this.ItemHeight = Math.Max(DashStyleItem.Height, this.ItemHeight);
         }
 
-        public EX(RV cell, int width, int height)
+        public DashStyleListBox(DashStyleCell cell, int width, int height)
             : base(cell, width, height)
         {
         }
@@ -30,7 +32,7 @@ namespace A
         /// </summary>
         /// <param name="sender">The <see langword="object" /> where the event handler is attached.</param>
         /// <param name="e">An <see cref="T:System.Windows.Forms.DrawItemEventArgs" /> containing event data.</param>
-        protected override void A(object sender, DrawItemEventArgs e)
+        protected override void OnDrawItem(object sender, DrawItemEventArgs e)
         {
             int nIndex = e.Index;
             if (nIndex < 0 || nIndex >= this.m_items.Count)
@@ -38,13 +40,13 @@ namespace A
                 return;
             }
             var item = m_items[nIndex];
-            OV.A(e.Graphics, item.DashStyle, e.Bounds, e.ForeColor, e.BackColor, !(e.State == DrawItemState.Disabled), e.State == DrawItemState.Focus);
+            DashStyleItem.DrawDashStyle(e.Graphics, item.DashStyle, e.Bounds, e.ForeColor, e.BackColor, !(e.State == DrawItemState.Disabled), e.State == DrawItemState.Focus);
         }
 
         public override void Initialize()
         {
-            RV data = base.Cell as RV;
-            bool allNone = data.OH;
+            DashStyleCell data = base.Cell as DashStyleCell;
+            bool allNone = data.IncludeNormal;
             BeginUpdate();
             this.m_items.Clear();
             var dashStyles = (DashStyle[])Enum.GetValues(typeof(DashStyle));
@@ -52,19 +54,19 @@ namespace A
             {
                 if (allNone || dashStyle != DashStyle.Custom)
                 {
-                    this.m_items.Add(new OV(dashStyle));
+                    this.m_items.Add(new DashStyleItem(dashStyle));
                 }
             }
             this.m_items.Sort();
 
-            D();
+            CalcBoxHeight();
             this.DataSource = this.m_items;
-            this.DisplayMember = MX.A(194);
-            this.ValueMember = MX.A(2145);
+            this.DisplayMember = ResourceStrings.Get(194);
+            this.ValueMember = ResourceStrings.Get(2145);
             EndUpdate();
         }
 
-        protected override int B
+        protected override int ItemCount
         {
             get { return this.m_items.Count; }
         }
@@ -74,8 +76,8 @@ namespace A
             get { return this.SelectedItem; }
             set
             {
-                var item = value as UW;
-                this.SelectedValue = item.OH;
+                var item = value as DashCell;
+                this.SelectedValue = item.DashStyle;
             }
         }
     }

@@ -15,14 +15,14 @@ namespace A
 
         public PointFillPropertyItem(string name, string caption, string description) : base(name, caption, description)
         {
-            this.Cell = new NV();
+            this.Cell = new GALNENIA.Overlays.Basic.PointFillCell();
         }
 
-        protected override PointFill PE
+        protected override PointFill default_value
         {
             get
             {
-                return PointFill.FilledFrame;
+                return PointFill.Filled;
             }
         }
     }

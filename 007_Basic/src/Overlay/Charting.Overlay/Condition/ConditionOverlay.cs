@@ -12,7 +12,7 @@ using CydaRo.SDK.Plugins;
 namespace GALNENIA.Overlays.Basic.Condition
 {
 	[Serializable]
-	public sealed class ConditionOverlay : OverlayPlugin, IConditionOverlay
+	public sealed class ConditionOverlay : OverlayPlugin, IConditionOverlay, IPluginListParent
 	{
 		#region Services
 
@@ -29,7 +29,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 		#region State
 
 		private ConditionOverlayPluginList m_pluginList;
-		private ShowLevelType m_showLevel = ShowLevelType.Hide;
+		private ShowLevelType m_showLevel = ShowLevelType.InValueStack;
 
 		#endregion
 
@@ -76,12 +76,12 @@ namespace GALNENIA.Overlays.Basic.Condition
 				(nBars == 0) ||
 				(nConditions == 0) ||
 				(pointStyle == null) ||
-				((pointFill != PointFill.Frame) && (colorData == null)) ||
+				((pointFill != PointFill.Framed) && (colorData == null)) ||
 				((pointFill != PointFill.Solid) && (frameData == null)) ||
 				(bShowAtLevel && (levelData == null));
 
 			// get some more info out
-			bool bPane = cp.PaneType == ChartPaneType.Bars;
+			bool bPane = cp.PaneType == ChartPaneType.Box;
 			int nMax = (!bNoData) ?
 				(bPane ? MaxBars : PSMath.Min(draw.MaxBar, nBars, nConditions)) :
 				0;
@@ -199,7 +199,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 				{
 					renderer.Fill = pointFill;
 					renderer.Type = pointStyle.PointType;
-					if (pointFill != PointFill.Frame)
+					if (pointFill != PointFill.Framed)
 					{
 						clrDefault = PrepColor(colorData, ref nMax, out bFill, clrError);
 						renderer.FixFillColor(clrDefault, clrError);
@@ -334,13 +334,13 @@ namespace GALNENIA.Overlays.Basic.Condition
 	
 		public override HitTestMatch HitTest(IChartDraw draw, Point pt)
 		{
-			HitTestMatch match = HitTestMatch.Miss;
+			HitTestMatch match = HitTestMatch.None;
 			match = base.HitTest(draw, pt);
-			if (match == HitTestMatch.Miss)
+			if (match == HitTestMatch.None)
 				return match;
-			if (PaneType == ChartPaneType.Bars)
+			if (PaneType == ChartPaneType.Box)
 				return match; // no hit test for panes
-			match = HitTestMatch.Miss;
+			match = HitTestMatch.None;
 
 			// do we draw?
 			bool bShowAtLevel = ShowAtLevel;
@@ -355,7 +355,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 				(nConditions == 0) ||
 				(bShowAtLevel && (levelData == null));
 			if (bNoData)
-				return HitTestMatch.Miss;
+				return HitTestMatch.None;
 
 			try
 			{
@@ -367,7 +367,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 				IOverlayArea oa = cp.OverlayArea;
 				Rectangle rangeArea = oa.RangeArea;
 				IBarAxis barAxis = cp.GetAxis(BarAxisType) as IBarAxis;
-				if (barAxis == null) return HitTestMatch.Miss;
+				if (barAxis == null) return HitTestMatch.None;
 				IValueAxis valueAxis = cp.GetAxis(ValueAxisType) as IValueAxis;
 				int nBottom = rangeArea.Bottom;
 				int nRangeHeight = rangeArea.Height;
@@ -452,7 +452,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 					nBarX += (nBarSize / 2) - (nHalfSize / 2);
 					Rectangle rc = new Rectangle(nBarX, nBarBottom, nHalfSize, nSelectHeight);
 					match = draw.HitTestRect(pt, rc);
-					if (match != HitTestMatch.Miss)
+					if (match != HitTestMatch.None)
 						break;
 
 					// end the bar index loop
@@ -495,7 +495,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 		
 		public bool ShowAtLevel
 		{
-			get { return (m_showLevel != ShowLevelType.Hide); }
+			get { return (m_showLevel != ShowLevelType.InValueStack); }
 		}
 
 		public ShowLevelType ShowLevelType
@@ -510,11 +510,11 @@ namespace GALNENIA.Overlays.Basic.Condition
 			m_pluginList.GetUsage(usage);
 		}
 
-		protected override void MB(System.Runtime.Serialization.StreamingContext context)
+		protected override void _OnDeserialized(System.Runtime.Serialization.StreamingContext context)
 		{
-			base.MB(context);
+			base._OnDeserialized(context);
 			if (m_pluginList == null)
-				throw new PSSDKException(PSSDKExceptionCode.DeserializeException);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}
 
 		#endregion
@@ -538,7 +538,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 					PointFill fill = osPlugin.PointFill;
 					renderer.Fill = fill;
 					renderer.Type = osPlugin.PointType;
-					if (fill != PointFill.Frame)
+					if (fill != PointFill.Framed)
 					{
 						Color clrData = instance.GetColorValue(displayInfo, 1, nBar);
 						renderer.FixFillColor(clrData, clrDefault);
@@ -566,7 +566,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 				}
 			}
 			else
-				throw new PSSDKException(PSSDKExceptionCode.BadIndex);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
         }
 
 		public override bool HasValueAxis
@@ -588,12 +588,12 @@ namespace GALNENIA.Overlays.Basic.Condition
 			set
 			{
 				if (value == null)
-					throw new PSSDKException(PSSDKExceptionCode.DeserializeException);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 
 				m_pluginList = value as ConditionOverlayPluginList;
 				
 				m_pluginList.Parent = this;
-				m_pluginList.OH();
+				m_pluginList.EnsurePoint();
 			}
 		}
 
@@ -601,7 +601,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 		{
 			get
 			{
-				return ConditionOverlayPluginList.A;
+				return ConditionOverlayPluginList.Items;
 			}
 		}
 
@@ -611,8 +611,8 @@ namespace GALNENIA.Overlays.Basic.Condition
 				m_pluginList = new ConditionOverlayPluginList(this);
 			base.Clear();
 			
-			m_showLevel = ShowLevelType.Hide;
-			m_pluginList.PH();
+			m_showLevel = ShowLevelType.InValueStack;
+			m_pluginList.SetDefaults();
 		}
 
 		public override void Copy(object o, bool bSet, bool bTotal)
@@ -630,14 +630,14 @@ namespace GALNENIA.Overlays.Basic.Condition
 		[ReadOnly(true)]
 		public PointFill PointFill
 		{
-			get { return PointFill.Both; }
+			get { return PointFill.Filled; }
 			set {}
 		}
 
 		[ReadOnly(true)]
 		public PointType PointType
 		{
-			get { return PointType.Fixed; }
+			get { return PointType.Dot; }
 			set {}
 		}
 
@@ -645,8 +645,8 @@ namespace GALNENIA.Overlays.Basic.Condition
 		{
 			get
 			{
-				if (PaneType == ChartPaneType.Bars)
-					return SortValueType.Close;
+				if (PaneType == ChartPaneType.Box)
+					return SortValueType.Numeric;
 				return base.SortType;
 			}
 		}
@@ -655,7 +655,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 		{
 			get
 			{
-				return (m_showLevel == ShowLevelType.Hide) ?
+				return (m_showLevel == ShowLevelType.InValueStack) ?
 					1 :
 					0;
 			}
@@ -675,13 +675,13 @@ namespace GALNENIA.Overlays.Basic.Condition
 		{
 			switch (m_showLevel)
 			{
-				case ShowLevelType.Center:
+				case ShowLevelType.AtLevel:
 					return 0;
-				case ShowLevelType.Top:
+				case ShowLevelType.AboveLevel:
 					return -((nSize / 2) + 1);
-				case ShowLevelType.Hide:
+				case ShowLevelType.InValueStack:
 					return 0;
-				case ShowLevelType.Bottom:
+				case ShowLevelType.BelowLevel:
 					return ((nSize / 2) + 1);
 			}
 			throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
@@ -698,17 +698,17 @@ namespace GALNENIA.Overlays.Basic.Condition
 
 		public override string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo)
 		{
-			return m_pluginList.OH(instance, displayInfo);
+			return m_pluginList.BuildName(instance, displayInfo);
 		}
 
 		public override string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo)
 		{
-			return m_pluginList.PH(instance, displayInfo);
+			return m_pluginList.BuildShortName(instance, displayInfo);
 		}
 
 		public override string GetText()
 		{
-			return m_pluginList.EH();
+			return m_pluginList.BuildDescription();
 		}
 
 		public override IPluginForm CreateForm()
@@ -716,14 +716,14 @@ namespace GALNENIA.Overlays.Basic.Condition
 			ChartPaneType ct = PaneType;
 			switch (ct)
 			{
-				case ChartPaneType.Bars:
-					return new GALNENIA.Overlays.Basic.Condition.BarOverlayForm(
-						new GALNENIA.Overlays.Basic.Condition.BarOverlayOptions(
+				case ChartPaneType.Box:
+					return new CydaRo.Client.FEZAV.EditControl(
+						new global::A.ConditionPropertyForm(
 						ct,
 						m_pluginList));
-				case ChartPaneType.Separate:
-					return new GALNENIA.Overlays.Basic.Condition.PaneOverlayForm(
-						new GALNENIA.Overlays.Basic.Condition.BarOverlayOptions(
+				case ChartPaneType.Chart:
+					return new global::A.RF(
+						new global::A.ConditionPropertyForm(
 						ct,
 						m_pluginList));
 			}
@@ -739,7 +739,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 				ConditionOverlayInstance instance = draw.Instance as ConditionOverlayInstance;
 				ChartAxisType cax = ValueAxisType;
 				OverlayRange rt = RangeType;
-				if (PaneType == ChartPaneType.Bars)
+				if (PaneType == ChartPaneType.Box)
 				{
 					OverlayData data = instance.Data as OverlayData;
 					if (data != null)
@@ -759,25 +759,25 @@ namespace GALNENIA.Overlays.Basic.Condition
 							IChartPane cp = draw.Pane;
 							rt = cp.DefaultRange;
 						}
-						if ((rt == OverlayRange.Plot) || (rt == OverlayRange.LastPlot))
+						if ((rt == OverlayRange.EntireSeries) || (rt == OverlayRange.VisibleBars))
 						{
-							bool bLast = rt != OverlayRange.Plot;
+							bool bLast = rt != OverlayRange.EntireSeries;
 							size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex + 3, bLast, cax);
 						}
 
 						// add any level defines
 						switch (m_showLevel)
 						{
-							case ShowLevelType.Bottom:
+							case ShowLevelType.BelowLevel:
 								size.AddBottomHalfValues(2);
 								break;
-							case ShowLevelType.Hide:
+							case ShowLevelType.InValueStack:
 								break;
-							case ShowLevelType.Center:
+							case ShowLevelType.AtLevel:
 								size.AddBottomHalfValues(1);
 								size.AddTopHalfValues(1);
 								break;
-							case ShowLevelType.Top:
+							case ShowLevelType.AboveLevel:
 								size.AddTopHalfValues(2);
 								break;
 							default:
@@ -805,12 +805,12 @@ namespace GALNENIA.Overlays.Basic.Condition
 
 		public override void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars)
 		{
-			m_pluginList.BG(instance, displayInfo, barScroll, nNewBars);
+			m_pluginList.ScrollValues(instance, displayInfo, barScroll, nNewBars);
 		}
 
 		public override void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars)
 		{
-			m_pluginList.OH(instance, displayInfo, nChangedBars);
+			m_pluginList.UpdateValues(instance, displayInfo, nChangedBars);
 		}
 	}
 }

@@ -4,6 +4,7 @@ using CydaRo.SDK;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Condition
 {
@@ -19,10 +20,10 @@ namespace GALNENIA.Overlays.Basic.Condition
 			
 			// create the property list items
 			PropertyItem[] properties = new PropertyItem[4]
-			{	new SV(sFillType, NW.sFillType),
+			{	new FillTypePropertyItem(sFillType, Strings.sFillType),
 			 	new PluginPropertyItem(ploChanges, 0),
 				new PluginPropertyItem(ploChanges, 1, PropertyCaption.Color2),
-				new PV(sHatchStyle, NW.sHatchStyle)
+				new HatchStylePropertyItem(sHatchStyle, Strings.sHatchStyle)
 			};
 
 			// create the plugin
@@ -39,8 +40,8 @@ namespace GALNENIA.Overlays.Basic.Condition
 			UpdateData(false);
 		}
 
-		public static readonly string sFillType = SR.GetString(SR.FillType);
-		public static readonly string sHatchStyle = SR.GetString(SR.HatchStyle);
+		public static readonly string sFillType = "FillType";
+		public static readonly string sHatchStyle = "HatchStyle";
 
 		#region base overrides
 		public override void EnableControls()
@@ -49,7 +50,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 			ChartFillPlugin fill = Plugin as ChartFillPlugin;
 			FillType ftFillBackColor = fill.FillType;
 			pl.SetItemEnabled(2, ftFillBackColor != FillType.Solid);
-			pl.SetItemEnabled(3, ftFillBackColor == FillType.Hatch);
+			pl.SetItemEnabled(3, ftFillBackColor == FillType.Hatched);
 		}
 		#endregion
 	}

@@ -25,18 +25,18 @@ namespace A
 			InitializeComponent();
 			PropertyItem[] items = new PropertyItem[]
 				{ 
-					new PluginPropertyItem(m_sPluginName,0)
+					new PluginPropertyItem(pluginList,0)
 					 ,
-					 new ChartFillPropertyItem(m_sPluginName,1)
+					 new ChartFillPropertyItem(pluginList,1)
 					 ,
-					 new CheckboxPropertyItem(PSString.Border,NW.sShowFrame)
+					 new CheckboxPropertyItem(PSString.Border,Strings.sShowFrame)
 					 ,
-					 new PluginPropertyItem(m_sPluginName,2)
+					 new PluginPropertyItem(pluginList,2)
 					 ,
-					 new CheckboxPropertyItem(PSString.ZeroBasedLabel,NW.sZeroBased)
+					 new CheckboxPropertyItem(PSString.ZeroBasedLabel,Strings.sZeroBased)
 					};
 
-			this.PluginList = new FormPluginList(m_sPluginName, this, items);
+			this.PluginList = new FormPluginList(pluginList, this, items);
 
             PropertyList propList = this.PropertyList;
             propList.PluginList = this.PluginList;
@@ -84,11 +84,11 @@ namespace A
             propList.SetItemEnabled(3, histogram.ShowFrame);
             switch (overlayPlugin.RangeType)
 			{
-			case OverlayRange.CenteredHigh:
-			case OverlayRange.CenteredLow:
+			case OverlayRange.EntireSeries:
+			case OverlayRange.VisibleBars:
                 propList.SetItemEnabled(4, true);
 				break;
-			default:                propList.SetItemEnabled(4, overlayPlugin.PluginType == PluginType.Overlay && overlayPlugin.RangeType == OverlayRange.BasedZero);
+			default:                propList.SetItemEnabled(4, overlayPlugin.PluginType == PluginType.Overlay && overlayPlugin.RangeType == OverlayRange.Default);
 				break;                
             }
         }

@@ -25,19 +25,19 @@ namespace A
 			InitializeComponent();
             PropertyItem[] items = new PropertyItem[]
                 { 
-					new PluginPropertyItem(m_sPluginName,0)
+					new PluginPropertyItem(pluginList,0)
 					, 
-					new ChartPointPropertyItem(m_sPluginName,1)
+					new ChartPointPropertyItem(pluginList,1)
 					, 					
-					new CheckboxPropertyItem(PSString.Connect,NW.sShowLine)
+					new CheckboxPropertyItem(PSString.Connect,Strings.sShowLine)
 					, 
-					new ChartLinePropertyItem(m_sPluginName,2)
+					new ChartLinePropertyItem(pluginList,2)
 					,
-					new CheckboxPropertyItem(PSString.Step,NW.sUseStep)
+					new CheckboxPropertyItem(PSString.Step,Strings.sUseStep)
 				}; 
 
 
-			this.PluginList = new FormPluginList(m_sPluginName, this, items);
+			this.PluginList = new FormPluginList(pluginList, this, items);
 
             PropertyList propList = this.PropertyList;
             propList.PluginList = this.PluginList;

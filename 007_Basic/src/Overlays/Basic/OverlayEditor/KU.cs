@@ -24,13 +24,13 @@ namespace A
 			InitializeComponent();
             PropertyItem[] items = new PropertyItem[]
                 { 
-					new PluginPropertyItem(m_sPluginName,0),
-					 new ChartFillPropertyItem(m_sPluginName,1),
-					 new CheckboxPropertyItem(PSString.Edge,NW.sShowEdge),
-					 new ChartLinePropertyItem(m_sPluginName,2)
+					new PluginPropertyItem(pluginList,0),
+					 new ChartFillPropertyItem(pluginList,1),
+					 new CheckboxPropertyItem(PSString.Edge,Strings.sShowEdge),
+					 new ChartLinePropertyItem(pluginList,2)
 				};
 
-			this.PluginList = new FormPluginList(m_sPluginName, this, items);
+			this.PluginList = new FormPluginList(pluginList, this, items);
 
             PropertyList propList = this.PropertyList;
             propList.PluginList = this.PluginList;

@@ -45,7 +45,7 @@ namespace A
             {
                 // pass back our own assembly
                 Stream manifestResourceStream = currentAssembly.GetManifestResourceStream(sAssemblyName);
-                Byte[] array = LX.A(0, manifestResourceStream);
+                Byte[] array = ResourceDecoder.Decode(0, manifestResourceStream);
                 return Assembly.Load(array);
             }
 

@@ -116,7 +116,7 @@ namespace A
                             for (int i = 0; i < bytePublicKeyToken.Length; i++)
                             {
                                 if (bytePublicKeyToken[i] != bytePublicKeyToken2[i])
-                                    throw new Exception(MX.A(2633));
+                                    throw new Exception(ResourceStrings.Get(2633));
                             }
                         }
                     }
@@ -131,7 +131,7 @@ namespace A
                         bValidAssembly = IsSignatureValid(assemblyLocation);
                         if (bValidAssembly == false)
                         {
-                            throw new Exception(MX.A(2674));
+                            throw new Exception(ResourceStrings.Get(2674));
                         }
                     }
                 }
@@ -166,7 +166,7 @@ namespace A
                         Marshal.Release(pInterface);
 
                         String version = System.Environment.Version.ToString();
-                        version = MX.A(2731) + version.Substring(0, version.LastIndexOf('.'));
+                        version = ResourceStrings.Get(2731) + version.Substring(0, version.LastIndexOf('.'));
 
                         pInterface = IntPtr.Zero;
                         hr = metaHost.GetRuntime(version, ref IID_ICLRRuntimeInfo, out pInterface);

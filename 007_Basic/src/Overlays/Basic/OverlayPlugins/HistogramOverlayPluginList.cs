@@ -18,8 +18,8 @@ namespace GALNENIA.Overlays.Basic.Histogram
         internal static readonly PluginListItem[] pluginListItems =
 			{
 			new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Regular, new TypeStyles(15L)),
-			new PluginListItem(PluginType.ChartFill, NW.sFill, PluginListItemStyle.Regular, TypeStyles.Full),
-			new PluginListItem(PluginType.Value, NW.sFrameColor, PluginListItemStyle.Regular, new TypeStyles(288230377225453568L, 0L, 1073741824L))
+			new PluginListItem(PluginType.ChartFill, Strings.sFill, PluginListItemStyle.Regular, TypeStyles.Full),
+			new PluginListItem(PluginType.Value, Strings.sFrameColor, PluginListItemStyle.Regular, new TypeStyles(288230377225453568L, 0L, 1073741824L))
 			};
 
         internal void DoChartFill()
@@ -28,7 +28,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
             if (plugin == null)
             {
                 base.SetPlugin(1, PluginItems.ChartFill);
-                UB.C = true;
+                OverlaySettings.ChartLineAdded = true;
                 plugin = this.GetPlugin(1) as ChartFillPlugin;
             }
         }
@@ -63,7 +63,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
 
             String source = base.GetText(0, 0, PSSDK.ExprLevels, false);
 
-            return pluginApplyTo + sShortName + source + NW.sHistogramSuffix;
+            return pluginApplyTo + sShortName + source + Strings.sHistogramSuffix;
         }
 
 
@@ -89,7 +89,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
         {
             String source = base.GetText(0, 0, PSSDK.ExprLevels, false);
 
-            return source + NW.sHistogramSuffix;
+            return source + Strings.sHistogramSuffix;
         }
 
         public void _Scroll(OverlayInstance overlayInstance, IDisplayInfo drawInfo, BarScroll scroll, Int32 nInsert)
@@ -103,7 +103,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
 
             vp = chartFillPlugin.ColorValue;
             overlayInstance.ScrollColors(drawInfo, 1, vp, 0, scroll,nInsert);
-            if(chartFillPlugin.FillType != FillType.Flat)
+            if(chartFillPlugin.FillType != FillType.Solid)
             {             
                 vp = chartFillPlugin.ColorValue2;
                 overlayInstance.ScrollColors(drawInfo, 2, vp, 0, scroll, nInsert);
@@ -127,7 +127,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
 
             vp = chartFillPlugin.ColorValue;
             overlayInstance.UpdateColors(drawInfo, 1, vp, 0, nInsert);
-            if(chartFillPlugin.FillType != FillType.Flat)
+            if(chartFillPlugin.FillType != FillType.Solid)
             {             
                 vp = chartFillPlugin.ColorValue2;
                 overlayInstance.UpdateColors(drawInfo, 2, vp, 0, nInsert);

@@ -18,7 +18,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
     /// Provides stuff for histogram overlays.
     /// </summary>
     [Serializable]
-    public class HistogramOverlay : OverlayPlugin, IHistogramOverlay
+    public class HistogramOverlay : OverlayPlugin, IHistogramOverlay, IPluginListParent
         {
         //
         // Members
@@ -95,7 +95,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
             bool bOverlayOnly = (nBarsFilled == 0 || nValuesFilled == 0 || fillPlugin == null || sourceColors == null ||
                 (fillType != FillType.Solid && color2s == null) ||
                 (bFrame && frameColors == null));
-            bool bValuePane = pane.PaneType == ChartPaneType.ValueFixed;
+            bool bValuePane = pane.PaneType == ChartPaneType.Box;
             int nMaxForRange = bOverlayOnly
                                 ? 0
                                 : (bValuePane
@@ -189,7 +189,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
                             fillRenderer.RangeMin = iZero;
                             fillRenderer.RangeMax = rcRange.Top;
                             }
-                        else if (fillType == FillType.Hatch)
+                        else if (fillType == FillType.Hatched)
                             {
                             fillRenderer.HatchStyle = fillPlugin.HatchStyle;
                             }
@@ -344,7 +344,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
 
             // Call the plugin first to possibly match overlay.
             iMatch = base.HitTest(draw, pt);
-            if (iMatch != HitTestMatch.None && PaneType != ChartPaneType.ValueFixed)
+            if (iMatch != HitTestMatch.None && PaneType != ChartPaneType.Box)
                 {
                 // Hit-tests the value plot area of the histogram.
                 iMatch = HitTestMatch.None;
@@ -533,7 +533,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
                             fillRenderer.RangeMin = rcSquare.Bottom;
                             fillRenderer.RangeMax = rcSquare.Top;
                             }
-                        else if (fillType == FillType.Hatch)
+                        else if (fillType == FillType.Hatched)
                             {
                             fillRenderer.HatchStyle = fillPlugin.HatchStyle;
                             }
@@ -564,7 +564,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
                 }
             else
                 {
-                throw new PSSDKException(PSSDKExceptionCode.UnableToDrawLegendSquare);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
                 }
             }
         #region Plugin Members
@@ -588,11 +588,11 @@ namespace GALNENIA.Overlays.Basic.Histogram
             set
                 {
                 if (value == null)
-                    throw new PSSDKException(PSSDKExceptionCode.NullArgument);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 // Needs to be this type.
                 m_pluginList = value as HistogramOverlayPluginList;
                 m_pluginList.Parent = this;
-                m_pluginList.InitDefaults();
+                m_pluginList.DoChartFill();
                 }
             }
 
@@ -603,7 +603,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
             {
             get
                 {
-                return HistogramOverlayPluginList.g_listItems;
+                return HistogramOverlayPluginList.pluginListItems;
                 }
             }
 
@@ -621,7 +621,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
             m_style = DefaultStyles;
 
             // List of child plugins.
-            m_pluginList.ResetDefaults();
+            m_pluginList.SetDefaults();
             #endregion
             }
 
@@ -660,7 +660,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
                 {
                 // This overlay must always return SortValueType.None to fit properly
                 // when the pane's display style is set to Pane.
-                if (PaneType == ChartPaneType.ValueFixed)
+                if (PaneType == ChartPaneType.Box)
                     return SortValueType.None;
                 return base.SortType;
                 }
@@ -711,21 +711,21 @@ namespace GALNENIA.Overlays.Basic.Histogram
         /// </summary>
         public override string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo)
             {
-            return m_pluginList.GetExtendedText(instance, displayInfo);
+            return m_pluginList.BuildInstanceURL(instance, displayInfo);
             }
         /// <summary>
         /// Gets the legend text for the plugin.
         /// </summary>
         public override string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo)
             {
-            return m_pluginList.GetLegend(instance, displayInfo);
+            return m_pluginList.BuildAuxURL(instance, displayInfo);
             }
         /// <summary>
         /// Gets the overlay plugin text.
         /// </summary>
         public override string GetText()
             {
-            return m_pluginList.GetText();
+            return m_pluginList._BuildNameURL();
             }
         /// <summary>
         /// Allocates form that should inherit from IPluginForm
@@ -734,10 +734,10 @@ namespace GALNENIA.Overlays.Basic.Histogram
             {
             switch (PaneType)
                 {
-                case ChartPaneType.ValueFixed:
-                    return new HistogramOverlayValueOptionsForm(new HistogramOverlayUserControl(m_pluginList));
-                case ChartPaneType.BarFixed:
-                    return new HistogramOverlayBarOptionsForm(new HistogramOverlayUserControl(m_pluginList));
+                case ChartPaneType.Box:
+                    return new CydaRo.Client.FEZAV.EditControl(new A.FU(m_pluginList));
+                case ChartPaneType.Chart:
+                    return new A.RF(new A.FU(m_pluginList));
                 default:
                     return null;
                 }
@@ -749,14 +749,14 @@ namespace GALNENIA.Overlays.Basic.Histogram
                 {
                 var instance = draw.Instance as HistogramOverlayInstance;
                 ChartAxisType sAxName = ValueAxisType;
-                bool bValues = (PaneType == ChartPaneType.ValueFixed); // Value pane or bar pane.
+                bool bValues = (PaneType == ChartPaneType.Box); // Value pane or bar pane.
                 OverlayRange sType = RangeType;
                 if (sType == OverlayRange.Default)
                     sType = draw.Pane.DefaultRange;
-                if (sType == OverlayRange.Total || sType == OverlayRange.Visible ||
+                if (sType == OverlayRange.EntireSeries || sType == OverlayRange.VisibleBars ||
                     (bValues && sType == OverlayRange.Default))
                     {
-                    bool bVisible = (sType != OverlayRange.Total);
+                    bool bVisible = (sType != OverlayRange.EntireSeries);
                     size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex, bVisible, sAxName);
                     if (ZeroBased)
                         {
@@ -791,7 +791,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
         public override void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll,
             int nNewBars)
             {
-            m_pluginList.ScrollValues(instance, displayInfo, barScroll, nNewBars);
+            m_pluginList._Scroll(instance, displayInfo, barScroll, nNewBars);
             }
         /// <summary>
         /// Helper overlays must override to to provide custom updating.
@@ -801,7 +801,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
         /// <param name="nChangedBars">The number of changed bars.</param>
         public override void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars)
             {
-            m_pluginList.UpdateValues(instance, displayInfo, nChangedBars);
+            m_pluginList._Update(instance, displayInfo, nChangedBars);
             }
         #endregion // Overridden Methods
         #endregion Plugin Members

@@ -5,7 +5,6 @@ using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
-using CydaRo.SDK.Format;
 using CydaRo.SDK.Plugins;
 
 namespace GALNENIA.Overlays.Basic.Text

@@ -5,6 +5,7 @@ using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace GALNENIA.Overlays.Basic.ValueGauge
     {

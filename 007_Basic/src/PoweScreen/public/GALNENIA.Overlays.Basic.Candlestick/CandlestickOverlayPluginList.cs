@@ -3,7 +3,7 @@ using CydaRo;
 using CydaRo.SDK;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Charting;
-using GALNENIA.Overlays.Basic.Resource;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Candlestick
 {
@@ -23,10 +23,10 @@ namespace GALNENIA.Overlays.Basic.Candlestick
         #region PluginListItems
         internal static readonly PluginListItem[] m_pluginListItems =
         {
-            new PluginListItem(PluginType.Value, NW.sBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
-            new PluginListItem(PluginType.Value, NW.sDownBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
-            new PluginListItem(PluginType.Value, NW.sFrameColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
-            new PluginListItem(PluginType.Value, NW.sWickColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, Strings.sBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, Strings.sDownBodyColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, Strings.sFrameColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
+            new PluginListItem(PluginType.Value, Strings.sWickColor, PluginListItemStyle.Normal, ValuePlugin.ColorTypes),
         };
         #endregion
 
@@ -41,9 +41,9 @@ namespace GALNENIA.Overlays.Basic.Candlestick
         #endregion
 
         #region OverlayPluginList Routines
-        public override string GetDefaultSuffix()
+        public override string Suffix()
         {
-            return NW.sCandlestickSuffix;
+            return Strings.sCandlestickSuffix;
         }
         #endregion
 

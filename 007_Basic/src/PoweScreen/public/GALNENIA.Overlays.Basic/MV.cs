@@ -7,6 +7,7 @@ using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Messages;
+using A;
 namespace GALNENIA.Overlays.Basic {
     internal class PointLineOverlayForm : PluginPropertyListForm
     {
@@ -26,10 +27,10 @@ namespace GALNENIA.Overlays.Basic {
             PropertyItem[] pis = new PropertyItem[6];
             pis[0] = new PluginPropertyItem(plugins, 0);
             pis[1] = new ChartFillPropertyItem(plugins, 1);
-            pis[2] = new CheckboxPropertyItem(Resource.NW.sPointLineOverlayMarkers, Resource.NW.sShowEdge);
+            pis[2] = new CheckboxPropertyItem(p_sLine, Strings.sShowEdge);
             pis[3] = new ChartLinePropertyItem(plugins, 2);
-            pis[4] = new CheckboxPropertyItem(Resource.NW.sUseZero, Resource.NW.sUseStep);
-            pis[5] = new CheckboxPropertyItem(Resource.NW.sZeroBased, Resource.NW.sZeroBased);
+            pis[4] = new CheckboxPropertyItem(p_sStep, Strings.sUseStep);
+            pis[5] = new CheckboxPropertyItem(p_sZeroBased, Strings.sZeroBased);
             PluginList = new FormPluginList(plugins, this, pis);
             PropertyList pl = PropertyList;
             pl.PluginList = PluginList;
@@ -73,7 +74,7 @@ namespace GALNENIA.Overlays.Basic {
             {
                 OverlayPlugin overlay = Plugin as OverlayPlugin;
                 OverlayRange range = overlay.RangeType;
-                bool zeroBased = ((range == OverlayRange.Candle || range == OverlayRange.LastOnly) || ((overlay.PluginType == PluginType.Overlay) && (range == OverlayRange.Normal)));
+                bool zeroBased = ((range == OverlayRange.EntireSeries || range == OverlayRange.VisibleBars) || ((overlay.PluginType == PluginType.Overlay) && (range == OverlayRange.Default)));
                 bool fillOverlayShowLine = fillOverlay.ShowEdge;
                 PropertyList pl = PropertyList;
                 pl.SetItemEnabled(3, fillOverlayShowLine);

@@ -1,7 +1,7 @@
 using CydaRo.SDK;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
-using GALNENIA.Overlays.Basic.Resource;
+using A;
 
 namespace GALNENIA.Overlays.Basic
 {
@@ -20,13 +20,13 @@ namespace GALNENIA.Overlays.Basic
             switch (value)
             {
                 case PointFill.Solid:
-                    return NW.sPointFillSolid;
+                    return Strings.sPointFillSolid;
                 case PointFill.Framed:
-                    return NW.sPointFillFramed;
+                    return Strings.sPointFillFramed;
                 case PointFill.Filled:
-                    return NW.sPointFillFilled;
+                    return Strings.sPointFillFilled;
                 default:
-                    throw new PSSDKException(PSSDKExceptionCode.InvalidEnumValue);
+                    throw new PSSDKException(PSSDKExceptionCode.BadEnum);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Drawing;
+using A;
 
 namespace GALNENIA.Overlays.Basic
 {
@@ -52,7 +53,7 @@ namespace GALNENIA.Overlays.Basic
         #endregion
 
         #region public properties
-        [PSException(Exclude=true)]
+        [QL(Exclude=true)]
         public override string ToString()
         {
             return DisplayName;
@@ -60,7 +61,7 @@ namespace GALNENIA.Overlays.Basic
         #endregion
 
         #region public static properties
-        [PSException(Exclude = true)]
+        [QL(Exclude = true)]
         public DashStyle DashStyle
         {
             get

@@ -1,6 +1,7 @@
 using System.Drawing.Drawing2D;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
+using A;
 
 namespace GALNENIA.Overlays.Basic
 {
@@ -23,7 +24,7 @@ namespace GALNENIA.Overlays.Basic
         public HatchStylePropertyItem(string sProperty, string sDisplayName, string sDescription)
             : base(sProperty, sDisplayName, sDescription)
         {
-            Cell = new HatchStyleCell();
+            Cell = new GALNENIA.Overlays.Basic.Fill.MarkerCell();
         }
         #endregion
 

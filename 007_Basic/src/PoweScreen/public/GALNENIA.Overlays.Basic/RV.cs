@@ -7,6 +7,8 @@ using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Drawing;
+using GALNENIA.Overlays.Basic.PointLine;
+using A;
 
 namespace GALNENIA.Overlays.Basic
 {
@@ -32,10 +34,10 @@ namespace GALNENIA.Overlays.Basic
         #endregion
 
         #region Draw
-        public override void DrawItem(CellDraw cellDraw)
+        public override void DrawItem(CydaRo.SDK.Plugins.CellDraw cellDraw)
         {
             Graphics g = cellDraw.Graphics;
-            DashStyleCellData cellData = CellData;
+            DashCell cellData = CellData;
             Rectangle r = cellDraw.CellBounds;
             DashStyleItem.DrawDashStyle(g, cellData.DashStyle, r, cellDraw.ActiveTextColor, cellDraw.ActiveBackColor, cellDraw.Enabled && Enabled, cellDraw.Focused);
         }
@@ -44,24 +46,24 @@ namespace GALNENIA.Overlays.Basic
         #region CreateData
         public override ObjectInstanceData CreateData()
         {
-            return new DashStyleCellData();
+            return new DashCell();
         }
         #endregion
 
         #region CreateDropDown
         public override IDropDownControl CreateDropDown()
         {
-            int iWidth = Style.Width;
-            int iHeight = Style.Height;
+            int iWidth = _dropCellRect.Width;
+            int iHeight = _dropCellRect.Height;
             DashStyleListBox listBox = new DashStyleListBox(this, iWidth, iHeight);
             return listBox;
         }
         #endregion
 
         #region Edit
-        protected override bool DoBrowserEditor()
+        protected override bool OnLaunchDropDown()
         {
-            DashStyleCellData cellData = CellData;
+            DashCell cellData = CellData;
             ComboBoxEditor textEditor = new ComboBoxEditor(this);
 
             DashStyleItem item = textEditor.EditValue(Parent as IServiceProvider, cellData) as DashStyleItem;
@@ -88,9 +90,9 @@ namespace GALNENIA.Overlays.Basic
             }
         }
 
-        public DashStyleCellData CellData
+        public DashCell CellData
         {
-            get { return Data as DashStyleCellData; }
+            get { return Data as DashCell; }
         }
         #endregion
     }

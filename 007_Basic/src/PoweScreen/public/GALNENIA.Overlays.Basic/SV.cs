@@ -2,7 +2,7 @@ using System;
 using System.Drawing.Drawing2D;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
-using GALNENIA.Overlays.Basic.Resource;
+using A;
 
 namespace GALNENIA.Overlays.Basic
 {
@@ -30,7 +30,7 @@ namespace GALNENIA.Overlays.Basic
         #endregion
 
         #region Public properties
-        protected override FillType MaxEnumValue
+        protected override FillType default_value
         {
             get
             {

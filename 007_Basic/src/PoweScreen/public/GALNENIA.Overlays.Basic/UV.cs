@@ -5,14 +5,14 @@ using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Messages;
-using GALNENIA.Overlays.Basic.Resource;
+using A;
 
 namespace GALNENIA.Overlays.Basic
 {
     internal class PointPropertyForm : PluginPropertyListForm
     {
-        public static readonly string p_sColor = NW.sPlot;
-        public static readonly string p_sPointType = NW.sPointType;
+        public static readonly string p_sColor = "PointFill";
+        public static readonly string p_sPointType = "PointType";
 
         public PointPropertyForm()
         {
@@ -21,7 +21,7 @@ namespace GALNENIA.Overlays.Basic
         public PointPropertyForm(PluginList plugins)
         {
             SuspendLayout();
-            PropertyItem[] pis = new PropertyItem[4] { new PointTypePropertyItem(p_sPointType, NW.sPointType), new PointFillPropertyItem(p_sColor, NW.sPointFill), new PluginPropertyItem(plugins, 0), new PluginPropertyItem(plugins, 1) };
+            PropertyItem[] pis = new PropertyItem[4] { new GALNENIA.Overlays.Basic.Fill.ColorHatchStyleCellProperty(p_sPointType, Strings.sPointType), new PointFillPropertyItem(p_sColor, Strings.sPointFill), new PluginPropertyItem(plugins, 0), new PluginPropertyItem(plugins, 1) };
 
             PluginList = new FormPluginList(plugins, this, pis);
             PropertyList pl = PropertyList;

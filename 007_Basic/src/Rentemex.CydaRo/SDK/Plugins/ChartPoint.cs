@@ -7,10 +7,9 @@ using System.Runtime.Serialization;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Charting;
-using CydaRo.SDK.Indicators;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.Topics;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Charting
 {
@@ -21,8 +20,8 @@ namespace GALNENIA.Overlays.Basic.Charting
 	public class ChartPoint : ChartPointPlugin, IPluginListParent
 	{
 		PluginList m_pluginList;
-		PointFill	m_fill = PointFill.Hollow;
-		PointType	m_type = PointType.Diamond;
+		PointFill	m_fill = PointFill.Framed;
+		PointType	m_type = PointType.Dot;
 
 		#region IChartPoint implementation
 
@@ -32,9 +31,9 @@ namespace GALNENIA.Overlays.Basic.Charting
 		public static readonly PluginItem StandardItem = new PluginItem(typeof(ChartPoint), PluginType.ChartPoint, PluginNames.ChartPoint, 0);
 		static readonly PluginListItem[] s_aListItems = new PluginListItem[]
 			{
-				new PluginListItem(PluginType.Value, Resource.sFillColor, PluginListItemStyle.Required, new TypeStyles(
+				new PluginListItem(PluginType.Value, Strings.sFillColor, PluginListItemStyle.Required, new TypeStyles(
 					288230377225453568L, 0L, 1073741824L)),
-				new PluginListItem(PluginType.Value, Resource.sFrameColor, PluginListItemStyle.Required, new TypeStyles(
+				new PluginListItem(PluginType.Value, Strings.sFrameColor, PluginListItemStyle.Required, new TypeStyles(
 					288230377225453568L, 0L, 1073741824L)),
 			};
 
@@ -51,11 +50,11 @@ namespace GALNENIA.Overlays.Basic.Charting
 		}
 
 		/// <inheritdoc />
-		protected override void OnDeserializeInit(StreamingContext ctx)
+		protected override void _OnDeserialized(StreamingContext ctx)
 		{
-			base.OnDeserializeInit(ctx);
+			base._OnDeserialized(ctx);
 			if (m_pluginList == null || m_pluginList.Parent != this)
-				throw new PSSDKException(PSSDKExceptionCode.InternalException);
+				throw new PSSDKException(PSSDKExceptionCode.InternalError);
 		}
 		
 		/// <inheritdoc />
@@ -77,7 +76,7 @@ namespace GALNENIA.Overlays.Basic.Charting
 			set
 			{
 				if (value == null)
-					throw new PSSDKException(PSSDKExceptionCode.InternalException);
+					throw new PSSDKException(PSSDKExceptionCode.InternalError);
 				m_pluginList = value;
 				m_pluginList.Parent = this;
 			}
@@ -97,8 +96,8 @@ namespace GALNENIA.Overlays.Basic.Charting
 			if (m_pluginList == null)
 				m_pluginList = new PluginList(this);
 			base.Clear();
-			m_fill = PointFill.Hollow;
-			m_type = PointType.Diamond;
+			m_fill = PointFill.Framed;
+			m_type = PointType.Dot;
 			FillColor = Color.LightBlue;
 			FrameColor = Color.DarkBlue;
 		}
@@ -233,7 +232,7 @@ namespace GALNENIA.Overlays.Basic.Charting
 		/// <inheritdoc />
 		public override IPluginForm CreateForm()
 		{
-			return new ChartPointForm(m_pluginList);
+			return new PointPropertyForm(m_pluginList);
 		}
 
 		/// <inheritdoc />

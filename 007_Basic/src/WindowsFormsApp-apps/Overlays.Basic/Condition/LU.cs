@@ -15,7 +15,7 @@ namespace A
     /// </summary>
     internal class PointTypeItem : IComparable<PointTypeItem>
     {
-        private PointType m_pointType = PointType.Ellipse;
+        private PointType m_pointType = PointType.Dot;
 
         public PointTypeItem(PointType pointType) { this.m_pointType = pointType; }
 
@@ -44,7 +44,7 @@ namespace A
             {
                 renderer = new PointRenderer();
                 renderer.Type = pointType;
-                renderer.Fill = PointFill.None;
+                renderer.Fill = PointFill.Solid;
                 renderer.FillColor = foreColor;
                 int height = bounds.Height;
                 int width = bounds.Width;

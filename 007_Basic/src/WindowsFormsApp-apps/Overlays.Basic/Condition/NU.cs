@@ -25,7 +25,7 @@ namespace A
         {
             this.SuspendLayout();
             this.InitializeComponent();
-            PropertyItem[] items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new PluginPropertyItem(pluginList, 1), new PluginPropertyItem(pluginList, 2), new ChartLinePropertyItem(pluginList, 3), new ChartFillPropertyItem(pluginList, 4), new ChartFillPropertyItem(pluginList, 5), new CheckboxPropertyItem(ResourceStrings.Get(88), NW.sShowUpperLine), new ChartLinePropertyItem(pluginList, 6), new CheckboxPropertyItem(ResourceStrings.Get(115), NW.sShowLowerLine), new ChartLinePropertyItem(pluginList, 7), new CheckboxPropertyItem(ResourceStrings.Get(56), NW.sUseStep) };
+            PropertyItem[] items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new PluginPropertyItem(pluginList, 1), new PluginPropertyItem(pluginList, 2), new ChartLinePropertyItem(pluginList, 3), new ChartFillPropertyItem(pluginList, 4), new ChartFillPropertyItem(pluginList, 5), new CheckboxPropertyItem(ResourceStrings.Get(88), Strings.sShowUpperLine), new ChartLinePropertyItem(pluginList, 6), new CheckboxPropertyItem(ResourceStrings.Get(115), Strings.sShowLowerLine), new ChartLinePropertyItem(pluginList, 7), new CheckboxPropertyItem(ResourceStrings.Get(56), Strings.sUseStep) };
             this.PluginList = new FormPluginList(pluginList, this, items);
             PropertyList propertyList = this.PropertyList;
             propertyList.PluginList = this.PluginList;

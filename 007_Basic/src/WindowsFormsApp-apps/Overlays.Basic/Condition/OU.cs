@@ -26,8 +26,8 @@ namespace A
             this.SuspendLayout();
             this.InitializeComponent();
             PropertyItem[] items = null;
-            if (paneType == ChartPaneType.Main) { items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new ChartPointPropertyItem(pluginList, 1) }; }
-            else { items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new ChartPointPropertyItem(pluginList, 1), new ShowLevelTypePropertyItem(ResourceStrings.Get(142), NW.sShowLevel), new PluginPropertyItem(pluginList, 2) }; }
+            if (paneType == ChartPaneType.Box) { items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new ChartPointPropertyItem(pluginList, 1) }; }
+            else { items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new ChartPointPropertyItem(pluginList, 1), new ShowLevelTypePropertyItem(ResourceStrings.Get(142), Strings.sShowLevel), new PluginPropertyItem(pluginList, 2) }; }
             this.PluginList = new FormPluginList(pluginList, this, items);
             PropertyList propertyList = this.PropertyList;
             propertyList.PluginList = this.PluginList;
@@ -51,7 +51,7 @@ namespace A
         public override void EnableControls()
         {
             IConditionOverlay overlay = this.Plugin as IConditionOverlay;
-            if (overlay != null && overlay.PaneType == ChartPaneType.Indicator)
+            if (overlay != null && overlay.PaneType == ChartPaneType.Chart)
             {
                 PropertyList propertyList = this.PropertyList;
                 propertyList.SetItemEnabled(3, overlay.ShowAtLevel);

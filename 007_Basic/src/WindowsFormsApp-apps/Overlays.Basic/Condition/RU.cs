@@ -24,7 +24,7 @@ namespace A
         {
             this.SuspendLayout();
             this.InitializeComponent();
-            PropertyItem[] items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new CheckboxPropertyItem(ResourceStrings.Get(169), NW.sUseDownBodyColor), new PluginPropertyItem(pluginList, 1), new CheckboxPropertyItem(ResourceStrings.Get(1), NW.sShowFrame), new PluginPropertyItem(pluginList, 2), new PluginPropertyItem(pluginList, 3) };
+            PropertyItem[] items = new PropertyItem[] { new PluginPropertyItem(pluginList, 0), new CheckboxPropertyItem(ResourceStrings.Get(169), Strings.sUseDownBodyColor), new PluginPropertyItem(pluginList, 1), new CheckboxPropertyItem(ResourceStrings.Get(1), Strings.sShowFrame), new PluginPropertyItem(pluginList, 2), new PluginPropertyItem(pluginList, 3) };
             this.PluginList = new FormPluginList(pluginList, this, items);
             PropertyList propertyList = this.PropertyList;
             propertyList.PluginList = this.PluginList;

@@ -15,8 +15,8 @@ namespace GALNENIA.Overlays.Basic.Fill
 		internal static readonly PluginListItem[] ListItems =  new PluginListItem[]
 			{
 				new PluginListItem(PluginType.Value, PropertyCaption.Condition, PluginListItemStyle.New, ValuePlugin.BoolTypes),
-				new PluginListItem(PluginType.ChartFill, NW.sFill, PluginListItemStyle.New, TypeStyles.Full),
-				new PluginListItem(PluginType.ChartLine, NW.sEdgeLine, PluginListItemStyle.New, TypeStyles.Full)
+				new PluginListItem(PluginType.ChartFill, Strings.sFill, PluginListItemStyle.New, TypeStyles.Full),
+				new PluginListItem(PluginType.ChartLine, Strings.sEdgeLine, PluginListItemStyle.New, TypeStyles.Full)
 			};
 
 		//===================================================================
@@ -44,7 +44,7 @@ namespace GALNENIA.Overlays.Basic.Fill
             plugin.AllowThickness = true;
         }
 
-        public void PH()
+        public void EnableChanges()
         {
             base.SetPlugin(0, PluginItems.LessThanOperator);
             base.SetPlugin(1, PluginItems.ChartFill);
@@ -60,7 +60,7 @@ namespace GALNENIA.Overlays.Basic.Fill
             }
         }
 
-        public string OH(OverlayInstance instance, IDisplayInfo displayInfo)
+        public string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo)
         {
             OverlayPlugin overlay = this.Parent as OverlayPlugin;
             string applyToName = overlay.BuildApplyToName(instance, displayInfo);
@@ -70,10 +70,10 @@ namespace GALNENIA.Overlays.Basic.Fill
                 shortName += PSString.ColonSpace;
             }
             string condition = this.GetText(0, 0, PSSDK.ExprLevels, false);
-            return applyToName + shortName + condition + NW.sConditionFillSuffix;
+            return applyToName + shortName + condition + Strings.sConditionFillSuffix;
         }
 
-		public string PH(OverlayInstance instance, IDisplayInfo displayInfo)
+		public string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo)
 		{
 			if (instance == null || displayInfo == null) { return string.Empty; }
 
@@ -89,13 +89,13 @@ namespace GALNENIA.Overlays.Basic.Fill
 			return applyToName + condition;
 		}
 
-		public string EH()
+		public string GetPluginText()
 		{
 		    string condition = this.GetText(0, 0, PSSDK.ExprLevels, false);
-		    return condition + NW.sConditionFillSuffix;
+		    return condition + Strings.sConditionFillSuffix;
 		}
 
-		public void BG(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll scroll, int count)
+		public void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll scroll, int count)
 		{
 		    IConditionFillOverlay overlay = instance.OverlayPlugin as IConditionFillOverlay;
 
@@ -119,7 +119,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 		    }
 		}
 
-		public void OH(OverlayInstance instance, IDisplayInfo displayInfo, int bar)
+		public void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int bar)
 		{
 		    IConditionFillOverlay overlay = instance.OverlayPlugin as IConditionFillOverlay;
 

@@ -102,7 +102,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 											renderer.RangeMin = bounds.Bottom;
 											renderer.RangeMax = bounds.Top;
 										}
-										else if (fillType == FillType.Hatch)
+										else if (fillType == FillType.Hatched)
 										{
 											renderer.HatchStyle = fill.HatchStyle;
 										}

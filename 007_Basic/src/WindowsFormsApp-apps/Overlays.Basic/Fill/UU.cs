@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CydaRo.SDK.Controls;
+using GALNENIA.Overlays.Basic.Common;
+using GALNENIA.Overlays.Basic.PointLine;
 
 namespace A
 {
@@ -11,48 +13,48 @@ namespace A
     /// </summary>
     internal class LineThicknessListBox : CellListBox
     {
-        private List<TW> m_items = new List<TW>();
+        private List<ThumbCell> m_items = new List<ThumbCell>();
 
         public LineThicknessListBox()
         {
-            this.m_items = new List<TW>();
-            this.ItemHeight = Math.Max(TW.A, this.ItemHeight);
+            this.m_items = new List<ThumbCell>();
+            this.ItemHeight = Math.Max(ThumbCell.Height, this.ItemHeight);
         }
 
         public LineThicknessListBox(DX cell, int column, int row) : base(cell, column, row)
         { }
 
-        protected override void A(object sender, DrawItemEventArgs e)
+        protected override void OnDrawItem(object sender, DrawItemEventArgs e)
         {
             int index = e.Index;
             if (index < 0 || index > this.m_items.Count) { return; }
-            TW item = this.m_items[index];
+            ThumbCell item = this.m_items[index];
             Graphics graphics = e.Graphics;
-            TW.A(graphics, item.Thickness, e.Bounds, e.ForeColor, e.BackColor, !(e.State == DrawItemState.Disabled), e.State == DrawItemState.Focus);
+            ThumbCell.DrawThickness(graphics, item.Thickness, e.Bounds, e.ForeColor, e.BackColor, !(e.State == DrawItemState.Disabled), e.State == DrawItemState.Focus);
         }
 
         public override void Initialize()
         {
             this.BeginUpdate();
             this.m_items.Clear();
-            m_items.Add(new TW(1F));
-            m_items.Add(new TW(2F));
-            m_items.Add(new TW(3F));
-            m_items.Add(new TW(4F));
-            m_items.Add(new TW(5F));
-            this.D();
+            m_items.Add(new ThumbCell(1F));
+            m_items.Add(new ThumbCell(2F));
+            m_items.Add(new ThumbCell(3F));
+            m_items.Add(new ThumbCell(4F));
+            m_items.Add(new ThumbCell(5F));
+            this.CalcBoxHeight();
             this.DataSource = this.m_items;
             this.DisplayMember = ResourceStrings.Get(194);
             this.ValueMember = ResourceStrings.Get(211);
             this.EndUpdate();
         }
 
-        protected override int B { get {
+        protected override int ItemCount { get {
             return m_items.Count; } }
 
         public override object Value {
             get { return this.SelectedItem; }
-            set { WV data = value as WV; this.SelectedValue = data.OH; } }
+            set { MultiplierCellData data = value as MultiplierCellData; this.SelectedValue = data.Multiplier; } }
 
     }
 }

@@ -6,6 +6,7 @@ namespace GALNENIA.Overlays.Basic.Bar
   using CydaRo.SDK.Charting;
   using CydaRo.SDK.Plugins;
   using GALNENIA.Overlays.Basic.Common;
+  using A;
 
   [Serializable]
   public sealed class BarOverlayPluginList:SymbolOverlayPluginList
@@ -55,7 +56,7 @@ namespace GALNENIA.Overlays.Basic.Bar
       SetColorPlugin(OpenMarkerColorIndex, Color.Green);
     }//OnClear
 
-    public override string BuildSuffix()
+    public override string Suffix()
     {
       return Strings.sBarSuffix;
     }

@@ -6,7 +6,6 @@ namespace GALNENIA.Overlays.Basic.Fill
   using CydaRo.SDK.Controls;
   using CydaRo.SDK.Plugins;
   using CydaRo.SDK.Analytics;
-  using CydaRo.SDK.Formatters;
 
   using System.Xml.Serialization;
   using System.Drawing.Design;

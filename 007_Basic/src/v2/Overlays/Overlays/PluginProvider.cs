@@ -16,19 +16,19 @@ namespace GALNENIA.Overlays.Basic.Common
         return new PluginItem[] {
           GALNENIA.Overlays.Basic.Charting.ChartFill.ItemInfo,
           GALNENIA.Overlays.Basic.Charting.ChartLine.ItemInfo,
-          GALNENIA.Overlays.Basic.Charting.ChartPoint.ItemInfo,
-          GALNENIA.Overlays.Basic.Fill.AreaFillOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Bar.BarOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Candlestick.CandlestickOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Condition.ConditionOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Fill.ConditionFillOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Histogram.HistogramOverlay.ItemInfo,
+          GALNENIA.Overlays.Basic.Charting.ChartPoint.StandardItem,
+          GALNENIA.Overlays.Basic.Fill.AreaFillOverlay.PluginInfo,
+          GALNENIA.Overlays.Basic.Bar.BarOverlay.au,
+          GALNENIA.Overlays.Basic.Candlestick.CandlestickOverlay.az,
+          GALNENIA.Overlays.Basic.Condition.ConditionOverlay.aj,
+          GALNENIA.Overlays.Basic.Fill.ConditionFillOverlay.m_item,
+          GALNENIA.Overlays.Basic.Histogram.HistogramOverlay.PluginItem,
           GALNENIA.Overlays.Basic.Line.LineOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.PointLine.PointLineOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Fill.RangeFillOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Text.TextOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.Fill.ThresholdFillOverlay.ItemInfo,
-          GALNENIA.Overlays.Basic.ValueGauge.ValueGaugeOverlay.ItemInfo
+          GALNENIA.Overlays.Basic.PointLine.PointLineOverlay.sItem,
+          GALNENIA.Overlays.Basic.Fill.RangeFillOverlay.PluginInfo,
+          GALNENIA.Overlays.Basic.Text.TextOverlay.ah,
+          GALNENIA.Overlays.Basic.Fill.ThresholdFillOverlay.sm_item,
+          GALNENIA.Overlays.Basic.ValueGauge.ValueGaugeOverlay.StaticInfo
         };
       }
     }

@@ -10,7 +10,8 @@ using CydaRo.SDK.Charting;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
-using CydaRo.SDK.Plugins.Themes;
+using CydaRo.Client.FEZAV;
+using A;
 using CydaRo.SDK.Controls;
 
 namespace GALNENIA.Overlays.Basic.Fill
@@ -87,7 +88,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			bool bInvalid = barCount == 0 || valueCount == 0 || fill == null || seriesLowFill == null ||
 				(fillType != FillType.Solid && seriesHighFill == null) ||
 				(bShowEdge && (seriesEdge == null || pen == null));
-			bool bHistory = pane.PaneType == ChartPaneType.Overlay;
+			bool bHistory = pane.PaneType == ChartPaneType.Box;
 			
 			if (bInvalid)
             {
@@ -132,8 +133,8 @@ namespace GALNENIA.Overlays.Basic.Fill
                 zeroPos = rcArea.Bottom;
             }
 
-			CellRenderer rendFill = null;
-			LineRendererSplit rendLine = null;
+			AreaFillHelper rendFill = null;
+			ChartLineDrawHelper rendLine = null;
 			try
 			{
 				if (bars != null)
@@ -175,27 +176,27 @@ namespace GALNENIA.Overlays.Basic.Fill
 				
 				int edgeSpace = bDrawSelect ? area.SelectionSpacing : 0;
 
-				rendFill = new CellRenderer(fill);
-				rendFill.MaxBars = barSize;
-				rendFill.DrawAll = bDrawAll;
-				rendFill.BarHalf = barHalf + barPad;
-				rendFill.ZeroPos = zeroPos;
-				rendFill.RectTop = rcArea.Top;
-				rendFill.ForceStep = bUseStep;
+				rendFill = new AreaFillHelper(fill);
+				rendFill.BarWidth = barSize;
+				rendFill.DrawChart = bDrawAll;
+				rendFill.FlatTopStep = barHalf + barPad;
+				rendFill.RangeMin = zeroPos;
+				rendFill.RangeMax = rcArea.Top;
+				rendFill.StepDrawMode = bUseStep;
 
-				rendFill.Update(draw, seriesLowFill, seriesHighFill, startIndex, ref stopIndex);
+				rendFill.BeginDraw(draw, seriesLowFill, seriesHighFill, startIndex, ref stopIndex);
 
 				if (bShowEdge && !bInvalid)
 				{
-					rendLine = new LineRendererSplit(pen);
-					rendLine.MaxBars = barSize;
-					rendLine.DrawAll = bDrawAll;
-					rendLine.BarHalf = barHalf + barPad;
-					rendLine.EdgeSpace = edgeSpace;
-					rendLine.BarStep = barSizeTotal;
-					rendLine.ForceStep = bUseStep;
+					rendLine = new ChartLineDrawHelper(pen);
+					rendLine.BarPad = barSize;
+					rendLine.DrawLine = bDrawAll;
+					rendLine.LineOffset = barHalf + barPad;
+					rendLine.MarkerInterval = edgeSpace;
+					rendLine.BarWidth = barSizeTotal;
+					rendLine.Stepped = bUseStep;
 
-					rendLine.Update(draw, seriesEdge, startIndex, ref stopIndex);
+					rendLine.AddSeries(draw, seriesEdge, startIndex, ref stopIndex);
 				}
 
 				if (bInvalid)
@@ -222,12 +223,12 @@ namespace GALNENIA.Overlays.Basic.Fill
 				if (bDrawValues && startIndex < stopIndex && doubles != null &&
 					valueAxis.LabelType != LabelType.None)
 				{
-					brBackLabel = fillType != FillType.LowHigh ? rendFill.BrushLow : null;
+					brBackLabel = fillType != FillType.Gradient ? rendFill.Brush : null;
 					if (brBackLabel == null)
 					{
 						if (rendLine != null)
 						{
-							brBackLabel = rendLine.BackBrush;
+							brBackLabel = rendLine.Brush;
 						}
 						if (brBackLabel == null)
 						{
@@ -252,7 +253,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 						}
 
 						bool bEdgeStep = edgeSpace > 0 && !bShowEdge;
-						rendFill.EdgeSpace = bEdgeStep ? edgeSpace : 0;
+						rendFill.BackSelection = bEdgeStep ? edgeSpace : 0;
 
 						if (!bCanScale)
 						{
@@ -316,7 +317,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 									if (bUseStep)
 									{
 										xFixed = x + barSize;
-										rendFill.FixPoint(new Point(xFixed, yPrev), new Point(xFixed, yStart), false);
+										rendFill.AddPoint(new Point(xFixed, yPrev), new Point(xFixed, yStart), false);
 									}
 									else
 									{
@@ -328,15 +329,15 @@ namespace GALNENIA.Overlays.Basic.Fill
 											xFixed = x2Fix;
 											yEnd = yStart;
 										}
-										rendFill.FixPoint(new Point(xFixed, yStart), new Point(xFixed, yStart), false);
+										rendFill.AddPoint(new Point(xFixed, yStart), new Point(xFixed, yStart), false);
 									}
-									rendFill.Update(draw);
+									rendFill.FlushPoints(draw);
 
 									yStart = state == FillSide.High ? zeroPos : zeroTop;
 									if (bUseStep)
 									{
 										xFixed = x + barSize;
-										rendFill.FixPoint(new Point(xFixed, yValue), new Point(xFixed, yStart), false);
+										rendFill.AddPoint(new Point(xFixed, yValue), new Point(xFixed, yStart), false);
 									}
 									else
 									{
@@ -348,7 +349,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 											xFixed = x2Fix;
 											yEnd = yStart;
 										}
-										rendFill.FixPoint(new Point(xFixed, yStart), new Point(xFixed, yStart), false);
+										rendFill.AddPoint(new Point(xFixed, yStart), new Point(xFixed, yStart), false);
 									}
 								}
 								if (state == FillSide.Unknown)
@@ -365,36 +366,36 @@ namespace GALNENIA.Overlays.Basic.Fill
 									yTop = zeroTop;
 									yBottom = yValue;
 								}
-								rendFill.FixPoint(new Point(xLabelStart, yTop), new Point(xLabelStart, yBottom), bEdgeStep && startIndex % edgeSpace == 0);
+								rendFill.AddPoint(new Point(xLabelStart, yTop), new Point(xLabelStart, yBottom), bEdgeStep && startIndex % edgeSpace == 0);
 								
 								if (bDrawAll)
 								{
-									if (bZeroBased && fillType == FillType.LowHigh)
+									if (bZeroBased && fillType == FillType.Gradient)
 									{
 										if (state == FillSide.High)
 										{
-											rendFill.ZeroPos = zeroPos;
-											rendFill.RectTop = rcArea.Top;
+											rendFill.RangeMin = zeroPos;
+											rendFill.RangeMax = rcArea.Top;
 										}
 										else
 										{
-											rendFill.ZeroPos = zeroPos - 1;
-											rendFill.RectTop = rcArea.Bottom;
+											rendFill.RangeMin = zeroPos - 1;
+											rendFill.RangeMax = rcArea.Bottom;
 										}
 									}
-									if (rendFill.DrawLow)
+									if (rendFill.FillColorValid)
 									{
-										rendFill.AddLow(seriesLowFill[startIndex]);
+										rendFill.SetColor(seriesLowFill[startIndex]);
 									}
-									if (rendFill.DrawHigh)
+									if (rendFill.FillColor2Valid)
 									{
-										rendFill.AddHigh(seriesHighFill[startIndex]);
+										rendFill.SetColor2(seriesHighFill[startIndex]);
 									}
 								}
 							}
 							else
 							{
-								rendFill.FixPoint();
+								rendFill.Finish();
 							}
 
 							if (++startIndex < stopIndex)
@@ -407,24 +408,24 @@ namespace GALNENIA.Overlays.Basic.Fill
 								}
 								else
 								{
-									rendFill.Update();
+									rendFill.CloseGroup();
 								}
 							}
 							else
 							{
-								rendFill.Update();
+								rendFill.CloseGroup();
 							}
 
-							if (rendFill.IsReady)
+							if (rendFill.GroupOpen)
 							{
-								rendFill.Draw(draw);
-								rendFill.UpdateState();
+								rendFill.DrawPoints(draw);
+								rendFill.ResetPoints();
 							}
 						}
 
 						if (rendLine != null)
 						{
-							rendLine.Update(draw, bars, valueAxis, doubles, seriesEdge, xBarBackup, startBackup, stopBackup, timeBarBackup, stopBarBackup);
+							rendLine.Draw(draw, bars, valueAxis, doubles, seriesEdge, xBarBackup, startBackup, stopBackup, timeBarBackup, stopBarBackup);
 						}
 						
 						if (bHistory && ShowTicker)
@@ -463,7 +464,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
 			match = base.HitTest(draw, pt);
 
-			if (match != HitTestMatch.None && this.PaneType != ChartPaneType.Overlay)
+			if (match != HitTestMatch.None && this.PaneType != ChartPaneType.Box)
 			{
 				match = HitTestMatch.None;
 
@@ -568,7 +569,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 							if (startDataIndex > 0 && valueAxis.OffsetFromValue(out yEnd, doubles[startDataIndex - 1], scale))
 							{
 								xLabelEnd = xLabelStart + barSizeTotal;
-								match = CellRenderer.TestMultiLine(draw, pt, 
+								match = AreaFillHelper.HitTestArea(draw, pt, 
 									xLabelStart, y, zeroPos,
 									xLabelEnd, yEnd, zeroPos,
 									bUseStep);
@@ -584,7 +585,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 								if (startDataIndex + 1 < endDataIndex && valueAxis.OffsetFromValue(out yEnd, doubles[startDataIndex + 1], scale))
 								{
 									xLabelEnd = xLabelStart - barSizeTotal;
-									match = CellRenderer.TestMultiLine(draw, pt,
+									match = AreaFillHelper.HitTestArea(draw, pt,
 										xLabelEnd, yEnd, zeroPos,
 										xLabelStart, y, zeroPos,
 										bUseStep);
@@ -714,11 +715,11 @@ namespace GALNENIA.Overlays.Basic.Fill
 
 		#region Serialization
 
-		protected override void Initialize(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
         {
-            base.Initialize(context);
+            base._OnDeserialized(context);
 			if (m_pluginList == null)
-				throw new PSSDKException(PSSDKExceptionCode.ArgumentIsNull);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
         }
 		#endregion
 
@@ -751,12 +752,12 @@ namespace GALNENIA.Overlays.Basic.Fill
 						r.FixColor(instance.GetColorValue(displayInfo, nIndex + 1, nBar), clrDefault); // low color
 						if (fillType != FillType.Solid)
 						{
-							if (fillType == FillType.LowHigh)
+							if (fillType == FillType.Gradient)
 							{
 								r.RangeMin = rcSquare.Bottom;
 								r.RangeMax = rcSquare.Top;
 							}
-							else if (fillType == FillType.Hatch)
+							else if (fillType == FillType.Hatched)
 							{
 								r.HatchStyle = fill.HatchStyle;
 							}
@@ -797,7 +798,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			}
 			else
 			{
-				throw new PSSDKException(PSSDKExceptionCode.IndexOutOfRange);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 			}
 		}
 
@@ -819,15 +820,15 @@ namespace GALNENIA.Overlays.Basic.Fill
             set
             {
                 if (value == null)
-                    throw new PSSDKException(PSSDKExceptionCode.ArgumentIsNull);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
                 this.m_pluginList = value as AreaFillOverlayPluginList;
                 this.m_pluginList.Parent = this;
-                this.m_pluginList.Update();
+                this.m_pluginList.SetupUI();
             }
         }
         public PluginListItem[] ListItems
         {
-            get { return AreaFillOverlayPluginList.m_customListItems; }
+            get { return AreaFillOverlayPluginList._rgUIStructure; }
         }
 
 		public override void Clear()
@@ -838,7 +839,7 @@ namespace GALNENIA.Overlays.Basic.Fill
             }
 			base.Clear();
             this.m_style = AreaFillOverlayStyle.ZeroBased;
-			this.m_pluginList.Clear();
+			this.m_pluginList.SetDefaults();
 		}
 
         public override void Copy(Object o, bool bSet, bool bTotal)
@@ -854,7 +855,7 @@ namespace GALNENIA.Overlays.Basic.Fill
         {
             get
             {
-                return this.PaneType == ChartPaneType.Overlay ? SortValueType.Value : base.SortType; // sort based on this value
+                return this.PaneType == ChartPaneType.Box ? SortValueType.Numeric : base.SortType; // sort based on this value
             }
         }
 
@@ -890,25 +891,25 @@ namespace GALNENIA.Overlays.Basic.Fill
 
 		public override string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo)
 		{
-			return this.m_pluginList.GetExtendedText(instance, displayInfo);
+			return this.m_pluginList.BuildMenuText(instance, displayInfo);
 		}
 		public override string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo)
 		{
-			return this.m_pluginList.GetLegend(instance, displayInfo);
+			return this.m_pluginList.BuildInstanceName(instance, displayInfo);
 		}
 		public override string GetText()
 		{ 
-			return this.m_pluginList.GetText();
+			return this.m_pluginList.BuildMiniMenuText();
 		}
 
 		public override IPluginForm CreateForm()
 		{
 			switch (this.PaneType)
 			{
-                case ChartPaneType.Overlay:
-					return new AreaFillHistoryForm(new AreaFillUserControl(this.m_pluginList));
-                case ChartPaneType.Oscillator:
-					return new AreaFillChartForm(new AreaFillUserControl(this.m_pluginList));
+                case ChartPaneType.Box:
+					return new EditControl(new PointLineOverlayForm(this.m_pluginList));
+                case ChartPaneType.Chart:
+					return new RF(new PointLineOverlayForm(this.m_pluginList));
 			}
 			return null;
 		}
@@ -921,7 +922,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                 AreaFillOverlayInstance instance = draw.Instance as AreaFillOverlayInstance;
 
 				ChartAxisType axisType = this.ValueAxisType;
-                bool bHistory = this.PaneType == ChartPaneType.Overlay;
+                bool bHistory = this.PaneType == ChartPaneType.Box;
 
 				OverlayRange rangeType = this.RangeType;
 				if (rangeType == OverlayRange.Default)
@@ -932,8 +933,8 @@ namespace GALNENIA.Overlays.Basic.Fill
 				bool bAddRange;
 				switch (rangeType)
 				{
-					case OverlayRange.View:
-					case OverlayRange.Pane:
+					case OverlayRange.EntireSeries:
+					case OverlayRange.VisibleBars:
 						bAddRange = true;
 						break;
                     default:
@@ -942,7 +943,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                 }
 				if (bAddRange)
 				{
-					bool bVisibleRange = rangeType != OverlayRange.View;
+					bool bVisibleRange = rangeType != OverlayRange.EntireSeries;
 					size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex, bVisibleRange, axisType);
 
 					if (this.ZeroBased)
@@ -975,12 +976,12 @@ namespace GALNENIA.Overlays.Basic.Fill
 
         public override void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars)
         {
-            this.m_pluginList.ScrollBars(instance, displayInfo, barScroll, nNewBars);
+            this.m_pluginList.ApplyValues(instance, displayInfo, barScroll, nNewBars);
         }
 
         public override void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars)
         {
-            this.m_pluginList.UpdateBars(instance, displayInfo, nChangedBars);
+            this.m_pluginList.AddValues(instance, displayInfo, nChangedBars);
         }
     }
 }

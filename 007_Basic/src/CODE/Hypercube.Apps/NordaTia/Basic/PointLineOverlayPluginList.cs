@@ -8,17 +8,17 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 	[Serializable]
 	public sealed class PointLineOverlayPluginList : PluginList {
 		
-		new internal static readonly PluginListItem[] A = new PluginListItem[] {
+		new internal static readonly PluginListItem[] sListItems = new PluginListItem[] {
 
 													new PluginListItem(PluginType.Value,
 													   											PropertyCaption.Source,
 													    										PluginListItemStyle.Default,
 													    										new TypeStyles(15L)),
 
-													new PluginListItem(PluginType.ChartPoint, NW.sPoint,
+													new PluginListItem(PluginType.ChartPoint, Strings.sPoint,
 													                   		PluginListItemStyle.Default, TypeStyles.Full),
 
-													new PluginListItem(PluginType.ChartLine, NW.sLine,
+													new PluginListItem(PluginType.ChartLine, Strings.sLine,
 													                   	PluginListItemStyle.Default, TypeStyles.Full),
 												 };
 
@@ -29,13 +29,13 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			: base(parent) {
 		} // PointLineOverlayPluginList
 
-		internal void OH() {
+		internal void LockChildPlugins() {
 
 			ChartLinePlugin linePlugin = this.GetPlugin(2) as ChartLinePlugin;
 			linePlugin.AllowThickness = true;
-		} // OH
+		} // LockChildPlugins
 
-		public void PH() {
+		public void UnlockChildPlugins() {
 
 			this.SetPlugin(0, PluginItems.CloseValue);
 			this.SetPlugin(1, PluginItems.ChartPoint);
@@ -47,10 +47,10 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			base.SetPlugin(nIndex, plugin);
 
 			if (nIndex == 2)
-				this.OH();
+				this.LockChildPlugins();
 		} // SetPlugin
 
-		public string OH(OverlayInstance instance, IDisplayInfo displayInfo) {
+		public string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo) {
 
 			OverlayPlugin overlay = this.Parent as OverlayPlugin;
 			string applyTo = overlay.BuildApplyToName(instance, displayInfo);
@@ -60,10 +60,10 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 				shortName += PSString.ColonSpace;
 
 			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
-			return ( applyTo + shortName + text + NW.sPointLineSuffix);
+			return ( applyTo + shortName + text + Strings.sPointLineSuffix);
 		} // OH
 
-		public string PH(OverlayInstance instance, IDisplayInfo displayInfo) {
+		public string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo) {
 
 			if (instance == null || displayInfo == null)
 				return string.Empty;
@@ -79,16 +79,16 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			return ( applyTo + text);
 		} // PH
 
-		public string EH() {
+		public string GetText() {
 
 			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
-			return ( text + NW.sPointLineSuffix);
+			return ( text + Strings.sPointLineSuffix);
 		} // EH
 
 		/// <summary>
 		/// Scroll the specified bars.
 		/// </summary>
-		public void BG(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars) {
+		public void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars) {
 
 			IPointLineOverlay overlay = instance.OverlayPlugin as IPointLineOverlay;
 			ValuePlugin value = this[0] as ValuePlugin;
@@ -97,13 +97,13 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			ChartPointPlugin pointPlugin = this[1] as ChartPointPlugin;
 			PointFill pointFill = pointPlugin.PointFill;
 
-			if (pointFill != PointFill.Frame) {
+			if (pointFill != PointFill.Framed) {
 
 				value = pointPlugin.FillColorValue;
 				instance.ScrollColors(displayInfo, 1, value, 0, barScroll, nNewBars);
 			} // If
 
-			if (pointFill != PointFill.Fill) {
+			if (pointFill != PointFill.Solid) {
 
 				value = pointPlugin.FrameColorValue;
 				instance.ScrollColors(displayInfo, 2, value, 0, barScroll, nNewBars);
@@ -120,7 +120,7 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 		/// <summary>
 		/// Update the specified bars.
 		/// </summary>
-		public void OH(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars) {
+		public void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars) {
 
 			IPointLineOverlay overlay = instance.OverlayPlugin as IPointLineOverlay;
 			ValuePlugin value = this[0] as ValuePlugin;
@@ -129,13 +129,13 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			ChartPointPlugin pointPlugin = this[1] as ChartPointPlugin;
 			PointFill pointFill = pointPlugin.PointFill;
 
-			if (pointFill != PointFill.Frame) {
+			if (pointFill != PointFill.Framed) {
 
 				value = pointPlugin.FillColorValue;
 				instance.UpdateColors(displayInfo, 1, value, 0, nChangedBars);
 			} // If
 
-			if (pointFill != PointFill.Fill) {
+			if (pointFill != PointFill.Solid) {
 
 				value = pointPlugin.FrameColorValue;
 				instance.UpdateColors(displayInfo, 2, value, 0, nChangedBars);

@@ -6,6 +6,8 @@ using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
+using A;
+using CydaRo.Client.FEZAV;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -63,7 +65,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     int nBarsFilled = bars == null ? 0 : bars.BarsFilled;
     int nValuesFilled = values == null ? 0 : values.Filled;
     bool bEmpty = nBarsFilled == 0 || nValuesFilled == 0 || colors == null || line == null;
-    bool bIndicator = pane.PaneType == ChartPaneType.Indicator;
+    bool bIndicator = pane.PaneType == ChartPaneType.Box;
     int nMaxCount;
     if (bEmpty)
     {
@@ -85,7 +87,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     int nBarWidth = barAxis.BarSize;
     int nSymbolSize = barAxis.TotalBarSize;
     int nBarPos = rcArea.Right - nSymbolSize;
-    LineOverlayRenderer renderer = null;
+    ChartLineDrawHelper renderer = null;
     try
     {
       if (bars != null)
@@ -125,16 +127,16 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
       Brush brTextBack;
       Brush brText = draw.TextBrush;
 
-      renderer = new LineOverlayRenderer(line)
+      renderer = new ChartLineDrawHelper(line)
       {
-        BarWidth = nBarWidth,
-        DisableShift = bDrawAll,
-        ExtremeOffset = 0,
-        SelectionOffset = (bDrawSelection) ? overlayArea.SelectionSpacing : 0,
-        SymbolSize = nSymbolSize,
-        UseStep = UseStep,
+        BarPad = nBarWidth,
+        DrawLine = bDrawAll,
+        LineOffset = 0,
+        MarkerInterval = (bDrawSelection) ? overlayArea.SelectionSpacing : 0,
+        BarWidth = nSymbolSize,
+        Stepped = UseStep,
       };
-      renderer.Draw(draw, colors, nBar, ref nMaxBar);
+      renderer.AddSeries(draw, colors, nBar, ref nMaxBar);
 
       if (bIndicator && bEmpty)
         brBack = draw.ErrorBackBrush;
@@ -154,7 +156,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
       if (bDrawValueLabel && nBar < nMaxBar && values != null &&
         valueAxis.LabelType != LabelType.None)
       {
-        brTextBack = renderer.BarColor ?? draw.LabelBackBrush;
+        brTextBack = renderer.Brush ?? draw.LabelBackBrush;
         valueAxis.DrawLabel(draw, values[nBar], draw.LabelTextBrush, brTextBack);
       }//if
 
@@ -194,7 +196,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
   {
     HitTestMatch nResult = HitTestMatch.None;
     nResult = base.HitTest(draw, pt);
-    if (nResult != HitTestMatch.None && base.PaneType != ChartPaneType.Indicator)
+    if (nResult != HitTestMatch.None && base.PaneType != ChartPaneType.Box)
     {
       nResult = HitTestMatch.None;
       LineOverlayInstance instance = draw.Instance as LineOverlayInstance;
@@ -265,7 +267,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
           if (nMinRange < nMaxRange)
           {
             ChartLinePlugin line = Line;
-            nResult = LineOverlayRenderer.HitTest(
+            nResult = ChartLineDrawHelper.HitTest(
               draw,
               pt,
               barAxis,
@@ -317,11 +319,11 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
   }
 
 
-  protected override void OnDeserialization(System.Runtime.Serialization.StreamingContext context)
+  protected override void _OnDeserialized(System.Runtime.Serialization.StreamingContext context)
   {
-    base.OnDeserialization(context);
+    base._OnDeserialized(context);
     if (m_pluginList == null)
-      throw new PSSDKException(PSSDKExceptionCode.NoChildPlugins);
+      throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
   }//OnDeserialization
 
   public override ObjectInstanceData CreateData() =>
@@ -359,7 +361,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
       }
     }
     else
-      throw new PSSDKException(PSSDKExceptionCode.InvalidArgument);
+      throw new PSSDKException(PSSDKExceptionCode.BadArgument);
   }//DrawLegendSquare
 
   public override PluginItem Item => ItemInfo;
@@ -369,10 +371,10 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     set
     {
       if (value == null)
-        throw new PSSDKException(PSSDKExceptionCode.NoChildPlugins);
+        throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
       m_pluginList = value as LineOverlayPluginList;
       m_pluginList.Parent = this;
-      m_pluginList.OnInitialize();
+      m_pluginList.SetColorAutoThickness();
     }
   }
 
@@ -385,7 +387,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     base.Clear();
 
     m_style = LineOverlayStyle.Default;
-    m_pluginList.OnClear();
+    m_pluginList.ResetToDefault();
   }//Clear
 
   public override void Copy(object o, bool bSet, bool bTotal)
@@ -404,8 +406,8 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     }
   }
 
-  public override SortValueType SortType => (PaneType == ChartPaneType.Indicator) ?
-    SortValueType.ScaleMaxMin : base.SortType;
+  public override SortValueType SortType => (PaneType == ChartPaneType.Box) ?
+    SortValueType.Numeric : base.SortType;
 
   [DefaultValue(1f)]
   [ReadOnly(true)]
@@ -432,24 +434,24 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
   }
 
   public override string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo) {
-    return m_pluginList.GetExtendedText(instance, displayInfo);
+    return m_pluginList.GetLegendText(instance, displayInfo);
   }//GetExtendedText
 
   public override string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo) {
-    return m_pluginList.GetLegend(instance, displayInfo);
+    return m_pluginList.GetItemName(instance, displayInfo);
   }//GetLegend
 
   public override string GetText() {
-    return m_pluginList.BuildSuffix();
+    return m_pluginList.Suffix();
   }//GetText
 
   // Plugin Form    
   public override IPluginForm CreateForm() {
     switch (PaneType) {
-      case ChartPaneType.Indicator:
-        return new IndicatorForm(new LineOverlayControl(m_pluginList));
-      case ChartPaneType.BarChart:
-        return new ChartForm(new LineOverlayControl(m_pluginList));
+      case ChartPaneType.Box:
+        return new CydaRo.Client.FEZAV.EditControl(new ZV(m_pluginList));
+      case ChartPaneType.Chart:
+        return new RF(new ZV(m_pluginList));
       default:
         return null;
     }
@@ -461,7 +463,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
       LineOverlayInstance data = draw.Instance as LineOverlayInstance;
 
       ChartAxisType valueAxisType = base.ValueAxisType;
-      bool bOverlay = PaneType == ChartPaneType.Indicator;
+      bool bOverlay = PaneType == ChartPaneType.Box;
 
       OverlayRange range = base.RangeType;
       if (range == OverlayRange.Default) {
@@ -471,8 +473,8 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
 
       bool bAddRange;
       switch (range) {
-        case OverlayRange.Whole:
-        case OverlayRange.Visible:
+        case OverlayRange.EntireSeries:
+        case OverlayRange.VisibleBars:
           bAddRange = true;
           break;
         default:
@@ -481,7 +483,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
       }//switch
 
       if (bAddRange) {
-        bool bVisibleOnly = range != OverlayRange.Whole;
+        bool bVisibleOnly = range != OverlayRange.EntireSeries;
         size.AddValuesRange(draw, data.DataIndex, data.ValuesIndex,
           bVisibleOnly, valueAxisType);
       }
@@ -502,7 +504,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     BarScroll barScroll,
     int nNewBars
   ) {
-    m_pluginList.OnScrollBars(instance, displayInfo, barScroll, nNewBars);
+    m_pluginList.Scroll(instance, displayInfo, barScroll, nNewBars);
   }
 
   public override void UpdateBars(
@@ -510,6 +512,6 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
     IDisplayInfo displayInfo,
     int nChangedBars
   ) {
-    m_pluginList.OnUpdateBars(instance, displayInfo, nChangedBars);
+    m_pluginList.UpdateValues(instance, displayInfo, nChangedBars);
   }
 }//LineOverlay

@@ -12,6 +12,8 @@ using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Drawing;
 using CydaRo.SDK.Plugins;
+using CydaRo.Client.FEZAV;
+using A;
 #endregion
 
 namespace GALNENIA.Overlays.Basic.Fill
@@ -81,10 +83,10 @@ namespace GALNENIA.Overlays.Basic.Fill
             DoubleSeries    seriesValue = draw.GetValues(0) as DoubleSeries;
             ChartLinePlugin linePlugin = Line;
             ChartFillPlugin lowerFillPlugin = LowerFill;
-            FillType        lowerFillType = lowerFillPlugin != null ? lowerFillPlugin.FillType : FillType.SOLID;
+            FillType        lowerFillType = lowerFillPlugin != null ? lowerFillPlugin.FillType : FillType.Solid;
             ChartLinePlugin lowerLinePlugin = LowerLine;
             ChartFillPlugin upperFillPlugin = UpperFill;
-            FillType        upperFillType = upperFillPlugin != null ? upperFillPlugin.FillType : FillType.SOLID;
+            FillType        upperFillType = upperFillPlugin != null ? upperFillPlugin.FillType : FillType.Solid;
             ChartLinePlugin upperLinePlugin = UpperLine;
             int             nBars = bars != null ? bars.BarsFilled : 0;
             int             nFilledLower = seriesLower != null ? seriesLower.Filled : 0;
@@ -94,13 +96,13 @@ namespace GALNENIA.Overlays.Basic.Fill
             bool noSeries = nBars == 0
                 || nFilledUpper == 0 || nFilledLower == 0 || nFilledValues == 0
                 || lowerFillPlugin == null || colorLowerFill1 == null
-                || lowerFillType != FillType.SOLID && colorLowerFill2 == null
+                || lowerFillType != FillType.Solid && colorLowerFill2 == null
                 || upperFillPlugin == null || colorUpperFill1 == null
-                || upperFillType != FillType.SOLID && colorUpperFill2 == null
+                || upperFillType != FillType.Solid && colorUpperFill2 == null
                 || bShowUpperLines && (colorThresholdUpperLine == null || upperLinePlugin == null)
                 || bShowLowerLines && (colorThresholdLowerLine == null || lowerLinePlugin == null)
                 ;
-            bool bDrawNoPlot = pane.PaneType == ChartPaneType.PRICE_AND_VOLUME_STUDY;
+            bool bDrawNoPlot = pane.PaneType == ChartPaneType.Box;
             int maxRange;
 
             if (noSeries)
@@ -133,11 +135,11 @@ namespace GALNENIA.Overlays.Basic.Fill
             int x                   = rcOverlay.Right - barSize; // make sure 1st is written.
             int nBarHalfWidth       = barWidth / 2;
             
-            ThresholdLineRenderer   threholdLine = null;
-            ThresholdFillRenderer   lowerFill = null;
-            ThresholdLineRenderer   lowerThreholdLine = null;
-            ThresholdFillRenderer   upperFill = null;
-            ThresholdLineRenderer   upperThreholdLine = null;
+            ChartLineDrawHelper   threholdLine = null;
+            AreaFillHelper   lowerFill = null;
+            ChartLineDrawHelper   lowerThreholdLine = null;
+            AreaFillHelper   upperFill = null;
+            ChartLineDrawHelper   upperThreholdLine = null;
             
             bool bInLock = false;
             try
@@ -185,59 +187,59 @@ namespace GALNENIA.Overlays.Basic.Fill
                 
                 if (!noSeries)
                 {
-                    threholdLine     = new ThresholdLineRenderer(linePlugin);
-                    threholdLine.Thickness     = barWidth;
-                    threholdLine.DrawAll       = bDrawAll;
-                    threholdLine.BarCenterStart     = nBarHalfWidth + barPad;
-                    threholdLine.BarGap             = nSelectionSpacing;
+                    threholdLine     = new ChartLineDrawHelper(linePlugin);
+                    threholdLine.BarPad     = barWidth;
+                    threholdLine.DrawLine       = bDrawAll;
+                    threholdLine.LineOffset     = nBarHalfWidth + barPad;
+                    threholdLine.MarkerInterval             = nSelectionSpacing;
                     threholdLine.BarWidth           = barSize;
-                    threholdLine.Step        = bUseStep;
+                    threholdLine.Stepped        = bUseStep;
 
-                    threholdLine.Draw(draw, colorThreshold, nDrawBar, ref nDraw);
+                    threholdLine.AddSeries(draw, colorThreshold, nDrawBar, ref nDraw);
                     
-                    lowerFill       = new ThresholdFillRenderer(lowerFillPlugin);
-                    lowerFill.Thickness       = barWidth;
-                    lowerFill.DrawAll         = bDrawAll;
-                    lowerFill.BarCenterStart       = nBarHalfWidth + barPad;
+                    lowerFill       = new AreaFillHelper(lowerFillPlugin);
+                    lowerFill.BarWidth       = barWidth;
+                    lowerFill.DrawChart         = bDrawAll;
+                    lowerFill.FlatTopStep       = nBarHalfWidth + barPad;
                     lowerFill.RangeMin        = ova.RangeArea.Top;
                     lowerFill.RangeMax        = ova.RangeArea.Bottom;
-                    lowerFill.Step          = bUseStep;
+                    lowerFill.StepDrawMode          = bUseStep;
 
-                    lowerFill.Draw(draw, colorLowerFill1, colorLowerFill2, nDrawBar, ref nDraw);
+                    lowerFill.BeginDraw(draw, colorLowerFill1, colorLowerFill2, nDrawBar, ref nDraw);
 
-                    upperFill      = new ThresholdFillRenderer(upperFillPlugin);
-                    upperFill.Thickness       = barWidth;
-                    upperFill.DrawAll         = bDrawAll;
-                    upperFill.BarCenterStart       = nBarHalfWidth + barPad;
+                    upperFill      = new AreaFillHelper(upperFillPlugin);
+                    upperFill.BarWidth       = barWidth;
+                    upperFill.DrawChart         = bDrawAll;
+                    upperFill.FlatTopStep       = nBarHalfWidth + barPad;
                     upperFill.RangeMin        = ova.RangeArea.Bottom;
                     upperFill.RangeMax        = ova.RangeArea.Top;
-                    upperFill.Step          = bUseStep;
+                    upperFill.StepDrawMode          = bUseStep;
 
-                    upperFill.Draw(draw, colorUpperFill1, colorUpperFill2, nDrawBar, ref nDraw);
+                    upperFill.BeginDraw(draw, colorUpperFill1, colorUpperFill2, nDrawBar, ref nDraw);
 
                     if (bShowLowerLines)
                     {
-                        lowerThreholdLine     = new ThresholdLineRenderer(lowerLinePlugin);
-                        lowerThreholdLine.Thickness     = barWidth;
-                        lowerThreholdLine.DrawAll       = bDrawAll;
-                        lowerThreholdLine.BarCenterStart     = nBarHalfWidth + barPad;
-                        lowerThreholdLine.BarGap             = nSelectionSpacing;
+                        lowerThreholdLine     = new ChartLineDrawHelper(lowerLinePlugin);
+                        lowerThreholdLine.BarPad     = barWidth;
+                        lowerThreholdLine.DrawLine       = bDrawAll;
+                        lowerThreholdLine.LineOffset     = nBarHalfWidth + barPad;
+                        lowerThreholdLine.MarkerInterval             = nSelectionSpacing;
                         lowerThreholdLine.BarWidth           = barSize;
-                        lowerThreholdLine.Step        = bUseStep;
+                        lowerThreholdLine.Stepped        = bUseStep;
 
-                        lowerThreholdLine.Draw(draw, colorThresholdLowerLine, nDrawBar, ref nDraw);
+                        lowerThreholdLine.AddSeries(draw, colorThresholdLowerLine, nDrawBar, ref nDraw);
                     }
                     if (bShowUpperLines)
                     {
-                        upperThreholdLine     = new ThresholdLineRenderer(upperLinePlugin);
-                        upperThreholdLine.Thickness     = barWidth;
-                        upperThreholdLine.DrawAll       = bDrawAll;
-                        upperThreholdLine.BarCenterStart     = nBarHalfWidth + barPad;
-                        upperThreholdLine.BarGap             = nSelectionSpacing;
+                        upperThreholdLine     = new ChartLineDrawHelper(upperLinePlugin);
+                        upperThreholdLine.BarPad     = barWidth;
+                        upperThreholdLine.DrawLine       = bDrawAll;
+                        upperThreholdLine.LineOffset     = nBarHalfWidth + barPad;
+                        upperThreholdLine.MarkerInterval             = nSelectionSpacing;
                         upperThreholdLine.BarWidth           = barSize;
-                        upperThreholdLine.Step        = bUseStep;
+                        upperThreholdLine.Stepped        = bUseStep;
 
-                        upperThreholdLine.Draw(draw, colorThresholdUpperLine, nDrawBar, ref nDraw);
+                        upperThreholdLine.AddSeries(draw, colorThresholdUpperLine, nDrawBar, ref nDraw);
                     }
                 }
                 else if (bDrawNoPlot) brBack = draw.ErrorBackBrush;
@@ -254,11 +256,11 @@ namespace GALNENIA.Overlays.Basic.Fill
                 // deferred label drawing to make sure its drawn almost last...
 
                 if (bDrawLabels && nDrawBar < nDraw && seriesValue != null 
-                    && valueAxis.LabelType != LabelType.NO_LABEL)
+                    && valueAxis.LabelType != LabelType.None)
                 {
                     valueAxis.DrawLabel(draw, seriesValue[nDrawBar], 
                         draw.LabelTextBrush,
-                        (threholdLine != null ? threholdLine.BackgroundBrush : null) ?? draw.LabelBackBrush);
+                        (threholdLine != null ? threholdLine.Brush : null) ?? draw.LabelBackBrush);
                 }
                 if (!bDrawAll && !bDrawSelection) return;
 
@@ -285,8 +287,8 @@ namespace GALNENIA.Overlays.Basic.Fill
 
                         bool bNoLineIfNoStep        = nSelectionSpacing > 0 && !bShowUpperLines && !bShowLowerLines;
                 
-                        lowerFill.ShadowGap        = bNoLineIfNoStep ? nSelectionSpacing : 0;
-                        upperFill.ShadowGap        = bNoLineIfNoStep ? nSelectionSpacing : 0;
+                        lowerFill.BackSelection        = bNoLineIfNoStep ? nSelectionSpacing : 0;
+                        upperFill.BackSelection        = bNoLineIfNoStep ? nSelectionSpacing : 0;
 
                         if (!bAxisCanScale) nDrawBar = nDraw;
 
@@ -373,30 +375,30 @@ namespace GALNENIA.Overlays.Basic.Fill
                                     {
                                         if (bUseStep)
                                         {
-                                            lowerFill.Draw(new Point(xCross, yLowerOld), 
+                                            lowerFill.AddPoint(new Point(xCross, yLowerOld), 
                                                 new Point(xCross, yValueOld), false);
                                         }
                                         else
                                         {
-                                            lowerFill.Draw(new Point(xCross, yCross), 
+                                            lowerFill.AddPoint(new Point(xCross, yCross), 
                                                 new Point(xCross, yCross), false);
                                         }
 
-                                        lowerFill.IgnoreMoreCurrent(draw);
+                                        lowerFill.FlushPoints(draw);
                                     }
                                     else
                                     {
-                                        lowerFill.IgnoreDrawing = true;
+                                        lowerFill.Contiguous = true;
 
                                         if (bUseStep)
                                         {
-                                            lowerFill.Draw(new Point(xCross, yLower), 
+                                            lowerFill.AddPoint(new Point(xCross, yLower), 
                                                 new Point(xCross, yValue), false);
                                         }
 
                                         else
                                         {
-                                            lowerFill.Draw(new Point(xCross, yCross), 
+                                            lowerFill.AddPoint(new Point(xCross, yCross), 
                                                 new Point(xCross, yCross), false);
                                         }
 
@@ -405,25 +407,25 @@ namespace GALNENIA.Overlays.Basic.Fill
                                 bHasLower       = true;
                                 if (graphDir == GraphDirection.UP)
                                 {
-                                    lowerFill.Draw(new Point(xCenter, yLower), new Point(xCenter, yValue),
+                                    lowerFill.AddPoint(new Point(xCenter, yLower), new Point(xCenter, yValue),
                                         bNoLineIfNoStep && nDrawBar%nSelectionSpacing == 0);
 
                                     if (bDrawAll)
                                     {
-                                        if (lowerFill.DrawLine)
+                                        if (lowerFill.FillColorValid)
                                         {
-                                            lowerFill.ResetColor(colorLowerFill1[nDrawBar]);
+                                            lowerFill.SetColor(colorLowerFill1[nDrawBar]);
                                         }
-                                        if (lowerFill.DrawFill)
+                                        if (lowerFill.FillColor2Valid)
                                         {
-                                            lowerFill.ResetFillColor(colorLowerFill2[nDrawBar]);
+                                            lowerFill.SetColor2(colorLowerFill2[nDrawBar]);
                                         }
                                     }
                                 }
                             }
                             else
                             {
-                                lowerFill.SkipBar();
+                                lowerFill.Finish();
                             }
                             if (   bFound
                                 && valueAxis.OffsetFromValue(out yUpper, seriesUpper[nDrawBar], axisScale)
@@ -466,28 +468,28 @@ namespace GALNENIA.Overlays.Basic.Fill
                                     {
                                         if (bUseStep)
                                         {
-                                            upperFill.Draw(new Point(xCross, yValueOld), 
+                                            upperFill.AddPoint(new Point(xCross, yValueOld), 
                                                 new Point(xCross, yUpperOld), false);
                                         }
                                         else
                                         {
-                                            upperFill.Draw(new Point(xCross, yCross), 
+                                            upperFill.AddPoint(new Point(xCross, yCross), 
                                                 new Point(xCross, yCross), false);
                                         }
-                                        upperFill.IgnoreMoreCurrent(draw);
+                                        upperFill.FlushPoints(draw);
                                     }
                                     else
                                     {
-                                        upperFill.IgnoreDrawing = true;
+                                        upperFill.Contiguous = true;
                 
                                         if (bUseStep)
                                         {
-                                            upperFill.Draw(new Point(xCross, yValue), 
+                                            upperFill.AddPoint(new Point(xCross, yValue), 
                                                 new Point(xCross, yUpper), false);
                                         }
                                         else
                                         {
-                                            upperFill.Draw(new Point(xCross, yCross), 
+                                            upperFill.AddPoint(new Point(xCross, yCross), 
                                                 new Point(xCross, yCross), false);
                                         }
                                     }
@@ -495,18 +497,18 @@ namespace GALNENIA.Overlays.Basic.Fill
                                 bHasUpper           = true;
                                 if (graphDir2 == GraphDirection.DOWN)
                                 {
-                                    upperFill.Draw(new Point(xCenter, yValue), new Point(xCenter, yUpper),
+                                    upperFill.AddPoint(new Point(xCenter, yValue), new Point(xCenter, yUpper),
                                         bNoLineIfNoStep && nDrawBar%nSelectionSpacing == 0);
 
                                     if (bDrawAll)
                                     {
-                                        if (upperFill.DrawLine)
+                                        if (upperFill.FillColorValid)
                                         {
-                                            upperFill.ResetColor(colorUpperFill1[nDrawBar]);
+                                            upperFill.SetColor(colorUpperFill1[nDrawBar]);
                                         }
-                                        if (upperFill.DrawFill)
+                                        if (upperFill.FillColor2Valid)
                                         {
-                                            upperFill.ResetFillColor(colorUpperFill2[nDrawBar]);
+                                            upperFill.SetColor2(colorUpperFill2[nDrawBar]);
                                         }
                                     }
 
@@ -515,7 +517,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                             }
                             else
                             {
-                                upperFill.SkipBar();
+                                upperFill.Finish();
                             }
 
                             if ((++nDrawBar) < nDraw)
@@ -528,25 +530,25 @@ namespace GALNENIA.Overlays.Basic.Fill
                                 }
                                 else
                                 {
-                                    lowerFill.EndLine();
-                                    upperFill.EndLine();
+                                    lowerFill.CloseGroup();
+                                    upperFill.CloseGroup();
                                 }
                             }
                             else
                             {
-                                lowerFill.EndLine();
-                                upperFill.EndLine();
+                                lowerFill.CloseGroup();
+                                upperFill.CloseGroup();
                             }
-                            if (lowerFill.IsFilled)
+                            if (lowerFill.GroupOpen)
                             {
-                                lowerFill.Draw(draw);
-                                lowerFill.FinishFill();
+                                lowerFill.DrawPoints(draw);
+                                lowerFill.ResetPoints();
                                 graphDir        = GraphDirection.FLAT;
                             }
-                            if (upperFill.IsFilled)
+                            if (upperFill.GroupOpen)
                             {
-                                upperFill.Draw(draw);
-                                upperFill.FinishFill();
+                                upperFill.DrawPoints(draw);
+                                upperFill.ResetPoints();
                                 graphDir2       = GraphDirection.FLAT;
                             }
                         }
@@ -611,7 +613,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
             hit                         = base.HitTest(draw, pt);
 
-            if (hit != 0 && PaneType != ChartPaneType.PRICE_AND_VOLUME_STUDY)
+            if (hit != 0 && PaneType != ChartPaneType.Box)
             {
                 hit                     = 0;
                 ThresholdFillOverlayInstance instance = draw.Instance as ThresholdFillOverlayInstance;
@@ -688,7 +690,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 
                         bool UseStep        = this.UseStep;
                         ChartLinePlugin plugin = Line;
-                        hit = ThresholdLineRenderer.HitTest(draw, pt, barAxis,
+                        hit = ChartLineDrawHelper.HitTest(draw, pt, barAxis,
                             valueAxis, seriesValue, nDrawBar, regionEnd, x, 
                             (int)plugin.Thickness, UseStep);
 
@@ -699,7 +701,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                         if (ShowLowerLine)
                         {
                             plugin = LowerLine;
-                            hit = ThresholdLineRenderer.HitTest(draw, pt, barAxis,
+                            hit = ChartLineDrawHelper.HitTest(draw, pt, barAxis,
                                 valueAxis, seriesLower, nDrawBar, regionEnd, x, 
                                 (int)plugin.Thickness, UseStep);
 
@@ -711,7 +713,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                         if (ShowUpperLine)
                         {
                             plugin = UpperLine;
-                            hit = ThresholdLineRenderer.HitTest(draw, pt, barAxis,
+                            hit = ChartLineDrawHelper.HitTest(draw, pt, barAxis,
                                 valueAxis, seriesUpper, nDrawBar, regionEnd, x, 
                                 (int)plugin.Thickness, UseStep);
 
@@ -745,7 +747,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                             {
                                 xNext       = xRight + barSize;
                             
-                                hit         = ThresholdFillRenderer.HitTest(draw, pt,
+                                hit         = AreaFillHelper.HitTestArea(draw, pt,
                                                 xRight, yValue,
                                                 yLower, xNext,
                                                 yValueOther, yLowerOther, UseStep);
@@ -764,7 +766,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                             {
                                 xPrevious   = xRight - barSize;
 
-                                hit         = ThresholdFillRenderer.HitTest(draw, pt,
+                                hit         = AreaFillHelper.HitTestArea(draw, pt,
                                                 xPrevious, yValueOther,
                                                 yLowerOther, xRight,
                                                 yValue, yLower, UseStep);
@@ -789,7 +791,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                             {
                                 xNext       = xRight + barSize;
                             
-                                hit         = ThresholdFillRenderer.HitTest(draw, pt,
+                                hit         = AreaFillHelper.HitTestArea(draw, pt,
                                                 xRight, yValue,
                                                 yUpper, xNext,
                                                 yValueOther, yUpperOther, UseStep);
@@ -808,7 +810,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                             {
                                 xPrevious   = xRight - barSize;
 
-                                hit         = ThresholdFillRenderer.HitTest(draw, pt,
+                                hit         = AreaFillHelper.HitTestArea(draw, pt,
                                                 xPrevious, yValueOther,
                                                 yUpperOther, xRight,
                                                 yValue, yUpper, UseStep);
@@ -846,12 +848,12 @@ namespace GALNENIA.Overlays.Basic.Fill
             m_pluginList.GetUsage(usage);
         }
         
-	    protected override void OnDeserializeFactory(StreamingContext ctxt)
+	    protected override void _OnDeserialized(StreamingContext ctxt)
 	    {
-		    base.OnDeserializeFactory(ctxt);
+		    base._OnDeserialized(ctxt);
 
             if (m_pluginList == null)
-                 throw new PSSDKException(PSSDKExceptionCode.FAIL_DATA_STREAM);
+                 throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				
 	    }
       
@@ -886,14 +888,14 @@ namespace GALNENIA.Overlays.Basic.Fill
 
                     upperFill.Type = ft;
                     upperFill.FixColor(instance.GetColorValue(displayInfo, 4, nBar), clrDefault);
-                    if (ft != FillType.SOLID)
+                    if (ft != FillType.Solid)
                     {
-                        if (ft == FillType.GRADIENT)
+                        if (ft == FillType.Gradient)
                         {
                             upperFill.RangeMin = rcSquare.Bottom;
                             upperFill.RangeMax = rcSquare.Top;
                         }
-                        else if (ft == FillType.HATCH)
+                        else if (ft == FillType.Hatched)
                         {
                             upperFill.HatchStyle = pluginUpperFill.HatchStyle;
                         }
@@ -904,14 +906,14 @@ namespace GALNENIA.Overlays.Basic.Fill
                     ft = pluginLowerFill.FillType;
                     lowerFill.Type = ft;
                     lowerFill.FixColor(instance.GetColorValue(displayInfo, 6, nBar), clrDefault);
-                    if (ft != FillType.SOLID)
+                    if (ft != FillType.Solid)
                     {
-                        if (ft == FillType.GRADIENT)
+                        if (ft == FillType.Gradient)
                         {
                             lowerFill.RangeMin = rcSquare.Bottom;
                             lowerFill.RangeMax = rcSquare.Top;
                         }
-                        else if (ft == FillType.HATCH)
+                        else if (ft == FillType.Hatched)
                         {
                             lowerFill.HatchStyle = pluginLowerFill.HatchStyle;
                         }
@@ -964,7 +966,7 @@ namespace GALNENIA.Overlays.Basic.Fill
             }
             else
             {
-                throw new PSSDKException(PSSDKExceptionCode.INDEX_OUT_OF_RANGE);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
             }
 	    }
 
@@ -990,13 +992,13 @@ namespace GALNENIA.Overlays.Basic.Fill
 			}
 			set 
 			{
-                if (value == null) throw new PSSDKException(PSSDKExceptionCode.FAIL_DATA_STREAM);
+                if (value == null) throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 
                 m_pluginList            = value as ThresholdFillOverlayPluginList;
                 m_pluginList.Parent     = this;
-				m_pluginList.AddReferences();
-				m_pluginList.CorrectPlugins();
-				m_pluginList.RegenerateObject();
+				m_pluginList.SetChartLineThicknessPlugin();
+				m_pluginList.SetUpperChartLineThicknessPlugin();
+				m_pluginList.SetLowerChartLineThicknessPlugin();
 			}
 		}
 		
@@ -1007,7 +1009,7 @@ namespace GALNENIA.Overlays.Basic.Fill
         {
             get
             {
-                return ThresholdFillOverlayPluginList.sm_listItems;
+                return ThresholdFillOverlayPluginList._PluginListDefaults;
             }
         }
         /// <summary>
@@ -1211,7 +1213,7 @@ namespace GALNENIA.Overlays.Basic.Fill
             }
             base.Clear();
             m_style             = DEFAULT_STYLE;
-            m_pluginList.Reset();
+            m_pluginList.SetPluginListDefaults();
         }
 		public override void Copy(object o, bool bSet, bool bTotal) 
 		{
@@ -1232,9 +1234,9 @@ namespace GALNENIA.Overlays.Basic.Fill
     {
        get 
         {
-            if (PaneType == ChartPaneType.PRICE_AND_VOLUME_STUDY)
+            if (PaneType == ChartPaneType.Box)
             {
-                return SortValueType.DATE_TIME;
+                return SortValueType.Numeric;
             }
             return base.SortType;
         }
@@ -1288,18 +1290,18 @@ namespace GALNENIA.Overlays.Basic.Fill
         #region Overriden Display
         public override string GetExtendedText(OverlayInstance instance, IDisplayInfo displayInfo)
         {
-            return m_pluginList.Extended(instance, displayInfo);
+            return m_pluginList.BuildApplyToName(instance, displayInfo);
         }
 
 
         public override string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo)
         {
-            return m_pluginList.GetLegend(instance, displayInfo);
+            return m_pluginList.BuildShortName(instance, displayInfo);
         }
 
         public override string GetText()
         {
-            return m_pluginList.GetLabel();
+            return m_pluginList.BuildSpecName();
         }
 
         #endregion
@@ -1311,12 +1313,12 @@ namespace GALNENIA.Overlays.Basic.Fill
         {
             switch (PaneType)
             {
-                case ChartPaneType.PRICE_AND_VOLUME_STUDY:
-                    return new WF_ThresholdFillOverlayPaneDialog(
-                        new WC_Threshold(m_pluginList));
-                case ChartPaneType.STUDY:
-                    return new WF_ThresholdFillOverlayPageDialog(
-                         new WC_Threshold(m_pluginList));
+                case ChartPaneType.Box:
+                    return new EditControl(
+                        new ThresholdFillPropertyForm(m_pluginList));
+                case ChartPaneType.Chart:
+                    return new RF(
+                         new ThresholdFillPropertyForm(m_pluginList));
                 default:
                     return null;
             }
@@ -1332,10 +1334,10 @@ namespace GALNENIA.Overlays.Basic.Fill
 			{
                 ThresholdFillOverlayInstance instance = draw.Instance as ThresholdFillOverlayInstance;
                 ChartAxisType valueAxisType = ValueAxisType;
-                bool bPriceStudy = PaneType == ChartPaneType.PRICE_AND_VOLUME_STUDY;
+                bool bPriceStudy = PaneType == ChartPaneType.Box;
                 OverlayRange    rangeType   = RangeType;
                
-                if (rangeType == OverlayRange.DEFAULT)
+                if (rangeType == OverlayRange.Default)
                 {
                     rangeType = draw.Pane.DefaultRange;
                 }
@@ -1344,20 +1346,20 @@ namespace GALNENIA.Overlays.Basic.Fill
 
                 switch (rangeType)
                 {
-                    case OverlayRange.VIEWED     :
-                    case OverlayRange.ALL        :
+                    case OverlayRange.EntireSeries     :
+                    case OverlayRange.VisibleBars        :
                         bAddRange = true;
                         break;
 
                     default                      :
                         // only a price study left at its default range
-                        bAddRange = bPriceStudy && rangeType == OverlayRange.DEFAULT;
+                        bAddRange = bPriceStudy && rangeType == OverlayRange.Default;
                         break;
                 }
 
                 if (bAddRange)
                 {
-                    bool bAllData       = rangeType != OverlayRange.VIEWED;
+                    bool bAllData       = rangeType != OverlayRange.EntireSeries;
                     size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex, 
                         bAllData, valueAxisType);
                     size.AddValuesRange(draw, instance.DataIndex, instance.ValuesIndex + 1, 
@@ -1382,13 +1384,13 @@ namespace GALNENIA.Overlays.Basic.Fill
         #region Overriden Scrolling & Updating
         public override void ScrollBars(OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars)
 		{        
-            m_pluginList.ScrollBars(instance, displayInfo, barScroll, nNewBars);
+            m_pluginList.BuildValueItems(instance, displayInfo, barScroll, nNewBars);
         }
 
 
         public override void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars)
 		{
-            m_pluginList.UpdateBars(instance, displayInfo, nChangedBars);
+            m_pluginList.BuildUpdateValueItems(instance, displayInfo, nChangedBars);
         }
 
         #endregion

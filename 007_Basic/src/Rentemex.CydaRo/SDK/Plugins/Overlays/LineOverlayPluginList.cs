@@ -3,6 +3,7 @@ using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Plugins;
+using A;
 
 namespace GALNENIA.Overlays.Basic.Line
 {
@@ -36,7 +37,7 @@ namespace GALNENIA.Overlays.Basic.Line
 				new PluginListItem(PluginType.Value, PropertyCaption.Source, PluginListItemStyle.Required,
 					new TypeStyles(15L)),
 
-				new PluginListItem(PluginType.ChartLine, Resource.sLine, PluginListItemStyle.Required,
+				new PluginListItem(PluginType.ChartLine, Strings.sLine, PluginListItemStyle.Required,
 					TypeStyles.Full),
 			};
 
@@ -87,7 +88,7 @@ namespace GALNENIA.Overlays.Basic.Line
 
 			// "Close" etc.
 			string sLine = GetText(0, 0, PSSDK.ExprLevels, false);
-			return sApplyAndFrom + sShortName + sLine + Resource.sLineSuffix;
+			return sApplyAndFrom + sShortName + sLine + Strings.sLineSuffix;
 		}
 
 		/// <summary>
@@ -121,7 +122,7 @@ namespace GALNENIA.Overlays.Basic.Line
 		{
 			// "Close"
 			string sLine = GetText(0, 0, PSSDK.ExprLevels, false);
-			return sLine + Resource.sLineSuffix;
+			return sLine + Strings.sLineSuffix;
 		}
 
 		/// <summary>

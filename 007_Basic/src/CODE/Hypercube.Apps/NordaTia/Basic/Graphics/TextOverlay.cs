@@ -12,6 +12,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 	using CydaRo.SDK.Drawing;
 	using CydaRo.SDK.Messages;
 	using CydaRo.SDK.Plugins;
+	using CydaRo.Client.Plugins;
 
 	/// <summary>
 	/// Text Overlay Plugin
@@ -38,11 +39,11 @@ namespace GALNENIA.Overlays.Basic.Text {
 									new TypeStyles(3212836879L)),
 
 					new PluginListItem(PluginType.Value,
-									NW.sBackgroundColor, PluginListItemStyle.Default,
+									Strings.sBackgroundColor, PluginListItemStyle.Default,
 									new TypeStyles(864691129528877056L, 0L, 1073741824L)),
 
 					new PluginListItem(PluginType.Value,
-									NW.sTextColor, PluginListItemStyle.Default,
+									Strings.sTextColor, PluginListItemStyle.Default,
 									new TypeStyles(864691129528877056L, 0L, 1073741824L)),
 		};
 
@@ -101,7 +102,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 			bool fillBack = true;
 			Brush backBrush = null;
 			Brush textBrush = null;
-			BI cellDraw = draw as BI;
+			OverlayDraw cellDraw = draw as OverlayDraw;
 			bool showTicker = this.ShowTicker;
 			bool showUpdates = cellDraw.ShowUpdates && this.ShowUpdates;
 
@@ -234,7 +235,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 		} // AllowChart
 
 		public override void DrawLegendSquare(Graphics g, IDisplayInfo displayInfo, Rectangle rcSquare, OverlayInstance instance, int nIndex, int nBar, Color clrDefault, Brush brBack) {
-			throw new PSSDKException(PSSDKExceptionCode.MissingPlugin);
+			throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		} // DrawLegendSquare
 
 		public override bool HasBars {
@@ -264,7 +265,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 			get { return this.m_pluginList; }
 			set {
 				if (value == null)
-					throw new PSSDKException(PSSDKExceptionCode.ExceptionObjectShouldNotBeNull);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 
 				this.m_pluginList = value;
 				this.m_pluginList.Parent = this;
@@ -372,7 +373,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 				if (valuePlugin != null && valuePlugin.IsNumeric)
 					return SortValueType.Numeric;
 
-				return SortValueType.String;
+				return SortValueType.Text;
 			} // get
 		} // SortType
 
@@ -440,7 +441,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 				sn += PSString.ColonSpace;
 
 			string text = this.m_pluginList.GetText(0, 0, PSSDK.ExprLevels, false);
-			return (aft + sn + text + NW.sTextBoxSuffix);
+			return (aft + sn + text + Strings.sTextBoxSuffix);
 		} // GetExtendedText
 
 		public override string GetLegend(CydaRo.SDK.Plugins.OverlayInstance instance, CydaRo.SDK.IDisplayInfo displayInfo) {
@@ -461,14 +462,14 @@ namespace GALNENIA.Overlays.Basic.Text {
 		public override string GetText() {
 
 			string text = this.m_pluginList.GetText(0, 0, PSSDK.ExprLevels, false);
-			return (text + NW.sTextBoxSuffix);
+			return (text + Strings.sTextBoxSuffix);
 		} // GetText
 
 		public override IPluginForm CreateForm() {
 
 			switch (this.PaneType) {
-				case ChartPaneType.Main:
-					return new QH(new WU(this.m_pluginList));
+				case ChartPaneType.Box:
+					return new CydaRo.Client.FEZAV.EditControl(new WU(this.m_pluginList));
 
 				default:
 					return null;

@@ -36,7 +36,7 @@ namespace A {
 			
 			items = new PropertyItem[] {new PluginPropertyItem(pluginList, 0),
 									new ChartLinePropertyItem(pluginList, 1),
-									new CheckboxPropertyItem(MX.A(56), NW.sUseStep)};
+									new CheckboxPropertyItem(ResourceStrings.Get(56), Strings.sUseStep)};
 
 			this.PluginList = new FormPluginList(pluginList, this, items);
 			propertyList = this.PropertyList;

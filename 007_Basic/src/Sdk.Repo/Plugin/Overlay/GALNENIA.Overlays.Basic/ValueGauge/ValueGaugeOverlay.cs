@@ -70,7 +70,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 
 			bool				noData = barsFilled == 0 || valuesFilled == 0 || valColors == null;
 
-			bool				valuesWide = pane.PaneType == ChartPaneType.Value;
+			bool				valuesWide = pane.PaneType == ChartPaneType.Box;
 
 			int					nStackIndex, nStackHeight, nStackY, nSlots;
 
@@ -169,7 +169,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 				if( bars != null )
 				{
 					bars.EnterLock();
-					IProvider		prov = ((IProviderChild)bars).Ticker;
+					string		prov = ((IProviderChild)bars).Ticker;
 				}
 				
 				IDisplayInfo		displayInfo = draw.DisplayInfo;
@@ -390,13 +390,13 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 
 		public override HitTestMatch HitTest( IChartDraw draw, Point pt )
 		{
-			HitTestMatch			result = HitTestMatch.NoMatch;
+			HitTestMatch			result = HitTestMatch.None;
 
 			result = base.HitTest( draw, pt );
 
-			if( result != HitTestMatch.NoMatch && this.PaneType != ChartPaneType.Value )
+			if( result != HitTestMatch.None && this.PaneType != ChartPaneType.Box )
 			{
-				result = HitTestMatch.NoMatch;
+				result = HitTestMatch.None;
 				
 				IChartPane		pane = draw.Pane;
 
@@ -456,7 +456,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 
 				Canvas.FillRectangle( g, color, rcSquare );
 			}
-			else throw new PSSDKException( PSSDKExceptionCode.Plugin_UnexpectedState );
+			else throw new PSSDKException( PSSDKExceptionCode.InvalidIndex );
 		}
 
 
@@ -486,7 +486,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 			set
 			{
 				if( value == null )
-					throw new PSSDKException( PSSDKExceptionCode.Plugin_PluginListExpected );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidObject );
 
 				m_pluginList = value as ValueGaugeOverlayPluginList;
 
@@ -498,7 +498,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 		{
 			get
 			{
-				return ValueGaugeOverlayPluginList.AvailablePlugins;
+				return ValueGaugeOverlayPluginList.g_listItems;
 			}
 		}
 
@@ -512,7 +512,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 			m_style = _DEFAULT_STYLE;
 			
 
-			m_pluginList.SetDefaults();
+			m_pluginList.InitDefaults();
 		}
 
 		public override void Copy( object o, bool bSet, bool bTotal )
@@ -544,8 +544,8 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 		{
 			get
 			{
-				if( this.PaneType == ChartPaneType.Value )
-					return SortValueType.BarIndex;
+				if( this.PaneType == ChartPaneType.Box )
+					return SortValueType.Numeric;
 
 				return base.SortType;
 			}
@@ -555,7 +555,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 		{
 			get
 			{
-				if( this.PaneType == ChartPaneType.Value )
+				if( this.PaneType == ChartPaneType.Box )
 					return 0;
 
 				return 1;
@@ -639,7 +639,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 
 		public override int GetBarFromPoint(Point pt, Rectangle rcBounds)
 		{
-			if( this.PaneType == ChartPaneType.Value && this.SizeToFit )
+			if( this.PaneType == ChartPaneType.Box && this.SizeToFit )
 			{
 				int			maxBars = this.MaxBars;
 
@@ -692,22 +692,22 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 			
 			switch( paneType )
 			{
-				case ChartPaneType.Value:
-					return new WBars(new WParams(paneType, m_pluginList));
-				case ChartPaneType.Indicator:
-					return new WStacked(new WParams(paneType, m_pluginList));
+				case ChartPaneType.Box:
+					return new CydaRo.Client.FEZAV.EditControl(new A.ValueRangeFillOverlayDialog(paneType, m_pluginList));
+				case ChartPaneType.Chart:
+					return new A.RF(new A.ValueRangeFillOverlayDialog(paneType, m_pluginList));
 			}
 			return null;
 		}
 
 		public override void ScrollBars( OverlayInstance instance, IDisplayInfo displayInfo, BarScroll barScroll, int nNewBars )
 		{
-			m_pluginList.ScrollBars( instance, displayInfo, barScroll, nNewBars );
+			m_pluginList.ScrollValues( instance, displayInfo, barScroll, nNewBars );
 		}
 
 		public override void UpdateBars(OverlayInstance instance, IDisplayInfo displayInfo, int nChangedBars)
 		{
-			m_pluginList.UpdateBars( instance, displayInfo, nChangedBars );
+			m_pluginList.UpdateValues( instance, displayInfo, nChangedBars );
 		}
 	}
 }

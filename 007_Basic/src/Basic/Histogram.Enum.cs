@@ -1,0 +1,25 @@
+using System;
+using A;
+
+namespace GALNENIA.Overlays.Basic.Histogram
+{
+	[Serializable]
+	[Flags]
+	[QL(Exclude=true)]
+	public enum HISTOGRAM_STYLE
+	{
+		NONE = 0x0000,
+		SHOW_FRAME = 0x0001,
+		ZERO_BASED = 0x0002
+	}
+
+	internal enum HistogramPluginIndexes
+	{
+		Source, Fill, FrameColor
+	}
+
+	internal enum HistogramValueIndexes
+	{
+		Source, Color, Color2, FrameColor
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	internal static class OverlaySettings
+	{
+		internal static bool ChartLineAdded;
+	}
+}
