@@ -28,7 +28,7 @@ namespace GALNENIA.Cells.Charts {
 		internal static global::System.Resources.ResourceManager ResourceManager {
 			get {
 				if (object.ReferenceEquals(resourceMan, null)) {
-					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EncodedStrings.Get(0x18), typeof(Resources).Assembly);
+					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(A.XT.A(0x18), typeof(Resources).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;
@@ -47,343 +47,343 @@ namespace GALNENIA.Cells.Charts {
 
 		internal static string sBackColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x21), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x21), resourceCulture);
 			}
 		}
 
 		internal static string sBackground {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x36), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x36), resourceCulture);
 			}
 		}
 
 		internal static string sBarScale {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x4d), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x4d), resourceCulture);
 			}
 		}
 
 		internal static string sChartCellPane {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x60), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x60), resourceCulture);
 			}
 		}
 
 		internal static string sChartCellView {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x7d), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x7d), resourceCulture);
 			}
 		}
 
 		internal static string sChartDataTools {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x9a), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x9a), resourceCulture);
 			}
 		}
 
 		internal static string sChartIntervalTip {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0xb9), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0xb9), resourceCulture);
 			}
 		}
 
 		internal static string sChartPanelSuffix {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0xdc), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0xdc), resourceCulture);
 			}
 		}
 
 		internal static string sChartSymbol {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0xff), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0xff), resourceCulture);
 			}
 		}
 
 		internal static string sChartSymbolPage {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x118), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x118), resourceCulture);
 			}
 		}
 
 		internal static string sChartSymbolTip {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x139), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x139), resourceCulture);
 			}
 		}
 
 		internal static string sCursorLabelBack {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x158), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x158), resourceCulture);
 			}
 		}
 
 		internal static string sCursorLabelBackColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x179), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x179), resourceCulture);
 			}
 		}
 
 		internal static string sCursorLabelText {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x1a4), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x1a4), resourceCulture);
 			}
 		}
 
 		internal static string sCursorLabelTextColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x1c5), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x1c5), resourceCulture);
 			}
 		}
 
 		internal static string sCursorTracking {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x1f0), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x1f0), resourceCulture);
 			}
 		}
 
 		internal static string sCursorTrackingCell {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x20f), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x20f), resourceCulture);
 			}
 		}
 
 		internal static string sGrid {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x236), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x236), resourceCulture);
 			}
 		}
 
 		internal static string sGridColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x241), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x241), resourceCulture);
 			}
 		}
 
 		internal static string sInterval {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x256), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x256), resourceCulture);
 			}
 		}
 
 		internal static string sNextPageTip {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x269), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x269), resourceCulture);
 			}
 		}
 
 		internal static string sPage {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x282), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x282), resourceCulture);
 			}
 		}
 
 		internal static string sPane {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x28d), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x28d), resourceCulture);
 			}
 		}
 
 		internal static string sPreviousPageTip {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x298), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x298), resourceCulture);
 			}
 		}
 
 		internal static string sSessionBreaks {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x2b9), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x2b9), resourceCulture);
 			}
 		}
 
 		internal static string sSessionBreaksColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x2d6), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x2d6), resourceCulture);
 			}
 		}
 
 		internal static string sShowCrosshairs {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x2fd), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x2fd), resourceCulture);
 			}
 		}
 
 		internal static string sShowCursorLabel {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x31c), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x31c), resourceCulture);
 			}
 		}
 
 		internal static string sShowGrid {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x33d), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x33d), resourceCulture);
 			}
 		}
 
 		internal static string sShowLegend {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x350), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x350), resourceCulture);
 			}
 		}
 
 		internal static string sShowPaneDividers {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x367), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x367), resourceCulture);
 			}
 		}
 
 		internal static string sShowRemoveButton {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x38a), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x38a), resourceCulture);
 			}
 		}
 
 		internal static string sShowSessionBreaks {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x3ad), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x3ad), resourceCulture);
 			}
 		}
 
 		internal static string sShowTimeArea {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x3d2), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x3d2), resourceCulture);
 			}
 		}
 
 		internal static string sShowToggleButton {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x3ed), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x3ed), resourceCulture);
 			}
 		}
 
 		internal static string sShowValueAreaOnLeft {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x410), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x410), resourceCulture);
 			}
 		}
 
 		internal static string sShowValueAreaOnRight {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x439), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x439), resourceCulture);
 			}
 		}
 
 		internal static string sShowValueLabels {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x464), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x464), resourceCulture);
 			}
 		}
 
 		internal static string sSymbol {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x485), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x485), resourceCulture);
 			}
 		}
 
 		internal static string sSymbolIndex {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x494), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x494), resourceCulture);
 			}
 		}
 
 		internal static string sSymbolList {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x4ad), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x4ad), resourceCulture);
 			}
 		}
 
 		internal static string sText {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x4c4), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x4c4), resourceCulture);
 			}
 		}
 
 		internal static string sTextColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x4cf), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x4cf), resourceCulture);
 			}
 		}
 
 		internal static string sTimeAreaBack {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x4e4), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x4e4), resourceCulture);
 			}
 		}
 
 		internal static string sTimeAreaBackColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x4ff), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x4ff), resourceCulture);
 			}
 		}
 
 		internal static string sTimeAreaLines {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x524), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x524), resourceCulture);
 			}
 		}
 
 		internal static string sTimeAreaLinesColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x541), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x541), resourceCulture);
 			}
 		}
 
 		internal static string sTimeAreaText {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x568), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x568), resourceCulture);
 			}
 		}
 
 		internal static string sTimeAreaTextColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x583), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x583), resourceCulture);
 			}
 		}
 
 		internal static string sUnknownSymbol {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x5a8), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x5a8), resourceCulture);
 			}
 		}
 
 		internal static string sValueAreaBack {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x5c5), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x5c5), resourceCulture);
 			}
 		}
 
 		internal static string sValueAreaBackColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x5e2), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x5e2), resourceCulture);
 			}
 		}
 
 		internal static string sValueAreaLines {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x609), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x609), resourceCulture);
 			}
 		}
 
 		internal static string sValueAreaLinesColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x628), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x628), resourceCulture);
 			}
 		}
 
 		internal static string sValueAreaText {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x651), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x651), resourceCulture);
 			}
 		}
 
 		internal static string sValueAreaTextColor {
 			get {
-				return ResourceManager.GetString(EncodedStrings.Get(0x66e), resourceCulture);
+				return ResourceManager.GetString(A.XT.A(0x66e), resourceCulture);
 			}
 		}
 
 		internal static System.Drawing.Bitmap SymbolIndex {
 			get {
-				object obj = ResourceManager.GetObject(EncodedStrings.Get(0x695), resourceCulture);
+				object obj = ResourceManager.GetObject(A.XT.A(0x695), resourceCulture);
 				return ((global::System.Drawing.Bitmap)(obj));
 			}
 		}

@@ -18,7 +18,7 @@ namespace GALNENIA.Cells.Charts
         {
             get
             {
-                PluginItem[] items = { ChartCell.PluginItem };
+                PluginItem[] items = { ChartCell.BarChartPlugin };
                 return items;
             }
         }

@@ -122,9 +122,9 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				if (changes != CellChangeStyle.None)
 				{
-					throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ChangeNotAllowed);
+					throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 				}
-				throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.UpdateNotAllowed);
+				throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 			}
 			catch(Exception ex)
 			{
@@ -144,7 +144,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		
 		public Font GetFont(Cell cell, bool printing)
 		{
-			FontType fontType = (printing) ? FontType.PrinterFont : FontType.ControlFont;
+			FontType fontType = (printing) ? FontType.Normal : FontType.Label;
 			return PSSDK.GetFont(fontType);	
 		}
 		
@@ -159,12 +159,12 @@ namespace GALNENIA.Cells.Charts.Chart
 
 		public void HideControl(Cell cell)
 		{
-			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ChangeNotAllowed);
+			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 		}
 		
 		public bool IsControlModified(Cell cell)
 		{
-			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ChangeNotAllowed);
+			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 		}
 			
 		public bool IsEnabled(Cell cell)
@@ -174,17 +174,17 @@ namespace GALNENIA.Cells.Charts.Chart
 		
 		public void PerformDelete(Cell cell)
 		{
-			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ChangeNotAllowed);
+			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 		}
 		
 		public void PerformCopy(Cell cell)
 		{
-			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ChangeNotAllowed);
+			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 		}
 
 		public void PerformPaste(Cell cell)
 		{
-			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.ChangeNotAllowed);
+			throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
 		}
 		
 		#endregion
@@ -214,7 +214,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				if (value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ParameterUndefined);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 				}
 				chartItemList.SetObject(value);
 				tabSettings.OH = value;

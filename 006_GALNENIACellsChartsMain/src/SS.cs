@@ -20,7 +20,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			SuspendLayout();
 			PropertyItem[] items = new PropertyItem[]{
-				new TextPropertyItem(Caption, PropertyCaption.Caption, CydaRo.SDK.Controls.CellStyle.Link, 32),
+				new TextPropertyItem(Caption, PropertyCaption.Caption, CydaRo.SDK.Controls.CellStyle.SingleLine, 32),
 			};
 			PropertyList.AddPropertyItems(items);
 			this.Initialized = true;
@@ -41,7 +41,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				if (value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.ParameterUndefined);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidParameter);
 				}
 				ParentObject = value;
 			}

@@ -6,9 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.DataAccess;
 using CydaRo.SDK.Undo;
-using CydaRo.SDK.Render;
 using CydaRo.SDK.Plugins;
 using GALNENIA.Cells.Charts.Chart;
 
@@ -18,16 +16,16 @@ namespace A
 	{
 		#region Selected Tab Page
 
-		private static NS _LastSelectedPage =
-			NS.F;
-		internal NS SelectedPage
+		private static SixWayOption _LastSelectedPage =
+			SixWayOption.First;
+		internal SixWayOption SelectedPage
 		{
-			get { return (NS)pageTabs.SelectedIndex; }
+			get { return (SixWayOption)pageTabs.SelectedIndex; }
 			set { pageTabs.SelectedIndex = (int)value; }
 		}
 		private void OnPageTabsSelectedIndexChanged(object sender, EventArgs e)
 		{
-			LastSelectedPage = (NS)pageTabs.SelectedIndex;
+			LastSelectedPage = (SixWayOption)pageTabs.SelectedIndex;
 		}
 
 		#endregion
@@ -48,7 +46,7 @@ namespace A
 				panesGrid.UndoItemClip(bInsert, undo);
 				return;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.IndexOutOfRange);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 		public void UndoItemMove(bool bRedo, ObjectItemMoveUndo undo)
 		{
@@ -64,7 +62,7 @@ namespace A
 				panesGrid.UndoItemMove(bRedo, undo);
 				return;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.IndexOutOfRange);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidIndex);
 		}
 
 		#endregion
@@ -213,7 +211,7 @@ namespace A
 
 		#region Size Displays
 
-		protected static NS LastSelectedPage
+		protected static SixWayOption LastSelectedPage
 		{
 			get { return OS._LastSelectedPage; }
 			set { OS._LastSelectedPage = value; }
@@ -224,12 +222,12 @@ namespace A
 		{
 			Size Size		= ClientSize - settingsPage.DisplayRectangle.Size;
 			Size SizeDesired= Size.Empty;
-			base.OH(ref SizeDesired, ((PluginUserControl)colorsSettings).DesiredSize + Size);
-			base.OH(ref SizeDesired, ((PluginUserControl)dataSettings).DesiredSize + Size);
-			base.OH(ref SizeDesired, ((PluginUserControl)linkDataAs).DesiredSize + Size);
-			base.OH(ref SizeDesired, new Size(0, piecesGrid.Top - pieceTools.Top) + ((CellGrid)piecesGrid).DesiredSize + Size);
-			base.OH(ref SizeDesired, new Size(0, panesGrid.Top - paneTools.Top) + ((CellGrid)panesGrid).DesiredSize + Size);
-			base.OH(ref SizeDesired, generalSettings.DesiredSize + Size);
+			base.ConstrainSize(ref SizeDesired, ((PluginUserControl)colorsSettings).DesiredSize + Size);
+			base.ConstrainSize(ref SizeDesired, ((PluginUserControl)dataSettings).DesiredSize + Size);
+			base.ConstrainSize(ref SizeDesired, ((PluginUserControl)linkDataAs).DesiredSize + Size);
+			base.ConstrainSize(ref SizeDesired, new Size(0, piecesGrid.Top - pieceTools.Top) + ((CellGrid)piecesGrid).DesiredSize + Size);
+			base.ConstrainSize(ref SizeDesired, new Size(0, panesGrid.Top - paneTools.Top) + ((CellGrid)panesGrid).DesiredSize + Size);
+			base.ConstrainSize(ref SizeDesired, generalSettings.DesiredSize + Size);
 			DesiredSize		= SizeDesired;
 		}
 
@@ -258,27 +256,27 @@ namespace A
 		private TabPage settingsPage;
 		private CellLinkDataAsSettings linkDataAs;
 		private YS generalSettings;
-		private ST colorsSettings;
-		private US dataSettings;
+		private ChartColorPropertyForm colorsSettings;
+		private ChartCellPropertyListForm dataSettings;
 		private IS piecesGrid;
 		private ItemTools pieceTools;
-		private DT panesGrid;
+		private ChartPropertyListForm panesGrid;
 		private ItemTools paneTools;
 		
 		private void InitializeComponent()
 		{
 			pageTabs = new TabControl();
 			colorsPage = new TabPage();
-			colorsSettings = new ST();
+			colorsSettings = new ChartColorPropertyForm();
 			dataPage = new TabPage();
-			dataSettings = new US();
+			dataSettings = new ChartCellPropertyListForm();
 			linkPage = new TabPage();
 			linkDataAs = new CellLinkDataAsSettings();
 			piecesPage = new TabPage();
 			piecesGrid = new IS();
 			pieceTools = new ItemTools();
 			panesPage = new TabPage();
-			panesGrid = new DT();
+			panesGrid = new ChartPropertyListForm();
 			paneTools = new ItemTools();
 			settingsPage = new TabPage();
 			generalSettings = new YS();

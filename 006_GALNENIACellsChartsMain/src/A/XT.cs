@@ -16,7 +16,7 @@ namespace A
 				byte[] bytes = Convert.FromBase64String(resourceName);
 				resourceName = System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
 				Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-				XT.s = WT.A(0, stream);
+				XT.s = GALNENIA.Cells.Charts.Chart.ChartDialogSerializer.BeginRead(0, stream);
 			}
 		}
 

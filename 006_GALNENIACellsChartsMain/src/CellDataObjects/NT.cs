@@ -4,13 +4,14 @@ using System.Xml.Serialization;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
+using App.Interop;
 
 namespace GALNENIA.Cells.Charts
 {
     /// <summary>
     /// IntervalCell data object class.
     /// </summary>
-    public class IntervalDataCell : EventCell
+    public class IntervalDataCell : FocusAwareControlHost
     {
         #region FIELDS
 
@@ -57,7 +58,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets the data link reference.
         /// </summary>
-        [Browsable(false), XmlIgnore, CellProperty(Exclude = true),
+        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IDataLink DataLink
         {
@@ -75,7 +76,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets or sets the index to the interval in the IntervalArray of the DataLink this cell represents.
         /// </summary>
-        [Browsable(false), XmlIgnore, CellProperty(Exclude = true),
+        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int Index
         {
@@ -92,7 +93,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets or sets the interval of the DataLink at the index.
         /// </summary>
-        [Browsable(false), XmlIgnore, CellProperty(Exclude = true),
+        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Interval Interval
         {
@@ -138,7 +139,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets or sets the Interval Link.
         /// </summary>
-        [Browsable(false), XmlIgnore, CellProperty(Exclude = true),
+        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IDataLink IntervalLink
         {

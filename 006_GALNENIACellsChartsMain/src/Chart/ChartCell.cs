@@ -14,6 +14,9 @@ using CydaRo.SDK.Links;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
+using CydaRo.Client.Objects;
+using A;
+using App.Interop;
 
 namespace GALNENIA.Cells.Charts.Chart
 {
@@ -21,13 +24,13 @@ namespace GALNENIA.Cells.Charts.Chart
 	///     The <see cref="ChartCell"/> class.
 	/// </summary>
 	[Serializable()]
-	public class ChartCell : CellPlugin, ICellLinkOwnerParent, ICellLinkRefListParent, IChartPaneParent, ISymbolPageParent,
+	public class ChartCell : CellPlugin, ICellLinkOwnerParent, ICellLinkRefListParent, IChartPaneParent, IChartSymbolPageParent,
 		IDataLinkOwnerParent, ILinkOwnerParent, IDataLinkRefListParent, IObjectParent<ChartCellPane>, IObjectParent<ChartSymbolPage>,
 		IObjectRefListParent, IOverlayParent, ITimeChartStyle, ITrackerTarget, ITrackerOwner
 	{
 		#region Constants
 
-		public const CellPluginStyle StyleActive			= CellPluginStyles.Active;
+		public const CellPluginStyle StyleActive			= CellPluginStyle.HasDisplayInfo;
 
 		public const ChartCellStyle  DefaultChartStyle		= ChartCellStyle.CursorTracking |
 															  ChartCellStyle.ShowGrid |
@@ -71,7 +74,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		private ISymbol					m_symbol;
 		private OverlayCollection		m_overlays;			// para que pueda leer las versiones antiguas
 		private int[]					m_paneHeights;		// para que pueda leer las versiones antiguas.
-		private ToolStripSettingsArray	m_toolStrips		= new ToolStripSettingsArray(1);
+		private ToolStripRegistry	m_toolStrips		= new ToolStripRegistry(1);
 
 		#endregion
 
@@ -95,19 +98,19 @@ namespace GALNENIA.Cells.Charts.Chart
 		private static readonly DataLinkRefListItem[] s_dataLinkRefListItems =
 			new DataLinkRefListItem[3]
 			{
-				new DataLinkRefListItem( LinkResolution.Pinned ),
-				new DataLinkRefListItem( LinkResolution.Dynamic ),
-				new DataLinkRefListItem( LinkResolution.Neither )
+				new DataLinkRefListItem( LinkResolution.Provider ),
+				new DataLinkRefListItem( LinkResolution.Symbol ),
+				new DataLinkRefListItem( LinkResolution.Interval )
 			};
 
 		private static readonly ObjectRefListItem[] s_objectRefListItems =
 			new ObjectRefListItem[1]
 			{
-				new ObjectRefListItem( ObjectType.Indicator, 
-									   new TypeStyles( TypeStyles.RootIndicators, 
-													   TypeStyles.None, 
-													   TypeStyles.RootIndicators ), 
-									   LinkResolution.Pinned )
+				new ObjectRefListItem( ObjectType.Provider, 
+									   new TypeStyles( (long)DataProviderStyle.Active, 
+													   TypeStyles.NoTypes, 
+													   (long)DataProviderStyle.Active ), 
+									   LinkResolution.Provider )
 			};
 
 		/// <summary>
@@ -118,7 +121,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			typeof( ChartCell ),
 			PluginType.Cell,
 			PluginNames.ChartCell,
-			(long)PluginIdentifier.ChartCell
+			(long)HelpContext.ChartCell
 		);
 
 		#endregion
@@ -137,7 +140,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			set
 			{
 				if( value == null )
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 				m_cellLinkRefList = value;
 				m_cellLinkRefList.Parent = this;
@@ -181,13 +184,13 @@ namespace GALNENIA.Cells.Charts.Chart
 				PSList<ChartCellPane> panes = value;
 
 				if( panes == null )
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 				for( int n = 0, nCount = panes.Count; n < nCount; ++n )
 				{
 					ChartCellPane pane = panes[n];
 					if( pane == null )
-						throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+						throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 					pane.Parent = this;
 					pane.Index = n;
@@ -249,14 +252,14 @@ namespace GALNENIA.Cells.Charts.Chart
 				PSList<ChartSymbolPage> pages = value;
 
 				if( pages == null )
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 				for( int n = 0, nCount = pages.Count; n < nCount; ++n )
 				{
 					ChartSymbolPage page = pages[n];
 
 					if( page == null )
-						throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+						throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 					page.Parent = this;
 					page.Index = n;
@@ -278,7 +281,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			set
 			{
 				if( (value == null) || (value.Count != s_dataLinkRefListItems.Length) )
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 				m_dataLinkRefList = value;
 				m_dataLinkRefList.Parent = this;
@@ -322,7 +325,7 @@ namespace GALNENIA.Cells.Charts.Chart
 					for( int n = 0, nCount = m_panes.Count; n < nCount; ++n )
 					{
 						ChartCellPane pane = m_panes[n];
-						if( pane.IsDataLinkUsed( link ) )
+						if( pane.HasDataLink( link ) )
 						{
 							return true;
 						}
@@ -396,7 +399,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 				break;
 
-				case MessageCode.ObjectLinkRemoved:
+				case MessageCode.RemoveCellLink:
 				{
 					ObjectMessageArgs objectArgs = args as ObjectMessageArgs;
 					ICellLink link = objectArgs.Object as ICellLink;
@@ -407,7 +410,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 				break;
 
-				case MessageCode.ObjectDataLinkRemoved:
+				case MessageCode.RemoveDataLink:
 				{
 					ObjectMessageArgs objectArgs = args as ObjectMessageArgs;
 					IDataLink link = objectArgs.Object as IDataLink;
@@ -418,7 +421,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 				break;
 
-				case MessageCode.ObjectLinkSwapped:
+				case MessageCode.SwapCellLink:
 				{
 					SwapObjectMessageArgs swapArgs = args as SwapObjectMessageArgs;
 					ICellLink       newLink = swapArgs.NewObject as ICellLink;
@@ -427,7 +430,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 				break;
 
-				case MessageCode.ObjectDataLinkSwapped:
+				case MessageCode.SwapDataLink:
 				{
 					SwapObjectMessageArgs swapArgs  = args as SwapObjectMessageArgs;
 					IDataLink       newLink  = swapArgs.NewObject as IDataLink;
@@ -460,9 +463,9 @@ namespace GALNENIA.Cells.Charts.Chart
 			return base.OnMessage( code, args );
 		}
 
-		protected override void OnDeserialized( StreamingContext context )
+		protected override void _OnDeserialized( StreamingContext context )
 		{
-			base.OnDeserialized( context );
+			base._OnDeserialized( context );
 
 			if(
 			   ( (m_symbol == null) && (SymbolLink == null) && String.IsNullOrEmpty( m_sSymbolText ) )
@@ -482,13 +485,13 @@ namespace GALNENIA.Cells.Charts.Chart
 			   ( m_panes == null )
 			  )
 			{
-				throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+				throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 			}
 
 			int nPaneCount = m_panes.Count;
 			if( nPaneCount < 1 )
 			{
-				throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+				throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 			}
 
 			// La migración del overlay no puede ir en OnMigrated, porque en ese caso hay que llamar a los overlays
@@ -497,7 +500,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				if( nPaneCount > 1 )
 				{
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 				}
 
 				if( m_paneHeights != null )
@@ -535,7 +538,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			int nPageCount = m_pages.Count;
 			if( nPageCount < 1 )
 			{
-				throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+				throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 			}
 
 			if( m_nPageIndex < 0 )
@@ -550,9 +553,9 @@ namespace GALNENIA.Cells.Charts.Chart
 			UpdateDataLink();
 		}
 
-		protected override bool OnMigrating()
+		protected override bool PerformDisposeOperation()
 		{
-			bool bMigrated = base.OnMigrating();
+			bool bMigrated = base.PerformDisposeOperation();
 			if( bMigrated )
 			{
 				m_dataLink = null;
@@ -872,7 +875,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			set
 			{
 				if( value == null || value.Count != s_objectRefListItems.Length )
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 				m_objectRefList = value;
 				m_objectRefList.Parent = this;
@@ -924,7 +927,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		/// <value>
 		/// 	<see cref="OverlayPluginStyle"/> enumeration.
 		/// </value>
-		public OverlayPluginStyle DefaultOverlayStyle { get { return OverlayPluginStyles.HistogramOverlay; } }
+		public OverlayPluginStyle DefaultOverlayStyle { get { return OverlayPlugin.DefaultOverlayStyle; } }
 
 		public void DestroyData( Overlay overlay ) {}
 
@@ -962,7 +965,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			set
 			{
 				if( value == null )
-					throw new PSSDKException( PSSDKExceptionCode.NullParameter );
+					throw new PSSDKException( PSSDKExceptionCode.InvalidParameter );
 
 				m_overlays = value;
 			}
@@ -971,7 +974,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		/// <summary>
 		/// The kind of Charts associated with this IOverlayParent.
 		/// </summary>
-		public ChartPaneType PaneType { get { return ChartPaneType.Symbol; } }
+		public ChartPaneType PaneType { get { return ChartPaneType.Chart; } }
 
 		/// <summary>
 		///	The static <see cref="PluginItem"/> object describing this plugin.
@@ -1112,7 +1115,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				SelectPage( this.SelectedPage, this.PageIndex, false );
 				UpdateBaseDataLink();
-				base.RelinkDataLink( (m_dataLink as WrappedDataLink).Link );
+				base.SetUpdateDataLink( (m_dataLink as WrappedDataLink).Link );
 			}
 		}	
 	
@@ -1323,7 +1326,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			}
 			else
 			{
-				throw new PSSDKException( PSSDKExceptionCode.UnsupportedOperation );
+				throw new PSSDKException( PSSDKExceptionCode.NotSupported );
 			}
 		}
 
@@ -1336,7 +1339,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			}
 			else
 			{
-				throw new PSSDKException( PSSDKExceptionCode.UnsupportedOperation );
+				throw new PSSDKException( PSSDKExceptionCode.NotSupported );
 			}
 		}
 
@@ -1575,7 +1578,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			get
 			{
 				var controlInfo = ChartControl;
-				return (controlInfo != null) ? controlInfo.ToolSettings : this.m_toolStrips[0];
+				return (controlInfo != null) ? controlInfo.ToolSettings : this.m_toolStrips.GetSettings( 0 );
 			}
 
 			set
@@ -1587,7 +1590,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 				else
 				{
-					this.m_toolStrips[0] = value;
+					this.m_toolStrips.SetSettings( 0, value );
 				}
 			}
 		}
@@ -1876,7 +1879,7 @@ namespace GALNENIA.Cells.Charts.Chart
 
 		// overridables -----------------------------------------------------------
 
-		protected override ICellUserControl CreateIPluginControl()
+		protected override ICellUserControl CreateNewControl()
 		{
 			return new ChartCellUserControl( m_toolStrips );
 		}
@@ -1890,7 +1893,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		/// </returns>
 		public override IPluginForm CreateForm()
 		{
-			return new ChartCellPluginForm( this );
+			return new OS( this );
 		}
 
 		/// <summary>
@@ -1976,9 +1979,9 @@ namespace GALNENIA.Cells.Charts.Chart
 		[Browsable(false)]
 		[XmlIgnore]
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
-		DataLinkManager ISymbolPageParent.DataLinkManager      { get { return base.DataLinkManager; } }
+		DataLinkManager IChartSymbolPageParent.DataLinkManager      { get { return base.DataLinkManager; } }
 
-		void ISymbolPageParent.EndDraw()
+		void IChartSymbolPageParent.EndDraw()
 		{
 			this.EndDraw();
 		}

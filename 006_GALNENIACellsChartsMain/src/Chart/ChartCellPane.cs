@@ -9,6 +9,7 @@ using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Messages;
 using CydaRo.Client.Charting;
+using A;
 
 
 namespace GALNENIA.Cells.Charts.Chart
@@ -39,7 +40,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		/// Constructor.
 		/// </summary>
 		/// <param name="parent">parent.</param>
-		public ChartCellPane(ChartCellDataManager parent) : base(parent)
+		public ChartCellPane(IChartPaneParent parent) : base(parent)
 		{
 		}
     
@@ -76,13 +77,13 @@ namespace GALNENIA.Cells.Charts.Chart
 		/// Handles all objects that need to know when the object is deserialized.
 		/// </summary>
 		/// <param name="ctx">Deserialization context.</param>
-		protected override void MB(System.Runtime.Serialization.StreamingContext ctx)
+		protected override void _OnDeserialized(System.Runtime.Serialization.StreamingContext ctx)
 		{
-			base.MB(ctx);
-			ChartCellDataManager ccdm = this.Parent as ChartCellDataManager;
+			base._OnDeserialized(ctx);
+			IChartPaneParent ccdm = this.Parent as IChartPaneParent;
 			if(ccdm == null || m_overlays == null || m_overlays.Parent != this)
 			{
-				throw new PSSDKException(PSSDKExceptionCode.BadCast);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 			}
 		}
 
@@ -193,7 +194,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				ChartCellDataManager cp = this.Parent as ChartCellDataManager;
+				IChartPaneParent cp = this.Parent as IChartPaneParent;
 				if(cp != null)
 				{
 					return cp.CellLinkManager;
@@ -215,7 +216,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				ChartCellDataManager cp = this.Parent as ChartCellDataManager;
+				IChartPaneParent cp = this.Parent as IChartPaneParent;
 				if(cp != null)
 				{
 					return cp.DataLinkManager;
@@ -228,7 +229,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				ChartCellDataManager cspm = this.Parent as ChartCellDataManager;
+				IChartPaneParent cspm = this.Parent as IChartPaneParent;
 				if(cspm.HasOverlay)
 				{
 					return PluginItems.LineOverlay;
@@ -253,7 +254,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				ChartCellDataManager cp = this.Parent as ChartCellDataManager;
+				IChartPaneParent cp = this.Parent as IChartPaneParent;
 				if(cp != null)
 				{
 					Tracker t = cp.Tracker as Tracker;
@@ -294,7 +295,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				if(value == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.BadCast);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidType);
 				}
 				value.CheckObjects(this);
 				m_overlays = value;
@@ -305,7 +306,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				return ChartPaneType.SimplePane;
+				return ChartPaneType.Chart;
 			}
 		}
 
@@ -313,7 +314,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				ChartCellDataManager cp = this.Parent as ChartCellDataManager;
+				IChartPaneParent cp = this.Parent as IChartPaneParent;
 				if(cp != null)
 				{
 					return cp.SelfDataLink;

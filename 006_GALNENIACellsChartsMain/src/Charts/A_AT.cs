@@ -92,18 +92,18 @@ namespace A
 
 			PropertyItem[] items = new PropertyItem[]
 			{
-				new ColorPropertyItem("Chart Background", ChartDefaults.sBackColor, ChartDefaults.sBackground),
-				new ColorPropertyItem("Cursor Label Background", ChartDefaults.sCursorLabelBackColor, ChartDefaults.sCursorLabelBack, true),
-				new ColorPropertyItem("Cursor Label Text", ChartDefaults.sCursorLabelTextColor, ChartDefaults.sCursorLabelText),
-				new ColorPropertyItem("Grid Lines", ChartDefaults.sGridColor, ChartDefaults.sGrid),
-				new ColorPropertyItem("Session Breaks", ChartDefaults.sSessionBreaksColor, ChartDefaults.sSessionBreaks),
-				new ColorPropertyItem("Text", ChartDefaults.sTextColor, ChartDefaults.sText),
-				new ColorPropertyItem("Time Area Background", ChartDefaults.sTimeAreaBackColor, ChartDefaults.sTimeAreaBack),
-				new ColorPropertyItem("Time Area Lines", ChartDefaults.sTimeAreaLinesColor, ChartDefaults.sTimeAreaLines),
-				new ColorPropertyItem("Time Area Text", ChartDefaults.sTimeAreaTextColor, ChartDefaults.sTimeAreaText),
-				new ColorPropertyItem("Value Area Background", ChartDefaults.sValueAreaBackColor, ChartDefaults.sValueAreaBack),
-				new ColorPropertyItem("Value Area Lines", ChartDefaults.sValueAreaLinesColor, ChartDefaults.sValueAreaLines),
-				new ColorPropertyItem("Value Area Text", ChartDefaults.sValueAreaTextColor, ChartDefaults.sValueAreaText)
+				new ColorPropertyItem("Chart Background", GALNENIA.Cells.Charts.Resources.sBackColor, GALNENIA.Cells.Charts.Resources.sBackground),
+				new ColorPropertyItem("Cursor Label Background", GALNENIA.Cells.Charts.Resources.sCursorLabelBackColor, GALNENIA.Cells.Charts.Resources.sCursorLabelBack, true),
+				new ColorPropertyItem("Cursor Label Text", GALNENIA.Cells.Charts.Resources.sCursorLabelTextColor, GALNENIA.Cells.Charts.Resources.sCursorLabelText),
+				new ColorPropertyItem("Grid Lines", GALNENIA.Cells.Charts.Resources.sGridColor, GALNENIA.Cells.Charts.Resources.sGrid),
+				new ColorPropertyItem("Session Breaks", GALNENIA.Cells.Charts.Resources.sSessionBreaksColor, GALNENIA.Cells.Charts.Resources.sSessionBreaks),
+				new ColorPropertyItem("Text", GALNENIA.Cells.Charts.Resources.sTextColor, GALNENIA.Cells.Charts.Resources.sText),
+				new ColorPropertyItem("Time Area Background", GALNENIA.Cells.Charts.Resources.sTimeAreaBackColor, GALNENIA.Cells.Charts.Resources.sTimeAreaBack),
+				new ColorPropertyItem("Time Area Lines", GALNENIA.Cells.Charts.Resources.sTimeAreaLinesColor, GALNENIA.Cells.Charts.Resources.sTimeAreaLines),
+				new ColorPropertyItem("Time Area Text", GALNENIA.Cells.Charts.Resources.sTimeAreaTextColor, GALNENIA.Cells.Charts.Resources.sTimeAreaText),
+				new ColorPropertyItem("Value Area Background", GALNENIA.Cells.Charts.Resources.sValueAreaBackColor, GALNENIA.Cells.Charts.Resources.sValueAreaBack),
+				new ColorPropertyItem("Value Area Lines", GALNENIA.Cells.Charts.Resources.sValueAreaLinesColor, GALNENIA.Cells.Charts.Resources.sValueAreaLines),
+				new ColorPropertyItem("Value Area Text", GALNENIA.Cells.Charts.Resources.sValueAreaTextColor, GALNENIA.Cells.Charts.Resources.sValueAreaText)
 			};
 
 			this.PropertyList.AddPropertyItems(items);
@@ -174,9 +174,9 @@ namespace A
 			display.DataSourceSink = inputSink;
 		}
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.F();
+			bool result = base.PerformDisposeOperation();
 			if (result)
 			{
 				if (display != null)

@@ -15,6 +15,8 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Undo;
+using CydaRo.Client.Plugins;
+using A;
 
 namespace GALNENIA.Cells.Charts.Chart
 {
@@ -23,7 +25,7 @@ namespace GALNENIA.Cells.Charts.Chart
     /// class object.
     /// </summary>
     public class ChartCanvas : CustomUserControl, IChartParent, IClipTarget,
-        IChartMessageTarget, IDataSourceSink, IProviderSink
+        IMessageHandler, IDataSourceSink, IProviderSink
     {
         public const int MinColumnsPerPage = 500;
 
@@ -34,8 +36,8 @@ namespace GALNENIA.Cells.Charts.Chart
         private ChartStack m_chartStack = new ChartStack(null);
         private DisplayRangeList m_displayRange = new DisplayRangeList();
         private ChartCell m_owner;
-        private ChartCellWindow m_window;
-        private ChartCanvasDraw m_chartDraw;
+        private ChartCellUserControl m_window;
+        private OverlayDraw m_chartDraw;
         private int m_nMaxHeight;
         private int m_nMaxAnalyticVisible;
         private int m_LastMappedBar = Int32.MinValue;
@@ -51,7 +53,7 @@ namespace GALNENIA.Cells.Charts.Chart
         {
             this.SuspendLayout();
             InitializeComponent();
-            this.Font = PSSDK.GetFont(FontType.Data);
+            this.Font = PSSDK.GetFont(FontType.Default);
             IChartParent canvas = (IChartParent)this;
             m_chartStack.ContainerInfo = new ChartContainerInfo(canvas);
             this.ResumeLayout(false);
@@ -63,7 +65,7 @@ namespace GALNENIA.Cells.Charts.Chart
             {
                 if (m_owner.BarScale != barScale && barScale >= 1 && barScale <= 20)
                 {
-                    IUndo undo = m_window.StartPropertyUndo(m_owner, ChartStrings.sBarScale);
+                    IUndo undo = m_window.StartPropertyUndo(m_owner, Resources.sBarScale);
                     bool changed = false;
                     try
                     {
@@ -173,7 +175,7 @@ namespace GALNENIA.Cells.Charts.Chart
         public void ClipCopy()
         {
             throw new PSSDKException(
-                PSSDKExceptionCode.ClipUnsupportedOperation);
+                PSSDKExceptionCode.NotSupported);
         }
 
         public string ClipCopyMenuText
@@ -187,7 +189,7 @@ namespace GALNENIA.Cells.Charts.Chart
         public void ClipCut()
         {
             throw new PSSDKException(
-                PSSDKExceptionCode.ClipUnsupportedOperation);
+                PSSDKExceptionCode.NotSupported);
         }
 
         public void ClipDelete()
@@ -199,7 +201,7 @@ namespace GALNENIA.Cells.Charts.Chart
         public void ClipPaste()
         {
             throw new PSSDKException(
-                PSSDKExceptionCode.ClipUnsupportedOperation);
+                PSSDKExceptionCode.NotSupported);
         }
 
         public string ClipPasteMenuText
@@ -254,7 +256,7 @@ namespace GALNENIA.Cells.Charts.Chart
         /// internal field <c>CellWindow</c> object <c>ChartCellWindow</c>.
         /// This field gets and sets the <c>CellWindow</c>.
         /// </summary>
-        internal ChartCellWindow CellWindow
+        internal ChartCellUserControl CellWindow
         {
             get { return m_window; }
             set { m_window = value; }
@@ -356,15 +358,15 @@ namespace GALNENIA.Cells.Charts.Chart
 
             if ((scrollType & ScrollType.Up) != 0)
             {
-                if ((scrollType & ScrollType.PageOnly) != 0)
+                if ((scrollType & ScrollType.Page) != 0)
                 {
                     // Scroll up one page.
                     int visibleCount = m_chartStack.FullVisibleBars;
                     this.ScrollTo(startIndex + visibleCount/2);
                 }
-                else if ((scrollType & ScrollType.Full) != 0)
+                else if ((scrollType & ScrollType.End) != 0)
                 {
-                    this.RequestScroll(BarScroll.PageDown, Int32.MinValue);
+                    this.RequestScroll(BarScroll.Oldest, Int32.MinValue);
                 }
                 else
                 {
@@ -374,15 +376,15 @@ namespace GALNENIA.Cells.Charts.Chart
             }
             else if ((scrollType & ScrollType.Down)!= 0)
             {
-                if ((scrollType & ScrollType.PageOnly) != 0)
+                if ((scrollType & ScrollType.Page) != 0)
                 {
                     // Scroll down one page.
                     int visibleCount = m_chartStack.FullVisibleBars;
                     this.ScrollTo(startIndex - visibleCount/2);
                 }
-                else if ((scrollType & ScrollType.Full) != 0)
+                else if ((scrollType & ScrollType.End) != 0)
                 {
-                    this.RequestScroll(BarScroll.LastBar, Int32.MinValue);
+                    this.RequestScroll(BarScroll.Newest, Int32.MinValue);
                 }
                 else
                 {
@@ -457,7 +459,7 @@ namespace GALNENIA.Cells.Charts.Chart
             bool handled = false;
             if (barIndex < 0)
             {
-                this.RequestScroll(BarScroll.FirstBar, 0);
+                this.RequestScroll(BarScroll.Forward, 0);
                 handled = true;
             }
             else
@@ -472,7 +474,7 @@ namespace GALNENIA.Cells.Charts.Chart
                     {
                         if (nextEnd == totalBars)
                             barIndex--;
-                        this.RequestScroll(BarScroll.PageUp, barIndex);
+                        this.RequestScroll(BarScroll.Back, barIndex);
                         handled = true;
                     }
                     else
@@ -534,7 +536,7 @@ namespace GALNENIA.Cells.Charts.Chart
         {
             DataLinkOwner link = m_owner.SelfDataLink as DataLinkOwner;
             IDataLink dataLink = link.Link;
-            PSSDK.BroadcastMessage(MessageCode.LinkFreezeChanged,
+            PSSDK.BroadcastMessage(MessageCode.UpdateDataLink,
                 new ObjectMessageArgs(dataLink));
         }
 
@@ -573,9 +575,9 @@ namespace GALNENIA.Cells.Charts.Chart
                     m_displayRange.Initialize(m_owner, dataLink, this);
 
                     int index = m_displayRange.GetIndex(chartSymbol, 0);
-                    DisplayRange range = m_displayRange[index];
+                    ChartSymbolDisplay range = m_displayRange[index];
                     m_displayRange.CurrentRange = range;
-                    displayInfo = range.DisplayInfo;
+                    displayInfo = range.Display;
 
                     PSList<ChartCellPane> panes = m_owner.ChartPanes;
                     int numPanes = panes.Count;
@@ -597,7 +599,7 @@ namespace GALNENIA.Cells.Charts.Chart
                         if (displayInfo != null)
                         {
                             displayInfo.DataLink = dataLink;
-                            range.SetTracker(m_owner);
+                            range.ChangeDataLinksFromChartCell(m_owner);
 
                             Interval interval = dataLink.GetInterval
                                 (0, true);
@@ -639,7 +641,7 @@ namespace GALNENIA.Cells.Charts.Chart
                                     }
 
                                     displayInfo.SetBars(usage,
-                                        BarScroll.LastBar);
+                                        BarScroll.Newest);
 
                                     displayInfo.ValuesCount = ovrUsage.Values;
                                     displayInfo.RefreshValues();
@@ -730,9 +732,9 @@ namespace GALNENIA.Cells.Charts.Chart
                 IDisplayInfo displayInfo = m_tracker.DisplayInfo;
                 if (displayInfo == null || displayInfo.DataLink == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.NoDataLink);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidDataLink);
                 }
-                m_chartDraw = new ChartCanvasDraw();
+                m_chartDraw = new OverlayDraw();
                 m_chartDraw.Graphics = graphics;
                 m_chartDraw.BackColor = m_owner.BackColor;
                 m_chartDraw.DisplayInfo = displayInfo;
@@ -771,7 +773,7 @@ namespace GALNENIA.Cells.Charts.Chart
             m_chartStack.BarPad = m_owner.BarPad;
             m_chartStack.BarScale = m_owner.BarScale;
             m_chartStack.DividerType = m_owner.ShowPaneDividers ?
-                DividerType.DoubleRaised : DividerType.None;
+                DividerType.Raised : DividerType.None;
             m_chartStack.ShowCursorLabel = m_owner.ShowCursorLabel;
             m_chartStack.ShowCrosshairs = m_owner.ShowCrosshairs;
             m_chartStack.ShowGrid = m_owner.ShowGrid;
@@ -846,7 +848,7 @@ namespace GALNENIA.Cells.Charts.Chart
                 {
                     // Create a new chart and move it into the required place
                     pane = new ChartPane(m_chartStack,
-                        ChartPaneType.Data);
+                        ChartPaneType.Chart);
                     m_chartStack.Insert(pane, oldPane);
                     paneCount++;
                 }
@@ -875,7 +877,7 @@ namespace GALNENIA.Cells.Charts.Chart
             int index = 0;
             m_chartStack.UpdateOverlays(ref index);
             m_chartStack.UpdateValues(displayInfo,
-                BarScroll.FirstBar, 0);
+                BarScroll.Forward, 0);
 
             DoVScrollPositionChanged();
             Repaint();
@@ -1064,7 +1066,7 @@ namespace GALNENIA.Cells.Charts.Chart
 
                 Keys mods = Control.ModifierKeys;
 
-                ScrollType scrollType = ScrollType.Unknown;
+                ScrollType scrollType = ScrollType.None;
                 switch (e.KeyCode)
                 {
                 case Keys.Down:
@@ -1076,31 +1078,31 @@ namespace GALNENIA.Cells.Charts.Chart
                     e.Handled = true;
                     break;
                 case Keys.End:
-                    scrollType = ScrollType.Down | ScrollType.Full;
+                    scrollType = ScrollType.Down | ScrollType.End;
                     break;
                 case Keys.Home:
-                    scrollType = ScrollType.Up | ScrollType.Full;
+                    scrollType = ScrollType.Up | ScrollType.End;
                     break;
                 case Keys.Left:
                     scrollType = ScrollType.Up;
                     if ((mods & Keys.Control) == Keys.Control)
-                        scrollType |= ScrollType.PageOnly;
+                        scrollType |= ScrollType.Page;
                     else if ((mods & Keys.Shift) == Keys.Shift)
-                        scrollType |= ScrollType.Full;
+                        scrollType |= ScrollType.End;
                     break;
                 case Keys.Right:
                     scrollType = ScrollType.Down;
                     if ((mods & Keys.Control) == Keys.Control)
-                        scrollType |= ScrollType.PageOnly;
+                        scrollType |= ScrollType.Page;
                     else if ((mods & Keys.Shift) == Keys.Shift)
-                        scrollType |= ScrollType.Full;
+                        scrollType |= ScrollType.End;
                     break;
                 default:
                     base.OnKeyDown(e);
                     break;
                 }
 
-                if (scrollType != ScrollType.Unknown &&
+                if (scrollType != ScrollType.None &&
                     (mods & Keys.Alt) != Keys.Alt)
                 {
                     ScrollCanvas(scrollType);
@@ -1362,7 +1364,7 @@ namespace GALNENIA.Cells.Charts.Chart
         {
             // Exit if this call is the result of a 'Clear' call,
             // or if we are already destroyed.
-            if (barScroll == BarScroll.AllBars && nBars <= 0 ||
+            if (barScroll == BarScroll.None && nBars <= 0 ||
                 IsDisposed)
             {
                 return;
@@ -1399,16 +1401,16 @@ namespace GALNENIA.Cells.Charts.Chart
                 if (maxStart < 0)
                     maxStart = 0;
 
-                DisplayRange range = clientObject as DisplayRange;
+                ChartSymbolDisplay range = clientObject as ChartSymbolDisplay;
                 IDisplayInfo info;
                 if (range != null)
-                    info = range.DisplayInfo;
+                    info = range.Display;
                 else
                     info = m_tracker.DisplayInfo;
 
                 bool visible = false;
                 int newStart = start;
-                if (barScroll == BarScroll.AllBars)
+                if (barScroll == BarScroll.None)
                 {
                     // New bars are being created
                     if (m_window.Drawing)
@@ -1433,21 +1435,21 @@ namespace GALNENIA.Cells.Charts.Chart
                         // No time has been specified as a sentinel.
                         switch (barScroll)
                         {
-                        case BarScroll.FirstBar:
+                        case BarScroll.Forward:
                             // Scroll the first new bar to the start
                             if (start > 0 && maxStart >= start)
                                 newStart = start - 1;
                             else
                                 newStart = 0;
                             break;
-                        case BarScroll.LastBar:
+                        case BarScroll.Newest:
                             // Scroll to the very end.
                             newStart = 0;
                             break;
-                        case BarScroll.PageDown:
+                        case BarScroll.Oldest:
                             newStart = maxStart;
                             break;
-                        case BarScroll.PageUp:
+                        case BarScroll.Back:
                             if (m_LastMappedBar >= 0 && maxStart >= m_LastMappedBar)
                                 newStart = m_LastMappedBar;
                             else
@@ -1463,7 +1465,7 @@ namespace GALNENIA.Cells.Charts.Chart
                         newStart = info.BarIndexForTime(m_refreshTime);
                         switch (barScroll)
                         {
-                        case BarScroll.FirstBar:
+                        case BarScroll.Forward:
                             if (newStart == Int32.MinValue)
                             {
                                 // We couldn't find any refresh bar therefore
@@ -1488,13 +1490,13 @@ namespace GALNENIA.Cells.Charts.Chart
                                 newStart = 0;
                             }
                             break;
-                        case BarScroll.LastBar:
+                        case BarScroll.Newest:
                             if (start >= 0 && maxStart >= start)
                                 newStart = start;
                             else
                                 newStart = 0;
                             break;
-                        case BarScroll.PageDown:
+                        case BarScroll.Oldest:
                             // Maintain the current position unless
                             // we are scrolled past the end.
                             if (start >= 0 && maxStart >= start)
@@ -1502,7 +1504,7 @@ namespace GALNENIA.Cells.Charts.Chart
                             else
                                 newStart = maxStart;
                             break;
-                        case BarScroll.PageUp:
+                        case BarScroll.Back:
                             if (newStart == Int32.MinValue)
                             {
                                 // We couldn't find any refresh bar therefore
@@ -1563,16 +1565,16 @@ namespace GALNENIA.Cells.Charts.Chart
             MessageResult result = null;
             switch (code)
             {
-                case MessageCode.AwakeRequest:
+                case MessageCode.Deactivated:
                     m_chartStack.DrawCrosshairs(Point.Empty);
                     m_chartStack.DoMouseMove(Point.Empty);
                     break;
-                case MessageCode.FreezeRequest:
+                case MessageCode.EnterForm:
                     m_chartStack.DrawCrosshairs(Point.Empty);
                     m_chartStack.DoMouseMove(Point.Empty);
                     m_window.HaveFreezeRequest = true;
                     break;
-                case MessageCode.FreezeDataLinkChanged:
+                case MessageCode.IntervalChanged:
                     ObjectMessageArgs freezeArgs = args as ObjectMessageArgs;
                     IDataLink link = freezeArgs.Object as IDataLink;
                     DataLinkOwner selfLink = m_owner.SelfDataLink as DataLinkOwner;
@@ -1590,7 +1592,7 @@ namespace GALNENIA.Cells.Charts.Chart
                         }
                     }
                     break;
-                case MessageCode.Unfreeze:
+                case MessageCode.LeaveForm:
                     m_window.HaveFreezeRequest = false;
                     break;
                 case MessageCode.ObjectChanged:
@@ -1600,7 +1602,7 @@ namespace GALNENIA.Cells.Charts.Chart
                     if (m_window.IsObjectReferenced(obj, false))
                         m_window.UpdateCell();
                     break;
-                case MessageCode.LinkIntervalChanged:
+                case MessageCode.SetInterval:
                     DataLinkOwner activeLink = m_owner.SelfDataLink
                         as DataLinkOwner;
                     IDataLink current = activeLink.Link;
@@ -1619,7 +1621,7 @@ namespace GALNENIA.Cells.Charts.Chart
                             m_window.UpdateCell();
                             SetStart(0, true);
 
-                            PSSDK.BroadcastMessage(MessageCode.FreezeDataLinkChanged,
+                            PSSDK.BroadcastMessage(MessageCode.IntervalChanged,
                                 new ObjectMessageArgs(current));
                             result = PSSDK.TrueResult;
                         }
@@ -1629,7 +1631,7 @@ namespace GALNENIA.Cells.Charts.Chart
                         }
                     }
                     break;
-                case MessageCode.LinkSymbolChanged:
+                case MessageCode.SetSymbol:
                     DataLinkOwner activeLink2 = m_owner.SelfDataLink
                         as DataLinkOwner;
                     IDataLink current2 = activeLink2.Link;
@@ -1662,7 +1664,7 @@ namespace GALNENIA.Cells.Charts.Chart
                     }
                     break;
 
-                case MessageCode.LinkSymbolListChanged:
+                case MessageCode.SetSymbolList:
                     DataLinkOwner activeLink1 = m_owner.SelfDataLink as DataLinkOwner;
                     IDataLink current1 = activeLink1.Link;
                     if (current1 != null && DataLink.ActiveLink == activeLink1)
@@ -1675,7 +1677,7 @@ namespace GALNENIA.Cells.Charts.Chart
                         current1.SetSymbolListLink(DataLink.DefaultIndex, listLink);
                     }
                     break;
-                case MessageCode.LinkFreezeChanged:
+                case MessageCode.UpdateDataLink:
                     ObjectMessageArgs linkArgs = args as ObjectMessageArgs;
                     IDataLink argsLink = linkArgs.Object as IDataLink;
                     DataLinkOwner selfLink1 = m_owner.SelfDataLink as DataLinkOwner;
@@ -1703,16 +1705,16 @@ namespace GALNENIA.Cells.Charts.Chart
                         }
                     }
                     break;
-                case MessageCode.LinkIntervalBarsChanged:
+                case MessageCode.DisplayInfoChanged:
                     ObjectMessageArgs usedArgs = args as ObjectMessageArgs;
                     object usedObject = usedArgs.Object;
                     IDataLink usedLink = usedObject as IDataLink;
                     if (m_owner.IsDataLinkUsed(usedLink))
                         m_window.UpdateCell();
                     break;
-                case MessageCode.LinkProperties:
-                case MessageCode.WorkbookAssociationPropertiesChanged:
-                case MessageCode.Theme:
+                case MessageCode.UpdateCellLink:
+                case MessageCode.SettingsChanged:
+                case MessageCode.SystemColorChanged:
                     m_window.UpdateCell();
                     break;
                

@@ -51,15 +51,15 @@ namespace A
 			{
 				if (change != CellChangeStyle.None)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.FunctionNotSupported);
+					throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 				}
 				if (cell == this.cellCursorTrackingLink.CellLinkCell)
 				{
-					base.OH(KS.sCursorTrackingCell);
+					base.PluginPropertyChanged(GALNENIA.Cells.Charts.Resources.sCursorTrackingCell);
 				}
 				else
 				{
-					throw new PSSDKException(PSSDKExceptionCode.InvalidCell);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				}
 			}
 			catch (Exception ex)
@@ -95,7 +95,7 @@ namespace A
 		{
 			try
 			{
-				base.OH(KS.sBarScale);
+				base.PluginPropertyChanged(GALNENIA.Cells.Charts.Resources.sBarScale);
 			}
 			catch (Exception ex)
 			{
@@ -109,7 +109,7 @@ namespace A
 			{
 				try
 				{
-					base.OH(PropertyName.CursorTracking, KS.sCursorTracking, this.chkCursorTracking);
+					base.SetBoolProperty(PropertyName.CursorTracking, GALNENIA.Cells.Charts.Resources.sCursorTracking, this.chkCursorTracking);
 				}
 				catch (Exception ex)
 				{
@@ -126,7 +126,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowCrosshairs", KS.sShowCrosshairs, this.chkShowCrosshairs);
+				base.SetBoolProperty("ShowCrosshairs", GALNENIA.Cells.Charts.Resources.sShowCrosshairs, this.chkShowCrosshairs);
 			}
 			catch (Exception ex)
 			{
@@ -138,7 +138,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowCursorLabel", KS.sShowCursorLabel, this.chkShowCursorLabel);
+				base.SetBoolProperty("ShowCursorLabel", GALNENIA.Cells.Charts.Resources.sShowCursorLabel, this.chkShowCursorLabel);
 			}
 			catch (Exception ex)
 			{
@@ -150,7 +150,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowGrid", KS.sShowGrid, this.chkShowGrid);
+				base.SetBoolProperty("ShowGrid", GALNENIA.Cells.Charts.Resources.sShowGrid, this.chkShowGrid);
 			}
 			catch (Exception ex)
 			{
@@ -162,7 +162,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowLegend", KS.sShowLegend, this.chkShowLegend);
+				base.SetBoolProperty("ShowLegend", GALNENIA.Cells.Charts.Resources.sShowLegend, this.chkShowLegend);
 			}
 			catch (Exception ex)
 			{
@@ -174,7 +174,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowPaneDividers", KS.sShowPaneDividers, this.chkShowPaneDividers);
+				base.SetBoolProperty("ShowPaneDividers", GALNENIA.Cells.Charts.Resources.sShowPaneDividers, this.chkShowPaneDividers);
 			}
 			catch (Exception ex)
 			{
@@ -186,7 +186,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowSessionBreaks", KS.sShowSessionBreaks, this.chkShowSessionBreaks);
+				base.SetBoolProperty("ShowSessionBreaks", GALNENIA.Cells.Charts.Resources.sShowSessionBreaks, this.chkShowSessionBreaks);
 			}
 			catch (Exception ex)
 			{
@@ -198,7 +198,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowTimeArea", KS.sShowTimeArea, this.chkShowTimeArea);
+				base.SetBoolProperty("ShowTimeArea", GALNENIA.Cells.Charts.Resources.sShowTimeArea, this.chkShowTimeArea);
 			}
 			catch (Exception ex)
 			{
@@ -210,7 +210,7 @@ namespace A
 		{
 			try
 			{
-				base.OH("ShowValueLabels", KS.sShowValueLabels, this.chkShowValueLabels);
+				base.SetBoolProperty("ShowValueLabels", GALNENIA.Cells.Charts.Resources.sShowValueLabels, this.chkShowValueLabels);
 			}
 			catch (Exception ex)
 			{
@@ -224,7 +224,7 @@ namespace A
 			{
 				try
 				{
-					base.OH("ShowValuesOnLeft", KS.sShowValueAreaOnLeft, this.chkShowValuesOnLeft);
+					base.SetBoolProperty("ShowValuesOnLeft", GALNENIA.Cells.Charts.Resources.sShowValueAreaOnLeft, this.chkShowValuesOnLeft);
 				}
 				catch (Exception ex)
 				{
@@ -243,7 +243,7 @@ namespace A
 			{
 				try
 				{
-					base.OH("ShowValuesOnRight", KS.sShowValueAreaOnRight, this.chkShowValuesOnRight);
+					base.SetBoolProperty("ShowValuesOnRight", GALNENIA.Cells.Charts.Resources.sShowValueAreaOnRight, this.chkShowValuesOnRight);
 				}
 				catch (Exception ex)
 				{

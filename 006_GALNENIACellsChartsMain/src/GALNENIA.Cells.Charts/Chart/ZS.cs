@@ -8,12 +8,14 @@ namespace A
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Xml.Serialization;
+	using GALNENIA.Cells.Charts;
+	using GALNENIA.Cells.Charts.Chart;
 
 	internal class ZS : OB, ICellParent
 	{
 		private IDataLink dataLink;
-		private NT cellInterval;
-		private XS cellSymbol;
+		private IntervalDataCell cellInterval;
+		private ChartSymbolBox cellSymbol;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ZS" /> class.
@@ -52,21 +54,21 @@ namespace A
 			{
 				if (change != CellChangeStyle.None)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.FunctionNotSupported);
+					throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 				}
-				if (cell == this.cellSymbol.A)
+				if (cell == this.cellSymbol.SymbolBox)
 				{
-					this.cellSymbol.A(true);
+					this.cellSymbol.UpdateData(true);
 				}
 				else
 				{
-					if (cell == this.cellInterval.A)
+					if (cell == this.cellInterval.IntervalCell)
 					{
-						this.cellInterval.A(true);
+						this.cellInterval.UpdateData(true);
 					}
 					else
 					{
-						throw new PSSDKException(PSSDKExceptionCode.InvalidCell);
+						throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 					}
 				}
 			}
@@ -87,15 +89,15 @@ namespace A
 		/// </returns>
 		public Control CellParentControl(Cell cell)
 		{
-			if (cell == this.cellSymbol.A)
+			if (cell == this.cellSymbol.SymbolBox)
 			{
-				return this.cellSymbol.A;
+				return this.cellSymbol.SymbolBoxControl;
 			}
-			if (cell == this.cellInterval.A)
+			if (cell == this.cellInterval.IntervalCell)
 			{
-				return this.cellInterval.A;
+				return this.cellInterval.ICC;
 			}
-			throw new PSSDKException(PSSDKExceptionCode.InvalidCell);
+			throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 		}
 
 		/// <summary>
@@ -158,7 +160,7 @@ namespace A
 		/// </exception>
 		public void CopyCell(Cell cell)
 		{
-			throw new PSSDKException(PSSDKExceptionCode.FunctionNotSupported);
+			throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 
 		/// <summary>
@@ -179,7 +181,7 @@ namespace A
 		/// </exception>
 		public Boolean EditCell(Cell cell)
 		{
-			throw new PSSDKException(PSSDKExceptionCode.FunctionNotSupported);
+			throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 
 		/// <summary>
@@ -207,13 +209,13 @@ namespace A
 
 			try
 			{
-				if (cell == this.cellSymbol.A)
+				if (cell == this.cellSymbol.SymbolBox)
 				{
-					this.cellSymbol.B();
+					this.cellSymbol.ParseSymbol();
 				}
 				else
 				{
-					throw new PSSDKException(PSSDKExceptionCode.InvalidCell);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
 				}
 			}
 			catch (Exception ex)
@@ -237,7 +239,7 @@ namespace A
 		/// </exception>
 		public void PasteCell(Cell cell)
 		{
-			throw new PSSDKException(PSSDKExceptionCode.FunctionNotSupported);
+			throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 
 		/// <summary>
@@ -255,7 +257,7 @@ namespace A
 		/// </exception>
 		public void PickCell(Cell cell)
 		{
-			throw new PSSDKException(PSSDKExceptionCode.FunctionNotSupported);
+			throw new PSSDKException(PSSDKExceptionCode.NotSupported);
 		}
 
 		/// <summary>
@@ -263,26 +265,26 @@ namespace A
 		/// </summary>
 		protected override void L()
 		{
-			this.cellSymbol = new XS(CellStyle.Info | CellStyle.ReadOnly);
-			this.cellInterval = new NT(CellStyle.Info | CellStyle.QuoteCorrect);
+			this.cellSymbol = new ChartSymbolBox(CellStyle.SingleLine | CellStyle.ReadOnly);
+			this.cellInterval = new IntervalDataCell(CellStyle.SingleLine | CellStyle.AllowParse);
 			this.SuspendLayout();
 			base.L();
 			this.Items.AddRange(new ToolStripItem[] {this.cellSymbol, this.cellInterval});
 			base.Name = "CustomChartTools";
 			base.Size = new Size(340, 25);
-			this.Text = KS.sChartDataTools;
+			this.Text = GALNENIA.Cells.Charts.Resources.sChartDataTools;
 			this.cellSymbol.BackColor = SystemColors.Window;
 			this.cellSymbol.ForeColor = SystemColors.WindowText;
 			this.cellSymbol.Name = "cellCursorSymbol";
 			this.cellSymbol.Size = new Size(0xa3, 0x16);
-			this.cellSymbol.Text = KS.sSymbol;
-			PSSDK.InitializeToolStripItem(this.cellSymbol, KS.sChartSymbolTip);
+			this.cellSymbol.Text = GALNENIA.Cells.Charts.Resources.sSymbol;
+			PSSDK.InitializeToolStripItem(this.cellSymbol, GALNENIA.Cells.Charts.Resources.sChartSymbolTip);
 			this.cellInterval.BackColor = SystemColors.Window;
 			this.cellInterval.ForeColor = SystemColors.WindowText;
 			this.cellInterval.Name = "cellCursorInterval";
 			this.cellInterval.Size = new Size(0x8f, 0x16);
-			this.cellInterval.Text = KS.sInterval;
-			PSSDK.InitializeToolStripItem(this.cellInterval, KS.sChartIntervalTip);
+			this.cellInterval.Text = GALNENIA.Cells.Charts.Resources.sInterval;
+			PSSDK.InitializeToolStripItem(this.cellInterval, GALNENIA.Cells.Charts.Resources.sChartIntervalTip);
 			this.ResumeLayout(false);
 		}
 
@@ -333,12 +335,12 @@ namespace A
 		{
 			get
 			{
-				return this.cellSymbol.A;
+				return this.cellSymbol.LinkManager;
 			}
 			set
 			{
-				this.cellSymbol.A = value;
-				this.cellInterval.A = value;
+				this.cellSymbol.LinkManager = value;
+				this.cellInterval.DataLinkManager = value;
 			}
 		}
 	}

@@ -82,7 +82,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		}
 		public MessageResult OnMessage(MessageCode code, MessageArgs m)
 		{
-			if (code != MessageCode.Refresh)
+			if (code != MessageCode.UpdateUI)
 			{
 				return this.cellContent.OnMessage(code, m);
 			}
@@ -106,7 +106,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			this.cellContent.Size = new Size(177, 161);
 			this.cellContent.TabIndex = 0;
 			this.cellContent.TabStop = true;
-			this.cellContent.Text = ChartStrings.sChartCellView;
+			this.cellContent.Text = Resources.sChartCellView;
 			this.cellContent.CView = this;
 			CellViewHost cellView2 = base.ViewHost;
 			cellView2.SuspendLayout();
@@ -130,7 +130,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				extendedNonclientToolStrip.Size = new Size(357, 25);
 				extendedNonclientToolStrip.TabIndex = 0;
 				extendedNonclientToolStrip.TabStop = true;
-				extendedNonclientToolStrip.Text = ChartStrings.sChartDataTools;
+				extendedNonclientToolStrip.Text = Resources.sChartDataTools;
 				extendedNonclientToolStrip.Visible = true;
 				cellView.AddControlAt(0, extendedNonclientToolStrip);
 			}
@@ -207,7 +207,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				ChartCell cell = this.cellContent.CCell;
 				if (cell == null)
 				{
-					throw new PSSDKException(PSSDKExceptionCode.SymbolPageCollectionNotSpecified);
+					throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
 				}
 				cell.SelectedPage = (value as ChartSymbolPage);
 			}
@@ -239,8 +239,8 @@ namespace GALNENIA.Cells.Charts.Chart
 		private void UpdateMenuItemsText()
 		{
 			PSSDK.InitializeToolStripItem(this.pageMenu, string.Empty);
-			PSSDK.InitializeToolStripItem(this.nextPageMenuItem, ChartStrings.sNextPageTip);
-			PSSDK.InitializeToolStripItem(this.prevPageMenuItem, ChartStrings.sPreviousPageTip);
+			PSSDK.InitializeToolStripItem(this.nextPageMenuItem, Resources.sNextPageTip);
+			PSSDK.InitializeToolStripItem(this.prevPageMenuItem, Resources.sPreviousPageTip);
 		}
 		private void UpdateSettingsMenu(bool bSelected)
 		{
@@ -297,7 +297,7 @@ namespace GALNENIA.Cells.Charts.Chart
 					extendedNonclientToolStrip.DataSource = value;
 					return;
 				}
-				throw new PSSDKException(PSSDKExceptionCode.DataSourceNotSpecified);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
 			}
 		}
 		[System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), System.ComponentModel.Browsable(false), XmlIgnore]
@@ -367,7 +367,7 @@ namespace GALNENIA.Cells.Charts.Chart
 					extendedNonclientToolStrip.LinkManager = value;
 					return;
 				}
-				throw new PSSDKException(PSSDKExceptionCode.DataSourceNotSpecified);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
 			}
 		}
 		public override MenuStrip MenuStrip

@@ -15,9 +15,9 @@ namespace GALNENIA.Cells.Charts.Chart
 			base.SuspendLayout();
 			PropertyItem[] propertyItems = new PropertyItem[]
 			{
-				new ObjectRefPropertyItem(PropertyName.DataSourceIndex, PropertyName.DataSourceLink, PropertyCaption.DataSource, string.Empty, CellStyle.ObjectRef),
-				new SymbolPropertyItem(PropertyName.SymbolText, PropertyName.Symbol, PropertyName.SymbolLink, PropertyCaption.Symbol, CellStyle.Symbol),
-				new IntervalPropertyItem(PropertyName.Interval, PropertyName.IntervalLink, PropertyCaption.Interval, CellStyle.ObjectRef)
+				new ObjectRefPropertyItem(PropertyName.DataSourceIndex, PropertyName.DataSourceLink, PropertyCaption.DataSource, string.Empty, CellStyle.SingleLine),
+				new SymbolPropertyItem(PropertyName.SymbolText, PropertyName.Symbol, PropertyName.SymbolLink, PropertyCaption.Symbol, CellStyle.SingleLine),
+				new IntervalPropertyItem(PropertyName.Interval, PropertyName.IntervalLink, PropertyCaption.Interval, CellStyle.SingleLine)
 			};
 			PropertyList propertyList = base.PropertyList;
 			propertyList.AddPropertyItems(propertyItems);

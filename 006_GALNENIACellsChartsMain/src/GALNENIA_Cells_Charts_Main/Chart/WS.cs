@@ -38,7 +38,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		public override bool EditCell(Cell cell)
 		{
 			ChartCellPane chartCellPane = base.Object as ChartCellPane;
-			bool result = CustomProperties.ShowDialog(this.m_PropertyListForm, chartCellPane);
+			bool result = ChartDialogForm.Edit(this.m_PropertyListForm, chartCellPane);
 			this.m_PropertyListForm.UpdateParent();
 			return result;
 		}
@@ -55,7 +55,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			base.Enabled = chartCellPane.Enabled;
 			checkboxData.Checked = base.Enabled;
 			TextCellData descriptionData = this.DescriptionData;
-			descriptionData.Text = chartCellPane.GetDescription(true);
+			descriptionData.Text = chartCellPane.GetCaption(true);
 		}
 	}
 }

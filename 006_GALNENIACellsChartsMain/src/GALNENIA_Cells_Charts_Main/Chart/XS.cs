@@ -4,10 +4,11 @@ using System.Xml.Serialization;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
+using App.Interop;
 
 namespace GALNENIA.Cells.Charts.Chart
 {
-	public class ChartSymbolBox : PSControl
+	public class ChartSymbolBox : FocusAwareControlHost
 	{
 		private IDataLink dataSource;
 		private DataLinkManager linkManager;
@@ -30,7 +31,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			symbolCellControl.SymbolLinkProperty = PropertyName.SymbolLink;
 			symbolCellControl.SymbolTextProperty = PropertyName.SymbolText;
 		}
-		[XmlIgnore, ObjectBrowsable(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public IDataLink DataLink
 		{
 			get
@@ -43,7 +44,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				this.UpdateData(false);
 			}
 		}
-		[XmlIgnore, Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), ObjectBrowsable(Exclude = true)]
+		[XmlIgnore, Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), A.QL(Exclude = true)]
 		public int Index
 		{
 			get
@@ -67,7 +68,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				this.linkManager = value;
 			}
 		}
-		[XmlIgnore, ObjectBrowsable(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public ISymbol Symbol
 		{
 			get
@@ -90,7 +91,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				return this.LinkManager.SymbolCell;
+				return this.SymbolBoxControl.SymbolCell;
 			}
 		}
 		public SymbolCellControl SymbolBoxControl
@@ -100,7 +101,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				return base.Control as SymbolCellControl;
 			}
 		}
-		[XmlIgnore, ObjectBrowsable(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public IDataLink SymbolLink
 		{
 			get
@@ -119,7 +120,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 			}
 		}
-		[XmlIgnore, ObjectBrowsable(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public string SymbolText
 		{
 			get

@@ -84,7 +84,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			set
 			{
 				if (value == null || value.Count != listItems.Length)
-					throw new PSSDKException(PSSDKExceptionCode.LogicError);
+					throw new PSSDKException(PSSDKExceptionCode.InternalError);
 				m_dataLinkRefList = value;
 				m_dataLinkRefList.Parent = this;
 			}
@@ -103,16 +103,16 @@ namespace GALNENIA.Cells.Charts.Chart
 		#endregion
 
 
-		protected override void OnDeserialized(StreamingContext context)
+		protected override void _OnDeserialized(StreamingContext context)
 		{
-			base.OnDeserialized(context);
+			base._OnDeserialized(context);
 
 			// a symbol must have an interval and symbol specification
 			if ((m_symbol == null && SymbolLink == null && String.IsNullOrEmpty(m_sText))
 				|| (m_interval.IsEmpty && IntervalLink == null)
 				|| (m_dataLinkRefList == null || m_dataLinkRefList.Parent != this))
 			{
-				throw new PSSDKException((PSSDKExceptionCode.LogicError));
+				throw new PSSDKException((PSSDKExceptionCode.InternalError));
 			}
 		}
 

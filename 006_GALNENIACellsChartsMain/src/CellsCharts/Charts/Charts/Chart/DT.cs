@@ -10,7 +10,9 @@ namespace A
 
 		DataLinkManager DataLinkManager { get;}
 
-		void UpdateObjectLinks();
+		void UpdateDataLink();
+
+		void EndDraw();
 		
 		IDataLink SelfDataLink { get;}
 	}

@@ -5,6 +5,6 @@ namespace CydaRo.SDK.Controls
 	/// </summary>
 	public enum CellDropStyle
 	{
-		Parent, Cell
+		Parent, Cell, None
 	}
 }
