@@ -25,7 +25,11 @@ namespace CydaRo
 			Start(mainWindow);
 			Timer timer=new Timer();
 			timer.Interval=1000;
-			timer.Tick+=(s,e)=>ClientEnvironment.UpdateRealTime();
+			timer.Tick+=(s,e)=>
+			{
+				ClientEnvironment.UpdateRealTime();
+				PSSDK.BroadcastMessage(CydaRo.SDK.Messages.MessageCode.UpdateUI,null);
+			};
 			timer.Start();
 			try
 			{

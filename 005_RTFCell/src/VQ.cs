@@ -5,6 +5,7 @@ using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
+using GALNENIA.Cells.Boxes;
 using GALNENIA.Cells.Boxes.BlockChart;
 
 namespace A
@@ -21,11 +22,11 @@ namespace A
             try
             {
                 if (change != CellChangeStyle.Focus)
-                    throw new PSSDKException(PSSDKExceptionCode.UnexpectedInternalError);
+                    throw new PSSDKException(PSSDKExceptionCode.UnexpectedCondition);
                 if (cell == visTrackingCell.CellLinkCell)
-                    OH(YQ.sCursorTrackingCell);
+                    PluginPropertyChanged(Resources.sCursorTrackingCell);
                 else
-                    throw new PSSDKException(PSSDKExceptionCode.CellAlreadySelected);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
             }
             catch (Exception ex)
             {
@@ -55,7 +56,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.CursorTracking, YQ.sCursorTracking, visEnableTracking);
+                SetBoolProperty(PropertyName.CursorTracking, Resources.sCursorTracking, visEnableTracking);
             }
             catch (Exception ex)
             {
@@ -71,7 +72,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.ShowGridLines, YQ.sShowGridLines, visShowRowLines);
+                SetBoolProperty(PropertyName.ShowGridLines, Resources.sShowGridLines, visShowRowLines);
             }
             catch (Exception ex)
             {
@@ -83,7 +84,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.ShowUpdates, YQ.sShowUpdates, visShowUpdates);
+                SetBoolProperty(PropertyName.ShowUpdates, Resources.sShowUpdates, visShowUpdates);
             }
             catch (Exception ex)
             {
@@ -95,7 +96,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.Sort, YQ.sSort, visEnableSorting);
+                SetBoolProperty(PropertyName.Sort, Resources.sSort, visEnableSorting);
             }
             catch (Exception ex)
             {
@@ -107,7 +108,7 @@ namespace A
         {
             try
             {
-                OH(YQ.sSortSeconds);
+                PluginPropertyChanged(Resources.sSortSeconds);
             }
             catch (Exception ex)
             {
@@ -119,7 +120,7 @@ namespace A
         {
             try
             {
-                OH(YQ.sUpdateSeconds);
+                PluginPropertyChanged(Resources.sUpdateSeconds);
             }
             catch (Exception ex)
             {

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
+using GALNENIA.Cells.Boxes;
 
 namespace A
 {
@@ -37,7 +38,7 @@ namespace A
         public void ShowBlockChartView(bool show)
         {
             TG chartControl = base.Control as TG;
-            chartControl.OG(show, this.blockChartView, ZQ.J);
+            chartControl.OG(show, this.blockChartView, StringKeys.Key10);
         }
 
         public OH Content

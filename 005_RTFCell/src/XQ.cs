@@ -6,6 +6,7 @@ using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
 using System.Xml.Serialization;
+using GALNENIA.Cells.Boxes;
 using GALNENIA.Cells.Boxes.QuoteSheet;
 
 namespace A
@@ -24,11 +25,11 @@ namespace A
             try
             {
                 if (change != CellChangeStyle.Focus)
-                    throw new PSSDKException(PSSDKExceptionCode.UnexpectedInternalError);
+                    throw new PSSDKException(PSSDKExceptionCode.UnexpectedCondition);
                 if (cell == visTrackingCell.CellLinkCell)
-                    OH(YQ.sCursorTrackingCell);
+                    PluginPropertyChanged(Resources.sCursorTrackingCell);
                 else
-                    throw new PSSDKException(PSSDKExceptionCode.CellAlreadySelected);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
             }
             catch (Exception ex)
             {
@@ -60,7 +61,7 @@ namespace A
         {
             try
             {
-                OH(ksAlternateRowColors, YQ.sAlternateRowColors, visAlternateRowColorsCheckBox);
+                SetBoolProperty(ksAlternateRowColors, Resources.sAlternateRowColors, visAlternateRowColorsCheckBox);
             }
             catch (Exception ex)
             {
@@ -72,7 +73,7 @@ namespace A
         {
             try
             {
-                OH(YQ.sAlternateRows);
+                PluginPropertyChanged(Resources.sAlternateRows);
             }
             catch (Exception ex)
             {
@@ -84,7 +85,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.CursorTracking, YQ.sCursorTracking, visEnableTracking);                
+                SetBoolProperty(PropertyName.CursorTracking, Resources.sCursorTracking, visEnableTracking);                
             }
             catch (Exception ex)
             {
@@ -100,7 +101,7 @@ namespace A
         {
             try
             {
-                OH(ksLockColumns, YQ.sLockColumns, visLockColumnsCheckBox);
+                SetBoolProperty(ksLockColumns, Resources.sLockColumns, visLockColumnsCheckBox);
             }
             catch (Exception ex)
             {
@@ -112,7 +113,7 @@ namespace A
         {
             try
             {
-                OH(YQ.sLockedColumns);
+                PluginPropertyChanged(Resources.sLockedColumns);
             }
             catch (Exception ex)
             {
@@ -124,7 +125,7 @@ namespace A
         {
             try
             {
-                OH(ksShowCaptions, YQ.sShowCaptions, visShowCaptionsCheckBox);
+                SetBoolProperty(ksShowCaptions, Resources.sShowCaptions, visShowCaptionsCheckBox);
             }
             catch (Exception ex)
             {
@@ -136,7 +137,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.ShowGridLines, YQ.sShowGridLines, visShowRowLines);
+                SetBoolProperty(PropertyName.ShowGridLines, Resources.sShowGridLines, visShowRowLines);
             }
             catch (Exception ex)
             {
@@ -148,7 +149,7 @@ namespace A
         {
             try
             {
-                OH(ksShowRowNumbers, YQ.sShowRowNumbers, visShowRowCounts);
+                SetBoolProperty(ksShowRowNumbers, Resources.sShowRowNumbers, visShowRowCounts);
             }
             catch (Exception ex)
             {
@@ -160,7 +161,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.ShowUpdates, YQ.sShowUpdates, visShowUpdates);
+                SetBoolProperty(PropertyName.ShowUpdates, Resources.sShowUpdates, visShowUpdates);
             }
             catch (Exception ex)
             {
@@ -172,7 +173,7 @@ namespace A
         {
             try
             {
-                OH(PropertyName.Sort, YQ.sSort, visEnableSorting);
+                SetBoolProperty(PropertyName.Sort, Resources.sSort, visEnableSorting);
             }
             catch (Exception ex)
             {
@@ -184,7 +185,7 @@ namespace A
         {
             try
             {
-                OH(YQ.sSortSeconds);
+                PluginPropertyChanged(Resources.sSortSeconds);
             }
             catch (Exception ex)
             {
@@ -196,7 +197,7 @@ namespace A
         {
             try
             {
-                OH(YQ.sUpdateSeconds);
+                PluginPropertyChanged(Resources.sUpdateSeconds);
             }
             catch (Exception ex)
             {

@@ -13,30 +13,33 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using CydaRo.Client.Plugins;
+using CydaRo.Client.Controls;
+using CydaRo.Com.CydaroUI.ObjectViews;
+using A;
 
 public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, IProviderSink, IMessageHandler
 {
 	public QuoteSheet()
 	{
 		SuspendLayout();
-		NoBorder = true;
+		BorderStyle = System.Windows.Forms.BorderStyle.None;
 		this.chartContainerInfo = new CydaRo.Client.Charting.ChartContainerInfo(this);
 		ResumeLayout(false);
 	}
 
-	protected ColumnPlugin InsertColumnPlugin(Overlay overlay, int index)
+	protected OverlayDisplayColumn InsertOverlayDisplayColumn(Overlay overlay, int index)
 	{
-		ColumnPlugin column = null;
+		OverlayDisplayColumn column = null;
 		try
 		{
-			column = new ColumnPlugin(overlay);
+			column = new OverlayDisplayColumn(overlay);
 			InsertColumn(index, column);
 		}
 		catch
 		{
 			if (column != null)
 			{
-				if (GetColumnIndex(column) == index) RemoveColumn(index, false);
+				if (Columns.GetColumnIndex(column) == index) RemoveColumn(index, false);
 				column = null;
 			}
 		}
@@ -54,7 +57,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		int index = columns.IndexOf(overlay, 0);
 		if (index != -1)
 		{
-			RowCollection rows = Rows as RowCollection;
+			SymbolSectionsPageRows rows = Rows as SymbolSectionsPageRows;
 			rows.CreateColumnData(index);
 		}
 	}
@@ -65,7 +68,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		int index = columns.IndexOf(overlay, 0);
 		if (index != -1)
 		{
-			RowCollection rows = Rows as RowCollection;
+			SymbolSectionsPageRows rows = Rows as SymbolSectionsPageRows;
 			rows.DestroyColumnData(index);
 		}
 	}
@@ -74,7 +77,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	{
 		ColumnCollection columns = Columns as ColumnCollection;
 		OverlayCollection overlays = this.cell.Overlays;
-		RowCollection rows = Rows as RowCollection;
+		SymbolSectionsPageRows rows = Rows as SymbolSectionsPageRows;
 		rows.SetRowColumns(columns);
 		int position = 0;
 		int found;
@@ -95,7 +98,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			}
 			else
 			{
-				if (InsertColumnPlugin(overlay, position) != null) ++position;
+				if (InsertOverlayDisplayColumn(overlay, position) != null) ++position;
 			}
 		}
 		count = ColumnCount;
@@ -104,7 +107,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			RemoveColumn(position, false);
 			--count;
 		}
-		QH = position > 0 ? 0 : -1;
+		ActiveColumnIndex = position > 0 ? 0 : -1;
 		return;
 	}
 
@@ -112,10 +115,10 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	{
 		try
 		{
-			this.host.IsDrawStarted = true;
+			this.host.IsDrawing = true;
 			if (this.displayInfo == null || this.displayInfo.DataLink == null)
-				throw new PSSDKException(PSSDKExceptionCode.NoDataLink);
-			QuoteCellDraw draw = CreateCellDraw(g);
+				throw new PSSDKException(PSSDKExceptionCode.InvalidDataLink);
+			OverlayDraw draw = CreateCellDraw(g);
 			draw.DisplayInfo = this.displayInfo;
 			PrepareData(draw);
 			draw.Bar = 0;
@@ -129,7 +132,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		return;
 	}
 
-	protected override CellDraw GetCellDraw()
+	protected override CydaRo.SDK.Plugins.CellDraw GetCellDraw()
 	{
 		return null;
 	}
@@ -137,14 +140,14 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	public void EndDraw()
 	{
 		IBoxChart chart;
-		ColumnPlugin column;
+		OverlayDisplayColumn column;
 		ColumnCollection columns = Columns as ColumnCollection;
 		OverlayInstance instance;
 		int count = columns.Count;
 		for (int i = 0; i < count; i++)
 		{
-			column = columns[i] as ColumnPlugin;
-			instance = column.Instance;
+			column = columns[i] as OverlayDisplayColumn;
+			instance = column.OverlayInstance;
 			if (instance != null)
 			{
 				chart = instance.BoxChart;
@@ -154,21 +157,21 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				}
 			}
 		}
-		QuoteCellDraw draw = CellDraw as QuoteCellDraw;
+		OverlayDraw draw = CellDraw as OverlayDraw;
 		if (draw != null)
 		{
 			draw.Dispose();
 			SetCellDraw(null);
 		}
-		if (this.host != null) this.host.IsDrawStarted = false;
+		if (this.host != null) this.host.IsDrawing = false;
 	}
 
-	private QuoteCellDraw CreateCellDraw(Graphics g)
+	private OverlayDraw CreateCellDraw(Graphics g)
 	{
-		QuoteCellDraw draw = null;
+		OverlayDraw draw = null;
 		try
 		{
-			draw = new QuoteCellDraw();
+			draw = new OverlayDraw();
 			draw.Graphics = g;
 			draw.Font = Font;
 			draw.Action = CellDrawAction.Paint;
@@ -195,7 +198,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		return draw;
 	}
 
-	private void PrepareData(QuoteCellDraw draw)
+	private void PrepareData(OverlayDraw draw)
 	{
 		OverlayCollection overlays = this.cell.Overlays;
 		InvalidateData();
@@ -213,7 +216,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				overlay.AssignValuesIndex(ref valuesIndex);
 			}
 		}
-		ScrollRows(BarScroll.Reset, 0);
+		ScrollRows(BarScroll.Newest, 0);
 		UpdateScroll();
 		ColumnCollection columns = Columns as ColumnCollection;
 		columns.UpdateData(draw, this.chartContainerInfo);
@@ -243,18 +246,18 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		Rectangle visibleBounds = Rectangle.Intersect(clientBounds, clipBounds);
 		if (visibleBounds.IsEmpty) return;
 		bool painted = false;
-		QuoteCellDraw draw = CellDraw as QuoteCellDraw;
+		OverlayDraw draw = CellDraw as OverlayDraw;
 		Graphics g = e.Graphics;
 		Graphics savedGraphics = (draw != null) ? draw.Graphics : null;
 		Point mousePoint = PointToClient(System.Windows.Forms.Cursor.Position);
 		try
 		{
-			if (!this.host.IsDrawStarted)
+			if (!this.host.IsDrawing)
 			{
 				DrawAll(g);
-				if (this.host.IsDrawStarted)
+				if (this.host.IsDrawing)
 				{
-					draw = CellDraw as QuoteCellDraw;
+					draw = CellDraw as OverlayDraw;
 					UpdateData(draw);
 				}
 				else
@@ -264,7 +267,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			}
 			else
 			{
-				draw = CellDraw as QuoteCellDraw;
+				draw = CellDraw as OverlayDraw;
 				draw.Graphics = g;
 				UpdateData(draw);
 			}
@@ -300,7 +303,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 					draw.Graphics = g;
 					if (clipBounds == displayBounds) clipBounds = Rectangle.Empty;
 					Rectangle chartBounds = Rectangle.Empty;
-					QuoteSheetRow row = ActiveRow as QuoteSheetRow;
+					SymbolRow row = ActiveRow as SymbolRow;
 					if (row != null)
 					{
 						Rectangle columnBounds;
@@ -323,14 +326,14 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	{
 	}
 
-	public void UpdateData(QuoteCellDraw draw)
+	public void UpdateData(OverlayDraw draw)
 	{
 		GridRow savedRow = ActiveRow;
 		try
 		{
 			ColumnCollection columns = Columns as ColumnCollection;
 			OverlayCollection overlays = this.cell.Overlays;
-			QuoteSheetRow row;
+			SymbolRow row;
 			DataLinkOwner owner = this.cell.InternalDataLink as DataLinkOwner;
 			IDataLink link = owner.Link;
 			Interval interval = link.GetInterval(DataLink.DefaultIndex, true);
@@ -349,10 +352,10 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			int rowCount = RowCount;
 			for (int i = 0; i < rowCount; i++)
 			{
-				row = GetRow(i) as QuoteSheetRow;
+				row = GetRow(i) as SymbolRow;
 				if (row == null) continue;
-				valuesInvalid = row.ValuesInvalid;
-				usageInvalid = row.UsageInvalid;
+				valuesInvalid = row.IsDirty;
+				usageInvalid = row.NeedsRecalc;
 				if (usageInvalid) needsUpdate = true;
 				try
 				{
@@ -387,8 +390,8 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 							usage.DefaultSymbol = symbol;
 							overlays.UpdateDataIndex(usage);
 						}
-						row.SetOverlayUsage(overlayUsage, usage);
-						row.UsageInvalid = false;
+						row.SetUsage(overlayUsage, usage);
+						row.NeedsRecalc = false;
 					}
 					if (valuesInvalid)
 					{
@@ -398,13 +401,13 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 					columns.UpdateData(draw, valuesInvalid, size);
 					if (valuesInvalid)
 					{
-						row.ValuesInvalid = false;
+						row.IsDirty = false;
 					}
 				}
 				catch
 				{
-					row.UsageInvalid = false;
-					row.ValuesInvalid = false;
+					row.NeedsRecalc = false;
+					row.IsDirty = false;
 				}
 			}
 			if (columns.EndDataUpdate())
@@ -475,7 +478,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	public void ClipCopy()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.TestNotYetImplemented);
+		throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
 	}
 
 	public string ClipCopyMenuText
@@ -488,7 +491,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	public void ClipCut()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.TestNotYetImplemented);
+		throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
 	}
 
 	public void ClipDelete()
@@ -498,7 +501,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	public void ClipPaste()
 	{
-		throw new PSSDKException(PSSDKExceptionCode.TestNotYetImplemented);
+		throw new PSSDKException(PSSDKExceptionCode.NotImplemented);
 	}
 
 	public string ClipPasteMenuText
@@ -526,7 +529,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	{
 		get
 		{
-			return CellDraw as QuoteCellDraw;
+			return CellDraw as OverlayDraw;
 		}
 	}
 
@@ -551,14 +554,14 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	public void OnRequestAborted(IProviderPlugin provider, object clientObject, IProviderChild child)
 	{
 		if (this.host == null) return;
-		QuoteSheetRow row = clientObject as QuoteSheetRow;
+		SymbolRow row = clientObject as SymbolRow;
 		if (row == null) return;
 		IsDataInvalid = true;
-		row.ValuesInvalid = true;
-		row.UsageInvalid = true;
+		row.IsDirty = true;
+		row.NeedsRecalc = true;
 		if (IsVisibleRow(row))
 		{
-			this.host.UpdateRow(row);
+			this.host.BeginUpdate(row);
 		}
 		return;
 	}
@@ -566,7 +569,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	public void OnBarsChanged(IDataSourcePlugin dataSource, object clientObject, IBars bars, BarScroll barScroll, int nBars)
 	{
 		if ((barScroll == BarScroll.None && nBars <= 0) || IsDisposed || this.host == null) return;
-		QuoteSheetRow row = clientObject as QuoteSheetRow;
+		SymbolRow row = clientObject as SymbolRow;
 		if (row == null) return;
 		IsDataInvalid = true;
 		GridRow savedRow;
@@ -602,14 +605,14 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 					overlays.ScrollValues(info, barScroll, nBars);
 				}
 			}
-			row.ValuesInvalid = true;
+			row.IsDirty = true;
 			if (barScroll != BarScroll.None)
 			{
-				row.UsageInvalid = true;
+				row.NeedsRecalc = true;
 			}
 			if (IsVisibleRow(row))
 			{
-				this.host.UpdateRow(row);
+				this.host.BeginUpdate(row);
 			}
 		}
 		finally
@@ -622,12 +625,12 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	public void OnFundamentalsChanged(IDataSourcePlugin dataSource, object clientObject, IFundamentals fundamentals)
 	{
 		if (this.host == null) return;
-		QuoteSheetRow row = clientObject as QuoteSheetRow;
+		SymbolRow row = clientObject as SymbolRow;
 		if (row == null || !row.UsesFundamentals) return;
 		IsDataInvalid = true;
 		if (IsVisibleRow(row))
 		{
-			this.host.UpdateRow(row);
+			this.host.BeginUpdate(row);
 		}
 		return;
 	}
@@ -635,12 +638,12 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	public void OnTick(IDataSourcePlugin dataSource, object clientObject, ITick tick)
 	{
 		if (this.host == null) return;
-		QuoteSheetRow row = clientObject as QuoteSheetRow;
-		if (row == null || !row.UsesTicks) return;
+		SymbolRow row = clientObject as SymbolRow;
+		if (row == null || !row.UsesQuotes) return;
 		IsDataInvalid = true;
 		if (IsVisibleRow(row))
 		{
-			this.host.UpdateRow(row);
+			this.host.BeginUpdate(row);
 		}
 		return;
 	}
@@ -658,18 +661,18 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		MessageResult result = null;
 		switch (code)
 		{
-			case MessageCode.LinkChanged:
+			case MessageCode.Deactivated:
 			{
 				ReleaseChart(true);
 				break;
 			}
-			case MessageCode.ProfileOpen:
+			case MessageCode.EnterForm:
 			{
 				ReleaseChart(true);
 				this.host.TrackingSuspended = true;
 				break;
 			}
-			case MessageCode.LinkUpdated:
+			case MessageCode.UpdateDataLink:
 			{
 				ObjectMessageArgs args = m as ObjectMessageArgs;
 				IDataLink changedLink = args.Object as IDataLink;
@@ -685,12 +688,12 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				}
 				break;
 			}
-			case MessageCode.ProfileClose:
+			case MessageCode.LeaveForm:
 			{
 				this.host.TrackingSuspended = false;
 				break;
 			}
-			case MessageCode.LinkDestroyed:
+			case MessageCode.ObjectChanged:
 			{
 				ObjectChangedMessageArgs args = m as ObjectChangedMessageArgs;
 				INamedObject namedObject = args.Object as INamedObject;
@@ -700,7 +703,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				}
 				break;
 			}
-			case MessageCode.PaintPage:
+			case MessageCode.IntervalChanged:
 			{
 				DataLinkOwner owner = this.cell.SelfDataLink as DataLinkOwner;
 				IDataLink link = owner.Link;
@@ -714,7 +717,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 						this.cell.Interval = interval;
 						this.cell.IntervalLink = intervalLink;
 						this.host.UpdateCell();
-						PSSDK.BroadcastMessage(MessageCode.LinkUpdated, new ObjectMessageArgs(link));
+						PSSDK.BroadcastMessage(MessageCode.UpdateDataLink, new ObjectMessageArgs(link));
 						result = PSSDK.TrueResult;
 					}
 					else
@@ -724,7 +727,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				}
 				break;
 			}
-			case MessageCode.SetupDataSouce:
+			case MessageCode.SymbolListChanged:
 			{
 				ObjectMessageArgs args = m as ObjectMessageArgs;
 				object target = args.Object;
@@ -736,8 +739,8 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				break;
 			}
 			case MessageCode.SetInterval:
-			case MessageCode.ResetDataGraph:
-			case MessageCode.ScrollDataGraph:
+			case MessageCode.SettingsChanged:
+			case MessageCode.DisplayInfoChanged:
 			{
 				this.host.UpdateCell();
 				break;
@@ -782,7 +785,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		}
 	}
 
-	internal CellHost Host
+	internal QuoteSheetView Host
 	{
 		get
 		{
@@ -847,12 +850,12 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		}
 	}
 
-	protected RowPlugin InsertRowPlugin(SymbolSection section, int index)
+	protected SymbolSectionRow InsertSymbolSectionRow(SymbolSection section, int index)
 	{
-		RowPlugin row = null;
+		SymbolSectionRow row = null;
 		try
 		{
-			row = new RowPlugin();
+			row = new SymbolSectionRow();
 			row.Section = section;
 			InsertRow(index, row, false);
 		}
@@ -867,13 +870,13 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		return row;
 	}
 
-	protected QuoteSheetRow InsertSymbolRow(ISymbol symbol, IMarketObject market, GridColumnCollection columns, IDataLink link, IDataSourceSink sink,
+	protected SymbolRow InsertSymbolRow(ISymbol symbol, IMarketObject market, GridColumnCollection columns, IDataLink link, IDataSourceSink sink,
 	int index)
 	{
-		QuoteSheetRow row = null;
+		SymbolRow row = null;
 		try
 		{
-			row = new QuoteSheetRow(symbol, market, link, sink);
+			row = new SymbolRow(symbol, market, link, sink);
 			row.Columns = columns;
 			InsertRow(index, row, false);
 		}
@@ -890,7 +893,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	protected override GridRowCollection CreateRows()
 	{
-		return new RowCollection();
+		return new SymbolSectionsPageRows();
 	}
 
 	public void InvalidateData()
@@ -899,10 +902,10 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		int n = RowCount;
 		for (i = 0; i < n; i++)
 		{
-			QuoteSheetRow row = GetRow(i) as QuoteSheetRow;
+			SymbolRow row = GetRow(i) as SymbolRow;
 			if (row == null) continue;
-			row.ValuesInvalid = true;
-			row.UsageInvalid = true;
+			row.IsDirty = true;
+			row.NeedsRecalc = true;
 		}
 		return;
 	}
@@ -910,8 +913,8 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 	public void UpdateRows(IDataLink link)
 	{
 		SymbolSectionsPage page = this.cell.SelectedPage;
-		RowCollection rows = page.Rows;
-		rows.SaveSortOrder();
+		SymbolSectionsPageRows rows = page.Rows;
+		rows.UpdateValid();
 		Rows = rows;
 		PSList<SymbolSection> sections = page.SymbolSections;
 		GridRow savedRow = ActiveRow;
@@ -938,7 +941,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 					}
 					else
 					{
-						if (InsertRowPlugin(section, position) != null) ++position;
+						if (InsertSymbolSectionRow(section, position) != null) ++position;
 					}
 					IMarketObject market = section.ActiveMarket;
 					ISymbolListObject symbolList = section.ActiveSymbolList;
@@ -968,7 +971,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			rowCount = RowCount;
 			while (position < rowCount)
 			{
-				DeleteRow(position, false);
+				RemoveRow(position, false);
 				--rowCount;
 			}
 			this.cell.UpdateSort = true;
@@ -1019,21 +1022,21 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		return;
 	}
 
-	private bool SortRows(QuoteCellDraw draw)
+	private bool SortRows(OverlayDraw draw)
 	{
 		bool sorted = false;
-		if (this.cell.Sort && this.host != null && this.host.IsDrawStarted)
+		if (this.cell.Sort && this.host != null && this.host.IsDrawing)
 		{
 			if (IsSortDue)
 			{
 				IsDataInvalid = false;
 				ColumnCollection columns = Columns as ColumnCollection;
-				ColumnPlugin column;
+				OverlayDisplayColumn column;
 				int index;
 				int count = columns.Count;
 				for (index = 0; index < count; index++)
 				{
-					column = columns[index] as ColumnPlugin;
+					column = columns[index] as OverlayDisplayColumn;
 					column.Sorting = false;
 				}
 				Overlay overlay;
@@ -1044,19 +1047,19 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 					for (int i = 0; i < sortCount; i++)
 					{
 						sort = sortOverlays[i];
-						if (sort.Enabled && sort.SortOrder != OverlaySortOrder.None)
+						if (sort.Enabled && sort.SortOrder != System.Windows.Forms.SortOrder.None)
 						{
 							overlay = sort.Overlay;
 							index = columns.IndexOf(overlay, 0);
-							column = columns[index] as ColumnPlugin;
+							column = columns[index] as OverlayDisplayColumn;
 							column.Sorting = true;
 						}
 					}
 				}
-				if (this.cell.ApplySort(draw))
+				if (this.cell.UpdateRows(draw))
 				{
 					sorted = true;
-					base.OH(false);
+					base.UpdateAll(false);
 				}
 				ScheduleSort();
 			}
@@ -1140,11 +1143,11 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 					interval = internalLink.GetInterval(DataLink.DefaultIndex, true);
 					if (!interval.IsEmpty)
 					{
-						QuoteSheetRow row;
+						SymbolRow row;
 						int rowCount = RowCount;
 						for (int i = 0; i < rowCount; i++)
 						{
-							row = GetRow(i) as QuoteSheetRow;
+							row = GetRow(i) as SymbolRow;
 							if (row != null) row.DataLink = internalLink;
 						}
 					}
@@ -1185,12 +1188,12 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		IBoxChart chart = null;
 		int column = -1;
 		int rowIndex = -1;
-		QuoteSheetRow previousRow = ActiveRow as QuoteSheetRow;
+		SymbolRow previousRow = ActiveRow as SymbolRow;
 		Rectangle chartBounds = Rectangle.Empty;
 		Rectangle columnBounds = Rectangle.Empty;
 		Rectangle rowBounds = Rectangle.Empty;
 		IDisplayInfo info;
-		QuoteSheetRow hoverRow;
+		SymbolRow hoverRow;
 		int bar;
 		DateTime barTime;
 		OverlayCollection overlays;
@@ -1208,7 +1211,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				hoverRow = null;
 				if (rowIndex != -1)
 				{
-					hoverRow = GetRow(rowIndex) as QuoteSheetRow;
+					hoverRow = GetRow(rowIndex) as SymbolRow;
 					if (hoverRow != null)
 					{
 						ActiveRow = hoverRow;
@@ -1240,7 +1243,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 								chart = instance.BoxChart;
 								if (chart != null)
 								{
-									chartActive = hoverRow.IsChartActive(instance.DataIndex);
+									chartActive = hoverRow.HasBars(instance.DataIndex);
 								}
 								chartBounds = cellBounds;
 							}
@@ -1251,7 +1254,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				UpdateClock(bar, barTime);
 			}
 		}
-		QuoteSheetRow activeRow = ActiveRow as QuoteSheetRow;
+		SymbolRow activeRow = ActiveRow as SymbolRow;
 		if (activeRow != null && !tracked)
 		{
 			if (this.activeChart == null || (activeRow != previousRow))
@@ -1267,7 +1270,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 						chart = activeInstance.BoxChart;
 						if (chart != null)
 						{
-							chartActive = activeRow.IsChartActive(activeInstance.DataIndex);
+							chartActive = activeRow.HasBars(activeInstance.DataIndex);
 						}
 						rowBounds = activeRow.Bounds;
 						chartBounds = new Rectangle(columnBounds.Left, rowBounds.Top, columnBounds.Width, rowBounds.Height);
@@ -1314,7 +1317,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	private void ActivateSymbol()
 	{
-		QuoteSheetRow row = ActiveRow as QuoteSheetRow;
+		SymbolRow row = ActiveRow as SymbolRow;
 		if (row != null)
 		{
 			DataLinkOwner owner = this.cell.SelfDataLink as DataLinkOwner;
@@ -1323,7 +1326,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			if (symbol != null && symbol != link.GetSymbol(0, false))
 			{
 				link.SetSymbol(0, symbol);
-				PSSDK.BroadcastMessage(MessageCode.TraceSymbolSet, new ObjectMessageArgs(link));
+				PSSDK.BroadcastMessage(MessageCode.UpdateDataLink, new ObjectMessageArgs(link));
 			}
 		}
 		return;
@@ -1345,7 +1348,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		{
 			base.OnKeyDown(e);
 			if (e.Handled) return;
-			if (e.KeyCode == System.Windows.Forms.Keys.Return && ActiveRowIndex == RH)
+			if (e.KeyCode == System.Windows.Forms.Keys.Return && ActiveRowIndex != BadIndex)
 			{
 				ActivateSymbol();
 				e.Handled = true;
@@ -1385,14 +1388,14 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
 	{
-		bool reselect = TH;
+		bool reselect = Focused;
 		Capture = false;
 		Focus();
-		int previousRow = RH;
+		int previousRow = ActiveRowIndex;
 		base.OnMouseDown(e);
 		if (e.Button == System.Windows.Forms.MouseButtons.Left)
 		{
-			int currentRow = RH;
+			int currentRow = ActiveRowIndex;
 			if (currentRow != -1)
 			{
 				if (currentRow != previousRow || reselect)
@@ -1451,7 +1454,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 			if (this.host == null) return;
 			this.host.OnGridMouseMove(e);
 			if (Capture) return;
-			if (!this.host.IsDrawStarted) return;
+			if (!this.host.IsDrawing) return;
 			Point mousePoint = e.Location;
 			if (this.lastMousePoint == mousePoint) return;
 			TrackMouse(mousePoint, true);
@@ -1478,12 +1481,12 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 		try
 		{
 			OverlayCollection overlays = this.cell.Overlays;
-			QuoteSheetRow row;
+			SymbolRow row;
 			IDisplayInfo info;
 			int rowCount = RowCount;
 			for (int i = 0; i < rowCount; i++)
 			{
-				row = GetRow(i) as QuoteSheetRow;
+				row = GetRow(i) as SymbolRow;
 				if (row != null)
 				{
 					info = row.DisplayInfo;
@@ -1510,7 +1513,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 
 	private QuoteSheetCell cell;
 
-	private CellHost host;
+	private QuoteSheetView host;
 
 	private IBoxChart activeChart;
 

@@ -5,20 +5,22 @@ namespace A
     using System.Drawing;
     using System.Windows.Forms;
     using System.Xml.Serialization;
+    using CydaRo.Client;
     using CydaRo.Client.Plugins;
     using CydaRo.SDK;
     using CydaRo.SDK.Controls;
     using CydaRo.SDK.Messages;
+    using GALNENIA.Cells.Boxes;
     using GALNENIA.Cells.Boxes.QuoteSheet;
 
-    internal class QuoteSheetView : CH, IMessageHandler, IScrollContainer, UH
+    internal class QuoteSheetView : ExtendedCellControlBase, IMessageHandler, IScrollContainer, UH
     {
         // Fields
         private IContainer components;
         private ToolStripMenuItem pageMenuItem;
         private ToolStripMenuItem nextPageMenuItem;
-        private LR sheet = new LR();
-        private BF updater;
+        private QuoteSheet sheet = new QuoteSheet();
+        private UpdateBatcher updater;
         private ToolStripMenuItem previousPageMenuItem;
 
         // Methods
@@ -29,9 +31,9 @@ namespace A
             base.ResumeLayout(false);
         }
 
-        public QuoteSheetView(YD data)
+        public QuoteSheetView(PluginSettings data)
         {
-            this.sheet = new LR();
+            this.sheet = new QuoteSheet();
             base.SuspendLayout();
             this.Attach(data);
             this.InitializeView();
@@ -62,22 +64,22 @@ namespace A
             this.nextPageMenuItem.ShortcutKeys = Keys.F9;
             this.nextPageMenuItem.Size = new Size(0xce, 0x16);
             this.nextPageMenuItem.Text = StringTable.Get(3529);
-            this.nextPageMenuItem.Click += new EventHandler(base.OH);
+            this.nextPageMenuItem.Click += new EventHandler(base.cmNextPage_Click);
             this.previousPageMenuItem.Name = StringTable.Get(3550);
             this.previousPageMenuItem.ShortcutKeys = Keys.F9 | Keys.Shift;
             this.previousPageMenuItem.Size = new Size(0xce, 0x16);
             this.previousPageMenuItem.Text = StringTable.Get(3575);
-            this.previousPageMenuItem.Click += new EventHandler(base.PH);
+            this.previousPageMenuItem.Click += new EventHandler(base.cmPreviousPage_Click);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
         }
 
         public override void EndDraw()
         {
-            if (base.QH)
+            if (base.IsDrawing)
             {
                 base.EndDraw();
-                this.sheet.CC();
+                this.sheet.EndDraw();
             }
         }
 
@@ -87,9 +89,9 @@ namespace A
 
         public MessageResult OnMessage(MessageCode code, MessageArgs m)
         {
-            if (code == MessageCode.Tick)
+            if (code == MessageCode.UpdateUI)
             {
-                if (!((this.updater != null) && this.updater.A()) && (this.sheet != null))
+                if (!((this.updater != null) && this.updater.Flush()) && (this.sheet != null))
                 {
                     QuoteSheetCell cell = this.Cell as QuoteSheetCell;
                     OverlayDraw cellDraw = this.sheet.CellDraw as OverlayDraw;
@@ -101,7 +103,7 @@ namespace A
                         {
                             this.InvalidateCell(false);
                         }
-                        else if (this.sheet.PH)
+                        else if (this.sheet.IsSortDue)
                         {
                             this.InvalidateCell(false);
                         }
@@ -117,7 +119,7 @@ namespace A
             base.SuspendLayout();
             this.InitializeComponent();
             this.InitMenuItems();
-            this.updater = new BF(this);
+            this.updater = new UpdateBatcher(this);
             this.sheet.SuspendLayout();
             this.sheet.AllowScroll = false;
             this.sheet.BackColor = SystemColors.WindowText;
@@ -128,23 +130,23 @@ namespace A
             this.sheet.ScrollContainer = this;
             this.sheet.Size = new Size(0xb1, 0xa1);
             this.sheet.TabIndex = 0;
-            this.sheet.Text = YQ.sQuoteSheet;
-            this.sheet.OH = this;
-            MB l = base.OH;
+            this.sheet.Text = Resources.sQuoteSheet;
+            this.sheet.Host = this;
+            ScrollHostControl l = base.m_hwBlockChartControl;
             l.SuspendLayout();
             l.HScrollPositionChanged += new ScrollEventHandler(this.OnHScrollPositionChanged);
             l.VScrollPositionChanged += new ScrollEventHandler(this.OnVScrollPositionChanged);
             base.Name = StringTable.Get(3625);
             base.Size = new Size(200, 200);
-            base.OH = this.sheet;
+            base.HostedControl = this.sheet;
             l.ResumeLayout(false);
             this.sheet.ResumeLayout(false);
             base.ResumeLayout(false);
         }
 
-        private void Attach(YD data)
+        private void Attach(PluginSettings data)
         {
-            base.OH = data;
+            base.PluginSettings = data;
         }
 
         private void OnHScrollPositionChanged(object sender, ScrollEventArgs e)
@@ -160,8 +162,8 @@ namespace A
         private void InitMenuItems()
         {
             PSSDK.InitializeToolStripItem(this.pageMenuItem, string.Empty);
-            PSSDK.InitializeToolStripItem(this.nextPageMenuItem, YQ.sNextPageTip);
-            PSSDK.InitializeToolStripItem(this.previousPageMenuItem, YQ.sPreviousPageTip);
+            PSSDK.InitializeToolStripItem(this.nextPageMenuItem, Resources.sNextPageTip);
+            PSSDK.InitializeToolStripItem(this.previousPageMenuItem, Resources.sPreviousPageTip);
         }
 
         private void UpdateMenuItems(bool visible)
@@ -169,9 +171,9 @@ namespace A
             this.pageMenuItem.Visible = visible;
             if (visible)
             {
-                ZB pager = base.OH;
-                this.nextPageMenuItem.Enabled = pager.A(true);
-                this.previousPageMenuItem.Enabled = pager.B(true);
+                CellNavigator pager = base.Navigator;
+                this.nextPageMenuItem.Enabled = pager.CanShowNextCell(true);
+                this.previousPageMenuItem.Enabled = pager.CanShowPrevCell(true);
                 return;
             }
             this.nextPageMenuItem.Enabled = false;
@@ -183,7 +185,7 @@ namespace A
             this.UpdateMenuItems(true);
         }
 
-        public override void A(Action<AE> action)
+        public override void ForAll(Action<SymbolSectionsPage> action)
         {
             QuoteSheetCell cell = this.Cell as QuoteSheetCell;
             if (cell != null)
@@ -212,11 +214,11 @@ namespace A
         {
             if (this.sheet != null)
             {
-                this.sheet.OH = true;
-                XJ row = A as XJ;
-                if (((row != null) && (row.Top != int.MinValue)) && base.OH)
+                this.sheet.IsDataInvalid = true;
+                SymbolRow row = A as SymbolRow;
+                if (((row != null) && (row.Top != int.MinValue)) && base.IsDisplayed)
                 {
-                    this.sheet.InvalidateColumns(row, false);
+                    this.sheet.InvalidateRow(row.Index, false);
                     return true;
                 }
             }
@@ -227,10 +229,10 @@ namespace A
         {
             if (this.sheet != null)
             {
-                this.sheet.OH = true;
-                if (base.OH)
+                this.sheet.IsDataInvalid = true;
+                if (base.IsDisplayed)
                 {
-                    this.sheet.OH(false);
+                    this.sheet.InvalidateAll(false);
                     return true;
                 }
             }
@@ -239,18 +241,18 @@ namespace A
 
         public void BeginUpdate(object state)
         {
-            this.updater.A(state);
-            base.TH = true;
+            this.updater.Add(state);
+            base.FireCellUpdated = true;
         }
 
         public void EndUpdate()
         {
-            this.updater.A();
+            this.updater.Flush();
         }
 
         public override void InvalidateCell(bool bUpdate)
         {
-            this.sheet.OH(bUpdate);
+            this.sheet.InvalidateAll(bUpdate);
         }
 
         protected void RefreshDisplayValues()
@@ -277,13 +279,13 @@ namespace A
         {
             if (this.Cell != null)
             {
-                this.sheet.SH();
+                this.sheet.UpdateLinks();
             }
         }
 
         internal bool UpdateScroll()
         {
-            LR sheetControl = this.SheetControl;
+            QuoteSheet sheetControl = this.SheetControl;
             return sheetControl.UpdateScroll();
         }
 
@@ -291,7 +293,7 @@ namespace A
         {
             if (base.Parent != null)
             {
-                this.sheet.TH();
+                this.sheet.UpdateTracking();
             }
         }
 
@@ -301,12 +303,12 @@ namespace A
         {
             get
             {
-                MB l = base.OH;
+                ScrollHostControl l = base.m_hwBlockChartControl;
                 return l.CustomScrollArea;
             }
             set
             {
-                MB l = base.OH;
+                ScrollHostControl l = base.m_hwBlockChartControl;
                 l.CustomScrollArea = value;
             }
         }
@@ -315,14 +317,14 @@ namespace A
         {
             get
             {
-                MB l = base.OH;
+                ScrollHostControl l = base.m_hwBlockChartControl;
                 return l.HScrollBar;
             }
         }
 
         public bool UpdateScrollBars()
         {
-            MB l = base.OH;
+            ScrollHostControl l = base.m_hwBlockChartControl;
             return l.UpdateScrollBars();
         }
 
@@ -330,7 +332,7 @@ namespace A
         {
             get
             {
-                MB l = base.OH;
+                ScrollHostControl l = base.m_hwBlockChartControl;
                 return l.VScrollBar;
             }
         }
@@ -358,12 +360,12 @@ namespace A
         {
             get
             {
-                return this.sheet.OH;
+                return this.sheet.Cell;
             }
             set
             {
-                this.sheet.OH = value as QuoteSheetCell;
-                base.PH();
+                this.sheet.Cell = value as QuoteSheetCell;
+                base.NotifyCellUpdated();
             }
         }
 
@@ -386,7 +388,7 @@ namespace A
         }
 
         [XmlIgnore, DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
-        public override AE B
+        public override SymbolSectionsPage Display
         {
             get
             {
@@ -402,13 +404,13 @@ namespace A
                 QuoteSheetCell cell = this.Cell as QuoteSheetCell;
                 if (cell == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.GeneralError);
+                    throw new PSSDKException(PSSDKExceptionCode.NullPointerException);
                 }
-                cell.SelectedPage = value as SymbolSectionsPage;
+                cell.SelectedPage = value;
             }
         }
 
-        public override MenuStrip AD
+        public override MenuStrip ContextMenu
         {
             get
             {
@@ -419,7 +421,7 @@ namespace A
             }
         }
 
-        public LR SheetControl
+        public QuoteSheet SheetControl
         {
             get
             {
@@ -431,7 +433,7 @@ namespace A
         {
             get
             {
-                return this.sheet.OH;
+                return this.sheet.Tracker;
             }
         }
 

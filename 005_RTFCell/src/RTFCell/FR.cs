@@ -16,8 +16,8 @@ namespace A
             get
             {
                 PluginItem[] itemArray1 = new PluginItem[2];
-                itemArray1[0] = GALNENIA.Cells.Boxes.BlockChart.BlockChartCell.de;
-                itemArray1[1] = GALNENIA.Cells.Boxes.QuoteSheet.QuoteSheetCell.dj;
+                itemArray1[0] = GALNENIA.Cells.Boxes.BlockChart.BlockChartCell.s_pluginItem;
+                itemArray1[1] = GALNENIA.Cells.Boxes.QuoteSheet.QuoteSheetCell.QuoteSheetCellItem;
                 return itemArray1;
             }
         }

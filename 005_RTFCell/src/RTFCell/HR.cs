@@ -3,6 +3,7 @@ namespace A
     using CydaRo.SDK.Controls;
     using System.ComponentModel;
     using System.Windows.Forms;
+    using GALNENIA.Cells.Boxes;
     using GALNENIA.Cells.Boxes.QuoteSheet;
 
     internal class QuoteSheetPropertiesForm : PluginPropertyListForm
@@ -15,7 +16,7 @@ namespace A
         {
             base.SuspendLayout();
             this.InitializeComponent();
-            PropertyItem[] propertyItems = new PropertyItem[] { new ColorPropertyItem(StringTable.Get(3668), YQ.sAlternateBackColor, YQ.sAlternateBack), new ColorPropertyItem(StringTable.Get(3705), YQ.sAlternateTextColor, YQ.sAlternateText), new ColorPropertyItem(ZQ.A, YQ.sBackColor, YQ.sBackground), new ColorPropertyItem(ZQ.F, YQ.sLabelBackColor, YQ.sLabelBack), new ColorPropertyItem(ZQ.G, YQ.sLabelTextColor, YQ.sLabelText), new ColorPropertyItem(ZQ.B, YQ.sEmptyColor, YQ.sEmpty), new ColorPropertyItem(ZQ.C, YQ.sErrorBackColor, YQ.sErrorBack), new ColorPropertyItem(ZQ.D, YQ.sErrorTextColor, YQ.sErrorText), new ColorPropertyItem(ZQ.E, YQ.sGridLinesColor, YQ.sGridLines), new ColorPropertyItem(ZQ.H, YQ.sSelectedBackColor, YQ.sSelectedBack), new ColorPropertyItem(ZQ.I, YQ.sSelectedTextColor, YQ.sSelectedText), new ColorPropertyItem(ZQ.K, YQ.sTextColor, YQ.sText), new ColorPropertyItem(ZQ.L, YQ.sUpdateBackColor, YQ.sUpdateBack), new ColorPropertyItem(ZQ.M, YQ.sUpdateTextColor, YQ.sUpdateText) };
+            PropertyItem[] propertyItems = new PropertyItem[] { new ColorPropertyItem(StringTable.Get(3668), Resources.sAlternateBackColor, Resources.sAlternateBack), new ColorPropertyItem(StringTable.Get(3705), Resources.sAlternateTextColor, Resources.sAlternateText), new ColorPropertyItem(StringKeys.Key01, Resources.sBackColor, Resources.sBackground), new ColorPropertyItem(StringKeys.Key06, Resources.sLabelBackColor, Resources.sLabelBack), new ColorPropertyItem(StringKeys.Key07, Resources.sLabelTextColor, Resources.sLabelText), new ColorPropertyItem(StringKeys.Key02, Resources.sEmptyColor, Resources.sEmpty), new ColorPropertyItem(StringKeys.Key03, Resources.sErrorBackColor, Resources.sErrorBack), new ColorPropertyItem(StringKeys.Key04, Resources.sErrorTextColor, Resources.sErrorText), new ColorPropertyItem(StringKeys.Key05, Resources.sGridLinesColor, Resources.sGridLines), new ColorPropertyItem(StringKeys.Key08, Resources.sSelectedBackColor, Resources.sSelectedBack), new ColorPropertyItem(StringKeys.Key09, Resources.sSelectedTextColor, Resources.sSelectedText), new ColorPropertyItem(StringKeys.Key11, Resources.sTextColor, Resources.sText), new ColorPropertyItem(StringKeys.Key12, Resources.sUpdateBackColor, Resources.sUpdateBack), new ColorPropertyItem(StringKeys.Key13, Resources.sUpdateTextColor, Resources.sUpdateText) };
             PropertyItem[] itemArray = propertyItems;
             PropertyItem[] propertyItemArray2 = itemArray;
             base.PropertyList.AddPropertyItems(propertyItemArray2);

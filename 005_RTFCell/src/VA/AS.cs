@@ -30,7 +30,7 @@ namespace A
             if (args.Name.StartsWith(name))
             {
                 Stream stream = asm.GetManifestResourceStream(name);
-                byte[] data = YR.A(0, stream);
+                byte[] data = ResourceDecoder.Decode(0, stream);
                 return Assembly.Load(data);
             }
 

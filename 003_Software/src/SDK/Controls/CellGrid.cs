@@ -33,6 +33,13 @@ namespace CydaRo.SDK.Controls
 		private readonly HashSet<GridColumn> m_autoColumns = new HashSet<GridColumn>();
 		private Cell m_mouseCell;
 		private Rectangle m_mouseCellBounds;
+		private IScrollContainer m_scrollContainer;
+		private Point m_scrollPos;
+		private Color m_emptyColor = Color.Empty;
+		private Color m_labelBackColor = Color.Empty;
+		private Color m_labelTextColor = Color.Empty;
+		private int m_alternateRows = 1;
+		private int m_lockedColumns;
 
 		public event EventHandler<CellEventArgs> SelectionChangedEvent;
 
@@ -87,6 +94,16 @@ namespace CydaRo.SDK.Controls
 					m_rows = CreateRows();
 				return m_rows;
 			}
+			set
+			{
+				if (ReferenceEquals(m_rows, value))
+					return;
+				m_rows = value;
+				m_activeRow = BadIndex;
+				m_currentRow = null;
+				NeedsUpdate = true;
+				Invalidate();
+			}
 		}
 
 		[Browsable(false)]
@@ -103,9 +120,13 @@ namespace CydaRo.SDK.Controls
 
 		public void AddColumn(GridColumn column)
 		{
+			InsertColumn(ColumnCount, column);
+		}
+
+		public void InsertColumn(int nColumn, GridColumn column)
+		{
 			column.Parent = this;
-			Columns.Add(column);
-			int nColumn = Columns.ColumnCount - 1;
+			Columns.Insert(nColumn, column);
 			for (int n = 0; n < RowCount; n++)
 			{
 				GridRow row = GetRow(n);
@@ -114,6 +135,52 @@ namespace CydaRo.SDK.Controls
 			}
 			NeedsUpdate = true;
 			Invalidate();
+		}
+
+		public void RemoveColumn(int nColumn, bool bUpdate)
+		{
+			GridColumn column = GetColumn(nColumn);
+			if (column == null)
+				return;
+			for (int n = 0; n < RowCount; n++)
+			{
+				GridRow row = GetRow(n);
+				if (row.Columns == Columns)
+					row.RemoveCellData(nColumn);
+			}
+			Columns.RemoveAt(nColumn);
+			column.Parent = null;
+			m_autoColumns.Remove(column);
+			if (m_activeColumn >= ColumnCount)
+				m_activeColumn = ColumnCount - 1;
+			NeedsUpdate = true;
+			if (bUpdate)
+				UpdateAll();
+			else
+				Invalidate();
+		}
+
+		public void MoveColumn(int nFrom, int nTo)
+		{
+			GridColumn column = GetColumn(nFrom);
+			if (column == null || nTo < 0 || nTo >= ColumnCount)
+				return;
+			Columns.RemoveAt(nFrom);
+			Columns.Insert(nTo, column);
+			for (int n = 0; n < RowCount; n++)
+			{
+				GridRow row = GetRow(n);
+				if (row.Columns == Columns)
+					row.MoveCellData(nFrom, nTo);
+			}
+			NeedsUpdate = true;
+			Invalidate();
+		}
+
+		public void DeleteAllColumns()
+		{
+			for (int n = ColumnCount - 1; n >= 0; n--)
+				RemoveColumn(n, false);
 		}
 
 		public GridColumn GetColumn(int nColumn)
@@ -261,6 +328,51 @@ namespace CydaRo.SDK.Controls
 				Update();
 		}
 
+		public bool IsVisibleRow(GridRow row)
+		{
+			if (row == null || row.Top == GridRow.BadTop)
+				return false;
+			Rectangle rc = RowToClient(row);
+			return rc.Bottom >= HeaderHeight && rc.Top < ClientSize.Height;
+		}
+
+		[Browsable(false)]
+		public int FirstRow
+		{
+			get
+			{
+				for (int r = 0; r < RowCount; r++)
+					if (IsVisibleRow(GetRow(r)))
+						return r;
+				return BadIndex;
+			}
+		}
+
+		[Browsable(false)]
+		public int LastRow
+		{
+			get
+			{
+				int nLast = BadIndex;
+				for (int r = FirstRow; r != BadIndex && r < RowCount && IsVisibleRow(GetRow(r)); r++)
+					nLast = r;
+				return nLast;
+			}
+		}
+
+		public int GetRowFromPoint(Point pt, out Rectangle rcRow)
+		{
+			int nRow = RowFromPoint(pt);
+			rcRow = (nRow != BadIndex) ? RowToClient(GetRow(nRow)) : Rectangle.Empty;
+			return nRow;
+		}
+
+		public int GetColumnFromPoint(Point pt, out Rectangle rcColumn)
+		{
+			int nRow = RowFromPoint(pt);
+			return ColumnFromPoint((nRow != BadIndex) ? nRow : 0, pt, out rcColumn);
+		}
+
 		public void EnsureVisible(int nRow)
 		{
 			GridRow row = GetRow(nRow);
@@ -268,14 +380,21 @@ namespace CydaRo.SDK.Controls
 				return;
 			if (NeedsUpdate)
 				RefreshGrid();
-			int top = -AutoScrollPosition.Y;
+			int top = -ScrollPosition.Y;
 			int visible = ClientSize.Height - HeaderHeight;
 			int y = top;
 			if (row.Top < top)
 				y = row.Top;
 			else if (row.Top + row.Height > top + visible)
 				y = row.Top + row.Height - visible;
-			if (y != top)
+			if (y == top)
+				return;
+			if (ScrollsContainer)
+			{
+				m_scrollPos.Y = Math.Max(y, 0);
+				UpdateScroll();
+			}
+			else
 				AutoScrollPosition = new Point(-AutoScrollPosition.X, Math.Max(y, 0));
 		}
 
@@ -454,6 +573,45 @@ namespace CydaRo.SDK.Controls
 		{
 			get { return GetStyle(CellGridStyle.ShowSelection); }
 			set { SetStyle(CellGridStyle.ShowSelection, value); Invalidate(); }
+		}
+
+		[DefaultValue(false)]
+		public bool LockColumns
+		{
+			get { return GetStyle(CellGridStyle.LockColumns); }
+			set { SetStyle(CellGridStyle.LockColumns, value); Invalidate(); }
+		}
+
+		[DefaultValue(0)]
+		public int LockedColumns
+		{
+			get { return m_lockedColumns; }
+			set { m_lockedColumns = value; Invalidate(); }
+		}
+
+		[DefaultValue(1)]
+		public int AlternateRows
+		{
+			get { return m_alternateRows; }
+			set { m_alternateRows = Math.Max(value, 1); Invalidate(); }
+		}
+
+		public Color EmptyColor
+		{
+			get { return m_emptyColor.IsEmpty ? BackColor : m_emptyColor; }
+			set { m_emptyColor = value; Invalidate(); }
+		}
+
+		public Color LabelBackColor
+		{
+			get { return m_labelBackColor; }
+			set { m_labelBackColor = value; Invalidate(); }
+		}
+
+		public Color LabelTextColor
+		{
+			get { return m_labelTextColor; }
+			set { m_labelTextColor = value; Invalidate(); }
 		}
 
 		public Color GridLinesColor
@@ -659,13 +817,15 @@ namespace CydaRo.SDK.Controls
 			if (AutoScrollMinSize != scrollSize)
 				AutoScrollMinSize = scrollSize;
 			NeedsUpdate = false;
+			if (ScrollsContainer)
+				UpdateScroll();
 			ActivateRow(ActiveRow);
 		}
 
 		private Rectangle RowToClient(GridRow row)
 		{
 			Rectangle rc = row.Bounds;
-			rc.Offset(AutoScrollPosition.X + RowHeaderWidth, AutoScrollPosition.Y + HeaderHeight);
+			rc.Offset(ScrollPosition.X + RowHeaderWidth, ScrollPosition.Y + HeaderHeight);
 			return rc;
 		}
 
@@ -673,7 +833,7 @@ namespace CydaRo.SDK.Controls
 		{
 			if (pt.Y < HeaderHeight)
 				return BadIndex;
-			int y = pt.Y - AutoScrollPosition.Y - HeaderHeight;
+			int y = pt.Y - ScrollPosition.Y - HeaderHeight;
 			int gap = GridGap;
 			for (int r = 0; r < RowCount; r++)
 			{
@@ -725,6 +885,62 @@ namespace CydaRo.SDK.Controls
 
 		#endregion
 
+		#region Scrolling
+
+		/// <summary>
+		/// Whether the grid scrolls itself; when not, a scroll container shows the scroll bars.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool AllowScroll
+		{
+			get { return AutoScroll; }
+			set { AutoScroll = value; }
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore]
+		public IScrollContainer ScrollContainer
+		{
+			get { return m_scrollContainer; }
+			set { m_scrollContainer = value; }
+		}
+
+		private bool ScrollsContainer
+		{
+			get { return m_scrollContainer != null && !AutoScroll; }
+		}
+
+		private Point ScrollPosition
+		{
+			get { return ScrollsContainer ? new Point(-m_scrollPos.X, -m_scrollPos.Y) : AutoScrollPosition; }
+		}
+
+		/// <summary>
+		/// Gives the scroll container the size of the grid; true if its scroll bars changed.
+		/// </summary>
+		public bool UpdateScroll()
+		{
+			if (NeedsUpdate)
+				RefreshGrid();
+			if (m_scrollContainer == null)
+				return false;
+			m_scrollContainer.CustomScrollArea = new Size(m_totalSize.Width + RowHeaderWidth, m_totalSize.Height + HeaderHeight);
+			return m_scrollContainer.UpdateScrollBars();
+		}
+
+		public void OnHScrollPositionChanged(ScrollEventArgs e)
+		{
+			m_scrollPos.X = e.NewValue;
+			Invalidate();
+		}
+
+		public void OnVScrollPositionChanged(ScrollEventArgs e)
+		{
+			m_scrollPos.Y = e.NewValue;
+			Invalidate();
+		}
+
+		#endregion
+
 		#region Drawing
 
 		protected virtual CellDraw GetCellDraw()
@@ -748,7 +964,7 @@ namespace CydaRo.SDK.Controls
 			if (NeedsUpdate)
 				LayoutGrid(e.Graphics);
 
-			CellDraw cellDraw = GetCellDraw();
+			CellDraw cellDraw = (m_cellDraw != null) ? m_cellDraw : GetCellDraw();
 			bool owned = !ReferenceEquals(cellDraw, m_cellDraw);
 			Graphics savedGraphics = cellDraw.Graphics;
 			try
@@ -764,6 +980,10 @@ namespace CydaRo.SDK.Controls
 				cellDraw.GridGap = GridGap;
 				cellDraw.GridLinesColor = m_gridLinesColor;
 				cellDraw.AlternateRows = AlternateRowColors;
+				if (!m_labelBackColor.IsEmpty)
+					cellDraw.LabelBackColor = m_labelBackColor;
+				if (!m_labelTextColor.IsEmpty)
+					cellDraw.LabelTextColor = m_labelTextColor;
 				cellDraw.StartColumn = 0;
 				DrawRows(cellDraw, e.ClipRectangle);
 				DrawHeaders(cellDraw);
@@ -790,6 +1010,7 @@ namespace CydaRo.SDK.Controls
 			int focusColumn = AllowColumnFocus ? m_activeColumn : BadIndex;
 			int bottom = headerHeight;
 
+			int nBand = 0;
 			cellDraw.ResetAlternatingRow();
 			for (int r = 0; r < RowCount; r++)
 			{
@@ -808,6 +1029,7 @@ namespace CydaRo.SDK.Controls
 					cellDraw.Selected = active && ShowSelection;
 					cellDraw.Focused = active && focused;
 					row.Draw(cellDraw);
+					DrawLockedColumns(cellDraw, row, rc);
 					if (gap > 0)
 						Canvas.DrawLine(g, cellDraw.GridLinesPen, rc.Left, rc.Bottom, rc.Right, rc.Bottom);
 					if (rowHeaderWidth > 0)
@@ -817,16 +1039,50 @@ namespace CydaRo.SDK.Controls
 					}
 					if (rc.Right < ClientSize.Width)
 					{
-						using (Brush back = new SolidBrush(BackColor))
+						using (Brush back = new SolidBrush(EmptyColor))
 							g.FillRectangle(back, rc.Right + gap, rc.Top, ClientSize.Width - rc.Right - gap, rc.Height + gap);
 					}
 				}
+				if (!(row is LabelRow) && ++nBand < m_alternateRows)
+					continue;
+				nBand = 0;
 				row.BumpAlternating(cellDraw);
 			}
 			if (bottom < ClientSize.Height)
 			{
-				using (Brush back = new SolidBrush(BackColor))
+				using (Brush back = new SolidBrush(EmptyColor))
 					g.FillRectangle(back, 0, bottom, ClientSize.Width, ClientSize.Height - bottom);
+			}
+		}
+
+		/// <summary>
+		/// Draws the locked first columns of a row where they stay while the grid scrolls across.
+		/// </summary>
+		private void DrawLockedColumns(CellDraw cellDraw, GridRow row, Rectangle rcRow)
+		{
+			int nWidth = LockedWidth;
+			if (nWidth <= 0)
+				return;
+			Graphics g = cellDraw.Graphics;
+			Region clip = g.Clip;
+			g.SetClip(new Rectangle(RowHeaderWidth, rcRow.Top, nWidth, rcRow.Height));
+			cellDraw.CellBounds = new Rectangle(RowHeaderWidth, rcRow.Top, rcRow.Width, rcRow.Height);
+			row.Draw(cellDraw);
+			cellDraw.CellBounds = rcRow;
+			g.Clip = clip;
+		}
+
+		private int LockedWidth
+		{
+			get
+			{
+				if (!LockColumns || ScrollPosition.X == 0)
+					return 0;
+				int nWidth = 0;
+				for (int c = 0; c < m_lockedColumns && c < ColumnCount; c++)
+					if (GetColumn(c).HasWidth)
+						nWidth += GetColumn(c).Width + GridGap;
+				return nWidth;
 			}
 		}
 
@@ -837,7 +1093,7 @@ namespace CydaRo.SDK.Controls
 				return;
 			Graphics g = cellDraw.Graphics;
 			int gap = GridGap;
-			int x = AutoScrollPosition.X + RowHeaderWidth;
+			int x = ScrollPosition.X + RowHeaderWidth;
 			bool enabled = Enabled;
 			for (int c = 0; c < ColumnCount; c++)
 			{
@@ -848,6 +1104,16 @@ namespace CydaRo.SDK.Controls
 				cellDraw.Enabled = enabled;
 				col.DrawHeader(cellDraw);
 				x += col.Width + gap;
+			}
+			int locked = LockedWidth;
+			for (int c = 0, lx = RowHeaderWidth; locked > 0 && c < m_lockedColumns && c < ColumnCount; c++)
+			{
+				GridColumn col = GetColumn(c);
+				if (!col.HasWidth)
+					continue;
+				cellDraw.CellBounds = new Rectangle(lx, 0, col.Width + gap, headerHeight);
+				col.DrawHeader(cellDraw);
+				lx += col.Width + gap;
 			}
 			if (x < ClientSize.Width)
 				g.FillRectangle(SystemBrushes.Control, x, 0, ClientSize.Width - x, headerHeight);

@@ -65,6 +65,11 @@ namespace CydaRo.SDK.Plugins
 
 		#endregion
 
+		public virtual ObjectInstanceData CreateData()
+		{
+			return null;
+		}
+
 		#region Drawing
 
 		public void BeginDraw(IChartDraw draw)

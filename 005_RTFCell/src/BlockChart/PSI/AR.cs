@@ -25,14 +25,14 @@ namespace A
 		private System.Windows.Forms.TabPage _pageOverlays;
 		private System.Windows.Forms.TabPage _pageSections;
 		private System.Windows.Forms.TabPage _pageSettings;
-		private A.JR _colorList;
+		private GALNENIA.Cells.Boxes.BlockChart.PropertyForm _colorList;
 		private CellDataSettings _cellDataSettings;
 		private CellLinkDataAsSettings _cellLinkDataAsSettings;
 		private OverlayList _overlayList;
 		private ItemTools _overlayTools;
 		private A.VJ _sectionsList;
 		private ItemTools _sectionsTools;
-		private A.VQ _reportTemplateControl;
+		private A.BlockChartCellControl _reportTemplateControl;
         //**********************************************
         public AR()
             : base()
@@ -75,7 +75,7 @@ namespace A
         {
             this._tabControl = new System.Windows.Forms.TabControl();
             this._pageColors = new System.Windows.Forms.TabPage();
-            this._colorList = new A.JR();
+            this._colorList = new GALNENIA.Cells.Boxes.BlockChart.PropertyForm();
             this._pageData = new System.Windows.Forms.TabPage();
             this._cellDataSettings = new CellDataSettings();
             this._pageLinkDataAs = new System.Windows.Forms.TabPage();
@@ -87,7 +87,7 @@ namespace A
             this._sectionsList = new A.VJ();
             this._sectionsTools = new ItemTools();
             this._pageSettings = new System.Windows.Forms.TabPage();
-            this._reportTemplateControl = new A.VQ();
+            this._reportTemplateControl = new A.BlockChartCellControl();
             _tabControl.SuspendLayout();
             this._pageColors.SuspendLayout();
             this._pageData.SuspendLayout();
@@ -286,7 +286,7 @@ namespace A
             this.ResumeLayout(false);
         }
 		//**********************************************
-		private static SR sm_iPageIndex = SR.F;
+		private static RR sm_iPageIndex = RR.F;
 		//**********************************************
 		public void UndoItemClip(bool bInsert,CydaRo.SDK.Undo.ObjectItemClipUndo undo)
     	{
@@ -310,11 +310,11 @@ namespace A
 				throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotImplemented);
 		}
 		//**********************************************
-		internal SR Index
+		internal RR Index
     	{
     		get
     		{
-    			return (SR)_tabControl.SelectedIndex;
+    			return (RR)_tabControl.SelectedIndex;
     		}
     		set
     		{
@@ -330,7 +330,7 @@ namespace A
     		}
     	}
 		//**********************************************
-    	protected static SR SavedPageIndex
+    	protected static RR SavedPageIndex
     	{
     		get
     		{
@@ -431,7 +431,7 @@ namespace A
     	//**********************************************
 		private void SelectedIndexChanged(object sender,EventArgs e)
 		{
-            SavedPageIndex=(SR) _tabControl.SelectedIndex;
+            SavedPageIndex=(RR) _tabControl.SelectedIndex;
         }
 		//**********************************************
 		public override void UpdateData(bool bSave)
@@ -453,12 +453,12 @@ namespace A
         {
             Size border=this.ClientSize-this._pageSettings.DisplayRectangle.Size;
 			Size m=Size.Empty;
-            base.OH(ref m,this._colorList.DesiredSize+border);
-            base.OH(ref m,this._cellDataSettings.DesiredSize+border);
-            base.OH(ref m,this._cellLinkDataAsSettings.DesiredSize+border);
-            base.OH(ref m,new Size(0,this._overlayList.Top-this._overlayTools.Top)+this._overlayList.DesiredSize+border);
-            base.OH(ref m,new Size(0,this._sectionsList.Top-_sectionsTools.Top)+this._sectionsList.DesiredSize+border);
-            base.OH(ref m,this._reportTemplateControl.DesiredSize+border);
+            base.ConstrainSize(ref m,this._colorList.DesiredSize+border);
+            base.ConstrainSize(ref m,this._cellDataSettings.DesiredSize+border);
+            base.ConstrainSize(ref m,this._cellLinkDataAsSettings.DesiredSize+border);
+            base.ConstrainSize(ref m,new Size(0,this._overlayList.Top-this._overlayTools.Top)+this._overlayList.DesiredSize+border);
+            base.ConstrainSize(ref m,new Size(0,this._sectionsList.Top-_sectionsTools.Top)+this._sectionsList.DesiredSize+border);
+            base.ConstrainSize(ref m,this._reportTemplateControl.DesiredSize+border);
             DesiredSize=m;
         }
 	}

@@ -8,7 +8,6 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
     using CydaRo.SDK.Links;
     using CydaRo.SDK.Messages;
     using CydaRo.SDK.Objects;
-    using CydaRo.SDK.PSSDK;
     using CydaRo.SDK.Plugins;
     using System;
     using System.ComponentModel;
@@ -16,6 +15,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
     using System.Runtime.Serialization;
     using System.Windows.Forms;
     using System.Xml.Serialization;
+    using CydaRo.Client;
     using CydaRo.Client.Plugins;
 
     [Serializable]
@@ -29,6 +29,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         IObjectParent<OverlaySort>, 
         IObjectParent<SymbolSectionsPage>, 
         IObjectRefListParent, 
+        ISymbolSectionsPageOwner, 
         IG, 
         IOverlayParent, 
         ITrackerOwner, 
@@ -69,7 +70,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         private static readonly CellLinkRefListItem[] CellLinkRefListItems = new CellLinkRefListItem[] { new CellLinkRefListItem() };
         private static readonly DataLinkRefListItem[] DataLinkRefListItems = new DataLinkRefListItem[] { new DataLinkRefListItem(LinkResolution.Symbol), new DataLinkRefListItem(LinkResolution.Interval) };
         private static readonly ObjectRefListItem[] ObjectRefListItems = new ObjectRefListItem[] { new ObjectRefListItem(ObjectType.SymbolList, new TypeStyles(1794L, 0L, 2L), LinkResolution.Symbol) };
-        public static readonly PluginItem QuoteSheetCellItem = new PluginItem(typeof(QuoteSheetCell), PluginType.Cell, Resource.sQuoteSheetCell, 1L);
+        public static readonly PluginItem QuoteSheetCellItem = new PluginItem(typeof(QuoteSheetCell), PluginType.Cell, Resources.sQuoteSheetCell, 1L);
 
         public QuoteSheetCell()
         {
@@ -120,7 +121,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             MessageResult result = null;
             switch (code)
             {
-                case MessageCode.Init:
+                case MessageCode.ControlLoaded:
                     break;
 
                 case MessageCode.ObjectRenamed:
@@ -133,7 +134,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                     }
                     break;
                 }
-                case MessageCode.Unlink:
+                case MessageCode.RemoveCellLink:
                 {
                     ObjectMessageArgs args2 = m as ObjectMessageArgs;
                     ICellLink link = args2.Object as ICellLink;
@@ -143,7 +144,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                     }
                     break;
                 }
-                case MessageCode.UnlinkData:
+                case MessageCode.RemoveDataLink:
                 {
                     ObjectMessageArgs args3 = m as ObjectMessageArgs;
                     IDataLink link2 = args3.Object as IDataLink;
@@ -153,7 +154,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                     }
                     break;
                 }
-                case MessageCode.SwapLink:
+                case MessageCode.SwapCellLink:
                 {
                     SwapObjectMessageArgs args4 = m as SwapObjectMessageArgs;
                     ICellLink newObject = args4.NewObject as ICellLink;
@@ -185,17 +186,17 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             return base.OnMessage(code, m);
         }
 
-        protected override void MB(StreamingContext context)
+        protected override void _OnDeserialized(StreamingContext context)
         {
-            base.MB(context);
+            base._OnDeserialized(context);
             if ((((this.m_cellLinkRefList == null) || (this.m_cellLinkRefList.Parent != this)) || ((this.m_overlays == null) || (this.m_overlays.Parent != this))) || (((this.m_dataLink == null) || (this.m_dataLink.Parent != this)) || ((this.m_dataLinkRefList == null) || (this.m_dataLinkRefList.Parent != this))) || (((this.m_internalLink == null) || (this.m_internalLink.Parent != this)) || ((this.m_objectRefList == null) || (this.m_objectRefList.Parent != this))) || ((this.m_pages == null) || (this.m_sortOverlays == null)))
             {
-                throw new PSSDKException(PSSDKExceptionCode.BadData);
+                throw new PSSDKException(PSSDKExceptionCode.InternalError);
             }
             int count = this.m_pages.Count;
             if (count < 1)
             {
-                throw new PSSDKException(PSSDKExceptionCode.BadData);
+                throw new PSSDKException(PSSDKExceptionCode.InternalError);
             }
             if (this.m_nPageIndex < 0)
             {
@@ -208,12 +209,12 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             this.UpdateDataLink();
         }
 
-        protected override bool F()
+        protected override bool PerformDisposeOperation()
         {
-            bool flag = base.F();
+            bool flag = base.PerformDisposeOperation();
             if (flag)
             {
-                QuoteSheetGrid grid = this.QuoteSheetGrid;
+                QuoteSheet grid = this.QuoteSheetGrid;
                 if (grid != null)
                 {
                     grid.DeleteAllColumns();
@@ -402,7 +403,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 if ((value == null) || (value.Count != ObjectRefListItems.Length))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadData);
+                    throw new PSSDKException(PSSDKExceptionCode.InternalError);
                 }
                 this.m_objectRefList = value;
                 this.m_objectRefList.Parent = this;
@@ -414,10 +415,10 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
 
         public void CreateData(Overlay overlay)
         {
-            QuoteSheetGrid grid = this.QuoteSheetGrid;
+            QuoteSheet grid = this.QuoteSheetGrid;
             if (grid != null)
             {
-                grid.CreateColumn(overlay);
+                grid.AddColumn(overlay);
             }
         }
 
@@ -435,10 +436,10 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
 
         public void DestroyData(Overlay overlay)
         {
-            QuoteSheetGrid grid = this.QuoteSheetGrid;
+            QuoteSheet grid = this.QuoteSheetGrid;
             if (grid != null)
             {
-                grid.DestroyColumn(overlay);
+                grid.RemoveColumn(overlay);
             }
         }
 
@@ -446,10 +447,10 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         {
             get
             {
-                QuoteSheetGrid grid = this.QuoteSheetGrid;
+                QuoteSheet grid = this.QuoteSheetGrid;
                 if (grid != null)
                 {
-                    return grid.DisplayInfo;
+                    return grid.SheetDisplayInfo;
                 }
                 return null;
             }
@@ -473,7 +474,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadData);
+                    throw new PSSDKException(PSSDKExceptionCode.InternalError);
                 }
                 value.CheckObjects(this);
                 this.m_overlays = value;
@@ -481,7 +482,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         }
 
         public ChartPaneType PaneType =>
-            ChartPaneType.Standard;
+            ChartPaneType.Box;
 
         public override IDataLink SelfDataLink
         {
@@ -492,7 +493,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                 DataLinkOwner m_dataLink = value as DataLinkOwner;
                 if (m_dataLink == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadDataLink);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidDataLink);
                 }
                 this.m_dataLink = m_dataLink;
                 this.m_dataLink.Parent = this;
@@ -561,12 +562,12 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             this.m_sortOverlays.SetCapacity(0);
             Overlay overlay = new Overlay(this);
             ITextOverlay plugin = overlay.OverlayPlugin as ITextOverlay;
-            PluginManager.SetPlugin(plugin, 0, PluginItems.SymbolValue);
+            PSSDK.PluginManager.SetPlugin(plugin, 0, PluginItems.SymbolValue);
             ((IObjectParent<Overlay>) this).InsertObject(overlay, null);
             overlay = new Overlay(this);
             OverlayPlugin overlayPlugin = overlay.OverlayPlugin;
             plugin = overlayPlugin as ITextOverlay;
-            PluginManager.SetPlugin(plugin, 0, PluginItems.QuoteNetPercentValue);
+            PSSDK.PluginManager.SetPlugin(plugin, 0, PluginItems.QuoteNetPercentValue);
             overlayPlugin.ShortName = PropertyCaption.NetPercent;
             ((IObjectParent<Overlay>) this).InsertObject(overlay, null);
             ((IObjectParent<SymbolSectionsPage>) this).CreateObject(null);
@@ -614,7 +615,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 this.SetSelectedPage(this.SelectedPage, this.PageIndex, false);
                 base.UpdateBaseDataLink();
-                base.PH(this.m_dataLink.Link);
+                base.SetUpdateDataLink(this.m_dataLink.Link);
             }
         }
 
@@ -627,7 +628,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadData);
+                    throw new PSSDKException(PSSDKExceptionCode.InternalError);
                 }
                 int count = value.Count;
                 for (int i = 0; i < count; i++)
@@ -635,13 +636,18 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                     SymbolSectionsPage page = value[i];
                     if (page == null)
                     {
-                        throw new PSSDKException(PSSDKExceptionCode.BadData);
+                        throw new PSSDKException(PSSDKExceptionCode.InternalError);
                     }
                     page.Parent = this;
                     page.Index = i;
                 }
                 this.m_pages = value;
             }
+        }
+
+        public void RefreshPages()
+        {
+            base.UpdateCell();
         }
 
         [XmlIgnore]
@@ -687,7 +693,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             }
             else
             {
-                throw new PSSDKException(PSSDKExceptionCode.NullTrackableReference);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
             }
         }
 
@@ -700,7 +706,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             }
             else
             {
-                throw new PSSDKException(PSSDKExceptionCode.NullTrackableReference);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidOperation);
             }
         }
 
@@ -709,16 +715,16 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         {
             get
             {
-                QuoteSheetControl quoteSheetControl = this.QuoteSheetControl;
+                QuoteSheetView quoteSheetControl = this.QuoteSheetView;
                 if (quoteSheetControl != null)
                 {
-                    return quoteSheetControl.QuoteSheetGrid;
+                    return quoteSheetControl.SheetTracker;
                 }
                 return null;
             }
             set
             {
-                throw new PSSDKException(PSSDKExceptionCode.WriteNotSupported);
+                throw new PSSDKException(PSSDKExceptionCode.NotSupported);
             }
         }
 
@@ -735,10 +741,10 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
 
         public void UpdateTracker()
         {
-            QuoteSheetControl quoteSheetControl = this.QuoteSheetControl;
+            QuoteSheetView quoteSheetControl = this.QuoteSheetView;
             if (quoteSheetControl != null)
             {
-                quoteSheetControl.UpdateTracker();
+                quoteSheetControl.SheetControl.UpdateTracking();
             }
         }
 
@@ -766,7 +772,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                 for (int i = 0; i < count; i++)
                 {
                     SymbolSectionsPage page = this.m_pages[i];
-                    if (page.ZB(o, bActiveOnly))
+                    if (page.UsesObject(o, bActiveOnly))
                     {
                         return true;
                     }
@@ -831,11 +837,11 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             }
         }
 
-        protected override ICellUserControl EG() => 
-            new QuoteSheetControl();
+        protected override ICellUserControl CreateNewControl() => 
+            new QuoteSheetView();
 
         public override IPluginForm CreateForm() => 
-            new QuoteSheetForm(this);
+            new MR(this);
 
         public override int GetMinHeight(Graphics graphics, int nWidth) => 
             40;
@@ -846,7 +852,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         public override void UpdateDataLink()
         {
             this.LockSortOverlays();
-            QuoteSheetControl quoteSheetControl = this.QuoteSheetControl;
+            QuoteSheetView quoteSheetControl = this.QuoteSheetView;
             if (quoteSheetControl != null)
             {
                 quoteSheetControl.UpdateCell();
@@ -869,8 +875,8 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             for (int i = 0; i < count; i++)
             {
                 SymbolSectionsPage page = this.m_pages[i];
-                HF rows = page.Rows;
-                rows.OH();
+                SymbolSectionsPageRows rows = page.Rows;
+                rows.UpdateValid();
             }
         }
 
@@ -944,8 +950,8 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             for (int i = 0; i < count; i++)
             {
                 SymbolSectionsPage page = this.m_pages[i];
-                HF rows = page.Rows;
-                if (rows.OH(chartDraw, this.m_sortOverlays))
+                SymbolSectionsPageRows rows = page.Rows;
+                if (rows.UpdateGraphics(chartDraw, this.m_sortOverlays))
                 {
                     flag = true;
                 }
@@ -1226,7 +1232,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadData);
+                    throw new PSSDKException(PSSDKExceptionCode.InternalError);
                 }
                 this.m_cellLinkRefList = value;
                 this.m_cellLinkRefList.Parent = this;
@@ -1256,7 +1262,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 if ((value == null) || (value.Count != DataLinkRefListItems.Length))
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadData);
+                    throw new PSSDKException(PSSDKExceptionCode.InternalError);
                 }
                 this.m_dataLinkRefList = value;
                 this.m_dataLinkRefList.Parent = this;
@@ -1273,7 +1279,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                 DataLinkOwner m_internalLink = value as DataLinkOwner;
                 if ((m_internalLink == null) || m_internalLink.Linked)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadDataLink);
+                    throw new PSSDKException(PSSDKExceptionCode.InvalidDataLink);
                 }
                 this.m_internalLink = m_internalLink;
                 this.m_internalLink.Parent = this;
@@ -1322,7 +1328,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         {
             get
             {
-                QuoteSheetControl quoteSheetControl = this.QuoteSheetControl;
+                QuoteSheetView quoteSheetControl = this.QuoteSheetView;
                 if (quoteSheetControl != null)
                 {
                     return quoteSheetControl.ContextMenu;
@@ -1340,17 +1346,17 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                 this.m_nPageIndex = value;
         }
 
-        internal QuoteSheetControl QuoteSheetControl =>
-            base.Control as QuoteSheetControl;
+        internal QuoteSheetView QuoteSheetView =>
+            base.Control as QuoteSheetView;
 
-        public QuoteSheetGrid QuoteSheetGrid
+        public QuoteSheet QuoteSheetGrid
         {
             get
             {
-                QuoteSheetControl control = base.Control as QuoteSheetControl;
+                QuoteSheetView control = base.Control as QuoteSheetView;
                 if (control != null)
                 {
-                    return control.QuoteSheetGrid;
+                    return control.SheetControl;
                 }
                 return null;
             }
@@ -1387,7 +1393,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             {
                 if (value == null)
                 {
-                    throw new PSSDKException(PSSDKExceptionCode.BadData);
+                    throw new PSSDKException(PSSDKExceptionCode.InternalError);
                 }
                 int count = value.Count;
                 for (int i = 0; i < count; i++)
@@ -1395,7 +1401,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                     OverlaySort sort = value[i];
                     if (sort == null)
                     {
-                        throw new PSSDKException(PSSDKExceptionCode.BadData);
+                        throw new PSSDKException(PSSDKExceptionCode.InternalError);
                     }
                     sort.Parent = this;
                 }

@@ -9,6 +9,7 @@ namespace A {
     using CydaRo.SDK.Controls;
     using CydaRo.SDK.Undo;
     using CydaRo.SDK.Plugins;
+    using GALNENIA.Cells.Boxes;
 
     internal class MR : PluginUserControl, IItemToolsParent, IObjectItemUndoParent {
         IContainer components = null;
@@ -20,14 +21,14 @@ namespace A {
         private System.Windows.Forms.TabPage m_tabSymbols;
         private System.Windows.Forms.TabPage m_tabSettings;
         private System.Windows.Forms.TabPage m_tabOverlaysSort;
-        private A.HR m_uiBaseCell;
+        private A.QuoteSheetPropertiesForm m_uiBaseCell;
         private CydaRo.SDK.Plugins.CellDataSettings m_uiData;
         private CydaRo.SDK.Plugins.CellLinkDataAsSettings m_uiLinkDataAs;
         private CydaRo.SDK.Plugins.OverlayList m_listOverlays;
         private CydaRo.SDK.Controls.ItemTools m_toolsOverlays;
         private VJ m_listSymbols;
         private CydaRo.SDK.Controls.ItemTools m_toolsSymbols;
-        private XQ m_uiMain;
+        private QuoteSheetCellControl m_uiMain;
         private EH m_listOverlaysSort;
         private CydaRo.SDK.Controls.ItemTools m_toolsOverlaysSort;
 
@@ -63,7 +64,7 @@ namespace A {
             m_tabSettings.Text = PropertyCaption.Settings;
 
             //overlays sort order
-            m_tabOverlaysSort.Text = YQ.sSortOrder;
+            m_tabOverlaysSort.Text = Resources.sSortOrder;
             m_listOverlaysSort.ItemTools = m_toolsOverlaysSort;
             m_toolsOverlaysSort.ToolsParent = m_listOverlaysSort;
 
@@ -81,7 +82,7 @@ namespace A {
         private void InitializeComponent() {
             this.m_tabsetMain = new System.Windows.Forms.TabControl();
             this.m_tabBaseCell = new System.Windows.Forms.TabPage();
-            this.m_uiBaseCell = new A.HR();
+            this.m_uiBaseCell = new A.QuoteSheetPropertiesForm();
             this.m_tabData = new System.Windows.Forms.TabPage();
             this.m_uiData = new CydaRo.SDK.Plugins.CellDataSettings();
             this.m_tabLinkDataAs = new System.Windows.Forms.TabPage();
@@ -93,7 +94,7 @@ namespace A {
             this.m_listSymbols = new A.VJ();
             this.m_toolsSymbols = new CydaRo.SDK.Controls.ItemTools();
             this.m_tabSettings = new System.Windows.Forms.TabPage();
-            this.m_uiMain = new A.XQ();
+            this.m_uiMain = new A.QuoteSheetCellControl();
             this.m_tabOverlaysSort = new System.Windows.Forms.TabPage();
             this.m_listOverlaysSort = new A.EH();
             this.m_toolsOverlaysSort = new CydaRo.SDK.Controls.ItemTools();
@@ -449,7 +450,7 @@ namespace A {
             else if( type == typeof(CydaRo.Client.Plugins.SymbolSectionsPage) ){
                 m_listSymbols.UndoItemClip(bInsert, undo);}
             else{
-                throw(new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.C));}}
+                throw(new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotImplemented));}}
         //-------------------------------------------------------------------------
         public void UndoItemMove(bool bRedo, ObjectItemMoveUndo undo){
             System.Type type = undo.ItemType;
@@ -460,7 +461,7 @@ namespace A {
             else if( type == typeof(CydaRo.Client.Plugins.SymbolSectionsPage) ){
                 m_listSymbols.UndoItemMove(bRedo, undo);}
             else{
-                throw(new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.C));}}
+                throw(new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotImplemented));}}
 
         #endregion
 
@@ -477,13 +478,13 @@ namespace A {
             //difference between the client size and the tab page size
             Size sizeDiff = ClientSize - m_tabSettings.DisplayRectangle.Size;
             Size size = Size.Empty;
-            base.OH(ref size, m_uiBaseCell.DesiredSize + sizeDiff);
-            base.OH(ref size, m_uiData.DesiredSize + sizeDiff);
-            base.OH(ref size, m_uiLinkDataAs.DesiredSize + sizeDiff);
-            base.OH(ref size, new Size(0, m_listOverlays.Top - m_toolsOverlays.Top) + m_listOverlays.DesiredSize + sizeDiff);
-            base.OH(ref size, new Size(0, m_listSymbols.Top - m_toolsSymbols.Top) + m_listSymbols.DesiredSize + sizeDiff);
-            base.OH(ref size, m_uiMain.DesiredSize + sizeDiff);
-            base.OH(ref size, new Size(0, m_listOverlaysSort.Top - m_toolsOverlaysSort.Top) + m_listOverlaysSort.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, m_uiBaseCell.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, m_uiData.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, m_uiLinkDataAs.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, new Size(0, m_listOverlays.Top - m_toolsOverlays.Top) + m_listOverlays.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, new Size(0, m_listSymbols.Top - m_toolsSymbols.Top) + m_listSymbols.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, m_uiMain.DesiredSize + sizeDiff);
+            base.ConstrainSize(ref size, new Size(0, m_listOverlaysSort.Top - m_toolsOverlaysSort.Top) + m_listOverlaysSort.DesiredSize + sizeDiff);
             DesiredSize = size;}
 
         private void m_tabsetMain_SelectedIndexChanged(object sender, EventArgs e) {

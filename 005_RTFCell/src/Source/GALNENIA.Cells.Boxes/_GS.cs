@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security.Policy;
 using System.Text;
+using A;
 
 namespace GALNENIA.Cells.Boxes
 {
@@ -20,7 +21,7 @@ namespace GALNENIA.Cells.Boxes
 
         internal static void Validate()
         {
-            String publicKeystring = ZR.A(4119);
+            String publicKeystring = StringTable.Get(4119);
             if (Environment.Version.Major >= 4)
             {
                 StrongNameValidator.Net4Validator.Validate(publicKeystring);
@@ -47,7 +48,7 @@ namespace GALNENIA.Cells.Boxes
                     {
                         if (retBytes[i] != thisDomainByte[i])
                         {
-                            throw new Exception(ZR.A(4144));
+                            throw new Exception(StringTable.Get(4144));
                         }
                     }
                 }
@@ -65,7 +66,7 @@ namespace GALNENIA.Cells.Boxes
                     ret = wasVerified ? sVerified : false;
                     if (!ret)
                     {
-                        throw new Exception(string.Format(ZR.A(4185), wasVerified, sVerified, path));
+                        throw new Exception(string.Format(StringTable.Get(4185), wasVerified, sVerified, path));
                     }
                 }
             }
@@ -76,7 +77,7 @@ namespace GALNENIA.Cells.Boxes
 
             if (!ret)
             {
-                String message = ZR.A(4325) + Assembly.GetExecutingAssembly().GetName().Name + ZR.A(4408);
+                String message = StringTable.Get(4325) + Assembly.GetExecutingAssembly().GetName().Name + StringTable.Get(4408);
                 if (exception != null)
                     message += exception.Message;
                 throw new Exception(message);
@@ -199,7 +200,7 @@ namespace GALNENIA.Cells.Boxes
                             {
                                 if (retBytes[i] != thisDomainByte[i])
                                 {
-                                    throw new Exception(ZR.A(4515));
+                                    throw new Exception(StringTable.Get(4515));
                                 }
                             }
                         }
@@ -214,7 +215,7 @@ namespace GALNENIA.Cells.Boxes
                         ret = StrongNameVerify(path);
                         if (!ret)
                         {
-                            throw new Exception(ZR.A(4556));
+                            throw new Exception(StringTable.Get(4556));
                         }
                     }
                 }
@@ -225,7 +226,7 @@ namespace GALNENIA.Cells.Boxes
 
                 if (!ret)
                 {
-                    String message = ZR.A(4325) + Assembly.GetExecutingAssembly().GetName().Name + ZR.A(4408);
+                    String message = StringTable.Get(4325) + Assembly.GetExecutingAssembly().GetName().Name + StringTable.Get(4408);
                     if (exception != null)
                         message += exception.Message;
                     throw new Exception(message);
@@ -249,7 +250,7 @@ namespace GALNENIA.Cells.Boxes
 
                         //Get runtimeInfo instance for .net runtime
                         String version = Environment.Version.ToString();
-                        version = ZR.A(4613) + version.Substring(0, version.LastIndexOf('.'));
+                        version = StringTable.Get(4613) + version.Substring(0, version.LastIndexOf('.'));
                         metaHost = IntPtr.Zero;
                         returnV2 = clrv2.GetRuntime(version, ref IID_ICLRRuntimeInfo, out metaHost);
                         if ((returnV2 == 0) && (metaHost != IntPtr.Zero))

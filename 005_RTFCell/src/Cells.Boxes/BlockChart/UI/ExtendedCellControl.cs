@@ -10,13 +10,15 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Plugins;
 using CydaRo.Client.Plugins;
 using CydaRo.Controls;
+using CydaRo.Client;
+using A;
 
 namespace GALNENIA.Cells.Boxes.BlockChart
 {
   /// <summary>
   /// A BlockChart extended cell
   /// </summary>
-  internal class ExtendedCellControl : ExtendedCellControlBase, IMessageHandler, IScrollContainer, IPageTransitionTarget
+  internal class ExtendedCellControl : ExtendedCellControlBase, IMessageHandler, IScrollContainer, UH
   {
     public ExtendedCellControl()
       : base()
@@ -51,13 +53,13 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     }
     public MessageResult OnMessage(MessageCode code, MessageArgs m)
     {
-      if (code == MessageCode.Timer)
+      if (code == MessageCode.UpdateUI)
       {
-        bool handled = m_tts != null ? m_tts.OnTimer() : false;
+        bool handled = m_tts != null ? m_tts.Flush() : false;
         if (!handled && m_control != null)
         {
           BlockChartCell cell = Cell as BlockChartCell;
-          BlockChartDraw draw = m_control.ChartDraw as BlockChartDraw;
+          OverlayDraw draw = m_control.ChartDraw as OverlayDraw;
           if (cell != null && draw != null)
           {
             int now = Environment.TickCount & int.MaxValue;
@@ -78,7 +80,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       this.SuspendLayout();
       this.InitializeComponents();
       this.SetContextMenuTexts();
-      m_tts = new PageTransitionTimeSource(this);
+      m_tts = new UpdateBatcher(this);
       m_control.SuspendLayout();
       m_control.AllowScroll = false;
       m_control.BackColor = System.Drawing.SystemColors.WindowText;
@@ -89,7 +91,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       m_control.ScrollContainer = this;
       m_control.Size = new System.Drawing.Size(177, 161);
       m_control.TabIndex = 0;
-      m_control.Text = BlockChart.Resources.sBlockChart;
+      m_control.Text = Resources.sBlockChart;
       m_control.ControlParent = this;
       ScrollHostControl uc = this.m_hwBlockChartControl;
       uc.SuspendLayout();
@@ -115,7 +117,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
         overlayTools.Size = new System.Drawing.Size(357, 25);
         overlayTools.TabIndex = 0;
         overlayTools.TabStop = true;
-        overlayTools.Text = BlockChart.Resources.sBlockOverlayTools;
+        overlayTools.Text = Resources.sBlockOverlayTools;
         overlayTools.Visible = true;
         overlayTools.InitItemWidths(false);
         settings.SetToolStrip(0, overlayTools);
@@ -155,7 +157,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// Iterates through all symbol sets/pages in associated cell
     /// </summary>
     /// <param name="onit">delegate called for each symbol set/page</param>
-    public override void ForAll(Action<DisplayInfo> onit)
+    public override void ForAll(Action<SymbolSectionsPage> onit)
     {
       BlockChartCell cell = Cell as BlockChartCell;
       if (cell != null)
@@ -175,7 +177,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// The current selected viewing item for the cell
     /// </summary>
     [XmlIgnore, Browsable(false), DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-    public override DisplayInfo Display
+    public override SymbolSectionsPage Display
     {
       get {
         BlockChartCell cell = (Cell as BlockChartCell);
@@ -187,28 +189,28 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       {
         BlockChartCell cell = (Cell as BlockChartCell);
         if (cell == null)
-          throw new CydaRo.SDK.PSSDKException(PSSDKExceptionCode.NullReferenceCell);
-        cell.SelectedPage = value as CydaRo.Client.Plugins.SymbolSectionsPage;
+          throw new CydaRo.SDK.PSSDKException(PSSDKExceptionCode.NullPointerException);
+        cell.SelectedPage = value;
       }
     }
 
-    public void StartTransition()
+    public void PD()
     {
     }
 
-    public void EndTransition()
+    public void QD()
     {
     }
 
     /// <summary>
     /// Shows the specified row during a page transition
     /// </summary>
-    public bool ShowItem(object item)
+    public bool RD(object item)
     {
       if (m_control != null)
       {
         m_control.InTransition = true;
-        BlockRow row = item as BlockRow;
+        SymbolRow row = item as SymbolRow;
         if (row != null && this.IsDisplayed)
         {
           m_control.SelectRow(row, false);
@@ -221,7 +223,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// <summary>
     /// Refreshes the view during a page transition
     /// </summary>
-    public bool RefreshItems()
+    public bool SD()
     {
       if (m_control != null)
       {
@@ -248,12 +250,12 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     }
     internal void SetPageTransitionTime(object value)
     {
-      m_tts.SetCellAnimationTime(value);
+      m_tts.Add(value);
       FireCellUpdated = true;
     }
     internal void StopAllAnimations()
     {
-      m_tts.StopCellAnimations();
+      m_tts.Flush();
     }
 
     /// <summary>
@@ -331,7 +333,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     private System.Windows.Forms.ToolStripMenuItem cmPageTransitionTime;
     #endregion Component Designer generated members
 
-    string IPageTransitionTarget.UIName
+    string UH.JB
     {
       get { return this.Name; }
     }
@@ -410,7 +412,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       set { base.SetToolStripSettings(0, value); }
     }
 
-    PageTransitionTimeSource m_tts;
+    UpdateBatcher m_tts;
     #region Properties
     /// <summary>
     /// Gets/Sets the content scale factor for the cell

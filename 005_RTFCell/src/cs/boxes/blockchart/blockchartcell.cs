@@ -16,6 +16,7 @@ using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 
+using CydaRo.Client;
 using CydaRo.Client.Plugins;
 
 namespace GALNENIA.Cells.Boxes.BlockChart
@@ -34,7 +35,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
                               , IObjectParent<SymbolSectionsPage>
                               , IObjectRefListParent
                               , IOverlayParent
-                              , ISymbolSectionsPageParent
+                              , ISymbolSectionsPageOwner
                               , ITrackerTarget
                               , ITrackerOwner
   {
@@ -75,7 +76,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     private PSList<SymbolSectionsPage> m_pages;
     private BlockChartCellStyle m_style;
     private PSList<OverlaySort> m_sortOverlays = new PSList<OverlaySort>();
-    private BlockChartToolStrips m_toolStrips = new BlockChartToolStrips(1);
+    private PluginSettings m_toolStrips = new PluginSettings(1);
 
     /// <summary>
     /// Default constructor
@@ -96,18 +97,18 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     // The data link list items
     private static readonly DataLinkRefListItem[] s_dataLinkListItems = new DataLinkRefListItem[]
     {
-      new DataLinkRefListItem(LinkResolution.Indirect),
-      new DataLinkRefListItem(LinkResolution.Direct)
+      new DataLinkRefListItem(LinkResolution.Symbol),
+      new DataLinkRefListItem(LinkResolution.Interval)
     };
 
     // The object list items
     private static readonly ObjectRefListItem[] s_objectListItems = new ObjectRefListItem[]
     {
-      new ObjectRefListItem(ObjectType.SymbolList, new TypeStyles(1794, 0, 2), LinkResolution.Indirect)
+      new ObjectRefListItem(ObjectType.SymbolList, new TypeStyles(1794, 0, 2), LinkResolution.Symbol)
     };
 
     // The unique plugin item
-    public static readonly PluginItem s_pluginItem = new PluginItem(typeof(BlockChartCell), PluginType.Cell, Strings.sBlockChartCell, 1);
+    public static readonly PluginItem s_pluginItem = new PluginItem(typeof(BlockChartCell), PluginType.Cell, Resources.sBlockChartCell, 1);
 
     #region Links
 
@@ -221,25 +222,25 @@ namespace GALNENIA.Cells.Boxes.BlockChart
           if (renameObject != null && m_objectRefList != null)
             m_objectRefList.UpdateObjectName(renameObject, renameArgs.OldName);
           break;
-        case MessageCode.RemoveObject:
+        case MessageCode.RemoveCellLink:
           ObjectMessageArgs removeArgs = m as ObjectMessageArgs;
           ICellLink cellLink = removeArgs.Object as ICellLink;
           if (m_cellLinkRefList.RemoveLink(cellLink))
             UpdateTracker();
           break;
-        case MessageCode.RemoveSelf:
+        case MessageCode.RemoveDataLink:
           ObjectMessageArgs removeSelfArgs = m as ObjectMessageArgs;
           IDataLink dataLink = removeSelfArgs.Object as IDataLink;
           if (m_dataLinkRefList.RemoveLink(dataLink))
             UpdateCell();
           break;
-        case MessageCode.SwapObjects:
+        case MessageCode.SwapCellLink:
           SwapObjectMessageArgs swapArgs = m as SwapObjectMessageArgs;
           ICellLink cellLink2 = swapArgs.NewObject as ICellLink;
           ICellLink oldCellLink2 = swapArgs.OldObject as ICellLink;
           m_cellLinkRefList.SwapLink(oldCellLink2, cellLink2);
           break;
-        case MessageCode.SwapSelf:
+        case MessageCode.SwapDataLink:
           SwapObjectMessageArgs swapSelfArgs = m as SwapObjectMessageArgs;
           IDataLink dataLink2 = swapSelfArgs.NewObject as IDataLink;
           IDataLink oldDataLink2 = swapSelfArgs.OldObject as IDataLink;
@@ -260,9 +261,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// <summary>
     /// Validates data on deserialization
     /// </summary>
-    protected override void OnDeserialized(StreamingContext ctx)
+    protected override void _OnDeserialized(StreamingContext ctx)
     {
-      base.OnDeserialized(ctx);
+      base._OnDeserialized(ctx);
       if (m_cellLinkRefList == null || m_cellLinkRefList.Parent != this ||
           m_overlays == null || m_overlays.Parent != this ||
           m_dataLink == null || m_dataLink.Parent != this ||
@@ -285,9 +286,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// <summary>
     /// Destroys the data link
     /// </summary>
-    protected override bool DestroyDataLink()
+    protected override bool PerformDisposeOperation()
     {
-      bool rslt = base.DestroyDataLink();
+      bool rslt = base.PerformDisposeOperation();
       if (rslt)
       {
         BlockChartControl ctrl = BlockChartView;
@@ -621,7 +622,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// </summary>
     public ChartPaneType PaneType
     {
-      get { return ChartPaneType.Top; }
+      get { return ChartPaneType.Box; }
     }
 
     /// <summary>
@@ -634,7 +635,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       {
         DataLinkOwner dataLink = value as DataLinkOwner;
         if (dataLink == null)
-          throw new PSSDKException(PSSDKExceptionCode.MismatchedTypes);
+          throw new PSSDKException(PSSDKExceptionCode.InvalidDataLink);
         m_dataLink = dataLink;
         m_dataLink.Parent = this;
       }
@@ -750,7 +751,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
 
         UpdateBaseDataLink();
 
-        UpdateLink(m_dataLink.Link);
+        SetUpdateDataLink(m_dataLink.Link);
       }
     }
 
@@ -780,6 +781,14 @@ namespace GALNENIA.Cells.Boxes.BlockChart
         }
         m_pages = pages;
       }
+    }
+
+    /// <summary>
+    /// Shows the pages again after their sections changed
+    /// </summary>
+    public void RefreshPages()
+    {
+      UpdateCell();
     }
 
     #endregion
@@ -858,7 +867,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     {
       get
       {
-        BlockChartCellControl blockChartControl = BlockChartControl;
+        ExtendedCellControl blockChartControl = BlockChartControl;
         if (blockChartControl != null)
           return blockChartControl.Tracker;
         return null;
@@ -901,9 +910,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// </summary>
     public void UpdateTracker()
     {
-      BlockChartCellControl blockChartControl = BlockChartControl;
+      ExtendedCellControl blockChartControl = BlockChartControl;
       if (blockChartControl != null)
-        blockChartControl.DoUpdateTracker();
+        blockChartControl.Control.UpdateTracking();
     }
     #endregion
 
@@ -1117,16 +1126,16 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     {
       get
       {
-        BlockChartCellControl blockChartControl = BlockChartControl;
+        ExtendedCellControl blockChartControl = BlockChartControl;
         if (blockChartControl != null)
-          return blockChartControl.OverlayToolSettings;
+          return blockChartControl.ToolStripSettings;
         return m_toolStrips.GetToolShowSettings(0);
       }
       set
       {
-        BlockChartCellControl blockChartControl = BlockChartControl;
+        ExtendedCellControl blockChartControl = BlockChartControl;
         if (blockChartControl != null)
-          blockChartControl.OverlayToolSettings = value;
+          blockChartControl.ToolStripSettings = value;
         else
           m_toolStrips.SetToolShowSettings(0, value);
       }
@@ -1197,9 +1206,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// <summary>
     /// Gets the owner of the cell's view
     /// </summary>
-    internal BlockChartCellControl BlockChartControl
+    internal ExtendedCellControl BlockChartControl
     {
-      get { return Control as BlockChartCellControl; }
+      get { return Control as ExtendedCellControl; }
     }
 
     /// <summary>
@@ -1209,9 +1218,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     {
       get
       {
-        BlockChartCellControl ctrl = Control as BlockChartCellControl;
+        ExtendedCellControl ctrl = Control as ExtendedCellControl;
         if (ctrl != null)
-          return ctrl.BlockChartView;
+          return ctrl.Control;
         return null;
       }
     }
@@ -1246,7 +1255,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       {
         DataLinkOwner dataLink = value as DataLinkOwner;
         if (dataLink == null || dataLink.Linked)
-          throw new PSSDKException(PSSDKExceptionCode.MismatchedTypes);
+          throw new PSSDKException(PSSDKExceptionCode.InvalidDataLink);
         m_internalLink = dataLink;
         m_internalLink.Parent = this;
       }
@@ -1288,9 +1297,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     {
       get
       {
-        BlockChartCellControl blockChartControl = BlockChartControl;
+        ExtendedCellControl blockChartControl = BlockChartControl;
         if (blockChartControl != null)
-          return blockChartControl.Menu;
+          return blockChartControl.ContextMenu;
         return null;
       }
     }
@@ -1371,7 +1380,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       for (ii = 0; ii < nPageCount; ++ii)
       {
         SymbolSectionsPage page = m_pages[ii];
-        BlockRows rows = page.Rows;
+        SymbolSectionsPageRows rows = page.Rows;
         rows.UpdateValid();
       }
     }
@@ -1419,7 +1428,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       for (ii = 0; ii < nPageCount; ++ii)
       {
         SymbolSectionsPage page = m_pages[ii];
-        BlockRows rows = page.Rows;
+        SymbolSectionsPageRows rows = page.Rows;
         if (rows.UpdateGraphics(graphics, m_sortOverlays))
           rslt = true;
       }
@@ -1525,9 +1534,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// <summary>
     /// Creates a ICellUserControl object to view the cell with
     /// </summary>
-    protected override ICellUserControl CreateControl()
+    protected override ICellUserControl CreateNewControl()
     {
-      return new BlockChartCellControl(m_toolStrips);
+      return new ExtendedCellControl(m_toolStrips);
     }
 
     /// <summary>
@@ -1535,7 +1544,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// </summary>
     public override IPluginForm CreateForm()
     {
-      return new BlockChartForm(this);
+      return new A.AR(this);
     }
 
     /// <summary>
@@ -1578,9 +1587,9 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       if (ActiveOverlayIndex != nTargetIndex || ActiveOverlay != overlay ||
           overlay == null || !overlay.Enabled)
       {
-        BlockChartCellControl blockChartControl = BlockChartControl;
+        ExtendedCellControl blockChartControl = BlockChartControl;
         if (blockChartControl != null)
-          blockChartControl.ActiveOverlayIndex = nTargetIndex;
+          blockChartControl.Control.ActiveOverlayIndex = nTargetIndex;
         else
           ActiveOverlayIndex = nTargetIndex;
         if (bUpdateCell)
@@ -1594,13 +1603,13 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     public override void UpdateDataLink()
     {
       _SortChanged();
-      BlockChartCellControl blockChartControl = BlockChartControl;
+      ExtendedCellControl blockChartControl = BlockChartControl;
       if (blockChartControl != null)
       {
         blockChartControl.UpdateCell();
         int nIndex = ActiveOverlayIndex;
-        if (blockChartControl.ActiveOverlayIndex != nIndex)
-          blockChartControl.ActiveOverlayIndex = nIndex;
+        if (blockChartControl.Control.ActiveOverlayIndex != nIndex)
+          blockChartControl.Control.ActiveOverlayIndex = nIndex;
       }
     }
     #endregion

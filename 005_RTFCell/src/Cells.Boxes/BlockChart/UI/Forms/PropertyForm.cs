@@ -15,18 +15,18 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       base.SuspendLayout();
       InitializeComponent();
       PropertyItem[] items = {
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sBackColor, Resources.sBackColor, Resources.sBackground),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sLabelBackColor, Resources.sLabelBackColor, Resources.sLabelBack),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sLabelTextColor, Resources.sLabelTextColor, Resources.sLabelText),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sEmptyColor, Resources.sEmptyColor, Resources.sEmpty),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sErrorBackColor, Resources.sErrorBackColor, Resources.sErrorBack),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sErrorTextColor, Resources.sErrorTextColor, Resources.sErrorText),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sGridLinesColor, Resources.sGridLinesColor, Resources.sGridLines),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sSelectedBackColor, Resources.sSelectedBackColor, Resources.sSelectedBack),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sSelectedTextColor, Resources.sSelectedTextColor, Resources.sSelectedText),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sTextColor, Resources.sTextColor, Resources.sText),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sUpdateBackColor, Resources.sUpdateBackColor, Resources.sUpdateBack),
-        new CydaRo.SDK.Controls.ColorPropertyItem(CellProperties.sUpdateTextColor, Resources.sUpdateTextColor, Resources.sUpdateText)
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key01, Resources.sBackColor, Resources.sBackground),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key06, Resources.sLabelBackColor, Resources.sLabelBack),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key07, Resources.sLabelTextColor, Resources.sLabelText),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key02, Resources.sEmptyColor, Resources.sEmpty),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key03, Resources.sErrorBackColor, Resources.sErrorBack),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key04, Resources.sErrorTextColor, Resources.sErrorText),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key05, Resources.sGridLinesColor, Resources.sGridLines),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key08, Resources.sSelectedBackColor, Resources.sSelectedBack),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key09, Resources.sSelectedTextColor, Resources.sSelectedText),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key11, Resources.sTextColor, Resources.sText),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key12, Resources.sUpdateBackColor, Resources.sUpdateBack),
+        new CydaRo.SDK.Controls.ColorPropertyItem(StringKeys.Key13, Resources.sUpdateTextColor, Resources.sUpdateText)
       };
       this.PropertyList.AddPropertyItems(items);
       base.ResumeLayout(true);

@@ -27,6 +27,7 @@ namespace CydaRo.SDK.Controls
 		DefaultLinkOnly	= 0x00001000,
 		Password		= 0x00002000,
 		NotifyChange	= 0x00004000,
-		UseCaption		= 0x00008000
+		UseCaption		= 0x00008000,
+		Expandable		= 0x00010000
 	}
 }

@@ -1,0 +1,18 @@
+namespace A
+{
+    /// <summary>
+    /// The page a cell's settings open on (the index of its tab).
+    /// </summary>
+    internal enum RR
+    {
+        F = 5
+    }
+
+    /// <summary>
+    /// A cell whose drawing can be ended from its view.
+    /// </summary>
+    internal interface IG
+    {
+        void CC();
+    }
+}
