@@ -20,8 +20,8 @@ using Xunit;
 namespace CydaRo.Tests
 {
 	/// <summary>
-	/// One application folder for the client tests, with two plug-in assemblies compiled into its plug-ins folder:
-	/// Probe.dll (the "Chart" cell every new window holds) and Future.dll (an item that asks for a newer SDK).
+	/// One application folder for the client tests, its plug-ins folder holding the built plug-in parts and
+	/// Future.dll, compiled here: an item that asks for a newer SDK.
 	/// They keep one path for the whole run, as a plug-in assembly is loaded once per process.
 	/// </summary>
 	public sealed class ClientFixture : IDisposable
@@ -64,7 +64,6 @@ namespace Probe
 			foreach (string file in Directory.Exists(BuiltPlugins) ? Directory.GetFiles(BuiltPlugins, "*.dll") : new string[0])
 				File.Copy(file, Path.Combine(Plugins, Path.GetFileName(file)));
 			Version version = PSSDK.Version;
-			Compile("Probe", PluginNames.ChartCell, version.Major + ", " + version.Minor);
 			Compile("Future", "Future", version.Major + ", " + (version.Minor + 1));
 		}
 
@@ -187,7 +186,7 @@ namespace Probe
 			PluginItem item = PSSDK.PluginManager.FindPluginItem(PluginType.Cell, PluginNames.ChartCell);
 			Assert.Equal(PluginNames.ChartCell, item.Name);
 			Assert.Equal(PluginType.Cell, item.PluginType);
-			Assert.Equal("Probe.Cell", item.Type.FullName);
+			Assert.Equal("GALNENIA.Cells.Charts.Chart.ChartCell", item.Type.FullName);
 		}
 
 		[Fact]

@@ -570,7 +570,7 @@ namespace App.Interop
 		{
 			Array arrayType = null;
 
-			if (string.Compare(aNode.InnerText, CONST_XML_NULL, true) != 0)
+			if (string.Compare(aNode.InnerXml, CONST_XML_NULL, true) != 0)
 			{
 				XmlNodeList nl = aNode.ChildNodes;
 				int len = nl.Count;
@@ -609,7 +609,7 @@ namespace App.Interop
 		{
 			IList collection = null;
 
-			if (string.Compare(aNode.InnerText, CONST_XML_NULL, true) != 0)
+			if (string.Compare(aNode.InnerXml, CONST_XML_NULL, true) != 0)
 			{
 				collection = PSReflection.CreateInstance(aType) as IList;
 				m_ObjectManager.InvokeOnDeserializing(collection, aType);
