@@ -94,6 +94,40 @@ namespace CydaRo.Tests
 			return bars;
 		}
 
+		static void Wait(IBars bars)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (bars.IsRequestPending && watch.ElapsedMilliseconds < 10000)
+				Thread.Sleep(20);
+			Assert.False(bars.IsRequestPending);
+		}
+
+		[Fact]
+		public void HistoryBarsScrollBackAndForwardThroughALongFile()
+		{
+			string[] lines = new string[300];
+			DateTime first = new DateTime(2023, 1, 1);
+			for (int n = 0; n < lines.Length; n++)
+				lines[n] = first.AddDays(n).ToString("MM'/'dd'/'yyyy") + "," + n + "," + n + "," + n + "," + n + ",100";
+			ProviderPlugin provider = Provider("Files");
+			((dynamic)provider).GetObject(0).RootPath = Folder("Daily", "LONG.txt", lines);
+			IDataSourcePlugin source = (IDataSourcePlugin)provider;
+			IBars bars = source.CreateHistoryBars(client, new Symbol { Ticker = "LONG", MarketObject = market }, Interval.Daily, 20, BarScroll.Newest);
+			Wait(bars);
+			Assert.Equal(20, bars.BarsFilled);
+			Assert.Equal(299.0, bars.Close(0));
+
+			source.ScrollBars(bars, BarScroll.Back, 10);
+			Wait(bars);
+			Assert.Equal(new[] { 289.0, 270.0 }, new[] { bars.Close(0), bars.Close(19) });
+			source.ScrollBars(bars, BarScroll.Oldest, 0);
+			Wait(bars);
+			Assert.Equal(new[] { 19.0, 0.0 }, new[] { bars.Close(0), bars.Close(19) });
+			source.ScrollBars(bars, BarScroll.Forward, 5);
+			Wait(bars);
+			Assert.Equal(new[] { 24.0, 5.0 }, new[] { bars.Close(0), bars.Close(19) });
+		}
+
 		static List<string> Messages()
 		{
 			List<string> texts = new List<string>();
