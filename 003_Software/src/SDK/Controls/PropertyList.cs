@@ -48,7 +48,7 @@ namespace CydaRo.SDK.Controls
 				}
 				foreach (PropertyItem item in items)
 				{
-					if (item != null)
+					if (item != null && m_parentObject != null)
 						item.UpdateData(false);
 				}
 				if (ActiveRowIndex == BadIndex && RowCount > 0)
