@@ -32,6 +32,19 @@ namespace CydaRo.Tests
 		public override double Close(int nBar) { return rows[nBar][3]; }
 	}
 
+	/// <summary>A value a test puts in an overlay's value slot; the chart is asked to compute it bar for bar.</summary>
+	public sealed class GivenValue : ValuePlugin
+	{
+		public static readonly PluginItem Given = new PluginItem(typeof(GivenValue), PluginType.Value, "Given", 0x2100000008000003L);
+
+		public GivenValue(long lStyle) { InstanceStyle = lStyle; }
+
+		public override PluginItem Item { get { return Given; } }
+		public override Type SeriesType { get { return null; } }
+		public override void GetUsage(Usage usage) { }
+		public override bool Evaluate(Evaluation evaluation) { return false; }
+	}
+
 	/// <summary>What a chart shows an overlay: one set of bars and the values its plug-ins computed, bar for bar.</summary>
 	public sealed class GivenDisplay : IDisplayInfo
 	{
@@ -77,7 +90,11 @@ namespace CydaRo.Tests
 		public void ScrollValues(int nDataIndex, int nValuesIndex, Type resultType, IValuePlugin values, int nTotalBars, BarScroll barScroll, int nNewBars) { }
 		public bool SetBars(Usage usage, BarScroll barScroll) { return true; }
 		public bool UpdateTimeMap(DateTime timStart) { return false; }
-		public void UpdateValues(int nDataIndex, int nValuesIndex, Type resultType, IValuePlugin values, int nTotalBars, int nChangedBars) { }
+		public string Updated = string.Empty;
+		public void UpdateValues(int nDataIndex, int nValuesIndex, Type resultType, IValuePlugin values, int nTotalBars, int nChangedBars)
+		{
+			Updated += nValuesIndex + ":" + resultType.Name + " ";
+		}
 		public void Dispose() { }
 	}
 
@@ -380,6 +397,34 @@ namespace CydaRo.Tests
 			showEdge.Check = true;
 			form.UpdateData(true);
 			Assert.True(((IAreaFillOverlay)area).ShowEdge);
+		}
+
+		[Fact]
+		public void UpdatedBarsAskTheChartForEachSourceInItsValueSlot()
+		{
+			const long Numbers = 0x2100000000000003L, Conditions = 0x08000000L;
+			string Updated(OverlayPlugin overlay, long lStyle, params int[] sources)
+			{
+				foreach (int nSource in sources)
+					((IPluginListParent)overlay).ChildPlugins[nSource] = new GivenValue(lStyle);
+				OverlayInstance instance = (OverlayInstance)overlay.CreateData();
+				instance.DataIndex = 0;
+				instance.ValuesIndex = 10;
+				display.Updated = string.Empty;
+				overlay.UpdateBars(instance, display, 1);
+				return display.Updated.Trim();
+			}
+			Assert.Equal("10:DoubleSeries", Updated(Overlay(PluginNames.LineOverlay, null, Line()), Numbers, 0));
+			Assert.Equal("10:DoubleSeries", Updated(Overlay(PluginNames.PointLineOverlay, null, Point(), Line()), Numbers, 0));
+			Assert.Equal("10:DoubleSeries", Updated(Overlay(PluginNames.HistogramOverlay, null, Fill(FillType.Solid)), Numbers, 0));
+			Assert.Equal("10:DoubleSeries", Updated(Overlay(PluginNames.AreaFillOverlay, null, Fill(FillType.Solid), Line()), Numbers, 0));
+			Assert.Equal("10:DoubleSeries 11:DoubleSeries",
+				Updated(Overlay(PluginNames.RangeFillOverlay, null, null, Fill(FillType.Solid), Line(), Line()), Numbers, 0, 1));
+			Assert.Equal("10:DoubleSeries 11:DoubleSeries 12:DoubleSeries", Updated(Overlay(PluginNames.ThresholdFillOverlay, null, null, null,
+				Line(), Fill(FillType.Solid), Fill(FillType.Solid), Line(), Line()), Numbers, 0, 1, 2));
+			Assert.Equal("10:DoubleSeries", Updated(Overlay(PluginNames.ValueGaugeOverlay), Numbers, 0));
+			Assert.Equal("10:BoolSeries", Updated(Overlay(PluginNames.ConditionOverlay, null, Point()), Conditions, 0));
+			Assert.Equal("10:BoolSeries", Updated(Overlay(PluginNames.ConditionFillOverlay, null, Fill(FillType.Solid), Line()), Conditions, 0));
 		}
 	}
 }
