@@ -20,6 +20,9 @@ namespace CydaRo.SDK {
         /// </summary>
         public static readonly string Color = ResourceStringTable.GetString(1526);
 
+        /// <summary>
+        /// Property caption: Color 2
+        /// </summary>
         public static readonly string Color2 = ResourceStringTable.GetString(33000);
 
         /// <summary>
