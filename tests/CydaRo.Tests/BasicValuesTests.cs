@@ -11,26 +11,6 @@ using Xunit;
 
 namespace CydaRo.Tests
 {
-	/// <summary>Bars a test gives, most recent first.</summary>
-	public sealed class GivenBars : Bars
-	{
-		readonly double[] open, high, low, close, volume;
-
-		public GivenBars(double[] open, double[] high, double[] low, double[] close, double[] volume) : base(true)
-		{
-			this.open = open; this.high = high; this.low = low; this.close = close; this.volume = volume;
-		}
-
-		public override bool Historical { get { return true; } }
-		public override bool ProcessRequest(BarRequest request) { return false; }
-		public override int ValueSize(BarValue barValue) { return close.Length; }
-		public override double Open(int nBar) { return open[nBar]; }
-		public override double High(int nBar) { return high[nBar]; }
-		public override double Low(int nBar) { return low[nBar]; }
-		public override double Close(int nBar) { return close[nBar]; }
-		public override double Volume(int nBar) { return volume[nBar]; }
-	}
-
 	/// <summary>A value with one input of each kind the client gives a default to: a colour, a length, a price.</summary>
 	public sealed class Holder : ValuePlugin, IPluginListParent
 	{
@@ -55,7 +35,7 @@ namespace CydaRo.Tests
 	{
 		readonly TestHost host;
 		readonly GivenBars bars = new GivenBars(
-			new double[] { 5, 5, 5, 5 }, new double[] { 6, 7, 9, 8 }, new double[] { 2, 3, 4, 5 }, new double[] { 5, 6, 4, 8 }, new double[] { 100, 200, 300, 400 });
+			new double[] { 5, 6, 2, 5, 100 }, new double[] { 5, 7, 3, 6, 200 }, new double[] { 5, 9, 4, 4, 300 }, new double[] { 5, 8, 5, 8, 400 });
 
 		public BasicValuesTests(ClientFixture fixture)
 		{

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace CydaRo.Tests
 {
-	/// <summary>Bars a test gives: rows of open, high, low and close, the newest first.</summary>
+	/// <summary>Bars a test gives: rows of open, high, low, close and volume, the newest first.</summary>
 	public sealed class GivenBars : Bars
 	{
 		readonly double[][] rows;
@@ -30,6 +30,7 @@ namespace CydaRo.Tests
 		public override double High(int nBar) { return rows[nBar][1]; }
 		public override double Low(int nBar) { return rows[nBar][2]; }
 		public override double Close(int nBar) { return rows[nBar][3]; }
+		public override double Volume(int nBar) { return rows[nBar].Length > 4 ? rows[nBar][4] : 0; }
 	}
 
 	/// <summary>A value a test puts in an overlay's value slot; the chart is asked to compute it bar for bar.</summary>
