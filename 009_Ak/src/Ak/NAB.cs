@@ -35,23 +35,23 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			return code switch
 			{
-				MAB.A => NZ.sNoError, 
-				MAB.B => NZ.sBadAdminConnection, 
-				MAB.C => NZ.sBadAdminPort, 
-				MAB.D => NZ.sBadLevel1Connection, 
-				MAB.E => NZ.sBadLevel1Port, 
-				MAB.F => NZ.sBadLevel2Connection, 
-				MAB.G => NZ.sBadLevel2Port, 
-				MAB.H => NZ.sBadLookupConnection, 
-				MAB.I => NZ.sBadLookupPort, 
-				MAB.J => NZ.sFeedTerminating, 
-				MAB.K => NZ.sInvalidVersion, 
-				MAB.L => NZ.sLoginFailed, 
-				MAB.M => NZ.sOfflineNotification, 
-				MAB.N => NZ.sRegisterTimeOut, 
-				MAB.O => NZ.sServerMessage, 
-				MAB.P => NZ.sUnknownError, 
-				_ => throw new PSSDKException(PSSDKExceptionCode.UnknownEnumType), 
+				MAB.A => IQFeedResources.sNoError, 
+				MAB.B => IQFeedResources.sBadAdminConnection, 
+				MAB.C => IQFeedResources.sBadAdminPort, 
+				MAB.D => IQFeedResources.sBadLevel1Connection, 
+				MAB.E => IQFeedResources.sBadLevel1Port, 
+				MAB.F => IQFeedResources.sBadLevel2Connection, 
+				MAB.G => IQFeedResources.sBadLevel2Port, 
+				MAB.H => IQFeedResources.sBadLookupConnection, 
+				MAB.I => IQFeedResources.sBadLookupPort, 
+				MAB.J => IQFeedResources.sFeedTerminating, 
+				MAB.K => IQFeedResources.sInvalidVersion, 
+				MAB.L => IQFeedResources.sLoginFailed, 
+				MAB.M => IQFeedResources.sOfflineNotification, 
+				MAB.N => IQFeedResources.sRegisterTimeOut, 
+				MAB.O => IQFeedResources.sServerMessage, 
+				MAB.P => IQFeedResources.sUnknownError, 
+				_ => throw new PSSDKException(PSSDKExceptionCode.BadEnum), 
 			};
 		}
 
@@ -67,7 +67,7 @@ namespace GALNENIA.Providers.IQFeed
 				MAB code = errorCode;
 				if (code == MAB.O)
 				{
-					return base.A(text);
+					return base.GetMessage(text);
 				}
 				return text;
 			}

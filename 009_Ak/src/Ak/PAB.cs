@@ -37,34 +37,34 @@ namespace GALNENIA.Providers.IQFeed
 			return startTimes[index];
 		}
 
-		internal void Parse(HAB message)
+		internal void Parse(MessageParser message)
 		{
-			int fieldCount = message.B;
+			int fieldCount = message.FieldCount;
 			if (fieldCount < 11)
 			{
 				throw new PSSDKException((PSSDKExceptionCode)38);
 			}
 			int typeCount = 4;
-			int typeIndex = message.A(2, 0, typeCount - 1, typeCount);
+			int typeIndex = message.GetInt(2, 0, typeCount - 1, typeCount);
 			statisticsType = (ClientStatisticsType)Enum.ToObject(typeof(ClientStatisticsType), typeIndex);
 			if (typeIndex < typeCount)
 			{
-				startTimes[typeIndex] = message.D(5);
+				startTimes[typeIndex] = message.GetColonDateTime(5);
 			}
 			symbolCount = (level2SymbolCount = (regionalSymbolCount = 0));
 			switch (statisticsType)
 			{
 			case ClientStatisticsType.Level1:
-				symbolCount = message.fl(6);
-				regionalSymbolCount = message.fl(7);
+				symbolCount = message.GetInt(6);
+				regionalSymbolCount = message.GetInt(7);
 				break;
 			case ClientStatisticsType.Level2:
-				level2SymbolCount = message.fl(6);
+				level2SymbolCount = message.GetInt(6);
 				break;
 			}
-			kbQueued = message.fk(10);
-			kbReceived = message.fk(8);
-			kbSent = message.fk(9);
+			kbQueued = message.GetDouble(10);
+			kbReceived = message.GetDouble(8);
+			kbSent = message.GetDouble(9);
 		}
 
 		internal ClientStatisticsType StatisticsType => statisticsType;

@@ -19,11 +19,11 @@ namespace GALNENIA.Providers.IQFeed
 
 		private static readonly string StatsOnValue = DBB.A(2568);
 
-		private CAB errorMessage = new CAB();
+		private ErrorMessage errorMessage = new ErrorMessage();
 
-		private HAB message = new HAB();
+		private MessageParser message = new MessageParser();
 
-		private LAB statsMessage = new LAB();
+		private SystemMessage statsMessage = new SystemMessage();
 
 		private TZ timeMessage = new TZ();
 
@@ -32,9 +32,9 @@ namespace GALNENIA.Providers.IQFeed
 		{
 		}
 
-		protected override void HB()
+		protected override void OnConnected()
 		{
-			base.HB();
+			base.OnConnected();
 			RegisterClientApp();
 		}
 
@@ -46,34 +46,34 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				while (true)
 				{
-					line = base.PH();
+					line = base.DequeueLine();
 					if (string.IsNullOrEmpty(line))
 					{
 						break;
 					}
-					if (!message.fp(line))
+					if (!message.Parse(line))
 					{
 						continue;
 					}
-					if (message.fo(LAB.dc))
+					if (message.IsMessage(SystemMessage.MessageType))
 					{
-						statsMessage.A(message, this);
+						statsMessage.Parse(message, this);
 					}
-					else if (message.fo(TZ.ag))
+					else if (message.IsMessage(TZ.ag))
 					{
 						timeMessage.A(message);
 					}
-					else if (message.fo(CAB.bi))
+					else if (message.IsMessage(ErrorMessage.MessageType))
 					{
-						errorMessage.A(message);
+						errorMessage.Parse(message);
 					}
 					else
 					{
-						IQFeedRequestManager.ShowStatus(string.Format(NZ.sUnknownMessage, message.A));
+						IQFeedRequestManager.ShowStatus(string.Format(IQFeedResources.sUnknownMessage, message.Line));
 					}
 					result = true;
 				}
-				base.OH();
+				base.Poll();
 			}
 			catch (Exception ex)
 			{
@@ -82,17 +82,17 @@ namespace GALNENIA.Providers.IQFeed
 			return result;
 		}
 
-		public override bool HH => base.HH && statsMessage.A;
+		public override bool HH => base.HH && statsMessage.IsConnected;
 
 		public CydaRo.SDK.Plugins.ConnectionStatus Status
 		{
 			get
 			{
-				return statsMessage.A;
+				return statsMessage.Status;
 			}
 			set
 			{
-				statsMessage.A = value;
+				statsMessage.Status = value;
 			}
 		}
 
@@ -100,16 +100,16 @@ namespace GALNENIA.Providers.IQFeed
 
 		public bool IsConnected => Status == CydaRo.SDK.Plugins.ConnectionStatus.Connected;
 
-		public override string JB => PortName;
+		public override string LockIdentifier => PortName;
 
 		public void SendConnect()
 		{
-			base.PH(DBB.A(2229));
+			base.Send(DBB.A(2229));
 		}
 
 		public void SendDisconnect()
 		{
-			base.PH(DBB.A(2252));
+			base.Send(DBB.A(2252));
 		}
 
 		public bool RegisterClientApp()

@@ -1,4 +1,5 @@
 using A;
+using App.Interop;
 using CydaRo.SDK;
 
 namespace GALNENIA.Providers.IQFeed
@@ -17,28 +18,28 @@ namespace GALNENIA.Providers.IQFeed
 
 		private int fifthValue = -1;
 
-		private string firstText = KD.A;
+		private string firstText = LineSocketClient.defaultTag;
 
-		private string secondText = KD.A;
+		private string secondText = LineSocketClient.defaultTag;
 
-		private string thirdText = KD.A;
+		private string thirdText = LineSocketClient.defaultTag;
 
-		private string fourthText = KD.A;
+		private string fourthText = LineSocketClient.defaultTag;
 
-		private string fifthText = KD.A;
+		private string fifthText = LineSocketClient.defaultTag;
 
-		public void Parse(HAB message)
+		public void Parse(MessageParser message)
 		{
-			int fieldCount = message.B;
+			int fieldCount = message.FieldCount;
 			if (fieldCount < 14)
 			{
 				throw new PSSDKException((PSSDKExceptionCode)38);
 			}
-			firstText = message.A(10, out firstValue);
-			secondText = message.A(5, out secondValue);
-			thirdText = message.A(13, out thirdValue);
-			fourthText = message.A(4, out fourthValue);
-			fifthText = message.A(6, out fifthValue);
+			firstText = message.GetAddress(10, out firstValue);
+			secondText = message.GetAddress(5, out secondValue);
+			thirdText = message.GetAddress(13, out thirdValue);
+			fourthText = message.GetAddress(4, out fourthValue);
+			fifthText = message.GetAddress(6, out fifthValue);
 		}
 
 		public string FirstText => firstText;

@@ -1,4 +1,5 @@
 using A;
+using App.Interop;
 using CydaRo.SDK;
 using CydaRo.SDK.Plugins;
 using System;
@@ -37,7 +38,7 @@ namespace GALNENIA.Providers.IQFeed
 
 		private static Level1Client level1Client = null;
 
-		private static AAB lookupClient = null;
+		private static PriceClient lookupClient = null;
 
 		private static Process feedProcess = null;
 
@@ -45,24 +46,24 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			base.Initialized = true;
 			initErrorReported = false;
-			base.OH(ref waitHandles);
+			base.FillRequestEvents(ref waitHandles);
 			FillWaitHandles();
 			Start();
 		}
 
-		protected override bool LF(ConnectionInfo info)
+		protected override bool IsConnecting(ConnectionInfo info)
 		{
 			bool connected = false;
 			try
 			{
-				base.SH();
+				base.LockThread();
 				connected = adminClient != null && adminClient.IsConnected;
 				if (!connected)
 				{
 					connectAttempts++;
 					try
 					{
-						base.OH = null;
+						base.Exception = null;
 						if (CydaRo.SDK.PSSDK.AllowProviderRequests)
 						{
 							if (connectAttempts > 30)
@@ -70,12 +71,12 @@ namespace GALNENIA.Providers.IQFeed
 								connectAttempts = 0;
 								try
 								{
-									base.TH();
-									MF(info);
+									base.UnlockThread();
+									IsDisconnecting(info);
 								}
 								finally
 								{
-									base.SH();
+									base.LockThread();
 								}
 							}
 							if (feedProcess == null && canLaunchFeed)
@@ -86,20 +87,20 @@ namespace GALNENIA.Providers.IQFeed
 							{
 								ConnectAdmin();
 							}
-							if (adminClient != null && ((KD)adminClient).PH && adminClient.IsConnected)
+							if (adminClient != null && ((LineSocketClient)adminClient).IsConnected && adminClient.IsConnected)
 							{
 								connected = true;
 								connectAttempts = 0;
 								reportConnectErrors = true;
-								base.TH();
+								base.UnlockThread();
 								base.NotifyConnected(info);
-								base.SH();
+								base.LockThread();
 							}
 						}
 					}
 					catch (Exception ex)
 					{
-						base.OH = ex;
+						base.Exception = ex;
 						connected = false;
 						ReportConnectError(ex);
 					}
@@ -115,22 +116,22 @@ namespace GALNENIA.Providers.IQFeed
 			}
 			finally
 			{
-				base.TH();
+				base.UnlockThread();
 			}
 			return connected;
 		}
 
-		protected override bool MF(ConnectionInfo info)
+		protected override bool IsDisconnecting(ConnectionInfo info)
 		{
 			try
 			{
-				base.SH();
+				base.LockThread();
 				bool disconnected = adminClient == null;
 				if (!disconnected)
 				{
 					try
 					{
-						base.OH = null;
+						base.Exception = null;
 						if (adminClient.IsActive)
 						{
 							adminClient.SendDisconnect();
@@ -138,19 +139,19 @@ namespace GALNENIA.Providers.IQFeed
 						CloseClients();
 						try
 						{
-							base.TH();
+							base.UnlockThread();
 							base.NotifyDisconnected(info);
 						}
 						finally
 						{
-							base.SH();
+							base.LockThread();
 						}
 						disconnected = true;
 						reportConnectErrors = true;
 					}
 					catch (Exception ex)
 					{
-						base.OH = ex;
+						base.Exception = ex;
 						disconnected = false;
 						ReportConnectError(ex);
 					}
@@ -159,7 +160,7 @@ namespace GALNENIA.Providers.IQFeed
 			}
 			finally
 			{
-				base.TH();
+				base.UnlockThread();
 			}
 		}
 
@@ -203,25 +204,25 @@ namespace GALNENIA.Providers.IQFeed
 			}
 		}
 
-		protected override CydaRo.SDK.Plugins.Bars NF(bool historical)
+		protected override CydaRo.SDK.Plugins.Bars CreateBars(bool historical)
 		{
 			return new IQFeedBars(historical);
 		}
 
-		protected override CydaRo.SDK.Plugins.Fundamentals OF()
+		protected override CydaRo.SDK.Plugins.Fundamentals CreateFundamentals()
 		{
 			return new IQFeedFundamentals();
 		}
 
-		protected override CydaRo.SDK.Plugins.Quotes PF()
+		protected override CydaRo.SDK.Plugins.Quotes CreateQuotes()
 		{
 			return new IQFeedQuotes();
 		}
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			base.SH();
-			bool flag = base.F();
+			base.LockThread();
+			bool flag = base.PerformDisposeOperation();
 			if (flag)
 			{
 				instanceLock.EnterLock();
@@ -230,7 +231,7 @@ namespace GALNENIA.Providers.IQFeed
 				base.Initialized = false;
 				CloseClients();
 			}
-			base.TH();
+			base.UnlockThread();
 			return flag;
 		}
 
@@ -280,7 +281,7 @@ namespace GALNENIA.Providers.IQFeed
 
 		public static void ShowMessage(string message)
 		{
-			CydaRo.SDK.PSSDK.AddMessage(message, NZ.sIQFeed, (MessageLog.MessageStyle)32772);
+			CydaRo.SDK.PSSDK.AddMessage(message, IQFeedResources.sIQFeed, (CydaRo.SDK.MessageLog.MessageStyle)32772);
 		}
 
 		public static void ShowError(Exception exception)
@@ -296,14 +297,14 @@ namespace GALNENIA.Providers.IQFeed
 			}
 		}
 
-		public static void ShowMessage(string message, MessageLog.MessageStyle style)
+		public static void ShowMessage(string message, CydaRo.SDK.MessageLog.MessageStyle style)
 		{
-			CydaRo.SDK.PSSDK.AddMessage(message, NZ.sIQFeed, style);
+			CydaRo.SDK.PSSDK.AddMessage(message, IQFeedResources.sIQFeed, style);
 		}
 
 		public static string FormatStatus(string text)
 		{
-			return CydaRo.SDK.PSString.JoinSpaceMinus(NZ.sIQFeed, text);
+			return CydaRo.SDK.PSString.JoinSpaceMinus(IQFeedResources.sIQFeed, text);
 		}
 
 		public void ReportConnectError(Exception exception)
@@ -344,9 +345,9 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			get
 			{
-				base.SH();
+				base.LockThread();
 				bool result = adminClient != null && adminClient.HH;
-				base.TH();
+				base.UnlockThread();
 				return result;
 			}
 		}
@@ -355,9 +356,9 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			get
 			{
-				base.SH();
+				base.LockThread();
 				bool result = level1Client != null && level1Client.HH;
-				base.TH();
+				base.UnlockThread();
 				return result;
 			}
 		}
@@ -366,9 +367,9 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			get
 			{
-				base.SH();
+				base.LockThread();
 				bool result = lookupClient != null && lookupClient.HH;
-				base.TH();
+				base.UnlockThread();
 				return result;
 			}
 		}
@@ -377,18 +378,18 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			get
 			{
-				base.SH();
+				base.LockThread();
 				CydaRo.SDK.Plugins.ConnectionStatus result = ((adminClient != null) ? adminClient.Status : CydaRo.SDK.Plugins.ConnectionStatus.Disconnected);
-				base.TH();
+				base.UnlockThread();
 				return result;
 			}
 		}
 
-		protected override string KF => DBB.A(2655);
+		protected override string ThreadName => DBB.A(2655);
 
 		public static string ClientVersion => VersionInfo.Current.ToString();
 
-		protected override EventWaitHandle[] QF => waitHandles;
+		protected override EventWaitHandle[] ProviderRequestEvents => waitHandles;
 
 		public override bool RemoveChild(CydaRo.SDK.Plugins.IProviderChildClient client, ProviderChild providerChild)
 		{
@@ -397,11 +398,11 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				try
 				{
-					base.SH();
+					base.LockThread();
 					Bars bars = providerChild as Bars;
 					if (bars != null && lookupClient != null)
 					{
-						lookupClient.OH(bars);
+						lookupClient.CancelRequest(bars);
 					}
 					Quotes quotes = providerChild as Quotes;
 					if (quotes != null && level1Client != null)
@@ -414,7 +415,7 @@ namespace GALNENIA.Providers.IQFeed
 				}
 				finally
 				{
-					base.TH();
+					base.UnlockThread();
 				}
 			}
 			return removed;
@@ -425,20 +426,20 @@ namespace GALNENIA.Providers.IQFeed
 			bool flag = false;
 			try
 			{
-				base.SH();
+				base.LockThread();
 				if (lookupClient != null)
 				{
-					lookupClient.TH(request);
+					lookupClient.AddRequest(request);
 					flag = true;
 				}
 			}
 			finally
 			{
-				base.TH();
+				base.UnlockThread();
 			}
 			if (flag)
 			{
-				base.PH();
+				base.CheckPostRequest();
 			}
 			return flag;
 		}
@@ -448,7 +449,7 @@ namespace GALNENIA.Providers.IQFeed
 			bool flag = false;
 			try
 			{
-				base.SH();
+				base.LockThread();
 				if (level1Client != null)
 				{
 					CydaRo.SDK.ISymbol symbol;
@@ -460,11 +461,11 @@ namespace GALNENIA.Providers.IQFeed
 			}
 			finally
 			{
-				base.TH();
+				base.UnlockThread();
 			}
 			if (flag)
 			{
-				base.PH();
+				base.CheckPostRequest();
 			}
 			return flag;
 		}
@@ -490,9 +491,9 @@ namespace GALNENIA.Providers.IQFeed
 				}
 				else
 				{
-					wasConnected = ((KD)adminClient).PH;
+					wasConnected = ((LineSocketClient)adminClient).IsConnected;
 				}
-				if (((KD)adminClient).OH())
+				if (((LineSocketClient)adminClient).Poll())
 				{
 					result = true;
 				}
@@ -501,7 +502,7 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				if (wasConnected != result)
 				{
-					KD.OH(adminClient, ref waitHandles, 2);
+					LineSocketClient.FillWaitHandles(adminClient, ref waitHandles, 2);
 				}
 			}
 			return result;
@@ -529,13 +530,13 @@ namespace GALNENIA.Providers.IQFeed
 					{
 						throw new IQFeedException(MAB.I);
 					}
-					lookupClient = new AAB(port);
+					lookupClient = new PriceClient(port);
 				}
 				else
 				{
-					wasConnected = ((KD)lookupClient).PH;
+					wasConnected = ((LineSocketClient)lookupClient).IsConnected;
 				}
-				if (((KD)lookupClient).OH())
+				if (((LineSocketClient)lookupClient).Poll())
 				{
 					result = true;
 				}
@@ -544,7 +545,7 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				if (wasConnected != result)
 				{
-					AAB.OH(lookupClient, ref waitHandles, 8);
+					PriceClient.UpdateWaitHandles(lookupClient, ref waitHandles, 8);
 				}
 			}
 			return result;
@@ -576,9 +577,9 @@ namespace GALNENIA.Providers.IQFeed
 				}
 				else
 				{
-					wasConnected = ((KD)level1Client).PH;
+					wasConnected = ((LineSocketClient)level1Client).IsConnected;
 				}
-				if (level1Client != null && ((KD)level1Client).OH())
+				if (level1Client != null && ((LineSocketClient)level1Client).Poll())
 				{
 					result = true;
 				}
@@ -587,7 +588,7 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				if (wasConnected != result)
 				{
-					KD.OH(level1Client, ref waitHandles, 5);
+					LineSocketClient.FillWaitHandles(level1Client, ref waitHandles, 5);
 				}
 			}
 			return result;
@@ -602,58 +603,58 @@ namespace GALNENIA.Providers.IQFeed
 			}
 		}
 
-		protected override bool RF()
+		protected override bool ProcessProviderRequest()
 		{
-			bool num = base.RF();
+			bool num = base.ProcessProviderRequest();
 			bool adminProcessed = false;
 			bool lookupProcessed = false;
 			bool level1Processed = false;
 			try
 			{
-				base.SH();
+				base.LockThread();
 				if (ConnectAdmin())
 				{
 					AdminClient admin = adminClient;
-					if (((KD)admin).QH)
+					if (((LineSocketClient)admin).LineAvailable)
 					{
 						try
 						{
-							base.TH();
+							base.UnlockThread();
 							adminProcessed = admin.ProcessMessages();
 						}
 						finally
 						{
-							base.SH();
+							base.LockThread();
 						}
 					}
 					if (admin.HH && ConnectLevel1())
 					{
 						Level1Client level1 = level1Client;
-						if (((KD)level1).QH)
+						if (((LineSocketClient)level1).LineAvailable)
 						{
 							try
 							{
-								base.TH();
+								base.UnlockThread();
 								level1Processed = level1.ProcessMessages();
 							}
 							finally
 							{
-								base.SH();
+								base.LockThread();
 							}
 						}
 						if (ConnectLookup())
 						{
-							AAB lookup = lookupClient;
-							if (lookup.QH || lookup.PH)
+							PriceClient lookup = lookupClient;
+							if (lookup.LineAvailable || lookup.IsConnected)
 							{
 								try
 								{
-									base.TH();
-									lookupProcessed = lookup.OH();
+									base.UnlockThread();
+									lookupProcessed = lookup.ProcessMessage();
 								}
 								finally
 								{
-									base.SH();
+									base.LockThread();
 								}
 							}
 						}
@@ -666,7 +667,7 @@ namespace GALNENIA.Providers.IQFeed
 			}
 			finally
 			{
-				base.TH();
+				base.UnlockThread();
 			}
 			if (!num && !adminProcessed && !lookupProcessed)
 			{

@@ -13,9 +13,9 @@ namespace GALNENIA.Providers.IQFeed
 		{
 		}
 
-		protected override bool F()
+		protected override bool PerformDisposeOperation()
 		{
-			bool result = base.F();
+			bool result = base.PerformDisposeOperation();
 			return result;
 		}
 
@@ -119,13 +119,13 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			switch (request.RequestType)
 			{
-			case BarRequestType.Initialize:
+			case BarRequestType.Fill:
 				return InitializeRequest();
-			case BarRequestType.SingleVolume:
+			case BarRequestType.MoveToReference:
 				return RequestSingleVolume(request);
 			case BarRequestType.Scroll:
 				return RequestBars(request.BarScroll);
-			case BarRequestType.Time:
+			case BarRequestType.ScrollToTime:
 				return RequestBarsAtTime(request.ScrollTime);
 			default:
 				throw new PSSDKException((PSSDKExceptionCode)40);

@@ -8,13 +8,13 @@ namespace GALNENIA.Providers.IQFeed
 	{
 		private static readonly string PortName = DBB.A(3315);
 
-		private CAB errorMessage = new CAB();
+		private ErrorMessage errorMessage = new ErrorMessage();
 
-		private HAB message = new HAB();
+		private MessageParser message = new MessageParser();
 
-		private PZ dataMessage = new PZ();
+		private IQFeedDebug dataMessage = new IQFeedDebug();
 
-		private HZ updateMessage = new HZ();
+		private IQFeedStatusMessage updateMessage = new IQFeedStatusMessage();
 
 		private WZ systemMessage = new WZ();
 
@@ -34,48 +34,48 @@ namespace GALNENIA.Providers.IQFeed
 				int count = 0;
 				while (true)
 				{
-					line = base.PH();
+					line = base.DequeueLine();
 					if (string.IsNullOrEmpty(line))
 					{
 						break;
 					}
-					if (message.fp(line))
+					if (message.Parse(line))
 					{
-						if (message.fo(ZAB.ey))
+						if (message.IsMessage(ZAB.ey))
 						{
 							ZAB.A(message);
 						}
-						else if (message.fo(HZ.a))
+						else if (message.IsMessage(IQFeedStatusMessage.MessageId))
 						{
-							updateMessage.A(message);
+							updateMessage.Parse(message);
 						}
-						else if (message.fo(TZ.ag))
+						else if (message.IsMessage(TZ.ag))
 						{
 							timeMessage.A(message);
 						}
-						else if (message.fo(PZ.r))
+						else if (message.IsMessage(IQFeedDebug.MessageId))
 						{
-							dataMessage.A(message);
+							dataMessage.Parse(message);
 						}
-						else if (message.fo(WZ.ak))
+						else if (message.IsMessage(WZ.ak))
 						{
 							systemMessage.A(message, this);
 						}
-						else if (message.fo(JAB.da))
+						else if (message.IsMessage(FundamentalMessage.MessageType))
 						{
-							JAB.A(message);
+							FundamentalMessage.Parse(message);
 						}
-						else if (message.fo(JZ.c))
+						else if (message.IsMessage(IQFeedQuoteUpdate.MessageId))
 						{
-							JZ.A(message);
+							IQFeedQuoteUpdate.Parse(message);
 						}
-						else if (message.fo(CAB.bi))
+						else if (message.IsMessage(ErrorMessage.MessageType))
 						{
-							errorMessage.A(message);
+							errorMessage.Parse(message);
 						}
 						else
 						{
-							IQFeedRequestManager.ShowStatus(string.Format(NZ.sUnknownMessage, message.A));
+							IQFeedRequestManager.ShowStatus(string.Format(IQFeedResources.sUnknownMessage, message.Line));
 						}
 						result = true;
 						count++;
@@ -85,7 +85,7 @@ namespace GALNENIA.Providers.IQFeed
 						}
 					}
 				}
-				base.OH();
+				base.Poll();
 			}
 			catch (Exception ex)
 			{
@@ -94,9 +94,9 @@ namespace GALNENIA.Providers.IQFeed
 			return result;
 		}
 
-		public override bool HH => base.HH && systemMessage.A;
+		public override bool HH => base.HH && systemMessage.Connected;
 
-		public override string JB => PortName;
+		public override string LockIdentifier => PortName;
 
 		public string[] UpdateFields
 		{
@@ -112,32 +112,32 @@ namespace GALNENIA.Providers.IQFeed
 
 		public void RequestAllFieldNames()
 		{
-			base.PH(DBB.A(2858));
+			base.Send(DBB.A(2858));
 		}
 
 		public void SendConnect()
 		{
-			base.PH(DBB.A(2229));
+			base.Send(DBB.A(2229));
 		}
 
 		public void RequestCurrentFieldNames()
 		{
-			base.PH(DBB.A(2925));
+			base.Send(DBB.A(2925));
 		}
 
 		public void SendDisconnect()
 		{
-			base.PH(DBB.A(2252));
+			base.Send(DBB.A(2252));
 		}
 
 		public void RequestFundamentalFieldNames()
 		{
-			base.PH(DBB.A(3000));
+			base.Send(DBB.A(3000));
 		}
 
 		public void SendLine(string text)
 		{
-			base.PH(text + CydaRo.SDK.PSString.CRLF);
+			base.Send(text + CydaRo.SDK.PSString.CRLF);
 		}
 
 		public bool RefreshSymbol(CydaRo.SDK.ISymbol symbol)
@@ -151,7 +151,7 @@ namespace GALNENIA.Providers.IQFeed
 			bool result = false;
 			try
 			{
-				ZAB.A = fields;
+				ZAB.ServerFieldNames = fields;
 				fields = ZAB.C;
 				if (fields != null && fields.Length > 0)
 				{
@@ -164,7 +164,7 @@ namespace GALNENIA.Providers.IQFeed
 						stringBuilder.Append(value);
 					}
 					stringBuilder.Append(CydaRo.SDK.PSString.CRLF);
-					base.PH(stringBuilder.ToString());
+					base.Send(stringBuilder.ToString());
 					result = true;
 				}
 			}

@@ -8,11 +8,11 @@ namespace A
     {
         public static readonly string MessageId = DBB.A(1);
 
-        public void Parse(HAB message)
+        public void Parse(MessageParser message)
         {
-            if (message.B < 11)
+            if (message.FieldCount < 11)
             {
-                throw new PSSDKException(PSSDKExceptionCode.MismatchDataStreamVersion);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidVersion);
             }
         }
     }

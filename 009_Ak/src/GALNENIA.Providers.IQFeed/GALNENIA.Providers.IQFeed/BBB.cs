@@ -2,6 +2,7 @@ namespace A
 {
     using CydaRo.SDK;
     using CydaRo.SDK.Plugins;
+    using GALNENIA.Providers.IQFeed;
     using System;
     using System.Runtime.CompilerServices;
 
@@ -51,20 +52,20 @@ namespace A
             return TickType.None;
         }
 
-        public static void Parse(HAB message)
+        public static void Parse(MessageParser message)
         {
-            if (message.B < 0x43)
+            if (message.FieldCount < 0x43)
             {
-                throw new PSSDKException(PSSDKExceptionCode.MismatchDataStreamVersion);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidVersion);
             }
-            string symbol = message.fm(1);
-            WAB source = WAB.OH(false);
+            string symbol = message.GetField(1);
+            IQFeedRequestManager source = IQFeedRequestManager.GetInstance(false);
             SymbolData data = source.FindSymbolData(symbol);
             if (data == null)
             {
                 return;
             }
-            QAB quotes;
+            IQFeedQuotes quotes;
             CydaRo.SDK.Plugins.Tick tick;
             string tickID;
             int directionCode;
@@ -77,7 +78,7 @@ namespace A
             ITick lastTick;
             lock (data)
             {
-                quotes = data.Quotes as QAB;
+                quotes = data.Quotes as IQFeedQuotes;
             }
             if (quotes == null)
             {
@@ -87,27 +88,27 @@ namespace A
             {
                 bool updateDaily = false;
                 tick = new CydaRo.SDK.Plugins.Tick(quotes);
-                tickID = message.fm(0x11);
-                directionCode = message.fl(14);
+                tickID = message.GetField(0x11);
+                directionCode = message.GetInt(14);
                 tick.TickDirection = ToTickDirection(directionCode);
                 type = ToTickType(tickID) | TickType.Quote;
                 askTime = DateTime.MinValue;
                 bidTime = DateTime.MinValue;
-                tradeDate = message.A(0x1e);
+                tradeDate = message.GetDate(0x1e);
                 tradeTime = DateTime.MinValue;
                 if (tradeDate != DateTime.MinValue)
                 {
-                    askTime = message.C(0x39);
+                    askTime = message.GetTimeStamp(0x39);
                     if (askTime != DateTime.MinValue)
                     {
                         askTime = new DateTime(tradeDate.Year, tradeDate.Month, tradeDate.Day, askTime.Hour, askTime.Minute, askTime.Second);
                     }
-                    bidTime = message.C(0x38);
+                    bidTime = message.GetTimeStamp(0x38);
                     if (bidTime != DateTime.MinValue)
                     {
                         bidTime = new DateTime(tradeDate.Year, tradeDate.Month, tradeDate.Day, bidTime.Hour, bidTime.Minute, bidTime.Second);
                     }
-                    tradeTimeText = message.fm(0x41);
+                    tradeTimeText = message.GetField(0x41);
                     if (!string.IsNullOrEmpty(tradeTimeText))
                     {
                         FE.C(out tradeTime, tradeTimeText);
@@ -121,38 +122,38 @@ namespace A
                         tradeTime = new DateTime(tradeDate.Year, tradeDate.Month, tradeDate.Day, tradeTime.Hour, tradeTime.Minute, tradeTime.Second);
                     }
                 }
-                tick.Ask = message.fk(11);
-                tick.AskSize = message.fk(13);
+                tick.Ask = message.GetDouble(11);
+                tick.AskSize = message.GetDouble(13);
                 tick.AskTime = askTime;
-                tick.Bid = message.fk(10);
-                tick.BidSize = message.fk(12);
+                tick.Bid = message.GetDouble(10);
+                tick.BidSize = message.GetDouble(12);
                 tick.BidTime = bidTime;
                 if ((type & TickType.ExtendedTrade) == TickType.ExtendedTrade)
                 {
-                    tick.Trade = message.fk(0x20);
+                    tick.Trade = message.GetDouble(0x20);
                     updateDaily = true;
                 }
                 else
                 {
-                    tick.Trade = message.fk(3);
+                    tick.Trade = message.GetDouble(3);
                     if ((type & TickType.Trade) == TickType.Trade)
                     {
                         updateDaily = true;
                     }
                 }
-                tick.TradeSize = message.fk(7);
+                tick.TradeSize = message.GetDouble(7);
                 tick.TradeTime = tradeTime;
                 try
                 {
                     quotes.EnterLock();
                     if (updateDaily || double.IsNaN(quotes.DailyClose))
                     {
-                        quotes.DailyClose = message.fk(3);
-                        quotes.DailyHigh = message.fk(8);
-                        quotes.DailyLow = message.fk(9);
-                        quotes.DailyOpen = message.fk(0x13);
-                        quotes.DailyVolume = message.fk(6);
-                        quotes.OpenInterest = message.fl(0x12);
+                        quotes.DailyClose = message.GetDouble(3);
+                        quotes.DailyHigh = message.GetDouble(8);
+                        quotes.DailyLow = message.GetDouble(9);
+                        quotes.DailyOpen = message.GetDouble(0x13);
+                        quotes.DailyVolume = message.GetDouble(6);
+                        quotes.OpenInterest = message.GetInt(0x12);
                     }
                     lastTick = quotes.LastTick;
                     if ((lastTick == null) || (lastTick.Trade != tick.Trade))

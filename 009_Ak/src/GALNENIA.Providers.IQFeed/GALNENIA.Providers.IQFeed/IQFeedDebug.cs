@@ -7,11 +7,11 @@ namespace A
     {
         public static readonly string MessageId = DBB.A(0x269);
 
-        public void Parse(HAB message)
+        public void Parse(MessageParser message)
         {
-            if (message.B < 6)
+            if (message.FieldCount < 6)
             {
-                throw new PSSDKException(PSSDKExceptionCode.MismatchDataStreamVersion);
+                throw new PSSDKException(PSSDKExceptionCode.InvalidVersion);
             }
         }
     }

@@ -19,24 +19,24 @@ namespace A
         private string field8 = string.Empty;
         private string field6 = string.Empty;
 
-        public void Parse(HAB message)
+        public void Parse(MessageParser message)
         {
-            if (message.B < 14)
+            if (message.FieldCount < 14)
             {
-                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.MismatchDataStreamVersion);
+                throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.InvalidVersion);
             }
-            string status = message.fm(2);
+            string status = message.GetField(2);
             this.statusMatches = string.Compare(status, MatchedStatus, true) == 0;
-            this.field7 = message.fl(7);
-            this.field10 = message.fl(10);
-            this.field4 = message.fl(4);
-            this.field11 = message.fm(11);
-            this.field12 = message.fm(12);
-            this.field13 = message.fm(13);
-            this.field3 = message.fm(3);
-            this.field5 = message.fm(5);
-            this.field8 = message.fm(8);
-            this.field6 = message.fm(6);
+            this.field7 = message.GetInt(7);
+            this.field10 = message.GetInt(10);
+            this.field4 = message.GetInt(4);
+            this.field11 = message.GetField(11);
+            this.field12 = message.GetField(12);
+            this.field13 = message.GetField(13);
+            this.field3 = message.GetField(3);
+            this.field5 = message.GetField(5);
+            this.field8 = message.GetField(8);
+            this.field6 = message.GetField(6);
         }
 
         public bool StatusDiffers

@@ -1,6 +1,8 @@
+using App.Interop;
 using CydaRo.SDK;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
+using GALNENIA.Providers.IQFeed;
 using System;
 using System.Threading;
 
@@ -52,7 +54,7 @@ namespace A
 
         public static void UpdateWaitHandles(PriceClient client, ref System.Threading.EventWaitHandle[] handles, int index)
         {
-            KD.OH(client, ref handles, index);
+            LineSocketClient.FillWaitHandles(client, ref handles, index);
             ProviderRequestQueue<BarRequest>.UpdateWaitHandles(client?.requests, ref handles, index);
         }
 
@@ -62,25 +64,25 @@ namespace A
 
         private void CompleteRequest(BarRequest request)
         {
-            XAB bars = request.Bars as XAB;
+            IQFeedBars bars = request.Bars as IQFeedBars;
             bars.NotifyBarsChanged(request.BarScroll, 0);
             DisposeRequest(request);
             SendPendingRequests();
         }
         private void FinishRequest(BarRequest request)
         {
-            XAB Bars = request.Bars as XAB;
+            IQFeedBars Bars = request.Bars as IQFeedBars;
 
             bool IsQuotesUpdate;
             string ticker;
             int updateIndex;
-            WAB manager;
+            IQFeedRequestManager manager;
             SymbolData symbolData;
-            QAB quotes;
+            IQFeedQuotes quotes;
 
             lock (Bars)
             {
-                IsQuotesUpdate = !Bars.Historical || request.BarScroll == BarScroll.End;
+                IsQuotesUpdate = !Bars.Historical || request.BarScroll == BarScroll.Newest;
                 ticker = Bars.Ticker;
                 Bars.Exception = null;
             }
@@ -93,14 +95,14 @@ namespace A
 
             if (IsQuotesUpdate)
             {
-                manager = WAB.OH(false);
+                manager = IQFeedRequestManager.GetInstance(false);
                 symbolData = manager.FindSymbolData(ticker);
 
                 if (symbolData != null)
                 {
                     lock (symbolData)
                     {
-                        quotes = symbolData.Quotes as QAB;
+                        quotes = symbolData.Quotes as IQFeedQuotes;
                     }
 
                     if (quotes != null)
@@ -121,7 +123,7 @@ namespace A
                 string message = error.Text;
                 if (!string.IsNullOrEmpty(message))
                 {
-                    exception = new NAB(MAB.O, message);
+                    exception = new IQFeedException(MAB.O, message);
 
                     if (string.Compare(message, DBB.A(1471), true) != 0)
                     {
@@ -131,12 +133,12 @@ namespace A
                             message = PSString.JoinSpace(message, PSString.WrapParen(ticker));
                         }
 
-                        WAB.OH(message);
+                        IQFeedRequestManager.ShowMessage(message);
                     }
                 }
                 else
                 {
-                    exception = new PSSDKException(PSSDKExceptionCode.NoProvider);
+                    exception = new PSSDKException(PSSDKExceptionCode.Unknown);
                 }
             }
             catch { }
@@ -150,7 +152,7 @@ namespace A
 
         private void AbortRequest(BarRequest request, Exception exception)
         {
-            XAB Bars = request.Bars as XAB;
+            IQFeedBars Bars = request.Bars as IQFeedBars;
             if (request.HasBars)
             {
                 int updateIndex = Bars.MergeBars(request);
@@ -175,7 +177,7 @@ namespace A
             {
                 while (true)
                 {
-                    line = base.PH();
+                    line = base.DequeueLine();
                     if (string.IsNullOrEmpty(line))
                     {
                         break;
@@ -192,7 +194,7 @@ namespace A
                             }
                             else
                             {
-                                WAB.PH(string.Format(NZ.sUnknownMessage, parser.Line));
+                                IQFeedRequestManager.ShowStatus(string.Format(IQFeedResources.sUnknownMessage, parser.Line));
                             }
 
                             result = true;
@@ -224,7 +226,7 @@ namespace A
                             }
                             else
                             {
-                                WAB.PH(string.Format(NZ.sUnknownMessage, parser.Line));
+                                IQFeedRequestManager.ShowStatus(string.Format(IQFeedResources.sUnknownMessage, parser.Line));
                             }
 
                             request = null;
@@ -238,7 +240,7 @@ namespace A
             }
             catch (Exception exception)
             {
-                WAB.OH(exception);
+                IQFeedRequestManager.ShowError(exception);
 
                 if (request != null)
                 {
@@ -262,7 +264,7 @@ namespace A
                 return base.HH;
             }
         }
-        public override string JB
+        public override string LockIdentifier
         {
             get
             {
@@ -271,7 +273,7 @@ namespace A
         }
         private string BuildDailyRequest(BarRequest request)
         {
-            XAB bars = request.Bars as XAB;
+            IQFeedBars bars = request.Bars as IQFeedBars;
 
             global::CydaRo.SDK.Interval interval = bars.Interval;
 
@@ -279,23 +281,23 @@ namespace A
 
             switch (interval.Units)
             {
-                case global::CydaRo.SDK.IntervalUnits.PeriodicityDays:
+                case global::CydaRo.SDK.IntervalUnits.Days:
                     command = DBB.A(1502);
                     break;
-                case global::CydaRo.SDK.IntervalUnits.PeriodicityWeeks:
+                case global::CydaRo.SDK.IntervalUnits.Weeks:
                     command = DBB.A(1509);
                     break;
-                case global::CydaRo.SDK.IntervalUnits.PeriodicityMonths:
+                case global::CydaRo.SDK.IntervalUnits.Months:
                     command = DBB.A(1516);
                     break;
-                case global::CydaRo.SDK.IntervalUnits.PeriodicityQuarters:
+                case global::CydaRo.SDK.IntervalUnits.Quarters:
                     command = DBB.A(1516);
                     break;
-                case global::CydaRo.SDK.IntervalUnits.PeriodicityYears:
+                case global::CydaRo.SDK.IntervalUnits.Years:
                     command = DBB.A(1516);
                     break;
                 default:
-                    throw new PSSDKException(PSSDKExceptionCode.UnknownIntervalUnits);
+                    throw new PSSDKException(PSSDKExceptionCode.IntervalNotAvailable);
             }
             string reqId = XZ.A(request.Request);
 
@@ -303,7 +305,7 @@ namespace A
         }
         private string BuildIntervalRequest(BarRequest request)
         {
-            XAB bars = request.Bars as XAB;
+            IQFeedBars bars = request.Bars as IQFeedBars;
 
             global::CydaRo.SDK.ISymbol symbol = bars.Symbol;
             int barCount = bars.TotalBars;
@@ -323,13 +325,13 @@ namespace A
 
             switch (baseInterval.Units)
             {
-                case global::CydaRo.SDK.IntervalUnits.PeriodicityMinutes:
+                case global::CydaRo.SDK.IntervalUnits.Minutes:
                     seconds *= 60;
                     break;
-                case global::CydaRo.SDK.IntervalUnits.PeriodicitySeconds:
+                case global::CydaRo.SDK.IntervalUnits.Seconds:
                     break;
                 default:
-                    throw new PSSDKException(PSSDKExceptionCode.UnknownIntervalUnits);
+                    throw new PSSDKException(PSSDKExceptionCode.IntervalNotAvailable);
             }
 
             string reqId = XZ.A(request.Request);
@@ -356,7 +358,7 @@ namespace A
 
             return string.Format(DBB.A(1688), DBB.A(1739), ticker, seconds.ToString(), barCount.ToString(), DBB.A(1566), reqId);
         }
-        private Interval GetBaseInterval(XAB bars, ref int barCount)
+        private Interval GetBaseInterval(IQFeedBars bars, ref int barCount)
         {
             global::CydaRo.SDK.ISymbol symbol = bars.Symbol;
             IMarketObject market = symbol.MarketObject;
@@ -395,11 +397,11 @@ namespace A
                 }
             }
 
-            throw new PSSDKException(PSSDKExceptionCode.BarIntervalInvalidBaseInterval);
+            throw new PSSDKException(PSSDKExceptionCode.IntervalNotAvailable);
         }
         private void SendRequest(BarRequest request)
         {
-            XAB Bars = request.Bars as XAB;
+            IQFeedBars Bars = request.Bars as IQFeedBars;
 
             if (Bars == null || !request.KeepAlive)
             {
@@ -414,7 +416,7 @@ namespace A
             {
                 try
                 {
-                    upToDate = request.BarScroll != BarScroll.End || Bars.IsNewest;
+                    upToDate = request.BarScroll != BarScroll.Newest || Bars.IsNewest;
 
                     if (!upToDate)
                     {
@@ -429,7 +431,7 @@ namespace A
 
                         requests.AddActiveRequest(request);
 
-                        base.PH(command);
+                        base.Send(command);
                     }
                 }
                 catch (Exception ex)

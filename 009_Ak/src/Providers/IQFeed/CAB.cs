@@ -12,7 +12,7 @@ namespace A
             int count = parser.FieldCount;
             if (count < 2)
             {
-                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.MessageParseError);
+                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.ParseError);
             }
             text = parser.GetField(1);
         }

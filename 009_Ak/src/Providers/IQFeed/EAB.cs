@@ -20,7 +20,7 @@ namespace A
             int count = parser.FieldCount;
             if (count < 7)
             {
-                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.MessageParseError);
+                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.ParseError);
             }
             close = parser.GetDouble(4);
             high = parser.GetDouble(1);

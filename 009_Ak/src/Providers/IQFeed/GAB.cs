@@ -35,17 +35,17 @@ namespace A
             int count = parser.FieldCount;
             if (count < 21)
             {
-                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.MessageParseError);
+                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.ParseError);
             }
 
             string statusText = parser.GetField(12);
             if (string.Compare(statusText, ConnectedStatus, true) == 0)
             {
-                status = ConnectionStatus.Up;
+                status = ConnectionStatus.Connected;
             }
             else
             {
-                status = ConnectionStatus.NotAttempted;
+                status = ConnectionStatus.NotConnected;
             }
 
             averageKBReceivedPerSecond = parser.GetDouble(17);
@@ -110,14 +110,14 @@ namespace A
         {
             get
             {
-                return Status != ConnectionStatus.NotAttempted;
+                return Status != ConnectionStatus.NotConnected;
             }
         }
         public bool Connected
         {
             get
             {
-                return Status == ConnectionStatus.Up;
+                return Status == ConnectionStatus.Connected;
             }
         }
         public double KBReceivedPerSecond

@@ -1,3 +1,4 @@
+using GALNENIA.Providers.IQFeed;
 using System;
 
 namespace A
@@ -39,21 +40,21 @@ namespace A
             int count = parser.FieldCount;
             if (count < 56)
             {
-                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.MessageParseError);
+                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.ParseError);
             }
             string ticker = parser.GetField(1);
-            WAB manager = WAB.OH(false);
+            IQFeedRequestManager manager = IQFeedRequestManager.GetInstance(false);
 
             global::CydaRo.SDK.Plugins.SymbolData symbolData = manager.FindSymbolData(ticker);
             if (symbolData == null)
             {
                 return;
             }
-            SAB fundamentals;
+            IQFeedFundamentals fundamentals;
 
             lock (symbolData)
             {
-                fundamentals = symbolData.Fundamentals as SAB;
+                fundamentals = symbolData.Fundamentals as IQFeedFundamentals;
             }
 
             if (fundamentals == null)

@@ -1,10 +1,12 @@
+using GALNENIA.Providers.IQFeed;
+
 namespace A
 {
     internal class SystemMessage
     {
         public static readonly string MessageType = DBB.A(984);
         private string name = string.Empty;
-        private PAB serverMessage = new PAB();
+        private ClientStatistics serverMessage = new ClientStatistics();
         private StatsMessage stats = new StatsMessage();
 
         public SystemMessage() { }
@@ -13,21 +15,21 @@ namespace A
         {
             return string.Compare(name, type, true) == 0;
         }
-        public void Parse(MessageParser parser, RAB client)
+        public void Parse(MessageParser parser, AdminClient client)
         {
             int count = parser.FieldCount;
             if (count < 2)
             {
-                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.MessageParseError);
+                throw new global::CydaRo.SDK.PSSDKException(global::CydaRo.SDK.PSSDKExceptionCode.ParseError);
             }
             name = parser.GetField(1);
             if (string.IsNullOrEmpty(name))
             {
                 return;
             }
-            if (this.IsMessage(PAB.dh))
+            if (this.IsMessage(ClientStatistics.MessageId))
             {
-                serverMessage.A(parser); return;
+                serverMessage.Parse(parser); return;
             }
 
             if (this.IsMessage(StatsMessage.MessageType))
@@ -37,7 +39,7 @@ namespace A
 
             if (this.IsMessage(DBB.A(1869)))
             {
-                client.fq(); return;
+                client.SendConnect(); return;
             }
 
             if (this.IsMessage(DBB.A(1928)))
@@ -75,13 +77,13 @@ namespace A
                 return;
             }
 
-            WAB.PH(string.Format(NZ.sUnknownMessage, parser.Line));
+            IQFeedRequestManager.ShowStatus(string.Format(IQFeedResources.sUnknownMessage, parser.Line));
         }
         public bool IsConnected
         {
             get
             {
-                return stats.Status == global::CydaRo.SDK.Plugins.ConnectionStatus.Up;
+                return stats.Status == global::CydaRo.SDK.Plugins.ConnectionStatus.Connected;
             }
         }
         public global::CydaRo.SDK.Plugins.ConnectionStatus Status
@@ -106,14 +108,14 @@ namespace A
         {
             get
             {
-                return Status != global::CydaRo.SDK.Plugins.ConnectionStatus.NotAttempted;
+                return Status != global::CydaRo.SDK.Plugins.ConnectionStatus.NotConnected;
             }
         }
         public bool Connected
         {
             get
             {
-                return Status == global::CydaRo.SDK.Plugins.ConnectionStatus.Up;
+                return Status == global::CydaRo.SDK.Plugins.ConnectionStatus.Connected;
             }
         }
     }

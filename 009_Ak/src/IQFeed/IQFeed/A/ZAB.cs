@@ -42,10 +42,10 @@ namespace A
         /// Copies the update fields into the quote columns and passes the message on
         /// </summary>
         /// <param name="message">The update message</param>
-        public static void A(HAB message)
+        public static void A(MessageParser message)
         {
-            string[] latestMessage = message.A;
-            int MAX_UPDATE_FIELDS = message.B;
+            string[] latestMessage = message.Fields;
+            int MAX_UPDATE_FIELDS = message.FieldCount;
 
             //Limits the number of fields to the column count
             if (MAX_UPDATE_FIELDS > MaxFields)
@@ -63,15 +63,15 @@ namespace A
                     fieldValues[fieldNdx] = latestMessage[ndx];
                 }
                 //Sets the mapped field values
-                message.A = fieldValues;
+                message.Fields = fieldValues;
             }
-            JZ.A(message);
+            IQFeedQuoteUpdate.Parse(message);
         }
 
         /// <summary>
         /// Property to get or set the field names reported by the server
         /// </summary>
-        public static string[] A
+        public static string[] ServerFieldNames
         {
             get
             {

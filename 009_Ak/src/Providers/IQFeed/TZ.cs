@@ -1,0 +1,19 @@
+using System;
+using CydaRo.SDK;
+
+namespace A
+{
+	/// <summary>The feed's time stamp: T,yyyyMMdd HH:mm:ss.</summary>
+	internal class TZ
+	{
+		public static readonly string ag = "T";
+		private DateTime time = DateTime.MinValue;
+
+		public void A(MessageParser message)
+		{
+			if (message.FieldCount < 2)
+				throw new PSSDKException(PSSDKExceptionCode.ParseError);
+			time = message.GetColonDateTime(1);
+		}
+	}
+}
