@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -111,6 +112,10 @@ namespace CydaRo.Tests
 		[Fact]
 		public void FeedIsStartedAndConnectedAndStartedAgainAfterItExits()
 		{
+			List<string> providers = new List<string>();
+			PSSDK.PluginManager.ForEachPlugin(PluginType.Provider, TypeStyles.Full, item => providers.Add(item.Name));
+			Assert.Contains("IQFeed", providers);
+
 			source.Connect();
 			Wait(() => source.ConnectionStatus == ConnectionStatus.Connected);
 			Process first = Feed;
