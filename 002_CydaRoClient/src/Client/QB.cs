@@ -168,7 +168,11 @@ namespace A
 		{
 			get
 			{
-				return m_nFormatterChild++;
+				if(m_formatterParent != null)
+				{
+					return m_nFormatterChild++;
+				}
+				return App.Interop.XmlGraphSerializer.CurrentIndex;
 			}
 		}
 		private static bool SameData(byte[] a,byte[] b)

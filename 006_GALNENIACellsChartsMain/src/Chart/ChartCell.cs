@@ -1943,6 +1943,8 @@ namespace GALNENIA.Cells.Charts.Chart
 		/// </summary>
 		public override void UpdateDataLink()
 		{
+			SetSymbolText();
+			m_pages.ForEach( page => page.ChartSymbol.LinkSymbolText() );
 			var controlInfo = this.ChartControl;
 			if( controlInfo != null )
 			{

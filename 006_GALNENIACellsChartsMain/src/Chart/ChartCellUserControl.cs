@@ -56,7 +56,10 @@ namespace GALNENIA.Cells.Charts.Chart
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
+			{
+				m_canvas.Owner = null;
 				m_menu.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 

@@ -39,8 +39,6 @@ namespace GALNENIA.Cells.Charts.Chart
 			m_style = ChartSymbolPageStyle.Enabled;
 			m_nIndex = -1;
 			ChartSymbol = new ChartSymbol(Parent as ChartCell);
-			m_symbol.SymbolLink = DataLink.Default;
-			m_symbol.IntervalLink = DataLink.Default;
 		}
 
 		public override void Copy(object o, bool bSet, bool bTotal)
