@@ -449,9 +449,9 @@ namespace GALNENIA.Cells.Boxes
         handler(this, e);
     }
 
-    protected override void OnResize(EventArgs e)
+    protected override void OnLayout(LayoutEventArgs e)
     {
-      base.OnResize(e);
+      base.OnLayout(e);
       UpdateScrollBars();
     }
   }

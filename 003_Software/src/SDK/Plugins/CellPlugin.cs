@@ -275,6 +275,7 @@ namespace CydaRo.SDK.Plugins
 						return;
 					// Create control
 					Control = CreateNewControl( );
+					UpdateSize( );
 				}
 				else if ( m_control != null )
 					Control = null;		//Clear
@@ -396,6 +397,7 @@ namespace CydaRo.SDK.Plugins
 			if ( ctrl != null )
 			{
 				ctrl.Parent = ParentControl;
+				ctrl.BringToFront( );
 				Size( this.Bounds );
 			}
 		}
