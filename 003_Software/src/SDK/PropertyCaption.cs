@@ -21,6 +21,11 @@ namespace CydaRo.SDK {
         public static readonly string Color = ResourceStringTable.GetString(1526);
 
         /// <summary>
+        /// Property caption: Color 2
+        /// </summary>
+        public static readonly string Color2 = ResourceStringTable.GetString(33000);
+
+        /// <summary>
         /// Property caption: Colors
         /// </summary>
         public static readonly string Colors = ResourceStringTable.GetString(1537);
