@@ -227,6 +227,15 @@ namespace CydaRo.Tests
 			return plugin;
 		}
 
+		/// <summary>Gives the values of a screen or signal item's plug-in, the first one as its condition.</summary>
+		static void SetValues(object item, params Input[] values)
+		{
+			Plugin plugin = ((IPluginParent)item).GetPlugin(0);
+			PluginList list = (PluginList)plugin.GetType().GetProperty("ChildPlugins").GetValue(plugin);
+			for (int i = 0; i < values.Length; i++)
+				list[i] = values[i];
+		}
+
 		/// <summary>The results of a screen or signal for three bars, computed as the client computes the object's series.</summary>
 		static double[] Results(IEvaluator evaluator)
 		{
@@ -237,49 +246,34 @@ namespace CydaRo.Tests
 			return Enumerable.Range(0, results.Filled).Select(i => results.GetAsDouble(i)).ToArray();
 		}
 
-		static ScreenObject Screen(params Plugin[] plugins)
-		{
-			ScreenObject screen = new ScreenObject();
-			PSList<IScreenItem> items = new PSList<IScreenItem>();
-			foreach (Plugin plugin in plugins)
-			{
-				ScreenItem item = new ScreenItem();
-				item.SetPlugin(0, plugin);
-				item.Enabled = true;
-				items.Add(item);
-			}
-			screen.Items = items;
-			return screen;
-		}
-
 		[Fact]
 		public void ScreenAndSignalWeighTheBarsWhereTheirConditionsHold()
 		{
-			Assert.Equal(new[] { 30.0, 25, 40 }, Results(Screen(
-				ItemPlugin(PluginType.ScreenItem, PluginNames.ConditionScreenItem, new Input(true, 1, 0, 1), new Input(false, 10, 20, 30)),
-				ItemPlugin(PluginType.ScreenItem, "Value Screen Item", new Input(false, 50, 50, 50)))));
+			ObjectLibrary library = ClientEnvironment.ObjectManager;
+			ScreenObject screen = (ScreenObject)library.CreateObject(null, ObjectType.Screen, "Weights");
+			SetValues(screen.GetObject(0), new Input(true, 1, 0, 1), new Input(false, 10, 20, 30));
+			IScreenItem screenItem = screen.CreateObject(null);
+			PSSDK.PluginManager.SetPlugin((IPluginParent)screenItem, 0, PSSDK.PluginManager.FindPluginItem(PluginType.ScreenItem, "Value Screen Item"));
+			SetValues(screenItem, new Input(false, 50, 50, 50));
+			Assert.Equal(new[] { 30.0, 25, 40 }, Results(screen));
 
-			SignalObject signal = new SignalObject();
-			PSList<ISignalItem> items = new PSList<ISignalItem>();
-			foreach (Plugin plugin in new[] {
-				ItemPlugin(PluginType.SignalItem, PluginNames.ConditionSignalItem, new Input(true, 1, 0, 1), new Input(false, 40, 40, 40)),
-				ItemPlugin(PluginType.SignalItem, "Value Signal Item", new Input(false, 20, 20, 20)) })
-			{
-				SignalItem item = new SignalItem();
-				item.SetPlugin(0, plugin);
-				item.Enabled = true;
-				items.Add(item);
-			}
-			signal.Items = items;
+			SignalObject signal = (SignalObject)library.CreateObject(null, ObjectType.Signal, "Sentiment");
+			SetValues(signal.GetObject(0), new Input(true, 1, 0, 1), new Input(false, 40, 40, 40));
+			ISignalItem signalItem = signal.CreateObject(null);
+			PSSDK.PluginManager.SetPlugin((IPluginParent)signalItem, 0, PSSDK.PluginManager.FindPluginItem(PluginType.SignalItem, "Value Signal Item"));
+			SetValues(signalItem, new Input(false, 20, 20, 20));
 			Assert.Equal(new[] { 30.0, 20, 30 }, Results(signal));
 		}
 
 		[Fact]
 		public void ScreenItemWithNoValueLeavesTheScreenWithoutResult()
 		{
-			Assert.Empty(Results(Screen(
-				ItemPlugin(PluginType.ScreenItem, PluginNames.ConditionScreenItem, new Input(true, 1, 0, 1), null),
-				ItemPlugin(PluginType.ScreenItem, "Value Screen Item", new Input(false, 50, 50, 50)))));
+			ScreenItem item = new ScreenItem();
+			item.SetPlugin(0, ItemPlugin(PluginType.ScreenItem, PluginNames.ConditionScreenItem, new Input(true, 1, 0, 1), null));
+			item.Enabled = true;
+			ScreenObject screen = new ScreenObject();
+			screen.Items = new PSList<IScreenItem> { item };
+			Assert.Empty(Results(screen));
 		}
 	}
 }
