@@ -26,6 +26,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		private readonly MenuStrip m_menu = new MenuStrip();
 		private readonly ToolStripMenuItem m_nextPageMenuItem = new ToolStripMenuItem("&Next");
 		private readonly ToolStripMenuItem m_prevPageMenuItem = new ToolStripMenuItem("&Previous");
+		private readonly ToolStripMenuItem m_pageMenu = new ToolStripMenuItem("&Page");
 		private ChartCell m_cell;
 		private IDataLink m_baseDataLink;
 
@@ -47,9 +48,8 @@ namespace GALNENIA.Cells.Charts.Chart
 			m_nextPageMenuItem.Click += delegate { StepPage(1); };
 			m_prevPageMenuItem.ShortcutKeys = Keys.F9 | Keys.Shift;
 			m_prevPageMenuItem.Click += delegate { StepPage(-1); };
-			ToolStripMenuItem pageMenu = new ToolStripMenuItem("&Page");
-			pageMenu.DropDownItems.AddRange(new ToolStripItem[] { m_nextPageMenuItem, m_prevPageMenuItem });
-			m_menu.Items.Add(pageMenu);
+			m_pageMenu.DropDownItems.AddRange(new ToolStripItem[] { m_nextPageMenuItem, m_prevPageMenuItem });
+			m_menu.Items.Add(m_pageMenu);
 			ResumeLayout(false);
 		}
 
@@ -120,6 +120,9 @@ namespace GALNENIA.Cells.Charts.Chart
 				int nPages = (m_cell != null) ? m_cell.ChartSymbolPages.Count : 0;
 				m_nextPageMenuItem.Enabled = nPage + 1 < nPages;
 				m_prevPageMenuItem.Enabled = nPage > 0;
+				// the program's Cell menu takes the items in while it shows them: they come back here
+				if (!m_menu.Items.Contains(m_pageMenu))
+					m_menu.Items.Add(m_pageMenu);
 				return m_menu;
 			}
 		}

@@ -27,6 +27,9 @@ namespace GALNENIA.Cells.Charts.Chart
 		private int m_nLayoutStart = -1;
 		private Size m_totalSize = Size.Empty;
 		private int m_nResizePane = -1;
+		private int m_nResizeY;
+		private int m_nResizeUpper;
+		private int m_nResizeLower;
 		private Overlay m_dragOverlay;
 		private ChartPane m_dragPane;
 		private bool m_bCopy;
@@ -127,7 +130,11 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			if (!IsPanelResizeable(nPane))
 				return false;
+			List<ChartPane> panes = Panes;
 			m_nResizePane = nPane;
+			m_nResizeY = panes[nPane].Bounds.Bottom;
+			m_nResizeUpper = panes[nPane].AdjustedHeight;
+			m_nResizeLower = panes[nPane + 1].AdjustedHeight;
 			return true;
 		}
 
@@ -625,12 +632,12 @@ namespace GALNENIA.Cells.Charts.Chart
 			{
 				ChartPane upper = panes[m_nResizePane];
 				ChartPane lower = panes[m_nResizePane + 1];
-				int nMove = pt.Y - upper.Bounds.Bottom;
-				nMove = Math.Max(1 - upper.AdjustedHeight, Math.Min(nMove, lower.AdjustedHeight - 1));
-				if (nMove == 0)
+				int nMove = pt.Y - m_nResizeY;
+				nMove = Math.Max(1 - m_nResizeUpper, Math.Min(nMove, m_nResizeLower - 1));
+				if (upper.AdjustedHeight == m_nResizeUpper + nMove)
 					return false;
-				upper.AdjustedHeight += nMove;
-				lower.AdjustedHeight -= nMove;
+				upper.AdjustedHeight = m_nResizeUpper + nMove;
+				lower.AdjustedHeight = m_nResizeLower - nMove;
 				m_rcLayout = Rectangle.Empty;
 				return true;
 			}

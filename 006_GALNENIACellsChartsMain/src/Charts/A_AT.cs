@@ -92,18 +92,18 @@ namespace A
 
 			PropertyItem[] items = new PropertyItem[]
 			{
-				new ColorPropertyItem("Chart Background", GALNENIA.Cells.Charts.Resources.sBackColor, GALNENIA.Cells.Charts.Resources.sBackground),
-				new ColorPropertyItem("Cursor Label Background", GALNENIA.Cells.Charts.Resources.sCursorLabelBackColor, GALNENIA.Cells.Charts.Resources.sCursorLabelBack, true),
-				new ColorPropertyItem("Cursor Label Text", GALNENIA.Cells.Charts.Resources.sCursorLabelTextColor, GALNENIA.Cells.Charts.Resources.sCursorLabelText),
-				new ColorPropertyItem("Grid Lines", GALNENIA.Cells.Charts.Resources.sGridColor, GALNENIA.Cells.Charts.Resources.sGrid),
-				new ColorPropertyItem("Session Breaks", GALNENIA.Cells.Charts.Resources.sSessionBreaksColor, GALNENIA.Cells.Charts.Resources.sSessionBreaks),
-				new ColorPropertyItem("Text", GALNENIA.Cells.Charts.Resources.sTextColor, GALNENIA.Cells.Charts.Resources.sText),
-				new ColorPropertyItem("Time Area Background", GALNENIA.Cells.Charts.Resources.sTimeAreaBackColor, GALNENIA.Cells.Charts.Resources.sTimeAreaBack),
-				new ColorPropertyItem("Time Area Lines", GALNENIA.Cells.Charts.Resources.sTimeAreaLinesColor, GALNENIA.Cells.Charts.Resources.sTimeAreaLines),
-				new ColorPropertyItem("Time Area Text", GALNENIA.Cells.Charts.Resources.sTimeAreaTextColor, GALNENIA.Cells.Charts.Resources.sTimeAreaText),
-				new ColorPropertyItem("Value Area Background", GALNENIA.Cells.Charts.Resources.sValueAreaBackColor, GALNENIA.Cells.Charts.Resources.sValueAreaBack),
-				new ColorPropertyItem("Value Area Lines", GALNENIA.Cells.Charts.Resources.sValueAreaLinesColor, GALNENIA.Cells.Charts.Resources.sValueAreaLines),
-				new ColorPropertyItem("Value Area Text", GALNENIA.Cells.Charts.Resources.sValueAreaTextColor, GALNENIA.Cells.Charts.Resources.sValueAreaText)
+				new ColorPropertyItem(BackColorName, GALNENIA.Cells.Charts.Resources.sBackColor, GALNENIA.Cells.Charts.Resources.sBackground),
+				new ColorPropertyItem(CursorLabelBackColorName, GALNENIA.Cells.Charts.Resources.sCursorLabelBackColor, GALNENIA.Cells.Charts.Resources.sCursorLabelBack, true),
+				new ColorPropertyItem(CursorLabelTextColorName, GALNENIA.Cells.Charts.Resources.sCursorLabelTextColor, GALNENIA.Cells.Charts.Resources.sCursorLabelText),
+				new ColorPropertyItem(GridColorName, GALNENIA.Cells.Charts.Resources.sGridColor, GALNENIA.Cells.Charts.Resources.sGrid),
+				new ColorPropertyItem(SessionBreaksColorName, GALNENIA.Cells.Charts.Resources.sSessionBreaksColor, GALNENIA.Cells.Charts.Resources.sSessionBreaks),
+				new ColorPropertyItem(TextColorName, GALNENIA.Cells.Charts.Resources.sTextColor, GALNENIA.Cells.Charts.Resources.sText),
+				new ColorPropertyItem(TimeAreaBackColorName, GALNENIA.Cells.Charts.Resources.sTimeAreaBackColor, GALNENIA.Cells.Charts.Resources.sTimeAreaBack),
+				new ColorPropertyItem(TimeAreaLinesColorName, GALNENIA.Cells.Charts.Resources.sTimeAreaLinesColor, GALNENIA.Cells.Charts.Resources.sTimeAreaLines),
+				new ColorPropertyItem(TimeAreaTextColorName, GALNENIA.Cells.Charts.Resources.sTimeAreaTextColor, GALNENIA.Cells.Charts.Resources.sTimeAreaText),
+				new ColorPropertyItem(ValueAreaBackColorName, GALNENIA.Cells.Charts.Resources.sValueAreaBackColor, GALNENIA.Cells.Charts.Resources.sValueAreaBack),
+				new ColorPropertyItem(ValueAreaLinesColorName, GALNENIA.Cells.Charts.Resources.sValueAreaLinesColor, GALNENIA.Cells.Charts.Resources.sValueAreaLines),
+				new ColorPropertyItem(ValueAreaTextColorName, GALNENIA.Cells.Charts.Resources.sValueAreaTextColor, GALNENIA.Cells.Charts.Resources.sValueAreaText)
 			};
 
 			this.PropertyList.AddPropertyItems(items);

@@ -896,8 +896,8 @@ namespace CydaRo.Client.Objects
         {
             get
             {
-                SetState(WorkspaceStyle.Active, false);
-                return m_style;
+                // saved without the active state, which stays as it is
+                return m_style & ~WorkspaceStyle.Active;
             }
             set
             {

@@ -520,7 +520,12 @@ namespace CydaRo.Client.CellTables
         CellPlugin cp = Cell as CellPlugin;
 
         if (null != cp)
+        {
           cp.Workspace = value;
+          // A cell taken out of the workspace (its window closed, the workspace put away) lets go of its control and data.
+          if (null == value)
+            LinkCell = false;
+        }
       }
     }
     

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace CydaRo.SDK.Links
@@ -66,9 +65,8 @@ namespace CydaRo.SDK.Links
 		}
 
 		/// <summary>
-		/// Gets or sets the name the link is saved under; the link is found by it in the workspace's links.
+		/// Gets or sets the name the link is saved under (empty for no link); the link is found by it in the workspace's links.
 		/// </summary>
-		[DefaultValue("")]
 		public string LinkName
 		{
 			get { return (Link != null) ? Link.Name : (m_sLinkName ?? string.Empty); }
