@@ -426,10 +426,13 @@ namespace CydaRo.SDK.Controls
 		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore]
+		/// <summary>
+		/// The selected row; setting it binds a row's cell data to the columns, leaving the selection.
+		/// </summary>
 		public GridRow ActiveRow
 		{
 			get { return GetRow(m_activeRow); }
-			set { ActiveRowIndex = (value != null) ? Rows.GetRowIndex(value) : BadIndex; }
+			set { ActivateRow(value); }
 		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore]

@@ -275,7 +275,6 @@ namespace CydaRo.SDK.Plugins
 						return;
 					// Create control
 					Control = CreateNewControl( );
-					UpdateSize( );
 				}
 				else if ( m_control != null )
 					Control = null;		//Clear
@@ -397,7 +396,6 @@ namespace CydaRo.SDK.Plugins
 			if ( ctrl != null )
 			{
 				ctrl.Parent = ParentControl;
-				ctrl.BringToFront( );
 				Size( this.Bounds );
 			}
 		}
