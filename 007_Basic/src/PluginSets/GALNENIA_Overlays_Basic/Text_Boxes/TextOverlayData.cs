@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using CydaRo.SDK;
+using CydaRo.SDK.Controls;
 
 namespace GALNENIA.Overlays.Basic.Text
     {
@@ -8,7 +9,7 @@ namespace GALNENIA.Overlays.Basic.Text
     /// The text a text overlay shows in its box, its colors and the state of its last evaluation.
     /// </summary>
     [Serializable]
-    public class TextOverlayData : ObjectInstanceData
+    public class TextOverlayData : CellInstanceData
         {
         public TextOverlayData(TextOverlayInstance instance)
             : base(instance)
@@ -28,7 +29,17 @@ namespace GALNENIA.Overlays.Basic.Text
 
         public Color BackColor { get; set; }
 
-        public string DisplayText
+        public override int CompareTo(CellInstanceData other)
+            {
+            TextOverlayData data = other as TextOverlayData;
+            if (data == null)
+                return other == null ? 1 : string.Compare(Text, other.Text, StringComparison.CurrentCulture);
+            if (double.IsNaN(SortValue) || double.IsNaN(data.SortValue))
+                return string.Compare(Text, data.Text, StringComparison.CurrentCulture);
+            return SortValue.CompareTo(data.SortValue);
+            }
+
+        public override string DisplayText
             {
             get { return Text; }
             }
@@ -39,7 +50,7 @@ namespace GALNENIA.Overlays.Basic.Text
 
         public double SortValue { get; set; }
 
-        public string Text { get; set; }
+        public override string Text { get; set; }
 
         public Color TextColor { get; set; }
         }

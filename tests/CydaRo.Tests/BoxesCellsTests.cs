@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using A;
+using CydaRo.Client.CellTables;
+using CydaRo.Client.Objects;
+using CydaRo.Client.Plugins;
+using CydaRo.SDK;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.Links;
+using CydaRo.SDK.MessageLog;
+using CydaRo.SDK.Messages;
+using CydaRo.SDK.Objects;
+using CydaRo.SDK.Plugins;
+using Xunit;
+
+namespace CydaRo.Tests
+{
+	/// <summary>The quote sheet and block chart cells of GALNENIA.Cells.Boxes, added to a window of the program as its Cell menu does.</summary>
+	[Collection("Client")]
+	public class BoxesCellsTests : IDisposable
+	{
+		const string QuoteSheet = "Quote Sheet", BlockChart = "Block Chart";
+		readonly ClientFixture fixture;
+		MainForm form;
+
+		public BoxesCellsTests(ClientFixture fixture)
+		{
+			this.fixture = fixture;
+			foreach (string folder in Directory.GetDirectories(fixture.Folder))
+				if (folder != fixture.Plugins)
+					Directory.Delete(folder, true);
+			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Messages.*"))
+				File.Delete(file);
+			Start();
+		}
+
+		void Start()
+		{
+			form = new MainForm(fixture.Folder);
+			Program.Start(form);
+			form.Show();
+		}
+
+		/// <summary>Releases the data the cells asked the provider for while it is there, then stops.</summary>
+		void Stop()
+		{
+			IWorkspaceObject workspace = PSSDK.ClientManager.Workspace;
+			for (int i = 0; i < workspace.ObjectCount; i++)
+				foreach (CellItem item in ((WindowObject)workspace.GetObject(i)).Table.RootStrip.Children.OfType<CellItem>())
+				{
+					CellPlugin cell = item.Cell as CellPlugin;
+					if (cell is IObjectParent<SymbolSectionsPage>)
+						for (GridRowCollection rows = Page(cell).Rows; rows.RowCount > 0; )
+							rows.RemoveRow(0).Dispose();
+					cell.Dispose();
+				}
+			Program.Stop();
+			form.Dispose();
+		}
+
+		public void Dispose()
+		{
+			Stop();
+		}
+
+		static string[] Errors()
+		{
+			MessageFilter filter = new MessageFilter();
+			filter.RequiredStyle = MessageStyle.Error;
+			using (IVirtualCollection<IMessage> errors = ClientEnvironment.Messages.GetMessages(filter))
+				return Enumerable.Range(0, errors.Count).Select(n => errors.MoveIndex(n).Message).ToArray();
+		}
+
+		/// <summary>A workspace reading daily bars from text files ("ABC 10 11": two closes of ABC) for its list of symbols, and a window of it.</summary>
+		WindowForm Desk(string tickers, params string[] closes)
+		{
+			ObjectLibrary library = ClientEnvironment.ObjectManager;
+			MarketObject market = library.CreateObject(null, ObjectType.Market, "Stocks") as MarketObject;
+			string day = "0,114,2,78,0,96";
+			market.Schedule = new[] { day, day, day, day, day, day, day };
+			ProviderObject files = library.CreateObject(null, ObjectType.Provider, "Files") as ProviderObject;
+			string folder = Path.Combine(fixture.Folder, "Daily");
+			Directory.CreateDirectory(folder);
+			foreach (string[] fields in closes.Select(c => c.Split(' ')))
+				File.WriteAllLines(Path.Combine(folder, fields[0] + ".txt"), fields.Skip(1).Select((c, n) => "01/2" + (n + 5) + "/2024,1,9,1," + c + ",100").ToArray());
+			((dynamic)files.Provider).GetObject(0).RootPath = folder;
+			SymbolListObject list = library.CreateObject(null, ObjectType.SymbolList, "Watch") as SymbolListObject;
+			list.ObjectRefList[0].Object = market;
+			list.Tickers = tickers;
+			WorkspaceObject workspace = PSSDK.ClientManager.Workspace as WorkspaceObject;
+			workspace.Interval = Interval.Daily;
+			workspace.Symbol = null;
+			workspace.SymbolText = "ABC";
+			workspace.DataSource = files;
+			form.NewWindow();
+			return form.MdiChildren[0] as WindowForm;
+		}
+
+		/// <summary>Adds the cell as the Cell menu does, its page showing the symbol list, its second column the closes.</summary>
+		static CellPlugin Add(WindowForm window, string name)
+		{
+			window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, name));
+			CellPlugin cell = window.FocusItem.Cell as CellPlugin;
+			Page(cell).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
+			IObjectParent<Overlay> overlays = (IObjectParent<Overlay>)cell;
+			overlays.RemoveObject(overlays.GetObject(overlays.ObjectCount - 1));
+			overlays.CreateObject(null);
+			cell.UpdateDataLink();
+			return cell;
+		}
+
+		static SymbolSectionsPage Page(CellPlugin cell)
+		{
+			return ((dynamic)cell).SelectedPage;
+		}
+
+		/// <summary>The symbol rows of the cell's page: the ticker and each column's text, once the cell drew what its data source gave.</summary>
+		static List<string[]> Rows(CellPlugin cell)
+		{
+			List<string[]> rows = null;
+			Stopwatch watch = Stopwatch.StartNew();
+			do
+			{
+				PSSDK.BroadcastMessage(MessageCode.UpdateUI, null);
+				((Control)cell.Control).Refresh();
+				Application.DoEvents();
+				GridRowCollection page = Page(cell).Rows;
+				int columns = ((IObjectParent<Overlay>)cell).ObjectCount;
+				rows = Enumerable.Range(0, page.RowCount).Select(n => page.GetRow(n) as SymbolRow).Where(r => r != null)
+					.Select(r => new[] { r.Ticker }.Concat(Enumerable.Range(0, columns).Select(c => r.GetCellData(c).DisplayText)).ToArray()).ToList();
+				Thread.Sleep(20);
+			}
+			while (rows.Any(r => r.Contains(string.Empty)) && watch.ElapsedMilliseconds < 5000);
+			return rows;
+		}
+
+		static void Click(Control control, System.Drawing.Point point)
+		{
+			control.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+		}
+
+		static string LinkedTicker(CellPlugin cell)
+		{
+			return ((DataLinkOwner)cell.SelfDataLink).Link.GetSymbol(0, false).Ticker;
+		}
+
+		[Fact]
+		public void QuoteSheetFillsARowForEachSymbolAndAColumnForEachOverlay()
+		{
+			CellPlugin sheet = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), QuoteSheet);
+			Assert.Equal(new[] { new[] { "ABC", "ABC", "11.00" }, new[] { "XYZ", "XYZ", "18.00" } }, Rows(sheet));
+
+			CellGrid grid = ((Control)sheet.Control).Controls[0].Controls.OfType<CellGrid>().Single();
+			System.Drawing.Rectangle bounds;
+			Click(grid, new System.Drawing.Point(40, Enumerable.Range(0, grid.Height).First(y => grid.GetRowFromPoint(new System.Drawing.Point(40, y), out bounds) == 2)));
+			Assert.Equal("XYZ", LinkedTicker(sheet));
+		}
+
+		[Fact]
+		public void QuoteSheetSortsItsRowsByTheSortOverlayAndPutsThemBackWhenItStops()
+		{
+			CellPlugin sheet = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), QuoteSheet);
+			Rows(sheet);
+			OverlaySort sort = ((IObjectParent<OverlaySort>)sheet).CreateObject(null);
+			sort.Overlay = ((IObjectParent<Overlay>)sheet).GetObject(1);
+			sort.SortOrder = SortOrder.Descending;
+			((dynamic)sheet).Sort = true;
+			sheet.UpdateDataLink();
+			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(sheet).Select(r => r[0]));
+
+			sort.Enabled = false;
+			sheet.UpdateDataLink();
+			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(sheet).Select(r => r[0]));
+		}
+
+		[Fact]
+		public void BlockChartFillsABlockForEachSymbolAndPickingOneSetsItsSymbol()
+		{
+			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), BlockChart);
+			((dynamic)chart).ActiveOverlayIndex = 0;
+			Assert.Equal(new[] { new[] { "ABC", "11.00" }, new[] { "XYZ", "18.00" } }, Rows(chart));
+
+			UserControl blocks = ((Control)chart.Control).Controls[0].Controls.OfType<UserControl>().Single();
+			Click(blocks, new System.Drawing.Point(blocks.Width - 2, 2));
+			Assert.Equal("XYZ", LinkedTicker(chart));
+		}
+
+		[Fact]
+		public void SymbolWithoutDataShowsNoValueAndAnEmptyListNoRows()
+		{
+			WindowForm window = Desk("ABC QQQ", "ABC 10 11");
+			CellPlugin sheet = Add(window, QuoteSheet);
+			Assert.Equal(new[] { new[] { "ABC", "ABC", "11.00" }, new[] { "QQQ", "QQQ", string.Empty } }, Rows(sheet));
+			Assert.Contains(Errors(), e => e.Contains("QQQ.txt"));
+
+			((SymbolListObject)ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch")).Tickers = string.Empty;
+			sheet.UpdateCell();
+			Assert.Empty(Rows(sheet));
+		}
+
+		[Fact]
+		public void CellsAreSavedWithTheWorkspaceAndShownAgain()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			CellPlugin sheet = Add(window, QuoteSheet);
+			((dynamic)sheet).LockColumns = true;
+			Add(window, BlockChart);
+			form.SaveAll();
+			Assert.Equal(new string[0], Errors());
+			Stop();
+			Start();
+
+			WindowObject loaded = PSSDK.ClientManager.Workspace.GetObject(0) as WindowObject;
+			Assert.Equal(3, loaded.Table.RootStrip.ChildCount);
+			CellPlugin restored = loaded.Table.RootStrip.Children.OfType<CellItem>().Select(i => i.Cell as CellPlugin).Single(c => c.Item.Name == QuoteSheet);
+			Assert.True(((dynamic)restored).LockColumns);
+			Assert.Equal(new[] { new[] { "ABC", "ABC", "11.00" }, new[] { "XYZ", "XYZ", "18.00" } }, Rows(restored));
+		}
+	}
+}
