@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -17,6 +19,7 @@ using CydaRo.SDK.MessageLog;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
+using Microsoft.Win32;
 using Xunit;
 
 namespace CydaRo.Tests
@@ -222,6 +225,43 @@ namespace CydaRo.Tests
 			CellPlugin restored = loaded.Table.RootStrip.Children.OfType<CellItem>().Select(i => i.Cell as CellPlugin).Single(c => c.Item.Name == QuoteSheet);
 			Assert.True(((dynamic)restored).LockColumns);
 			Assert.Equal(new[] { new[] { "ABC", "ABC", "11.00" }, new[] { "XYZ", "XYZ", "18.00" } }, Rows(restored));
+		}
+
+		[Fact]
+		public void QuoteSheetUpdatesAsQuotesArriveFromTheFeed()
+		{
+			string data = Path.Combine(fixture.Folder, "Feed"), directory = Environment.CurrentDirectory;
+			Directory.CreateDirectory(data);
+			File.WriteAllLines(Path.Combine(data, "ABC.daily.txt"), new[] { "2025-03-13,100,101,99,100,1000", "2025-03-14,100,101,99,110,1000" });
+			File.WriteAllLines(Path.Combine(data, "ABC.quotes.txt"), new[] { "2025-03-14 10:00:00,120.5,10,120.4,120.6,5,5", "2025-03-14 10:00:01,121.5,10,121.4,121.6,5,5" });
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\DTN\IQFeed\Startup"))
+				foreach (string port in new[] { "AdminPort", "Level1Port", "LookupPort" })
+				{
+					TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+					listener.Start();
+					key.SetValue(port, ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
+					listener.Stop();
+				}
+			Environment.SetEnvironmentVariable("IQCONNECT_DATA", data);
+			Environment.CurrentDirectory = Path.GetDirectoryName(ClientFixture.BuiltPlugins);
+			try
+			{
+				WindowForm window = Desk("ABC");
+				ProviderObject feed = new ProviderObject();
+				PSSDK.PluginManager.SetPlugin(feed, 0, PSSDK.PluginManager.FindPluginItem(PluginType.Provider, "IQFeed"));
+				ClientEnvironment.ObjectManager.InsertObject(null, feed, null);
+				((WorkspaceObject)PSSDK.ClientManager.Workspace).DataSource = feed;
+				CellPlugin sheet = Add(window, QuoteSheet);
+				Stopwatch watch = Stopwatch.StartNew();
+				while (Rows(sheet)[0][2] != "121.50" && watch.Elapsed.TotalSeconds < 30)
+					continue;
+				Assert.Equal(new[] { new[] { "ABC", "ABC", "121.50" } }, Rows(sheet));
+			}
+			finally
+			{
+				Environment.CurrentDirectory = directory;
+				Environment.SetEnvironmentVariable("IQCONNECT_DATA", null);
+			}
 		}
 	}
 }
