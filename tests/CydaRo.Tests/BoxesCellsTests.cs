@@ -209,6 +209,24 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void SettingsPagesEditTheCellsColors()
+		{
+			WindowForm window = Desk("ABC", "ABC 10 11");
+			foreach (var page in new[] { new { Cell = QuoteSheet, Item = 2 }, new { Cell = BlockChart, Item = 0 } })
+			{
+				CellPlugin cell = Add(window, page.Cell);
+				PluginUserControl form = (PluginUserControl)cell.CreateForm();
+				form.Plugin = cell;
+				form.UpdateData(false);
+				PluginPropertyListForm colors = form.Controls.OfType<TabControl>().Single().TabPages[0].Controls.OfType<PluginPropertyListForm>().Single();
+				((ColorPropertyItem)colors.GetItem(page.Item)).Color = System.Drawing.Color.Olive;
+				form.UpdateData(true);
+				Assert.Equal(System.Drawing.Color.Olive, ((dynamic)cell).BackColor);
+				form.Dispose();
+			}
+		}
+
+		[Fact]
 		public void CellsAreSavedWithTheWorkspaceAndShownAgain()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
