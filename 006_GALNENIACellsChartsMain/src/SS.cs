@@ -11,7 +11,7 @@ namespace GALNENIA.Cells.Charts.Chart
 	internal class ChartSettingsControl : PropertyListForm
 	{
 		private System.ComponentModel.IContainer components;
-		public static readonly string Caption = "Caption";
+		public static readonly string Caption = "UserCaption";
 		public ChartSettingsControl()
 		{
 			InitializeComponent();

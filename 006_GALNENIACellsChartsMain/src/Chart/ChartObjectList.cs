@@ -16,7 +16,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		protected ChartObjectList(string sCaption)
 		{
 			AddColumn(new CheckboxColumn(PropertyCaption.Enabled));
-			AddColumn(new TextColumn(sCaption, GridColumnStyle.Enabled | GridColumnStyle.Sizable | GridColumnStyle.PadWidth | GridColumnStyle.AlignLeft));
+			AddColumn(new TextColumn(sCaption, GridColumnStyle.Enabled | GridColumnStyle.Sizable | GridColumnStyle.PadWidth | GridColumnStyle.AlignLeft, CellStyle.SingleLine | CellStyle.NotifyEdit));
 			RefreshGrid();
 		}
 

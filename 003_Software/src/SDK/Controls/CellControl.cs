@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
 using CydaRo.SDK.Links;
@@ -14,7 +15,7 @@ namespace CydaRo.SDK.Controls
 	/// Cell notifications go on to the first parent control that is an ICellParent.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CellControl : Control, ICellParent
+	public class CellControl : Control, ICellParent, IServiceProvider, IWindowsFormsEditorService
 	{
 		protected Cell m_cell;
 		private Font m_boldFont;
@@ -271,5 +272,25 @@ namespace CydaRo.SDK.Controls
 		}
 
 		#endregion
+
+		object IServiceProvider.GetService(Type serviceType)
+		{
+			return (serviceType == typeof(IWindowsFormsEditorService)) ? this : null;
+		}
+
+		void IWindowsFormsEditorService.CloseDropDown()
+		{
+			DropDownForm.CloseDropDown(this);
+		}
+
+		void IWindowsFormsEditorService.DropDownControl(Control control)
+		{
+			DropDownForm.DropDownControl(this, control);
+		}
+
+		DialogResult IWindowsFormsEditorService.ShowDialog(Form dialog)
+		{
+			return DropDownForm.ShowDropDown(this, dialog);
+		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
 using CydaRo.SDK.Drawing;
@@ -16,7 +17,7 @@ namespace CydaRo.SDK.Controls
 	/// The columns hold the cells; each row binds its cell data to them while it is drawn or used.
 	/// </summary>
 	[ToolboxItem(false)]
-	public class CellGrid : UserControl, ICellGrid
+	public class CellGrid : UserControl, ICellGrid, IServiceProvider, IWindowsFormsEditorService
 	{
 		public const int BadIndex = -1;
 
@@ -1400,5 +1401,25 @@ namespace CydaRo.SDK.Controls
 		}
 
 		#endregion
+
+		object IServiceProvider.GetService(Type serviceType)
+		{
+			return (serviceType == typeof(IWindowsFormsEditorService)) ? this : null;
+		}
+
+		void IWindowsFormsEditorService.CloseDropDown()
+		{
+			DropDownForm.CloseDropDown(this);
+		}
+
+		void IWindowsFormsEditorService.DropDownControl(Control control)
+		{
+			DropDownForm.DropDownControl(this, control);
+		}
+
+		DialogResult IWindowsFormsEditorService.ShowDialog(Form dialog)
+		{
+			return DropDownForm.ShowDropDown(this, dialog);
+		}
 	}
 }

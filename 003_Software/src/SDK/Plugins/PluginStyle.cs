@@ -8,8 +8,8 @@ namespace CydaRo.SDK.Plugins
 	[Flags]
 	public enum PluginStyle : long
 	{
-		BoxStyle = 0x1000L,
-		ChartStyle = 0x2000L,
+		BoxStyle = 0x1L,
+		ChartStyle = 0x2L,
 		OverlayBox = TypeStyles.AllTypes & ~ChartStyle,
 		OverlayChart = TypeStyles.AllTypes & ~BoxStyle,
 		Exclude = 0x0C00000000000000L,

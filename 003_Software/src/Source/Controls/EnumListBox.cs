@@ -55,7 +55,7 @@ namespace CydaRo.SDK.Controls
 			this.CalcBoxHeight();
 			this.DataSource = this.items;
 			this.DisplayMember = "Text";
-			this.ValueMember = "Data";
+			this.ValueMember = "Value";
 			this.EndUpdate();
 		}
 		protected override int ItemCount

@@ -543,13 +543,13 @@ namespace GALNENIA.Overlays.Basic.Fill
                             {
                                 lowerFill.DrawPoints(draw);
                                 lowerFill.ResetPoints();
-                                graphDir        = GraphDirection.FLAT;
+                                if (!lowerFill.TransparentGroup) graphDir = GraphDirection.FLAT;
                             }
                             if (upperFill.GroupOpen)
                             {
                                 upperFill.DrawPoints(draw);
                                 upperFill.ResetPoints();
-                                graphDir2       = GraphDirection.FLAT;
+                                if (!upperFill.TransparentGroup) graphDir2 = GraphDirection.FLAT;
                             }
                         }
                         // draw lines
