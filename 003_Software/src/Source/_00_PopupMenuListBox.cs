@@ -83,6 +83,7 @@ namespace CydaRo.SDK.Internal
 			if (this.Sortable)
 				this.m_items.Sort();
 			this.Sort();
+			this.CalcBoxHeight();
 			this.DataSource = this.m_items;
 			this.EndUpdate();
 		}
