@@ -167,6 +167,26 @@ namespace CydaRo.Tests
 			Assert.Equal(0, Errors());
 		}
 
+		[Fact]
+		public void ObjectManagerKeepsThePluginChosenForAProviderAsAStepUndoTakesBack()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Provider").PerformClick();
+			Application.DoEvents();
+			ProviderObject provider = (ProviderObject)ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Provider);
+			PluginComboBox plugins = Find<PluginComboBox>((Control)cell.Control, b => b.PluginType == PluginType.Provider);
+			Assert.Equal(PluginNames.ASCIIProvider, plugins.Text);
+			plugins.SelectedItem = plugins.Items.Cast<PluginItem>().Single(i => i.Name == "IQFeed");
+			Application.DoEvents();
+			form.Undo();
+			Assert.Equal("GALNENIA.Providers.ASCII", provider.Provider.GetType().Assembly.GetName().Name);
+			form.Redo();
+
+			form.SaveAll();
+			Assert.Contains("GALNENIA.Providers.IQFeed", File.ReadAllText(Path.Combine(fixture.Folder, "Library", "User", "Provider.xml")));
+			Assert.Equal(0, Errors());
+		}
+
 		[Theory]
 		[InlineData("")]
 		[InlineData("TAKEN")]

@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Forms;
 using CydaRo.SDK;
+using CydaRo.SDK.Controls;
 using CydaRo.SDK.Plugins;
+using CydaRo.SDK.Undo;
 
 namespace A
 {
@@ -55,7 +57,11 @@ namespace A
 			Plugin plugin = Plugin;
 			if (m_pluginParent != null && item != null && (plugin == null || plugin.GetType() != item.Type))
 			{
+				IPluginEditParent editParent = Parent as IPluginEditParent;
+				IUndo undo = (editParent != null) ? editParent.StartPluginUndo(m_pluginParent, item.Name, m_pluginType, m_nIndex) : null;
 				PSSDK.PluginManager.SetPlugin(m_pluginParent, m_nIndex, item);
+				if (editParent != null)
+					editParent.FinishPropertyUndo(undo, true, false);
 				return true;
 			}
 			SelectCurrent();
