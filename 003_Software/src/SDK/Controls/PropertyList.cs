@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
+using CydaRo.SDK.Links;
 using CydaRo.SDK.Plugins;
 using CydaRo.SDK.Undo;
 
@@ -194,6 +195,12 @@ namespace CydaRo.SDK.Controls
 				item.OnChanged(change);
 				return true;
 			});
+		}
+
+		public override IDataLink CellSelfLink(Cell cell)
+		{
+			PropertyListForm form = Parent as PropertyListForm;
+			return (form != null) ? form.CellSelfLink(cell) : base.CellSelfLink(cell);
 		}
 
 		public override void CopyCell(Cell cell)
