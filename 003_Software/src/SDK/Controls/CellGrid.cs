@@ -426,10 +426,10 @@ namespace CydaRo.SDK.Controls
 				handler(this, e);
 		}
 
-		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore]
 		/// <summary>
 		/// The selected row; setting it binds a row's cell data to the columns, leaving the selection.
 		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), XmlIgnore]
 		public GridRow ActiveRow
 		{
 			get { return GetRow(m_activeRow); }
