@@ -332,7 +332,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
  
         private void OnObjectDelete(object sender, NamedObjectEventArgs e)
         {
-            if (m_objectsTreeView.ObjectToNode(e.Object) == null)
+            if (m_objectsTreeView.ObjectToNode(e.Object) != null)
             {
                 m_objectsTreeView.DeleteObjectNode(e.Object);
 
