@@ -17,11 +17,7 @@ namespace A
                 List<TimeZoneCode> zones = new List<TimeZoneCode>();
                 foreach (TimeZoneInfo info in TimeZoneInfo.GetSystemTimeZones())
                 {
-                    TimeZoneCode zone = TimeZoneCode.Find(info.Id);
-                    if (zone != null && !zones.Contains(zone))
-                    {
-                        zones.Add(zone);
-                    }
+                    zones.Add(TimeZoneCode.Find(info.Id));
                 }
                 return zones.ToArray();
             }
