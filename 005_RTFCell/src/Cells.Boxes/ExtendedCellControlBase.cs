@@ -45,22 +45,14 @@ namespace GALNENIA.Cells.Boxes
     [Browsable(false), XmlIgnore, DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public abstract SymbolSectionsPage Display { get; set; }
 
-    public new virtual MenuStrip ContextMenu
-    {
-      get { return null; }
-    }
+    public new abstract MenuStrip ContextMenu { get; }
 
     public virtual void EndDraw()
     {
       m_bDrawing = false;
     }
 
-    public virtual void InvalidateCell(bool bUpdate)
-    {
-      Invalidate(true);
-      if (bUpdate)
-        Update();
-    }
+    public abstract void InvalidateCell(bool bUpdate);
 
     public virtual void UpdateCell()
     {
@@ -292,7 +284,7 @@ namespace GALNENIA.Cells.Boxes
 
     public bool CanShowPrevCell(bool bEnabledOnly)
     {
-      return m_view.Display != null && GetPage(-1, bEnabledOnly) != null;
+      return GetPage(-1, bEnabledOnly) != null;
     }
 
     public void ShowNextCell(bool bEnabledOnly)
@@ -305,7 +297,7 @@ namespace GALNENIA.Cells.Boxes
     public void ShowPrevCell(bool bEnabledOnly)
     {
       SymbolSectionsPage page = GetPage(-1, bEnabledOnly);
-      if (page != null && m_view.Display != null)
+      if (page != null)
         m_view.Display = page;
     }
   }

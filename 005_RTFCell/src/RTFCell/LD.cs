@@ -4,23 +4,13 @@ namespace A
     using CydaRo.SDK.Controls;
 
     /// <summary>
-    /// A plugin shown by a control of its own.
+    /// A tool strip item shown by a control of its own.
     /// </summary>
-    public class LD
+    public class LD : App.Interop.FocusAwareControlHost
     {
-        private readonly Control control;
-
         public LD(Control control)
+            : base(control)
         {
-            this.control = control;
-        }
-
-        public Control Control
-        {
-            get
-            {
-                return this.control;
-            }
         }
     }
 
