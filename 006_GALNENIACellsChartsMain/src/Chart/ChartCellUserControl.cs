@@ -23,7 +23,6 @@ namespace GALNENIA.Cells.Charts.Chart
 		private readonly ZS m_dataTools = new ZS();
 		private readonly ChartCanvas m_canvas = new ChartCanvas();
 		private readonly CellViewHost m_host = new CellViewHost();
-		private readonly MenuStrip m_menu = new MenuStrip();
 		private readonly ToolStripMenuItem m_nextPageMenuItem = new ToolStripMenuItem("&Next");
 		private readonly ToolStripMenuItem m_prevPageMenuItem = new ToolStripMenuItem("&Previous");
 		private readonly ToolStripMenuItem m_pageMenu = new ToolStripMenuItem("&Page");
@@ -49,7 +48,6 @@ namespace GALNENIA.Cells.Charts.Chart
 			m_prevPageMenuItem.ShortcutKeys = Keys.F9 | Keys.Shift;
 			m_prevPageMenuItem.Click += delegate { StepPage(-1); };
 			m_pageMenu.DropDownItems.AddRange(new ToolStripItem[] { m_nextPageMenuItem, m_prevPageMenuItem });
-			m_menu.Items.Add(m_pageMenu);
 			ResumeLayout(false);
 		}
 
@@ -58,7 +56,6 @@ namespace GALNENIA.Cells.Charts.Chart
 			if (disposing)
 			{
 				m_canvas.Owner = null;
-				m_menu.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -120,10 +117,9 @@ namespace GALNENIA.Cells.Charts.Chart
 				int nPages = (m_cell != null) ? m_cell.ChartSymbolPages.Count : 0;
 				m_nextPageMenuItem.Enabled = nPage + 1 < nPages;
 				m_prevPageMenuItem.Enabled = nPage > 0;
-				// the program's Cell menu takes the items in while it shows them: they come back here
-				if (!m_menu.Items.Contains(m_pageMenu))
-					m_menu.Items.Add(m_pageMenu);
-				return m_menu;
+				MenuStrip menu = new MenuStrip();
+				menu.Items.Add(m_pageMenu);
+				return menu;
 			}
 		}
 
