@@ -39,11 +39,6 @@ namespace GALNENIA.Overlays.Basic.Text
             return SortValue.CompareTo(data.SortValue);
             }
 
-        public override string DisplayText
-            {
-            get { return Text; }
-            }
-
         public bool Error { get; set; }
 
         public int LastUpdate { get; set; }

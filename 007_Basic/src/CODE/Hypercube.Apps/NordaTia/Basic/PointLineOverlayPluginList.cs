@@ -40,7 +40,7 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			this.SetPlugin(0, PluginItems.CloseValue);
 			this.SetPlugin(1, PluginItems.ChartPoint);
 			this.SetPlugin(2, PluginItems.ChartLine);
-		} // PH
+		} // UnlockChildPlugins
 
 		public override void SetPlugin(int nIndex, Plugin plugin) {
 
@@ -61,7 +61,7 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 
 			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
 			return ( applyTo + shortName + text + Strings.sPointLineSuffix);
-		} // OH
+		} // GetExtendedText
 
 		public string GetLegend(OverlayInstance instance, IDisplayInfo displayInfo) {
 
@@ -77,13 +77,13 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 			string applyTo = overlay.BuildApplyToName(instance, displayInfo);
 			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
 			return ( applyTo + text);
-		} // PH
+		} // GetLegend
 
 		public string GetText() {
 
 			string text = this.GetText(0, 0, PSSDK.ExprLevels, false);
 			return ( text + Strings.sPointLineSuffix);
-		} // EH
+		} // GetText
 
 		/// <summary>
 		/// Scroll the specified bars.
@@ -115,7 +115,7 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 				value = linePlugin.ColorValue;
 				instance.ScrollColors(displayInfo, 3, value, 0, barScroll, nNewBars);
 			} // If
-		} // BG
+		} // ScrollBars
 
 		/// <summary>
 		/// Update the specified bars.
@@ -147,7 +147,7 @@ namespace GALNENIA.Overlays.Basic.PointLine {
 				value = linePlugin.ColorValue;
 				instance.UpdateColors(displayInfo, 3, value, 0, nChangedBars);
 			} // If
-		} // OH
+		} // UpdateBars
 
 	} // PointLineOverlayPluginList
 
