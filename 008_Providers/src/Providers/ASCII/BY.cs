@@ -6,11 +6,9 @@ namespace A {
     /// A row of the field list: the type of a field.
     /// </summary>
     public sealed class BY : ObjectItem {
-        private FieldList owner;
         public BY() {
         }
         public BY(FieldList owner) {
-            this.owner = owner;
         }
         public override void UpdateData(bool bSave) {
             ASCIIField field = base.Object as ASCIIField;

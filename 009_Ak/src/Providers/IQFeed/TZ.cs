@@ -1,4 +1,3 @@
-using System;
 using CydaRo.SDK;
 
 namespace A
@@ -7,13 +6,11 @@ namespace A
 	internal class TZ
 	{
 		public static readonly string ag = "T";
-		private DateTime time = DateTime.MinValue;
 
 		public void A(MessageParser message)
 		{
 			if (message.FieldCount < 2)
 				throw new PSSDKException(PSSDKExceptionCode.ParseError);
-			time = message.GetColonDateTime(1);
 		}
 	}
 }
