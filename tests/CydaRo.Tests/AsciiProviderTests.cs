@@ -28,11 +28,7 @@ namespace CydaRo.Tests
 		{
 			this.fixture = fixture;
 			host = new TestHost(fixture.Folder);
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
-			foreach (string file in Directory.GetFiles(fixture.Folder))
-				File.Delete(file);
+			fixture.Clear();
 			Start();
 			client = PSSDK.ClientManager.CreateDisplayInfo(false, true, false);
 			market = ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.Market, "Stocks") as MarketObject;
@@ -42,18 +38,14 @@ namespace CydaRo.Tests
 
 		void Start()
 		{
-			PSSDK.PluginHost = host;
-			ClientEnvironment.Initialize(ClientType.FullSupport);
-			PSSDK.SetActive(true);
+			BasicValuesTests.Start(host);
 			PSSDK.AllowProviderRequests = true;
 		}
 
 		void Stop()
 		{
 			PSSDK.AllowProviderRequests = false;
-			PSSDK.SetActive(false);
-			ClientEnvironment.Shutdown();
-			PSSDK.PluginHost = null;
+			BasicValuesTests.Stop();
 		}
 
 		public void Dispose()
@@ -87,10 +79,7 @@ namespace CydaRo.Tests
 		{
 			Symbol symbol = new Symbol { Ticker = ticker, MarketObject = market };
 			IBars bars = ((IDataSourcePlugin)provider).CreateBars(client, symbol, interval, 20);
-			Stopwatch watch = Stopwatch.StartNew();
-			while (bars.IsRequestPending && watch.ElapsedMilliseconds < 10000)
-				Thread.Sleep(20);
-			Assert.False(bars.IsRequestPending);
+			Wait(bars);
 			return bars;
 		}
 
@@ -156,7 +145,6 @@ namespace CydaRo.Tests
 			minutes.Interval = new Interval(IntervalUnits.Minutes, 5);
 			minutes.FileMask = "*.csv";
 			minutes.RootPath = Folder("Minutes", "ABC.csv", "20240131,10:00,12,12.5,11.5,12.25,300", "20240131,10:05,12.25,13,12,12.75,400");
-			Set(daily.Format, "DateType", "DDMMYYYY");
 			Set(minutes.Format, "DateType", "YYYYMMDD");
 			Set(minutes.Format, "DateSeparator", "None");
 			Set(minutes.CreateObject(minutes.GetObject(1)), "Type", "Time");

@@ -25,11 +25,7 @@ namespace CydaRo.Tests
 		public BasicCellsTests(ClientFixture fixture)
 		{
 			this.fixture = fixture;
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
-			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Messages.*"))
-				File.Delete(file);
+			fixture.Clear();
 			Start();
 		}
 
@@ -63,7 +59,7 @@ namespace CydaRo.Tests
 			return (CellPlugin)window.FocusItem.Cell;
 		}
 
-		static T Find<T>(Control root, Func<T, bool> match) where T : Control
+		internal static T Find<T>(Control root, Func<T, bool> match) where T : Control
 		{
 			foreach (Control child in root.Controls)
 			{
@@ -74,23 +70,15 @@ namespace CydaRo.Tests
 			return null;
 		}
 
-		static ToolStripMenuItem Item(ToolStripItemCollection items, string text)
+		internal static ToolStripMenuItem Item(ToolStripItemCollection items, string text)
 		{
 			return items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
 		}
 
-		static void Raise(Control control, string handler, EventArgs e)
+		internal static void Raise(Control control, string handler, EventArgs e)
 		{
 			typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 			Application.DoEvents();
-		}
-
-		static int Errors()
-		{
-			MessageFilter filter = new MessageFilter();
-			filter.RequiredStyle = MessageStyle.Error;
-			using (IVirtualCollection<IMessage> errors = ClientEnvironment.Messages.GetMessages(filter))
-				return errors.Count;
 		}
 
 		[Fact]
@@ -138,7 +126,7 @@ namespace CydaRo.Tests
 
 			Restart();
 			Assert.Equal(spacing + 3, ((WorkspaceObject)PSSDK.ClientManager.Workspace).CellSpacingSize);
-			Assert.Equal(0, Errors());
+			Assert.Empty(ChartCellTests.Errors());
 		}
 
 		[Fact]
@@ -164,7 +152,7 @@ namespace CydaRo.Tests
 
 			Restart();
 			Assert.Null(ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Banks"));
-			Assert.Equal(0, Errors());
+			Assert.Empty(ChartCellTests.Errors());
 		}
 
 		[Fact]
@@ -184,7 +172,7 @@ namespace CydaRo.Tests
 
 			form.SaveAll();
 			Assert.Contains("GALNENIA.Providers.IQFeed", File.ReadAllText(Path.Combine(fixture.Folder, "Library", "User", "Provider.xml")));
-			Assert.Equal(0, Errors());
+			Assert.Empty(ChartCellTests.Errors());
 		}
 
 		[Theory]
@@ -202,7 +190,7 @@ namespace CydaRo.Tests
 			name.Text = newName;
 			Raise(name, "OnLeave", EventArgs.Empty);
 			Assert.Equal(oldName, list.Name);
-			Assert.Equal(1, Errors());
+			Assert.Single(ChartCellTests.Errors());
 		}
 
 		[Fact]
@@ -235,15 +223,18 @@ namespace CydaRo.Tests
 			Assert.Same(tracked, ((ITrackerOwner)tracker.Control).Tracker);
 		}
 
-		/// <summary>An item plug-in of the part with its values, as the library reads one (null leaves a value out).</summary>
-		static Plugin ItemPlugin(PluginType type, string name, params Input[] values)
+		/// <summary>A plug-in of the plug-in manager's slot with its values, as the library reads one (null leaves a value out).</summary>
+		internal static Plugin ItemPlugin(PluginType type, string name, params Input[] values)
 		{
 			Plugin plugin = (Plugin)Activator.CreateInstance(PSSDK.PluginManager.FindPluginItem(type, name).Type);
-			PluginList list = new PluginList((IPluginListParent)plugin);
-			plugin.GetType().GetProperty("ChildPlugins").SetValue(plugin, list);
-			for (int i = 0; i < values.Length; i++)
-				if (values[i] != null)
-					list[i] = values[i];
+			if (plugin is IPluginListParent)
+			{
+				PluginList list = new PluginList((IPluginListParent)plugin);
+				plugin.GetType().GetProperty("ChildPlugins").SetValue(plugin, list);
+				for (int i = 0; i < values.Length; i++)
+					if (values[i] != null)
+						list[i] = values[i];
+			}
 			return plugin;
 		}
 

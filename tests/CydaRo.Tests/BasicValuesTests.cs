@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using A;
 using CydaRo.Client;
@@ -40,22 +39,29 @@ namespace CydaRo.Tests
 		public BasicValuesTests(ClientFixture fixture)
 		{
 			host = new TestHost(fixture.Folder);
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
-			foreach (string file in Directory.GetFiles(fixture.Folder))
-				File.Delete(file);
+			fixture.Clear();
+			Start(host);
+		}
+
+		public void Dispose()
+		{
+			Stop();
+			Assert.Empty(host.Errors);
+		}
+
+		/// <summary>The client started for the host as the program starts it.</summary>
+		internal static void Start(TestHost host)
+		{
 			PSSDK.PluginHost = host;
 			ClientEnvironment.Initialize(ClientType.FullSupport);
 			PSSDK.SetActive(true);
 		}
 
-		public void Dispose()
+		internal static void Stop()
 		{
 			PSSDK.SetActive(false);
 			ClientEnvironment.Shutdown();
 			PSSDK.PluginHost = null;
-			Assert.Empty(host.Errors);
 		}
 
 		/// <summary>The series a value computes for the bars asked for, newest first, as an overlay fills it.</summary>

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using A;
@@ -15,11 +12,9 @@ using CydaRo.Client.Plugins;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
 using CydaRo.SDK.Links;
-using CydaRo.SDK.MessageLog;
 using CydaRo.SDK.Messages;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
-using Microsoft.Win32;
 using Xunit;
 
 namespace CydaRo.Tests
@@ -35,11 +30,7 @@ namespace CydaRo.Tests
 		public BoxesCellsTests(ClientFixture fixture)
 		{
 			this.fixture = fixture;
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
-			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Messages.*"))
-				File.Delete(file);
+			fixture.Clear();
 			Start();
 		}
 
@@ -70,14 +61,6 @@ namespace CydaRo.Tests
 		public void Dispose()
 		{
 			Stop();
-		}
-
-		static string[] Errors()
-		{
-			MessageFilter filter = new MessageFilter();
-			filter.RequiredStyle = MessageStyle.Error;
-			using (IVirtualCollection<IMessage> errors = ClientEnvironment.Messages.GetMessages(filter))
-				return Enumerable.Range(0, errors.Count).Select(n => errors.MoveIndex(n).Message).ToArray();
 		}
 
 		/// <summary>A workspace reading daily bars from text files ("ABC 10 11": two closes of ABC) for its list of symbols, and a window of it.</summary>
@@ -145,8 +128,7 @@ namespace CydaRo.Tests
 
 		static void Click(Control control, System.Drawing.Point point)
 		{
-			control.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+			BasicCellsTests.Raise(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
 		}
 
 		static string LinkedTicker(CellPlugin cell)
@@ -201,7 +183,7 @@ namespace CydaRo.Tests
 			WindowForm window = Desk("ABC QQQ", "ABC 10 11");
 			CellPlugin sheet = Add(window, QuoteSheet);
 			Assert.Equal(new[] { new[] { "ABC", "ABC", "11.00" }, new[] { "QQQ", "QQQ", string.Empty } }, Rows(sheet));
-			Assert.Contains(Errors(), e => e.Contains("QQQ.txt"));
+			Assert.Contains(ChartCellTests.Errors(), e => e.Contains("QQQ.txt"));
 
 			((SymbolListObject)ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch")).Tickers = string.Empty;
 			sheet.UpdateCell();
@@ -234,7 +216,7 @@ namespace CydaRo.Tests
 			((dynamic)sheet).LockColumns = true;
 			Add(window, BlockChart);
 			form.SaveAll();
-			Assert.Equal(new string[0], Errors());
+			Assert.Equal(new string[0], ChartCellTests.Errors());
 			Stop();
 			Start();
 
@@ -252,16 +234,7 @@ namespace CydaRo.Tests
 			Directory.CreateDirectory(data);
 			File.WriteAllLines(Path.Combine(data, "ABC.daily.txt"), new[] { "2025-03-13,100,101,99,100,1000", "2025-03-14,100,101,99,110,1000" });
 			File.WriteAllLines(Path.Combine(data, "ABC.quotes.txt"), new[] { "2025-03-14 10:00:00,120.5,10,120.4,120.6,5,5", "2025-03-14 10:00:01,121.5,10,121.4,121.6,5,5" });
-			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\DTN\IQFeed\Startup"))
-				foreach (string port in new[] { "AdminPort", "Level1Port", "LookupPort" })
-				{
-					TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-					listener.Start();
-					key.SetValue(port, ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
-					listener.Stop();
-				}
-			Environment.SetEnvironmentVariable("IQCONNECT_DATA", data);
-			Environment.CurrentDirectory = Path.GetDirectoryName(ClientFixture.BuiltPlugins);
+			IQFeedProgramTests.UseFeed(data);
 			try
 			{
 				WindowForm window = Desk("ABC");

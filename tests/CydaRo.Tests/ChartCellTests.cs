@@ -31,21 +31,22 @@ namespace CydaRo.Tests
 		public ChartCellTests(ClientFixture fixture)
 		{
 			this.fixture = fixture;
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
+			fixture.Clear();
 			data = Path.Combine(fixture.Folder, "Daily");
 			Directory.CreateDirectory(data);
 		}
 
-		/// <summary>A daily bar file: from 1/1/2020 on, the open going up from the base and back every ten bars, the bars up and down in turn.</summary>
-		void Bars(string symbol, int nBars, double dBase)
+		/// <summary>
+		/// A daily bar file in the folder: from 1/1/2020 on, the open going up from the base and back every ten bars, the bars
+		/// up and down in turn, the volume going up from 100.
+		/// </summary>
+		internal static void Bars(string sFolder, string symbol, int nBars, double dBase)
 		{
-			File.WriteAllLines(Path.Combine(data, symbol + ".txt"), Enumerable.Range(0, nBars).Select(i =>
+			File.WriteAllLines(Path.Combine(sFolder, symbol + ".txt"), Enumerable.Range(0, nBars).Select(i =>
 			{
 				double open = dBase + i % 10, close = open + (i % 2 == 0 ? 1 : -1);
-				return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy},{1},{2},{3},{4},100",
-					new DateTime(2020, 1, 1).AddDays(i), open, Math.Max(open, close) + 1, Math.Min(open, close) - 1, close);
+				return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy},{1},{2},{3},{4},{5}",
+					new DateTime(2020, 1, 1).AddDays(i), open, Math.Max(open, close) + 1, Math.Min(open, close) - 1, close, 100 + i);
 			}));
 		}
 
@@ -53,7 +54,7 @@ namespace CydaRo.Tests
 		/// The program on the test's folder; on a new workspace it makes the ASCII provider reading the bar files its data
 		/// source, with the symbol given.
 		/// </summary>
-		sealed class Run : IDisposable
+		internal sealed class Run : IDisposable
 		{
 			public readonly MainForm Main;
 
@@ -105,7 +106,7 @@ namespace CydaRo.Tests
 		}
 
 		/// <summary>Lets the program handle what is pending (layout, repaints and, up to ten seconds, the chart's bar requests).</summary>
-		static void Settle(object chart = null)
+		internal static void Settle(object chart = null)
 		{
 			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 			do
@@ -130,7 +131,7 @@ namespace CydaRo.Tests
 		}
 
 		/// <summary>The chart's canvas painted into a bitmap as the window paints it.</summary>
-		static Bitmap Paint(dynamic chart)
+		internal static Bitmap Paint(dynamic chart)
 		{
 			Control canvas = Canvas(chart);
 			Bitmap bitmap = new Bitmap(canvas.Width, canvas.Height);
@@ -154,7 +155,7 @@ namespace CydaRo.Tests
 			return Pixels(bitmap, color, new Rectangle(Point.Empty, bitmap.Size));
 		}
 
-		static object Get(object o, string sName)
+		internal static object Get(object o, string sName)
 		{
 			for (Type type = o.GetType(); type != null; type = type.BaseType)
 			{
@@ -171,8 +172,7 @@ namespace CydaRo.Tests
 		/// <summary>A (protected) event handler of the chart's canvas, called as the window calls it.</summary>
 		static void On(dynamic chart, string sHandler, EventArgs e)
 		{
-			Control canvas = Canvas(chart);
-			canvas.GetType().GetMethod(sHandler, Any, null, new[] { e.GetType() }, null).Invoke(canvas, new object[] { e });
+			BasicCellsTests.Raise(Canvas(chart), sHandler, e);
 		}
 
 		/// <summary>The bar the chart draws first, at the right end (0 for the newest bar).</summary>
@@ -195,23 +195,7 @@ namespace CydaRo.Tests
 			page.ChartSymbol.SymbolText = sSymbol;
 		}
 
-		static ToolStripMenuItem Item(ToolStripItemCollection items, string sText)
-		{
-			return items.OfType<ToolStripMenuItem>().Single(i => i.Text == sText);
-		}
-
-		static Control Find(Control root, string sType)
-		{
-			foreach (Control child in root.Controls)
-			{
-				Control found = (child.GetType().Name == sType) ? child : Find(child, sType);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
-		static string[] Errors()
+		internal static string[] Errors()
 		{
 			MessageFilter filter = new MessageFilter();
 			filter.RequiredStyle = MessageStyle.Error;
@@ -222,7 +206,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void TheChartDrawsTheBarsOfItsSymbolFromTheDataSource()
 		{
-			Bars("ABC", 40, 10);
+			Bars(data, "ABC", 40, 10);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -242,7 +226,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void TheChartScrollsBarByBarAndToEitherEndWithItsKeys()
 		{
-			Bars("ABC", 300, 10);
+			Bars(data, "ABC", 300, 10);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -268,7 +252,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void PanesAndTheirOverlaysAreAddedEditedResizedAndRemoved()
 		{
-			Bars("ABC", 40, 10);
+			Bars(data, "ABC", 40, 10);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -315,8 +299,8 @@ namespace CydaRo.Tests
 		[Fact]
 		public void TheCellMenuStepsThroughTheSymbolPages()
 		{
-			Bars("ABC", 40, 10);
-			Bars("XYZ", 50, 100);
+			Bars(data, "ABC", 40, 10);
+			Bars(data, "XYZ", 50, 100);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -325,11 +309,11 @@ namespace CydaRo.Tests
 				Settle(chart);
 				Assert.Equal("ABC", ((Tracker)chart.Tracker).DisplayInfo.Bars(0).Symbol.Ticker);
 
-				ToolStripMenuItem cell = Item(run.Main.MainMenuStrip.Items, "&Cell");
+				ToolStripMenuItem cell = BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&Cell");
 				foreach (string sStep in new[] { "&Next", "&Previous" })
 				{
 					cell.ShowDropDown();
-					ToolStripMenuItem step = Item(Item(cell.DropDownItems, "&Page").DropDownItems, sStep);
+					ToolStripMenuItem step = BasicCellsTests.Item(BasicCellsTests.Item(cell.DropDownItems, "&Page").DropDownItems, sStep);
 					Assert.True(step.Enabled);
 					step.PerformClick();
 					cell.HideDropDown();
@@ -344,7 +328,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void TheBarUnderTheMouseIsReportedToTheTrackerCell()
 		{
-			Bars("ABC", 40, 10);
+			Bars(data, "ABC", 40, 10);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -374,7 +358,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void TheSettingsDialogAddsAPaneThatUndoTakesAwayAndRedoPutsBack()
 		{
-			Bars("ABC", 40, 10);
+			Bars(data, "ABC", 40, 10);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -386,7 +370,7 @@ namespace CydaRo.Tests
 					if (dialog == null)
 						return;
 					Application.Idle -= idle;
-					ToolStrip paneTools = (ToolStrip)Get(Find(dialog, "OS"), "paneTools");
+					ToolStrip paneTools = (ToolStrip)Get(BasicCellsTests.Find<Control>(dialog, c => c.GetType().Name == "OS"), "paneTools");
 					paneTools.Items["newToolStripButton"].PerformClick();
 					nInDialog = chart.ChartPanes.Count;
 					dialog.AcceptButton.PerformClick();
@@ -406,8 +390,8 @@ namespace CydaRo.Tests
 		[Fact]
 		public void TheChartItsPanesOverlaysAndPagesAreSavedWithTheWorkspace()
 		{
-			Bars("ABC", 40, 10);
-			Bars("XYZ", 50, 100);
+			Bars(data, "ABC", 40, 10);
+			Bars(data, "XYZ", 50, 100);
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
@@ -436,7 +420,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void WithoutBarsTheChartShowsWhyAndDrawsNone()
 		{
-			Bars("ABC", 40, 10);
+			Bars(data, "ABC", 40, 10);
 			using (Run run = new Run(fixture.Folder, data, "NONE"))
 			{
 				string sStatus;

@@ -67,6 +67,18 @@ namespace Probe
 			Compile("Future", "Future", version.Major + ", " + (version.Minor + 1));
 		}
 
+		/// <summary>Leaves the folder as a new install finds it, and no message log beside the tests.</summary>
+		public void Clear()
+		{
+			foreach (string folder in Directory.GetDirectories(Folder))
+				if (folder != Plugins)
+					Directory.Delete(folder, true);
+			foreach (string file in Directory.GetFiles(Folder))
+				File.Delete(file);
+			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "Messages.*"))
+				File.Delete(file);
+		}
+
 		void Compile(string name, string item, string version)
 		{
 			CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Windows.Forms.dll", typeof(PSSDK).Assembly.Location }, Path.Combine(Plugins, name + ".dll"));

@@ -33,9 +33,22 @@ namespace CydaRo.Tests
 		public IQFeedProgramTests(ClientFixture fixture)
 		{
 			this.fixture = fixture;
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
+			fixture.Clear();
+		}
+
+		/// <summary>IQFeed set to free ports, and the IQConnect stand-in it starts from bin answering from the data folder given.</summary>
+		internal static void UseFeed(string data)
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\DTN\IQFeed\Startup"))
+				foreach (string port in new[] { "AdminPort", "Level1Port", "LookupPort" })
+				{
+					TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+					listener.Start();
+					key.SetValue(port, ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
+					listener.Stop();
+				}
+			Environment.SetEnvironmentVariable("IQCONNECT_DATA", data);
+			Environment.CurrentDirectory = Path.GetDirectoryName(ClientFixture.BuiltPlugins);
 		}
 
 		/// <summary>The chart of the window the program shows, once its bars are in as the condition says.</summary>
@@ -63,16 +76,7 @@ namespace CydaRo.Tests
 				"{0:yyyy-MM-dd},{1},{2},{3},{1},100", Day.AddDays(i - 4), 10 + i, 11 + i, 9 + i)));
 			File.WriteAllLines(Path.Combine(data, "DEF.intraday.txt"), Enumerable.Range(0, 30).Select(i => string.Format(CultureInfo.InvariantCulture,
 				"{0:yyyy-MM-dd HH:mm:ss},{1},{1},{1},{1},10", Day.AddHours(9.5).AddMinutes(i), 20 + i)));
-			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\DTN\IQFeed\Startup"))
-				foreach (string port in new[] { "AdminPort", "Level1Port", "LookupPort" })
-				{
-					TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-					listener.Start();
-					key.SetValue(port, ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
-					listener.Stop();
-				}
-			Environment.SetEnvironmentVariable("IQCONNECT_DATA", data);
-			Environment.CurrentDirectory = Path.GetDirectoryName(ClientFixture.BuiltPlugins);
+			UseFeed(data);
 			MainForm main = new MainForm(fixture.Folder);
 			try
 			{

@@ -61,12 +61,8 @@ namespace CydaRo.Tests
 			Environment.CurrentDirectory = Bin;
 
 			host = new TestHost(fixture.Folder);
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
-			PSSDK.PluginHost = host;
-			ClientEnvironment.Initialize(ClientType.FullSupport);
-			PSSDK.SetActive(true);
+			fixture.Clear();
+			BasicValuesTests.Start(host);
 			PSSDK.AllowProviderRequests = true;
 			PSSDK.MessageLog.Clear();
 
@@ -88,9 +84,7 @@ namespace CydaRo.Tests
 		{
 			Process feed = Feed;
 			PSSDK.AllowProviderRequests = false;
-			PSSDK.SetActive(false);
-			ClientEnvironment.Shutdown();
-			PSSDK.PluginHost = null;
+			BasicValuesTests.Stop();
 			if (feed != null && !feed.WaitForExit(10000))
 				feed.Kill();
 			Environment.CurrentDirectory = directory;

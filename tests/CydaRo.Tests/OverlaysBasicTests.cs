@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using A;
-using CydaRo.Client;
 using CydaRo.Client.Charting;
 using CydaRo.Client.Plugins;
 using CydaRo.SDK;
@@ -117,9 +116,7 @@ namespace CydaRo.Tests
 		public OverlaysBasicTests(ClientFixture fixture)
 		{
 			host = new TestHost(fixture.Folder);
-			PSSDK.PluginHost = host;
-			ClientEnvironment.Initialize(ClientType.FullSupport);
-			PSSDK.SetActive(true);
+			BasicValuesTests.Start(host);
 			pane.XAxis = new TimeBarAxis { Style = new TimeBarAxisStyle(), BarScale = 2, BarPad = 1 };
 			pane.YAxis = new ValueAxis();
 			((OverlayArea)pane.OverlayArea).Bounds = new Rectangle(0, 0, Width, Height);
@@ -136,9 +133,7 @@ namespace CydaRo.Tests
 		{
 			draw.Graphics.Dispose();
 			bitmap.Dispose();
-			PSSDK.SetActive(false);
-			ClientEnvironment.Shutdown();
-			PSSDK.PluginHost = null;
+			BasicValuesTests.Stop();
 			Assert.Empty(host.Errors);
 		}
 

@@ -1,20 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using A;
-using CydaRo.Client.Objects;
 using CydaRo.SDK;
-using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Charting;
 using CydaRo.SDK.Controls;
-using CydaRo.SDK.MessageLog;
-using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using Xunit;
 
@@ -34,69 +27,10 @@ namespace CydaRo.Tests
 		public OverlaysInChartTests(ClientFixture fixture)
 		{
 			this.fixture = fixture;
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
+			fixture.Clear();
 			data = Path.Combine(fixture.Folder, "Daily");
 			Directory.CreateDirectory(data);
-			File.WriteAllLines(Path.Combine(data, "ABC.txt"), Enumerable.Range(0, 120).Select(i =>
-			{
-				double open = 10 + i % 10, close = open + (i % 2 == 0 ? 1 : -1);
-				return string.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy},{1},{2},{3},{4},{5}",
-					new DateTime(2020, 1, 1).AddDays(i), open, Math.Max(open, close) + 1, Math.Min(open, close) - 1, close, 100 + i);
-			}));
-		}
-
-		static void Settle(CellPlugin chart)
-		{
-			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-			do
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			while (watch.ElapsedMilliseconds < 300 || (watch.ElapsedMilliseconds < 10000 && ((Tracker)((dynamic)chart).Tracker).DisplayInfo.IsRequestPending));
-		}
-
-		/// <summary>The chart's canvas painted into a bitmap as the window paints it.</summary>
-		static Bitmap Paint(CellPlugin chart)
-		{
-			object control = chart.Control;
-			Control canvas = (Control)control.GetType().GetProperty("PlotInfo").GetValue(control, null);
-			Bitmap bitmap = new Bitmap(canvas.Width, canvas.Height);
-			using (PaintEventArgs e = new PaintEventArgs(Graphics.FromImage(bitmap), new Rectangle(Point.Empty, canvas.Size)))
-				canvas.GetType().GetMethod("OnPaint", Any).Invoke(canvas, new object[] { e });
-			return bitmap;
-		}
-
-		static object Get(object o, string sName)
-		{
-			for (Type type = o.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(sName, Any | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return field.GetValue(o);
-			}
-			throw new MissingMemberException(o.GetType().Name, sName);
-		}
-
-		static Control Find(Control root, string sType)
-		{
-			foreach (Control child in root.Controls)
-			{
-				Control found = (child.GetType().Name == sType) ? child : Find(child, sType);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
-		static string[] Errors()
-		{
-			MessageFilter filter = new MessageFilter();
-			filter.RequiredStyle = MessageStyle.Error;
-			using (IVirtualCollection<IMessage> errors = ClientEnvironment.Messages.GetMessages(filter))
-				return Enumerable.Range(0, errors.Count).Select(i => errors.MoveIndex(i).Message).ToArray();
+			ChartCellTests.Bars(data, "ABC", 120, 10);
 		}
 
 		/// <summary>The pane's part of the canvas left of its value axis.</summary>
@@ -126,24 +60,9 @@ namespace CydaRo.Tests
 		[Fact]
 		public void EveryOverlayTheChartOffersIsAddedThroughItsPaneDialogAndDraws()
 		{
-			MainForm main = new MainForm(fixture.Folder);
-			Program.Start(main);
-			main.Show();
-			try
+			using (ChartCellTests.Run run = new ChartCellTests.Run(fixture.Folder, data, "ABC"))
 			{
-				ProviderObject files = (ProviderObject)ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.Provider, "Files");
-				((dynamic)files.Provider).GetObject(0).RootPath = data;
-				MarketObject market = (MarketObject)ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.Market, "Stocks");
-				market.Schedule = Enumerable.Repeat("0,114,2,78,0,96", 7).ToArray();
-				WorkspaceObject workspace = (WorkspaceObject)PSSDK.ClientManager.Workspace;
-				workspace.Symbol = null;
-				workspace.SymbolText = "ABC";
-				workspace.Interval = Interval.Daily;
-				workspace.DataSource = files;
-				main.NewWindow();
-				WindowForm window = (WindowForm)main.ActiveMdiChild;
-				CellPlugin chart = (CellPlugin)window.FocusItem.Cell;
-				Settle(chart);
+				CellPlugin chart = run.NewChart();
 				dynamic pane = ((dynamic)chart).ChartPanes[0];
 
 				// the overlay kinds a chart pane's overlay takes: all but Text, which is for boxes
@@ -162,7 +81,7 @@ namespace CydaRo.Tests
 					Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
 					if (top == null)
 						return;
-					Control settings = Find(top, "OS");
+					Control settings = BasicCellsTests.Find<Control>(top, c => c.GetType().Name == "OS");
 					if (settings != null && bPaneOpened)
 					{
 						Application.Idle -= idle;
@@ -171,22 +90,22 @@ namespace CydaRo.Tests
 					else if (settings != null)
 					{
 						bPaneOpened = true;
-						CellGrid panes = (CellGrid)Get(settings, "panesGrid");
+						CellGrid panes = (CellGrid)ChartCellTests.Get(settings, "panesGrid");
 						panes.ActiveRowIndex = 0;
 						panes.GetType().GetMethod("OnKeyDown", Any, null, new[] { typeof(KeyEventArgs) }, null).Invoke(panes, new object[] { new KeyEventArgs(Keys.Return) });
 					}
 					else if (top.GetType().Name == "ChartDialogForm" && nAdded < kinds.Count)
-						((ToolStrip)Get(top, "emitterTools")).Items["newToolStripButton"].PerformClick();
+						((ToolStrip)ChartCellTests.Get(top, "emitterTools")).Items["newToolStripButton"].PerformClick();
 					else if (top.GetType().Name == "ChartDialogForm")
 						top.AcceptButton.PerformClick();
 					else
 					{
-						((ComboBox)Get(top, "pluginComboBox")).SelectedItem = kinds[nAdded++];
+						((ComboBox)ChartCellTests.Get(top, "pluginComboBox")).SelectedItem = kinds[nAdded++];
 						top.AcceptButton.PerformClick();
 					}
 				};
 				Application.Idle += idle;
-				window.EditCell();
+				run.Window.EditCell();
 				Application.Idle -= idle;
 				Assert.Equal(kinds.Select(k => k.Name), Enumerable.Range(1, kinds.Count).Select(n => ((Overlay)pane.Overlays[n]).OverlayPlugin.Item.Name));
 
@@ -200,8 +119,8 @@ namespace CydaRo.Tests
 					Overlay overlay = pane.Overlays[n];
 					pane.SetObjectEnabled(overlay, true);
 					((dynamic)chart).UpdateCell();
-					Settle(chart);
-					using (Bitmap bitmap = Paint(chart))
+					ChartCellTests.Settle(chart);
+					using (Bitmap bitmap = ChartCellTests.Paint(chart))
 						Assert.True(Ink(bitmap, Plot(pane)).Count > 50, overlay.OverlayPlugin.Item.Name);
 					if (overlay.OverlayPlugin.Item.Name == PluginNames.ThresholdFillOverlay)
 						threshold = overlay;
@@ -237,8 +156,8 @@ namespace CydaRo.Tests
 				}
 				Assert.Equal(FillType.Solid, lower.FillType);
 				((dynamic)chart).UpdateCell();
-				Settle(chart);
-				using (Bitmap bitmap = Paint(chart))
+				ChartCellTests.Settle(chart);
+				using (Bitmap bitmap = ChartCellTests.Paint(chart))
 				{
 					Rectangle plot = Plot(pane);
 					List<Point> fill = Ink(bitmap, plot, Color.LightCoral);
@@ -246,12 +165,7 @@ namespace CydaRo.Tests
 					Assert.NotEmpty(fill);
 					Assert.DoesNotContain(fill, pt => !Enumerable.Range(pt.X - 4, 9).Any(x => line[x].Any(y => y >= pt.Y - 1)));
 				}
-				Assert.Empty(Errors());
-			}
-			finally
-			{
-				main.Dispose();
-				Program.Stop();
+				Assert.Empty(ChartCellTests.Errors());
 			}
 		}
 	}

@@ -1,8 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
 using A;
-using CydaRo.Client;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
 using CydaRo.SDK.Controls;
@@ -51,21 +49,13 @@ namespace CydaRo.Tests
 		public ValuesMathTests(ClientFixture fixture)
 		{
 			host = new TestHost(fixture.Folder);
-			foreach (string folder in Directory.GetDirectories(fixture.Folder))
-				if (folder != fixture.Plugins)
-					Directory.Delete(folder, true);
-			foreach (string file in Directory.GetFiles(fixture.Folder))
-				File.Delete(file);
-			PSSDK.PluginHost = host;
-			ClientEnvironment.Initialize(ClientType.FullSupport);
-			PSSDK.SetActive(true);
+			fixture.Clear();
+			BasicValuesTests.Start(host);
 		}
 
 		public void Dispose()
 		{
-			PSSDK.SetActive(false);
-			ClientEnvironment.Shutdown();
-			PSSDK.PluginHost = null;
+			BasicValuesTests.Stop();
 			Assert.Empty(host.Errors);
 		}
 
@@ -75,16 +65,7 @@ namespace CydaRo.Tests
 		/// <summary>A value of the plug-in manager's value slot with the inputs given (null leaves one out).</summary>
 		static ValuePlugin Value(string name, params Input[] inputs)
 		{
-			ValuePlugin value = (ValuePlugin)Activator.CreateInstance(PSSDK.PluginManager.FindPluginItem(PluginType.Value, name).Type);
-			if (value is IPluginListParent)
-			{
-				PluginList list = new PluginList((IPluginListParent)value);
-				value.GetType().GetProperty("ChildPlugins").SetValue(value, list);
-				for (int i = 0; i < inputs.Length; i++)
-					if (inputs[i] != null)
-						list[i] = inputs[i];
-			}
-			return value;
+			return (ValuePlugin)BasicCellsTests.ItemPlugin(PluginType.Value, name, inputs);
 		}
 
 		/// <summary>The series the value computes for the bars asked for, as an overlay fills it.</summary>
