@@ -149,6 +149,7 @@ namespace CydaRo.Tests
 			tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Banks");
 			Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
 			Assert.Null(ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Banks"));
+			Assert.DoesNotContain(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "Banks");
 
 			Restart();
 			Assert.Null(ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Banks"));
