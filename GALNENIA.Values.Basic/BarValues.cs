@@ -1,4 +1,4 @@
-// Stand-in for the basic value plug-ins of the full product, not shipped with these parts.
+// The basic value plug-ins these parts need (bar fields, constants, Stochastic, Midpoint Gradient, Symbol, Net %), written from their callers.
 using System;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
