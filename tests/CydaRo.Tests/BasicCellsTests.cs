@@ -212,6 +212,21 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void MessageLogHidesItsOnlyStyleWhenUncheckedAndShowsItChecked()
+		{
+			CellPlugin cell = AddCell("Message Log");
+			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
+			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
+			PSSDK.AddMessage("Disk still full", "Quotes", MessageStyle.Error);
+			Application.DoEvents();
+			ToolStripMenuItem error = Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Error");
+			error.PerformClick();
+			Assert.Equal(0, grid.RowCount);
+			error.PerformClick();
+			Assert.Equal(2, grid.RowCount);
+		}
+
+		[Fact]
 		public void TrackerCellIsTheTrackerOwnerAChartOfItsWindowFinds()
 		{
 			CellPlugin tracker = AddCell("Tracker");

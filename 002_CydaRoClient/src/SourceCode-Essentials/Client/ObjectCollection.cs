@@ -245,7 +245,10 @@ namespace A
 							d.Dispose();
 						}
 					}
-					MoveFirst();
+					if (m_indexes.Count > 0)
+					{
+						MoveFirst();
+					}
 					success = true;
 				}
 // Ignore error and reset filter
