@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using A;
+using CydaRo.Client.Controls;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
@@ -224,6 +225,19 @@ namespace CydaRo.Tests
 			Assert.Equal(0, grid.RowCount);
 			error.PerformClick();
 			Assert.Equal(2, grid.RowCount);
+		}
+
+		[Fact]
+		public void MessageLogListsTheNewestMessageFirst()
+		{
+			CellPlugin cell = AddCell("Message Log");
+			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
+			PSSDK.AddMessage("Connecting", "IQFeed", MessageStyle.Information);
+			PSSDK.AddMessage("Connected", "IQFeed", MessageStyle.Information);
+			Application.DoEvents();
+			Assert.Equal("Connected", ((MessageRow)grid.GetRow(0)).Message.Message);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Warning").PerformClick();
+			Assert.Equal("Connected", ((MessageRow)grid.GetRow(0)).Message.Message);
 		}
 
 		[Fact]

@@ -220,7 +220,7 @@ namespace CydaRo.SDK.Controls
 			if (row.Columns == null)
 				row.Columns = Columns;
 			GridRow active = ActiveRow;
-			nRow = Rows.InsertRow(nRow, row);
+			nRow = (nRow == BadIndex) ? Rows.AddRow(row) : Rows.InsertRow(nRow, row);
 			m_activeRow = (active != null) ? Rows.GetRowIndex(active) : BadIndex;
 			NeedsUpdate = true;
 			if (bActivate)
