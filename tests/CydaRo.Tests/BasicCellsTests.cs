@@ -177,6 +177,21 @@ namespace CydaRo.Tests
 			Assert.Empty(ChartCellTests.Errors());
 		}
 
+		[Fact]
+		public void ObjectManagerGivesEachNewMarketANameOfItsOwnAndKeepsThem()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			ToolStripMenuItem market = Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Market");
+			market.PerformClick();
+			market.PerformClick();
+			Application.DoEvents();
+			string[] names = ClientEnvironment.ObjectManager.Children.Where(o => o.ObjectType == ObjectType.Market).Select(o => o.Name).ToArray();
+			Assert.Equal(2, names.Distinct(StringComparer.OrdinalIgnoreCase).Count());
+
+			Restart();
+			Assert.All(names, name => Assert.NotNull(ClientEnvironment.ObjectManager.GetObject(ObjectType.Market, name)));
+		}
+
 		[Theory]
 		[InlineData("")]
 		[InlineData("TAKEN")]

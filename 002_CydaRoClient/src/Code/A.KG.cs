@@ -148,6 +148,9 @@ namespace A {
 
             if (string.IsNullOrEmpty(sName)) {
                 newObject.Name = newObject.DefaultName;
+                for (int n = 2; children != null && children.Find(SdkObjects.ObjectType.Named, newObject.Name) != null; n++) {
+                    newObject.Name = newObject.DefaultName + " " + n;
+                }
             } else {
                 newObject.Name = sName;
             }
