@@ -233,7 +233,7 @@ namespace CydaRo.Client.Objects
 				}
 				namedGroup = this.m_objectLibrary;
 			}
-			namedGroup.CheckName(name);
+			namedGroup.CheckName(this, name);
 		}
 
 		public void TrySetName(string name)

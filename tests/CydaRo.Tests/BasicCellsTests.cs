@@ -192,6 +192,27 @@ namespace CydaRo.Tests
 			Assert.All(names, name => Assert.NotNull(ClientEnvironment.ObjectManager.GetObject(ObjectType.Market, name)));
 		}
 
+		/// <summary>Types a name into an object manager's Name box and leaves it, as a user renames the object shown.</summary>
+		static TextBox Rename(CellPlugin objectManager, string newName)
+		{
+			TextBox name = Find<TextBox>((Control)objectManager.Control, b => b.Name == "nameBox");
+			name.Text = newName;
+			Raise(name, "OnLeave", EventArgs.Empty);
+			return name;
+		}
+
+		[Fact]
+		public void ObjectManagerRenamesAnObjectInLetterCaseOnly()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Market").PerformClick();
+			Application.DoEvents();
+			Rename(cell, "NYSE");
+			Rename(cell, "nyse");
+			Assert.Equal("nyse", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Market).Name);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
 		[Theory]
 		[InlineData("")]
 		[InlineData("TAKEN")]

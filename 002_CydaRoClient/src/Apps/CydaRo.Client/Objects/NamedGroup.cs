@@ -58,13 +58,13 @@ namespace CydaRo.Client.Objects
             base.Copy(o, bSet, bTotal);
         }
 
-        public void CheckName(string sName)
+        public void CheckName(NamedObject namedObject, string sName)
         {
             if (string.IsNullOrEmpty(sName))
                 throw new PSSDKException(PSSDKExceptionCode.InvalidString);
 
             NamedObject no = m_objectList.Find(ObjectType.Named, sName);
-            if ((no != null) && (no != this))
+            if ((no != null) && (no != namedObject))
             {
                 throw new PSSDKException(PSSDKExceptionCode.NameNotUnique, sName);
             }
