@@ -213,6 +213,22 @@ namespace CydaRo.Tests
 			Assert.Empty(ChartCellTests.Errors());
 		}
 
+		[Fact]
+		public void ASecondObjectManagerShowsARenameAndKeepsIt()
+		{
+			CellPlugin first = AddCell(PluginNames.ObjectManagerCell);
+			CellPlugin second = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)first.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
+			Application.DoEvents();
+			Rename(first, "Banks");
+			TreeView tree = Find<TreeView>((Control)second.Control, t => true);
+			Assert.Contains(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "Banks");
+			TextBox name = Find<TextBox>((Control)second.Control, b => b.Name == "nameBox");
+			Assert.Equal("Banks", name.Text);
+			Raise(name, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Banks", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.SymbolList).Name);
+		}
+
 		[Theory]
 		[InlineData("")]
 		[InlineData("TAKEN")]

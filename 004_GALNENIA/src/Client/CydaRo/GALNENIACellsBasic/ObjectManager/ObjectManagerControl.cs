@@ -91,6 +91,10 @@ namespace GALNENIA.Cells.Basic.ObjectManager
                     OnObjectChanged(m as ObjectChangedMessageArgs);
                   break;
 
+                case MessageCode.ObjectRenamed:
+                    OnObjectChanged(new ObjectChangedMessageArgs((m as ObjectMessageArgs).Object, true));
+                  break;
+
                 case MessageCode.ObjectUpdated:
                     if (Visible && (m_propertyEditControl != null))
                         m_propertyEditControl.EditPanel.UpdateCurrentEditor();
