@@ -229,6 +229,21 @@ namespace CydaRo.Tests
 			Assert.Equal("Banks", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.SymbolList).Name);
 		}
 
+		[Fact]
+		public void UndoAndRedoOfARenameRelabelTheObjectInTheTree()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
+			Application.DoEvents();
+			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
+			string oldName = tree.SelectedNode.Text;
+			Rename(cell, "Banks");
+			form.Undo();
+			Assert.Equal(oldName, tree.SelectedNode.Text);
+			form.Redo();
+			Assert.Equal("Banks", tree.SelectedNode.Text);
+		}
+
 		[Theory]
 		[InlineData("")]
 		[InlineData("TAKEN")]

@@ -239,7 +239,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
                     SelectObjectItem(node, true);
 
-                    if (sImageKey != node.ImageKey)
+                    if (sImageKey != node.ImageKey || node.Text != node.ObjectName)
                     {
                         m_objectsTreeView.ModifySortedNode(node, true);
                         SortObjects();
