@@ -373,6 +373,26 @@ namespace CydaRo.Tests
 			Assert.Equal(new[] { 30.0, 20, 30 }, Results(signal));
 		}
 
+		[Theory]
+		[InlineData(ObjectType.Screen)]
+		[InlineData(ObjectType.Signal)]
+		public void ScreenAndSignalShowASecondAndAThirdItemAndKeepThem(ObjectType type)
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, type.ToString()).PerformClick();
+			Application.DoEvents();
+			NamedObject parent = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == type);
+			ToolStripMenuItem insert = Item(Item(cell.Menu.Items, type.ToString()).DropDownItems, "Insert Item");
+			insert.PerformClick();
+			insert.PerformClick();
+			Assert.Equal(3, Find<ObjectItemList>((Control)cell.Control, l => l.Object == parent && l.Parent.Text == "Items").RowCount);
+			Assert.Empty(ChartCellTests.Errors());
+
+			Restart();
+			parent = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == type);
+			Assert.Equal(3, parent is ScreenObject ? ((ScreenObject)parent).ObjectCount : ((SignalObject)parent).ObjectCount);
+		}
+
 		[Fact]
 		public void ScreenItemWithNoValueLeavesTheScreenWithoutResult()
 		{

@@ -37,6 +37,7 @@ namespace A
 		{
 			IScreenItem next = nextObject as IScreenItem;
 			IScreenItem nso = ParentScreen.CreateObject(next);
+			OnAddObject(nso);
 			return nso;
 		}
 		/// <summary>

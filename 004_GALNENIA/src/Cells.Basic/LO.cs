@@ -84,7 +84,9 @@ namespace A
 		public override object CreateObject(object nextObject)
 		{
 			ISignalItem next = nextObject as ISignalItem;
-			return ParentSignal.CreateObject(next);
+			ISignalItem item = ParentSignal.CreateObject(next);
+			OnAddObject(item);
+			return item;
 		}
 		/// <summary>
 		/// Iterator.
