@@ -193,20 +193,26 @@ namespace CydaRo.Tests
 		}
 
 		/// <summary>Types a name into an object manager's Name box and leaves it, as a user renames the object shown.</summary>
-		static TextBox Rename(CellPlugin objectManager, string newName)
+		static void Rename(CellPlugin objectManager, string newName)
 		{
 			TextBox name = Find<TextBox>((Control)objectManager.Control, b => b.Name == "nameBox");
 			name.Text = newName;
 			Raise(name, "OnLeave", EventArgs.Empty);
-			return name;
+		}
+
+		/// <summary>An object manager added to a new window, and a new object of the type made through its Object menu.</summary>
+		CellPlugin ObjectManagerWithNew(string type)
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, type).PerformClick();
+			Application.DoEvents();
+			return cell;
 		}
 
 		[Fact]
 		public void ObjectManagerRenamesAnObjectInLetterCaseOnly()
 		{
-			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
-			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Market").PerformClick();
-			Application.DoEvents();
+			CellPlugin cell = ObjectManagerWithNew("Market");
 			Rename(cell, "NYSE");
 			Rename(cell, "nyse");
 			Assert.Equal("nyse", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Market).Name);
@@ -216,10 +222,8 @@ namespace CydaRo.Tests
 		[Fact]
 		public void ASecondObjectManagerShowsARenameAndKeepsIt()
 		{
-			CellPlugin first = AddCell(PluginNames.ObjectManagerCell);
 			CellPlugin second = AddCell(PluginNames.ObjectManagerCell);
-			Item(((ToolStripMenuItem)first.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
-			Application.DoEvents();
+			CellPlugin first = ObjectManagerWithNew("Symbol List");
 			Rename(first, "Banks");
 			TreeView tree = Find<TreeView>((Control)second.Control, t => true);
 			Assert.Contains(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "Banks");
@@ -232,9 +236,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void UndoAndRedoOfARenameRelabelTheObjectInTheTree()
 		{
-			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
-			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
-			Application.DoEvents();
+			CellPlugin cell = ObjectManagerWithNew("Symbol List");
 			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
 			string oldName = tree.SelectedNode.Text;
 			Rename(cell, "Banks");
@@ -262,16 +264,23 @@ namespace CydaRo.Tests
 			Assert.Single(ChartCellTests.Errors());
 		}
 
+		/// <summary>A message log cell added to a new window, after "Disk full" and then "Connected" are logged in the styles given; its grid and its menu.</summary>
+		CellGrid MessageLog(MessageStyle first, MessageStyle second, out ToolStripItemCollection menu)
+		{
+			CellPlugin cell = AddCell("Message Log");
+			PSSDK.AddMessage("Disk full", "Quotes", first);
+			PSSDK.AddMessage("Connected", "IQFeed", second);
+			Application.DoEvents();
+			menu = ((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems;
+			return Find<CellGrid>((Control)cell.Control, g => true);
+		}
+
 		[Fact]
 		public void MessageLogCellListsNewMessagesFiltersThemByStyleAndClears()
 		{
-			CellPlugin cell = AddCell("Message Log");
-			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
-			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
-			PSSDK.AddMessage("Connected", "IQFeed", MessageStyle.Information);
-			Application.DoEvents();
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Error, MessageStyle.Information, out menu);
 			Assert.Equal(2, grid.RowCount);
-			ToolStripItemCollection menu = ((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems;
 			Item(menu, "Error").PerformClick();
 			Assert.Equal(1, grid.RowCount);
 			Item(menu, "&Clear").PerformClick();
@@ -282,28 +291,21 @@ namespace CydaRo.Tests
 		[Fact]
 		public void MessageLogHidesItsOnlyStyleWhenUncheckedAndShowsItChecked()
 		{
-			CellPlugin cell = AddCell("Message Log");
-			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
-			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
-			PSSDK.AddMessage("Disk still full", "Quotes", MessageStyle.Error);
-			Application.DoEvents();
-			ToolStripMenuItem error = Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Error");
-			error.PerformClick();
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Error, MessageStyle.Error, out menu);
+			Item(menu, "Error").PerformClick();
 			Assert.Equal(0, grid.RowCount);
-			error.PerformClick();
+			Item(menu, "Error").PerformClick();
 			Assert.Equal(2, grid.RowCount);
 		}
 
 		[Fact]
 		public void MessageLogListsTheNewestMessageFirst()
 		{
-			CellPlugin cell = AddCell("Message Log");
-			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
-			PSSDK.AddMessage("Connecting", "IQFeed", MessageStyle.Information);
-			PSSDK.AddMessage("Connected", "IQFeed", MessageStyle.Information);
-			Application.DoEvents();
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Information, MessageStyle.Information, out menu);
 			Assert.Equal("Connected", ((MessageRow)grid.GetRow(0)).Message.Message);
-			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Warning").PerformClick();
+			Item(menu, "Warning").PerformClick();
 			Assert.Equal("Connected", ((MessageRow)grid.GetRow(0)).Message.Message);
 		}
 
@@ -378,9 +380,7 @@ namespace CydaRo.Tests
 		[InlineData(ObjectType.Signal)]
 		public void ScreenAndSignalShowASecondAndAThirdItemAndKeepThem(ObjectType type)
 		{
-			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
-			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, type.ToString()).PerformClick();
-			Application.DoEvents();
+			CellPlugin cell = ObjectManagerWithNew(type.ToString());
 			NamedObject parent = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == type);
 			ToolStripMenuItem insert = Item(Item(cell.Menu.Items, type.ToString()).DropDownItems, "Insert Item");
 			insert.PerformClick();
