@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using A;
+using CydaRo.Client.Controls;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
@@ -176,6 +177,75 @@ namespace CydaRo.Tests
 			Assert.Empty(ChartCellTests.Errors());
 		}
 
+		[Fact]
+		public void ObjectManagerGivesEachNewMarketANameOfItsOwnAndKeepsThem()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			ToolStripMenuItem market = Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Market");
+			market.PerformClick();
+			market.PerformClick();
+			Application.DoEvents();
+			string[] names = ClientEnvironment.ObjectManager.Children.Where(o => o.ObjectType == ObjectType.Market).Select(o => o.Name).ToArray();
+			Assert.Equal(2, names.Distinct(StringComparer.OrdinalIgnoreCase).Count());
+
+			Restart();
+			Assert.All(names, name => Assert.NotNull(ClientEnvironment.ObjectManager.GetObject(ObjectType.Market, name)));
+		}
+
+		/// <summary>Types a name into an object manager's Name box and leaves it, as a user renames the object shown.</summary>
+		static void Rename(CellPlugin objectManager, string newName)
+		{
+			TextBox name = Find<TextBox>((Control)objectManager.Control, b => b.Name == "nameBox");
+			name.Text = newName;
+			Raise(name, "OnLeave", EventArgs.Empty);
+		}
+
+		/// <summary>An object manager added to a new window, and a new object of the type made through its Object menu.</summary>
+		CellPlugin ObjectManagerWithNew(string type)
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, type).PerformClick();
+			Application.DoEvents();
+			return cell;
+		}
+
+		[Fact]
+		public void ObjectManagerRenamesAnObjectInLetterCaseOnly()
+		{
+			CellPlugin cell = ObjectManagerWithNew("Market");
+			Rename(cell, "NYSE");
+			Rename(cell, "nyse");
+			Assert.Equal("nyse", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Market).Name);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
+		public void ASecondObjectManagerShowsARenameAndKeepsIt()
+		{
+			CellPlugin second = AddCell(PluginNames.ObjectManagerCell);
+			CellPlugin first = ObjectManagerWithNew("Symbol List");
+			Rename(first, "Banks");
+			TreeView tree = Find<TreeView>((Control)second.Control, t => true);
+			Assert.Contains(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "Banks");
+			TextBox name = Find<TextBox>((Control)second.Control, b => b.Name == "nameBox");
+			Assert.Equal("Banks", name.Text);
+			Raise(name, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Banks", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.SymbolList).Name);
+		}
+
+		[Fact]
+		public void UndoAndRedoOfARenameRelabelTheObjectInTheTree()
+		{
+			CellPlugin cell = ObjectManagerWithNew("Symbol List");
+			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
+			string oldName = tree.SelectedNode.Text;
+			Rename(cell, "Banks");
+			form.Undo();
+			Assert.Equal(oldName, tree.SelectedNode.Text);
+			form.Redo();
+			Assert.Equal("Banks", tree.SelectedNode.Text);
+		}
+
 		[Theory]
 		[InlineData("")]
 		[InlineData("TAKEN")]
@@ -194,21 +264,49 @@ namespace CydaRo.Tests
 			Assert.Single(ChartCellTests.Errors());
 		}
 
+		/// <summary>A message log cell added to a new window, after "Disk full" and then "Connected" are logged in the styles given; its grid and its menu.</summary>
+		CellGrid MessageLog(MessageStyle first, MessageStyle second, out ToolStripItemCollection menu)
+		{
+			CellPlugin cell = AddCell("Message Log");
+			PSSDK.AddMessage("Disk full", "Quotes", first);
+			PSSDK.AddMessage("Connected", "IQFeed", second);
+			Application.DoEvents();
+			menu = ((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems;
+			return Find<CellGrid>((Control)cell.Control, g => true);
+		}
+
 		[Fact]
 		public void MessageLogCellListsNewMessagesFiltersThemByStyleAndClears()
 		{
-			CellPlugin cell = AddCell("Message Log");
-			CellGrid grid = Find<CellGrid>((Control)cell.Control, g => true);
-			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
-			PSSDK.AddMessage("Connected", "IQFeed", MessageStyle.Information);
-			Application.DoEvents();
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Error, MessageStyle.Information, out menu);
 			Assert.Equal(2, grid.RowCount);
-			ToolStripItemCollection menu = ((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems;
 			Item(menu, "Error").PerformClick();
 			Assert.Equal(1, grid.RowCount);
 			Item(menu, "&Clear").PerformClick();
 			Assert.Equal(0, grid.RowCount);
 			Assert.Equal(0, ClientEnvironment.Messages.RowCount);
+		}
+
+		[Fact]
+		public void MessageLogHidesItsOnlyStyleWhenUncheckedAndShowsItChecked()
+		{
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Error, MessageStyle.Error, out menu);
+			Item(menu, "Error").PerformClick();
+			Assert.Equal(0, grid.RowCount);
+			Item(menu, "Error").PerformClick();
+			Assert.Equal(2, grid.RowCount);
+		}
+
+		[Fact]
+		public void MessageLogListsTheNewestMessageFirst()
+		{
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Information, MessageStyle.Information, out menu);
+			Assert.Equal("Connected", ((MessageRow)grid.GetRow(0)).Message.Message);
+			Item(menu, "Warning").PerformClick();
+			Assert.Equal("Connected", ((MessageRow)grid.GetRow(0)).Message.Message);
 		}
 
 		[Fact]
@@ -275,6 +373,24 @@ namespace CydaRo.Tests
 			PSSDK.PluginManager.SetPlugin((IPluginParent)signalItem, 0, PSSDK.PluginManager.FindPluginItem(PluginType.SignalItem, "Value Signal Item"));
 			SetValues(signalItem, new Input(false, 20, 20, 20));
 			Assert.Equal(new[] { 30.0, 20, 30 }, Results(signal));
+		}
+
+		[Theory]
+		[InlineData(ObjectType.Screen)]
+		[InlineData(ObjectType.Signal)]
+		public void ScreenAndSignalShowASecondAndAThirdItemAndKeepThem(ObjectType type)
+		{
+			CellPlugin cell = ObjectManagerWithNew(type.ToString());
+			NamedObject parent = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == type);
+			ToolStripMenuItem insert = Item(Item(cell.Menu.Items, type.ToString()).DropDownItems, "Insert Item");
+			insert.PerformClick();
+			insert.PerformClick();
+			Assert.Equal(3, Find<ObjectItemList>((Control)cell.Control, l => l.Object == parent && l.Parent.Text == "Items").RowCount);
+			Assert.Empty(ChartCellTests.Errors());
+
+			Restart();
+			parent = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == type);
+			Assert.Equal(3, parent is ScreenObject ? ((ScreenObject)parent).ObjectCount : ((SignalObject)parent).ObjectCount);
 		}
 
 		[Fact]

@@ -91,6 +91,10 @@ namespace GALNENIA.Cells.Basic.ObjectManager
                     OnObjectChanged(m as ObjectChangedMessageArgs);
                   break;
 
+                case MessageCode.ObjectRenamed:
+                    OnObjectChanged(new ObjectChangedMessageArgs((m as ObjectMessageArgs).Object, true));
+                  break;
+
                 case MessageCode.ObjectUpdated:
                     if (Visible && (m_propertyEditControl != null))
                         m_propertyEditControl.EditPanel.UpdateCurrentEditor();
@@ -235,7 +239,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
                     SelectObjectItem(node, true);
 
-                    if (sImageKey != node.ImageKey)
+                    if (sImageKey != node.ImageKey || node.Text != node.ObjectName)
                     {
                         m_objectsTreeView.ModifySortedNode(node, true);
                         SortObjects();
