@@ -40,7 +40,7 @@ namespace GALNENIA.Values.Basic
 	}
 
 	/// <summary>
-	/// The newest quote's change from the prior day's close, in percent
+	/// The newest quote's change from the prior day's close, in percent; from the last two bars' closes where the quotes hold no prior close
 	/// </summary>
 	[Serializable]
 	public class QuoteNetPercentValue : ValuePlugin
@@ -53,10 +53,14 @@ namespace GALNENIA.Values.Basic
 		{
 			DoubleSeries results = evaluation.Results as DoubleSeries;
 			IQuotes quotes = evaluation.Quotes;
+			IBars bars = evaluation.Bars;
 			if (quotes == null || evaluation.Bar != 0 || !DoubleSeries.CheckLength(ref results, 1))
 				return false;
-			double dPrior = quotes.PriorDailyClose;
-			double dNet = dPrior > 0.0 ? (quotes.DailyClose - dPrior) * 100.0 / dPrior : double.NaN;
+			double dNet;
+			if (quotes.PriorDailyClose > 0.0)
+				dNet = PSMath.PercentChange(quotes.DailyClose, quotes.PriorDailyClose);
+			else
+				dNet = bars != null && bars.ValueSize(BarValue.Close) > 1 ? PSMath.PercentChange(bars.Close(0), bars.Close(1)) : double.NaN;
 			if (double.IsNaN(dNet))
 				return false;
 			results[0] = dNet;
@@ -66,7 +70,7 @@ namespace GALNENIA.Values.Basic
 
 		public override void GetUsage(Usage usage)
 		{
-			usage.SetUsage(BadIndex, UsageStyle.Quotes, 1, 1, 1);
+			usage.SetUsage(BadIndex, UsageStyle.Quotes | UsageStyle.Close, 2, 1, 1);
 			usage.SelfResults = 1;
 			usage.AddTotalResults(1);
 		}

@@ -88,15 +88,18 @@ namespace CydaRo.Tests
 			return form.MdiChildren[0] as WindowForm;
 		}
 
-		/// <summary>Adds the cell as the Cell menu does, its page showing the symbol list, its second column the closes.</summary>
-		static CellPlugin Add(WindowForm window, string name)
+		/// <summary>Adds the cell as the Cell menu does, its page showing the symbol list, its last column the closes (or its default, Net %).</summary>
+		static CellPlugin Add(WindowForm window, string name, bool bNetPercent = false)
 		{
 			window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, name));
 			CellPlugin cell = window.FocusItem.Cell as CellPlugin;
 			Page(cell).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
 			IObjectParent<Overlay> overlays = (IObjectParent<Overlay>)cell;
-			overlays.RemoveObject(overlays.GetObject(overlays.ObjectCount - 1));
-			overlays.CreateObject(null);
+			if (!bNetPercent)
+			{
+				overlays.RemoveObject(overlays.GetObject(overlays.ObjectCount - 1));
+				overlays.CreateObject(null);
+			}
 			cell.UpdateDataLink();
 			return cell;
 		}
@@ -175,6 +178,14 @@ namespace CydaRo.Tests
 			UserControl blocks = ((Control)chart.Control).Controls[0].Controls.OfType<UserControl>().Single();
 			Click(blocks, new System.Drawing.Point(blocks.Width - 2, 2));
 			Assert.Equal("XYZ", LinkedTicker(chart));
+		}
+
+		[Fact]
+		public void NetPercentShowsEachSymbolsChangeFromItsPriorClose()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			foreach (string name in new[] { QuoteSheet, BlockChart })
+				Assert.Equal(new[] { "10.00", "-10.00" }, Rows(Add(window, name, true)).Select(r => r.Last()));
 		}
 
 		[Fact]
