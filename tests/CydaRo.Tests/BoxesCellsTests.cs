@@ -162,6 +162,8 @@ namespace CydaRo.Tests
 			((dynamic)sheet).Sort = true;
 			sheet.UpdateDataLink();
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(sheet).Select(r => r[0]));
+			GridRowCollection page = Page(sheet).Rows;
+			Assert.Equal(new[] { "XYZ", "ABC" }, Enumerable.Range(0, page.RowCount).Select(page.GetRow).OfType<SymbolRow>().OrderBy(r => r.Top).Select(r => r.Ticker));
 
 			sort.Enabled = false;
 			sheet.UpdateDataLink();

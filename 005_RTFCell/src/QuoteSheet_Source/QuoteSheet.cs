@@ -1059,7 +1059,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				if (this.cell.UpdateRows(draw))
 				{
 					sorted = true;
-					base.UpdateAll(false);
+					base.UpdateAll(true);
 				}
 				ScheduleSort();
 			}
