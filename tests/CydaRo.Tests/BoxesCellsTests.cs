@@ -171,6 +171,25 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void SortOrderPageChoosesTheOverlayToSortBy()
+		{
+			CellPlugin sheet = Add(Desk("ABC", "ABC 10 11"), QuoteSheet);
+			((IObjectParent<OverlaySort>)sheet).CreateObject(null);
+			PluginUserControl form = (PluginUserControl)sheet.CreateForm();
+			form.Plugin = sheet;
+			form.UpdateData(false);
+			EH list = BasicCellsTests.Find<EH>(form, l => true);
+			System.Drawing.Rectangle bounds;
+			System.Drawing.Point cell = Enumerable.Range(0, 400).SelectMany(y => Enumerable.Range(0, 400).Select(x => new System.Drawing.Point(x, y)))
+				.First(p => list.GetRowFromPoint(p, out bounds) == 0 && list.GetColumnFromPoint(p, out bounds) == 1);
+			Click(list, cell);
+			BasicCellsTests.Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, cell.X, cell.Y, 0));
+			form.UpdateData(true);
+			Assert.Same(((IObjectParent<Overlay>)sheet).GetObject(1), ((IObjectParent<OverlaySort>)sheet).GetObject(0).Overlay);
+			form.Dispose();
+		}
+
+		[Fact]
 		public void BlockChartFillsABlockForEachSymbolAndPickingOneSetsItsSymbol()
 		{
 			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), BlockChart);

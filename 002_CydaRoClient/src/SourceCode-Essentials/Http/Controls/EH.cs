@@ -19,7 +19,7 @@ namespace A
 		public EH()
 		{
 			AddColumn(new CheckboxColumn(PropertyCaption.Enabled));
-			AddColumn(new TextColumn(IH.sOverlaySort, (GridColumnStyle)85, CellStyle.SingleLine | CellStyle.ReadOnly));
+			AddColumn(new TextColumn(IH.sOverlaySort, (GridColumnStyle)85, CellStyle.SingleLine | CellStyle.NotifyEdit));
 			GridColumn order = new GridColumn(IH.sOrder);
 			order.Cell = new SortOrderCell();
 			AddColumn(order);
