@@ -134,6 +134,18 @@ namespace CydaRo.Tests
 			Assert.Equal(new DateTime(2025, 3, 14, 10, 0, 2), quotes.LastTick.TradeTime);
 		}
 
+		/// <summary>A chart asking again (its window maximized) releases its bars before its new display asks for new ones.</summary>
+		[Fact]
+		public void QuotesArriveAgainWhenAChartAsksForItsBarsAgain()
+		{
+			IBars bars = source.CreateHistoryBars(client, Ticker("ABC"), Interval.Daily, 20, BarScroll.Newest);
+			Wait(() => client.Ticks > 0 && bars.Quotes.LastTick.Trade == 130.25);
+			source.RemoveChild(client, bars);
+			Client again = new Client();
+			source.CreateHistoryBars(again, Ticker("ABC"), Interval.Daily, 40, BarScroll.Newest);
+			Wait(() => again.Ticks > 0);
+		}
+
 		[Fact]
 		public void DailyAndIntradayBarsComeFromTheLookupPort()
 		{
@@ -280,7 +292,8 @@ namespace CydaRo.Tests
 			public IDataSourceSink DataSourceSink { get { return this; } set { } }
 			public void OnBarsChanged(IDataSourcePlugin dataSource, object clientObject, IBars bars, BarScroll barScroll, int nBars) { }
 			public void OnFundamentalsChanged(IDataSourcePlugin dataSource, object clientObject, IFundamentals fundamentals) { }
-			public void OnTick(IDataSourcePlugin dataSource, object clientObject, ITick tick) { }
+			public int Ticks;
+			public void OnTick(IDataSourcePlugin dataSource, object clientObject, ITick tick) { Ticks++; }
 			public void OnRequestAborted(IProviderPlugin provider, object clientObject, IProviderChild child) { }
 		}
 	}

@@ -572,7 +572,7 @@ namespace CydaRo.SDK.Plugins
 		private Quotes GetQuotes(SymbolData symbolData, ConnectionInfo connectionInfo, IDataSourcePlugin dataSource, IProviderChildClient client)
 		{
 			Quotes quotes = symbolData.Quotes;
-			bool fNew = quotes == null;
+			bool fNew = quotes == null || quotes.Clients == null;
 			if (fNew)
 			{
 				quotes = CreateQuotes();
