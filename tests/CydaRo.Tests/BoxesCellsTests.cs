@@ -209,6 +209,53 @@ namespace CydaRo.Tests
 				Assert.Equal(new[] { "10.00", "-10.00" }, Rows(Add(window, name, true)).Select(r => r.Last()));
 		}
 
+		/// <summary>The ticker of the bars the chart draws, once it has them.</summary>
+		static string ChartTicker(CellPlugin chart)
+		{
+			((Control)chart.Control).Size = new System.Drawing.Size(600, 400);
+			ChartCellTests.Settle(chart);
+			return ((Tracker)((dynamic)chart).Tracker).DisplayInfo.Bars(0).Ticker;
+		}
+
+		/// <summary>Clicks the last block of the first window's block chart; the ticker the window's chart then draws.</summary>
+		static string PickLastBlock()
+		{
+			List<CellPlugin> cells = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).ToList();
+			CellPlugin blocks = cells.Single(c => c.Item.Name == BlockChart);
+			((dynamic)blocks).ActiveOverlayIndex = 0;
+			Rows(blocks);
+			UserControl control = ((Control)blocks.Control).Controls[0].Controls.OfType<UserControl>().Single();
+			Click(control, new System.Drawing.Point(control.Width - 2, 2));
+			return ChartTicker(cells.Single(c => c.Item.Name == "Chart"));
+		}
+
+		[Fact]
+		public void AChartLinkedToTheBlockChartShowsTheBlockPickedAlsoAfterANewStart()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			CellPlugin chart = (CellPlugin)window.FocusItem.Cell;
+			IDataLink blocks = Add(window, BlockChart).SelfDataLink;
+			blocks.Name = "Blocks";
+			blocks.Linked = true;
+			PluginUserControl data = (PluginUserControl)chart.CreateForm();
+			data.Plugin = chart;
+			data.UpdateData(false);
+			PropertyList list = BasicCellsTests.Find<PropertyList>(data, l => l.Parent.GetType().Name == "ChartCellPropertyListForm");
+			SymbolPropertyItem symbol = (SymbolPropertyItem)list.GetItem(1);
+			symbol.SymbolData.DataLink = list.CellSelfLink(symbol.Cell).DataLinkManager.Find("Blocks");
+			symbol.SymbolData.Text = "Blocks";
+			symbol.UpdateData(true);
+			data.Dispose();
+			chart.UpdateDataLink();
+			Assert.Equal("ABC", ChartTicker(chart));
+			Assert.Equal("XYZ", PickLastBlock());
+			form.SaveAll();
+			Stop();
+			Start();
+			Assert.Equal("XYZ", PickLastBlock());
+			Assert.Equal(new string[0], ChartCellTests.Errors());
+		}
+
 		[Fact]
 		public void SymbolWithoutDataShowsNoValueAndAnEmptyListNoRows()
 		{

@@ -200,7 +200,10 @@ namespace CydaRo.SDK.Controls
 		public override IDataLink CellSelfLink(Cell cell)
 		{
 			PropertyListForm form = Parent as PropertyListForm;
-			return (form != null) ? form.CellSelfLink(cell) : base.CellSelfLink(cell);
+			PluginUserControl pluginForm = Parent as PluginUserControl;
+			if (form != null)
+				return form.CellSelfLink(cell);
+			return (pluginForm != null) ? pluginForm.CellSelfLink(cell) : base.CellSelfLink(cell);
 		}
 
 		public override void CopyCell(Cell cell)

@@ -91,11 +91,8 @@ namespace CydaRo.SDK.Links
 			get { return m_bInUse; }
 			set
 			{
-				if (m_bInUse != value)
-				{
-					m_bInUse = value;
-					UnlinkRelated();
-				}
+				m_bInUse = value;
+				UnlinkRelated();
 			}
 		}
 

@@ -68,7 +68,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
         private PSList<OverlaySort> m_sortOverlays;
         private QuoteSheetCellStyle m_style;
         private static readonly CellLinkRefListItem[] CellLinkRefListItems = new CellLinkRefListItem[] { new CellLinkRefListItem() };
-        private static readonly DataLinkRefListItem[] DataLinkRefListItems = new DataLinkRefListItem[] { new DataLinkRefListItem(LinkResolution.Symbol), new DataLinkRefListItem(LinkResolution.Interval) };
+        private static readonly DataLinkRefListItem[] DataLinkRefListItems = new DataLinkRefListItem[] { new DataLinkRefListItem(LinkResolution.Provider), new DataLinkRefListItem(LinkResolution.Interval) };
         private static readonly ObjectRefListItem[] ObjectRefListItems = new ObjectRefListItem[] { new ObjectRefListItem(ObjectType.SymbolList, new TypeStyles(1794L, 0L, 2L), LinkResolution.Symbol) };
         public static readonly PluginItem QuoteSheetCellItem = new PluginItem(typeof(QuoteSheetCell), PluginType.Cell, Resources.sQuoteSheetCell, 1L);
 

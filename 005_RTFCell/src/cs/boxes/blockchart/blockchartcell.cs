@@ -97,7 +97,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     // The data link list items
     private static readonly DataLinkRefListItem[] s_dataLinkListItems = new DataLinkRefListItem[]
     {
-      new DataLinkRefListItem(LinkResolution.Symbol),
+      new DataLinkRefListItem(LinkResolution.Provider),
       new DataLinkRefListItem(LinkResolution.Interval)
     };
 
