@@ -88,15 +88,18 @@ namespace CydaRo.Tests
 			return form.MdiChildren[0] as WindowForm;
 		}
 
-		/// <summary>Adds the cell as the Cell menu does, its page showing the symbol list, its second column the closes.</summary>
-		static CellPlugin Add(WindowForm window, string name)
+		/// <summary>Adds the cell as the Cell menu does, its page showing the symbol list, its last column the closes (or its default, Net %).</summary>
+		static CellPlugin Add(WindowForm window, string name, bool bNetPercent = false)
 		{
 			window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, name));
 			CellPlugin cell = window.FocusItem.Cell as CellPlugin;
 			Page(cell).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
 			IObjectParent<Overlay> overlays = (IObjectParent<Overlay>)cell;
-			overlays.RemoveObject(overlays.GetObject(overlays.ObjectCount - 1));
-			overlays.CreateObject(null);
+			if (!bNetPercent)
+			{
+				overlays.RemoveObject(overlays.GetObject(overlays.ObjectCount - 1));
+				overlays.CreateObject(null);
+			}
 			cell.UpdateDataLink();
 			return cell;
 		}
@@ -159,10 +162,31 @@ namespace CydaRo.Tests
 			((dynamic)sheet).Sort = true;
 			sheet.UpdateDataLink();
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(sheet).Select(r => r[0]));
+			GridRowCollection page = Page(sheet).Rows;
+			Assert.Equal(new[] { "XYZ", "ABC" }, Enumerable.Range(0, page.RowCount).Select(page.GetRow).OfType<SymbolRow>().OrderBy(r => r.Top).Select(r => r.Ticker));
 
 			sort.Enabled = false;
 			sheet.UpdateDataLink();
 			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(sheet).Select(r => r[0]));
+		}
+
+		[Fact]
+		public void SortOrderPageChoosesTheOverlayToSortBy()
+		{
+			CellPlugin sheet = Add(Desk("ABC", "ABC 10 11"), QuoteSheet);
+			((IObjectParent<OverlaySort>)sheet).CreateObject(null);
+			PluginUserControl form = (PluginUserControl)sheet.CreateForm();
+			form.Plugin = sheet;
+			form.UpdateData(false);
+			EH list = BasicCellsTests.Find<EH>(form, l => true);
+			System.Drawing.Rectangle bounds;
+			System.Drawing.Point cell = Enumerable.Range(0, 400).SelectMany(y => Enumerable.Range(0, 400).Select(x => new System.Drawing.Point(x, y)))
+				.First(p => list.GetRowFromPoint(p, out bounds) == 0 && list.GetColumnFromPoint(p, out bounds) == 1);
+			Click(list, cell);
+			BasicCellsTests.Raise(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, cell.X, cell.Y, 0));
+			form.UpdateData(true);
+			Assert.Same(((IObjectParent<Overlay>)sheet).GetObject(1), ((IObjectParent<OverlaySort>)sheet).GetObject(0).Overlay);
+			form.Dispose();
 		}
 
 		[Fact]
@@ -175,6 +199,61 @@ namespace CydaRo.Tests
 			UserControl blocks = ((Control)chart.Control).Controls[0].Controls.OfType<UserControl>().Single();
 			Click(blocks, new System.Drawing.Point(blocks.Width - 2, 2));
 			Assert.Equal("XYZ", LinkedTicker(chart));
+		}
+
+		[Fact]
+		public void NetPercentShowsEachSymbolsChangeFromItsPriorClose()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			foreach (string name in new[] { QuoteSheet, BlockChart })
+				Assert.Equal(new[] { "10.00", "-10.00" }, Rows(Add(window, name, true)).Select(r => r.Last()));
+		}
+
+		/// <summary>The ticker of the bars the chart draws, once it has them.</summary>
+		static string ChartTicker(CellPlugin chart)
+		{
+			((Control)chart.Control).Size = new System.Drawing.Size(600, 400);
+			ChartCellTests.Settle(chart);
+			return ((Tracker)((dynamic)chart).Tracker).DisplayInfo.Bars(0).Ticker;
+		}
+
+		/// <summary>Clicks the last block of the first window's block chart; the ticker the window's chart then draws.</summary>
+		static string PickLastBlock()
+		{
+			List<CellPlugin> cells = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).ToList();
+			CellPlugin blocks = cells.Single(c => c.Item.Name == BlockChart);
+			((dynamic)blocks).ActiveOverlayIndex = 0;
+			Rows(blocks);
+			UserControl control = ((Control)blocks.Control).Controls[0].Controls.OfType<UserControl>().Single();
+			Click(control, new System.Drawing.Point(control.Width - 2, 2));
+			return ChartTicker(cells.Single(c => c.Item.Name == "Chart"));
+		}
+
+		[Fact]
+		public void AChartLinkedToTheBlockChartShowsTheBlockPickedAlsoAfterANewStart()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			CellPlugin chart = (CellPlugin)window.FocusItem.Cell;
+			IDataLink blocks = Add(window, BlockChart).SelfDataLink;
+			blocks.Name = "Blocks";
+			blocks.Linked = true;
+			PluginUserControl data = (PluginUserControl)chart.CreateForm();
+			data.Plugin = chart;
+			data.UpdateData(false);
+			PropertyList list = BasicCellsTests.Find<PropertyList>(data, l => l.Parent.GetType().Name == "ChartCellPropertyListForm");
+			SymbolPropertyItem symbol = (SymbolPropertyItem)list.GetItem(1);
+			symbol.SymbolData.DataLink = list.CellSelfLink(symbol.Cell).DataLinkManager.Find("Blocks");
+			symbol.SymbolData.Text = "Blocks";
+			symbol.UpdateData(true);
+			data.Dispose();
+			chart.UpdateDataLink();
+			Assert.Equal("ABC", ChartTicker(chart));
+			Assert.Equal("XYZ", PickLastBlock());
+			form.SaveAll();
+			Stop();
+			Start();
+			Assert.Equal("XYZ", PickLastBlock());
+			Assert.Equal(new string[0], ChartCellTests.Errors());
 		}
 
 		[Fact]
