@@ -71,7 +71,6 @@ namespace CydaRo
 		{
 			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
 			WindowObject window=workspace.CreateObject(null) as WindowObject;
-			window.SetActive(true);
 			try
 			{
 				ShowWindow(window);

@@ -39,6 +39,7 @@ namespace CydaRo
 			m_back.Dock=DockStyle.Fill;
 			Controls.Add(m_back);
 			m_table.CellTableParent=this;
+			window.SetActive(true);
 			m_table.SetBounds(ClientRectangle);
 		}
 		public void AddCell(PluginItem item)
@@ -99,9 +100,9 @@ namespace CydaRo
 		{
 			if(disposing)
 			{
+				m_window.SetActive(false);
 				m_table.CellTableParent=null;
 				m_host.OnWindowClosed(this);
-				Controls.Clear();
 				m_back.Dispose();
 				m_menu.Dispose();
 			}

@@ -209,6 +209,19 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ExitPutsTheWindowsAwayWithTheirCellsControlsAndRows()
+		{
+			WindowForm window = Desk("ABC", "ABC 10 11");
+			CellPlugin chart = (CellPlugin)window.FocusItem.Cell;
+			CellPlugin[] boxes = { Add(window, QuoteSheet), Add(window, BlockChart) };
+			GridRow[] rows = boxes.Select(c => Rows(c).Count > 0 ? Page(c).Rows : null).Select(r => r.GetRow(r.RowCount - 1)).ToArray();
+			Control[] controls = boxes.Concat(new[] { chart }).Select(c => (Control)c.Control).ToArray();
+			BasicCellsTests.Item(BasicCellsTests.Item(form.MainMenuStrip.Items, "&File").DropDownItems, "E&xit").PerformClick();
+			Assert.All(controls, c => Assert.True(c.IsDisposed));
+			Assert.All(rows, r => Assert.True(r.IsDisposed));
+		}
+
+		[Fact]
 		public void CellsAreSavedWithTheWorkspaceAndShownAgain()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");

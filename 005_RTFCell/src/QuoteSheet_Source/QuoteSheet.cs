@@ -780,6 +780,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				this.tracker.DisplayInfo = null;
 				this.displayInfo.Dispose();
 				this.displayInfo = null;
+				DeleteAllRows();
 			}
 			return;
 		}

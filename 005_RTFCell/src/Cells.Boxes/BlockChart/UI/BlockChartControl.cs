@@ -69,6 +69,8 @@ namespace GALNENIA.Cells.Boxes.BlockChart
           m_tracker.DisplayInfo = null;
           m_displayInfo.Dispose();
           m_displayInfo = null;
+          while (m_rows.RowCount > 0)
+            m_rows.RemoveRow(0).Dispose();
         }
         InvalidateSymbolLayouts();
       }
