@@ -58,6 +58,7 @@ namespace CydaRo
 		}
 		public void ShowWorkspace()
 		{
+			StoreWindows();
 			foreach(Form child in MdiChildren)
 			{
 				child.Dispose();
@@ -86,14 +87,7 @@ namespace CydaRo
 		}
 		public void SaveAll()
 		{
-			foreach(Form child in MdiChildren)
-			{
-				WindowForm form=child as WindowForm;
-				if(form != null)
-				{
-					form.StoreBounds();
-				}
-			}
+			StoreWindows();
 			PSSDK.ClientManager.SaveAll();
 		}
 		internal void OnWindowClosed(WindowForm form)
@@ -145,6 +139,17 @@ namespace CydaRo
 			if(PSSDK.ObjectLibrary.EditObject(this,workspace,workspace.ObjectTypeName,true))
 			{
 				ShowWorkspace();
+			}
+		}
+		private void StoreWindows()
+		{
+			foreach(Form child in MdiChildren)
+			{
+				WindowForm form=child as WindowForm;
+				if(form != null)
+				{
+					form.StoreBounds();
+				}
 			}
 		}
 		private void ShowWindow(WindowObject window)

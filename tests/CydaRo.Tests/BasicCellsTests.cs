@@ -130,6 +130,16 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void WorkspaceShownAgainAfterItsEditorKeepsTheWindowsAsTheyAre()
+		{
+			AddCell("Message Log");
+			form.ActiveMdiChild.WindowState = FormWindowState.Maximized;
+			form.ShowWorkspace();
+			Assert.Equal(FormWindowState.Maximized, form.MdiChildren.Single().WindowState);
+			Assert.Equal(2, ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.ChildCount);
+		}
+
+		[Fact]
 		public void ObjectManagerCreatesRenamesAndDeletesLibraryObjectsForGood()
 		{
 			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
