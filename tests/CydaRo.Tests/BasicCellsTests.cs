@@ -234,6 +234,23 @@ namespace CydaRo.Tests
 			Assert.Same(tracked, ((ITrackerOwner)tracker.Control).Tracker);
 		}
 
+		[Fact]
+		public void AClickInAnyBasicCellMakesItTheActiveCell()
+		{
+			form.NewWindow();
+			WindowForm window = (WindowForm)form.ActiveMdiChild;
+			CellPlugin chart = (CellPlugin)window.FocusItem.Cell;
+			foreach (string name in new[] { "Message Log", PluginNames.ObjectManagerCell, "Tracker" })
+			{
+				window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, name));
+				CellPlugin cell = (CellPlugin)window.FocusItem.Cell;
+				chart.ActivateCell();
+				Control view = (Control)cell.Control;
+				Raise(Find<Control>(view, c => c is CellGrid || c is TreeView) ?? view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+				Assert.Same(cell, window.FocusItem.Cell);
+			}
+		}
+
 		/// <summary>A plug-in of the plug-in manager's slot with its values, as the library reads one (null leaves a value out).</summary>
 		internal static Plugin ItemPlugin(PluginType type, string name, params Input[] values)
 		{

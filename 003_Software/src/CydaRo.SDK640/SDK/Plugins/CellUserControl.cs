@@ -66,6 +66,37 @@ namespace CydaRo.SDK.Plugins
 			Invalidate(true);
 		}
 
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			JoinContent(e.Control);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			OnContentMouseDown(this, e);
+		}
+
+		private void JoinContent(Control control)
+		{
+			control.MouseDown += OnContentMouseDown;
+			control.ControlAdded += OnContentAdded;
+			foreach (Control child in control.Controls)
+				JoinContent(child);
+		}
+
+		private void OnContentAdded(object sender, ControlEventArgs e)
+		{
+			JoinContent(e.Control);
+		}
+
+		private void OnContentMouseDown(object sender, MouseEventArgs e)
+		{
+			if (Cell != null)
+				Cell.ActivateCell();
+		}
+
 		#region IPluginEditParent Members
 
 		public virtual IUndo StartPluginUndo(IPluginParent parent, string sMenuText, PluginType pluginType, int nIndex)
