@@ -273,6 +273,10 @@ namespace CydaRo
 		}
 		public void ShowError(Exception e)
 		{
+			if(PSSDKException.IsAborted(e))
+			{
+				return;
+			}
 			if(PSSDK.MessageLog != null)
 			{
 				PSSDK.AddMessage(e.Message,c_sName,MessageStyle.Error | MessageStyle.Application);

@@ -251,6 +251,23 @@ namespace CydaRo.Tests
 			}
 		}
 
+		[Fact]
+		public void CancelInACellsSettingsLogsNoError()
+		{
+			form.NewWindow();
+			EventHandler idle = delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (dialog != null)
+					((Button)dialog.CancelButton).PerformClick();
+			};
+			Application.Idle += idle;
+			Exception cancel = Record.Exception(() => ((WindowForm)form.ActiveMdiChild).EditCell());
+			Application.Idle -= idle;
+			PSSDK.ShowError(cancel);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
 		/// <summary>A plug-in of the plug-in manager's slot with its values, as the library reads one (null leaves a value out).</summary>
 		internal static Plugin ItemPlugin(PluginType type, string name, params Input[] values)
 		{
