@@ -84,7 +84,7 @@ namespace CydaRo
 		protected override void OnControlAdded(ControlEventArgs e)
 		{
 			base.OnControlAdded(e);
-			m_back.SendToBack();
+			e.Control.BringToFront();
 		}
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
