@@ -58,6 +58,7 @@ namespace CydaRo
 		}
 		public void ShowWorkspace()
 		{
+			StoreWindows();
 			foreach(Form child in MdiChildren)
 			{
 				child.Dispose();
@@ -71,7 +72,6 @@ namespace CydaRo
 		{
 			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
 			WindowObject window=workspace.CreateObject(null) as WindowObject;
-			window.SetActive(true);
 			try
 			{
 				ShowWindow(window);
@@ -87,14 +87,7 @@ namespace CydaRo
 		}
 		public void SaveAll()
 		{
-			foreach(Form child in MdiChildren)
-			{
-				WindowForm form=child as WindowForm;
-				if(form != null)
-				{
-					form.StoreBounds();
-				}
-			}
+			StoreWindows();
 			PSSDK.ClientManager.SaveAll();
 		}
 		internal void OnWindowClosed(WindowForm form)
@@ -146,6 +139,17 @@ namespace CydaRo
 			if(PSSDK.ObjectLibrary.EditObject(this,workspace,workspace.ObjectTypeName,true))
 			{
 				ShowWorkspace();
+			}
+		}
+		private void StoreWindows()
+		{
+			foreach(Form child in MdiChildren)
+			{
+				WindowForm form=child as WindowForm;
+				if(form != null)
+				{
+					form.StoreBounds();
+				}
 			}
 		}
 		private void ShowWindow(WindowObject window)
@@ -269,6 +273,10 @@ namespace CydaRo
 		}
 		public void ShowError(Exception e)
 		{
+			if(PSSDKException.IsAborted(e))
+			{
+				return;
+			}
 			if(PSSDK.MessageLog != null)
 			{
 				PSSDK.AddMessage(e.Message,c_sName,MessageStyle.Error | MessageStyle.Application);

@@ -131,6 +131,16 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void WorkspaceShownAgainAfterItsEditorKeepsTheWindowsAsTheyAre()
+		{
+			AddCell("Message Log");
+			form.ActiveMdiChild.WindowState = FormWindowState.Maximized;
+			form.ShowWorkspace();
+			Assert.Equal(FormWindowState.Maximized, form.MdiChildren.Single().WindowState);
+			Assert.Equal(2, ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.ChildCount);
+		}
+
+		[Fact]
 		public void ObjectManagerCreatesRenamesAndDeletesLibraryObjectsForGood()
 		{
 			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
@@ -320,6 +330,40 @@ namespace CydaRo.Tests
 			Tracker tracked = new Tracker(true);
 			owner.Tracker = tracked;
 			Assert.Same(tracked, ((ITrackerOwner)tracker.Control).Tracker);
+		}
+
+		[Fact]
+		public void AClickInAnyBasicCellMakesItTheActiveCell()
+		{
+			form.NewWindow();
+			WindowForm window = (WindowForm)form.ActiveMdiChild;
+			CellPlugin chart = (CellPlugin)window.FocusItem.Cell;
+			foreach (string name in new[] { "Message Log", PluginNames.ObjectManagerCell, "Tracker" })
+			{
+				window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, name));
+				CellPlugin cell = (CellPlugin)window.FocusItem.Cell;
+				chart.ActivateCell();
+				Control view = (Control)cell.Control;
+				Raise(Find<Control>(view, c => c is CellGrid || c is TreeView) ?? view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+				Assert.Same(cell, window.FocusItem.Cell);
+			}
+		}
+
+		[Fact]
+		public void CancelInACellsSettingsLogsNoError()
+		{
+			form.NewWindow();
+			EventHandler idle = delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (dialog != null)
+					((Button)dialog.CancelButton).PerformClick();
+			};
+			Application.Idle += idle;
+			Exception cancel = Record.Exception(() => ((WindowForm)form.ActiveMdiChild).EditCell());
+			Application.Idle -= idle;
+			PSSDK.ShowError(cancel);
+			Assert.Empty(ChartCellTests.Errors());
 		}
 
 		/// <summary>A plug-in of the plug-in manager's slot with its values, as the library reads one (null leaves a value out).</summary>
