@@ -10,6 +10,7 @@ using A;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Controls;
 using CydaRo.SDK.MessageLog;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
@@ -383,6 +384,55 @@ namespace CydaRo.Tests
 				Assert.Equal(1, chart.ChartPanes.Count);
 				run.Main.Redo();
 				Assert.Equal(2, chart.ChartPanes.Count);
+				Assert.Empty(Errors());
+			}
+		}
+
+		/// <summary>The symbols the drop-down of a symbol row offers once its symbol-list button has picked the first list.</summary>
+		static string[] PickSymbolList(PropertyList list, int nRow)
+		{
+			list.ActiveRowIndex = nRow;
+			SymbolCell symbol = ((SymbolPropertyItem)list.GetItem(nRow)).SymbolCell;
+			symbol.GetType().GetMethod("EditSymbolList", Any).Invoke(symbol, null);
+			return ((System.Collections.IEnumerable)Get(symbol.CreateDropDown(), "m_items")).Cast<object>().Select(o => (string)Get(o, "Name")).ToArray();
+		}
+
+		[Fact]
+		public void TheSettingsSymbolListButtonsPickAListWhoseSymbolsTheDropDownsOffer()
+		{
+			Bars(data, "ABC", 40, 10);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				((SymbolListObject)ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.SymbolList, "Symbols")).Tickers = "ABC XYZ";
+				CellPlugin chart = run.NewChart();
+				chart.Activate();
+				string[] onData = null, onPage = null;
+				int nStep = 0;
+				EventHandler idle = null;
+				idle = delegate
+				{
+					Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+					if (top != null && top.GetType().Name == "ObjectRebindView")
+						top.AcceptButton.PerformClick();
+					else if (top != null && nStep == 0)
+					{
+						nStep = 1;
+						onData = PickSymbolList(BasicCellsTests.Find<PropertyList>(top, l => l.Parent.GetType().Name == "ChartCellPropertyListForm"), 1);
+						((ObjectItem)BasicCellsTests.Find<CellGrid>(top, g => g.GetType().Name == "IS").GetRow(0)).EditCell(null);
+						Application.Idle -= idle;
+						top.AcceptButton.PerformClick();
+					}
+					else if (top != null && nStep == 1 && top.GetType() == typeof(Form))
+					{
+						nStep = 2;
+						onPage = PickSymbolList(BasicCellsTests.Find<PropertyList>(top, l => true), 0);
+						top.AcceptButton.PerformClick();
+					}
+				};
+				Application.Idle += idle;
+				run.Window.EditCell();
+				Assert.Equal(new[] { "ABC", "XYZ" }, onData.Take(2));
+				Assert.Equal(new[] { "ABC", "XYZ" }, onPage.Take(2));
 				Assert.Empty(Errors());
 			}
 		}

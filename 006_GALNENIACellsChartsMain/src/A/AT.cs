@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CydaRo.SDK;
 using CydaRo.SDK.Controls;
+using CydaRo.SDK.Links;
 using GALNENIA.Cells.Charts.Chart;
 
 namespace A
@@ -16,7 +17,7 @@ namespace A
 			ChartSymbolPage editPage = page.Clone(true, true) as ChartSymbolPage;
 			using (Form form = new Form())
 			{
-				PropertyListForm settings = new PropertyListForm();
+				PropertyListForm settings = new PageSettings();
 				settings.ParentObject = editPage.ChartSymbol;
 				settings.PropertyList.AddPropertyItems(new PropertyItem[]
 				{
@@ -47,6 +48,15 @@ namespace A
 				settings.UpdateData(true);
 				page.Copy(editPage, true, true);
 				return true;
+			}
+		}
+
+		private sealed class PageSettings : PropertyListForm
+		{
+			public override IDataLink CellSelfLink(Cell cell)
+			{
+				ChartCell chart = ((ChartSymbol)ParentObject).Parent as ChartCell;
+				return (chart != null) ? chart.SelfDataLink : null;
 			}
 		}
 	}

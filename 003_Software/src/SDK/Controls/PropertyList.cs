@@ -200,7 +200,10 @@ namespace CydaRo.SDK.Controls
 		public override IDataLink CellSelfLink(Cell cell)
 		{
 			PropertyListForm form = Parent as PropertyListForm;
-			return (form != null) ? form.CellSelfLink(cell) : base.CellSelfLink(cell);
+			if (form != null)
+				return form.CellSelfLink(cell);
+			PluginUserControl control = Parent as PluginUserControl;
+			return (control != null) ? control.CellSelfLink(cell) : base.CellSelfLink(cell);
 		}
 
 		public override void CopyCell(Cell cell)
