@@ -69,7 +69,7 @@ namespace CydaRo.Tests
 			return folder;
 		}
 
-		static void Set(object o, string property, string value)
+		internal static void Set(object o, string property, string value)
 		{
 			var info = o.GetType().GetProperty(property);
 			info.SetValue(o, Enum.Parse(info.PropertyType, value), null);

@@ -438,6 +438,35 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void TheChartsIntervalBoxLoadsTheBarsOfTheIntervalChosen()
+		{
+			Bars(data, "ABC", 40, 10);
+			string minutes = Path.Combine(fixture.Folder, "Minutes");
+			Directory.CreateDirectory(minutes);
+			File.WriteAllLines(Path.Combine(minutes, "ABC.txt"), new[] { "01/02/2020,10:00,12,13,11,12.5,300", "01/02/2020,10:05,12.5,14,12,13.5,400" });
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic fives = ((dynamic)((ProviderObject)((WorkspaceObject)PSSDK.ClientManager.Workspace).DataSource).Provider).CreateObject(null);
+				fives.Interval = new Interval(IntervalUnits.Minutes, 5);
+				fives.RootPath = minutes;
+				AsciiProviderTests.Set(fives.CreateObject(fives.GetObject(1)), "Type", "Time");
+				dynamic chart = run.NewChart();
+				run.NewChart();
+
+				// the user picks 5 Minutes in the first chart's interval box while the other chart is the active one
+				IntervalCellControl box = ((dynamic)Get(Get(((CellPlugin)chart).Control, "m_dataTools"), "cellInterval")).ICC;
+				BasicCellsTests.Raise(box, "OnGotFocus", EventArgs.Empty);
+				box.IntervalData.Interval = new Interval(IntervalUnits.Minutes, 5);
+				box.IntervalCell.Changed();
+				Settle(chart);
+				IBars bars = ((Tracker)chart.Tracker).DisplayInfo.Bars(0);
+				Assert.Equal(new Interval(IntervalUnits.Minutes, 5).ToString(), bars.Interval.ToString());
+				Assert.Equal(new[] { 2, 13.5 }, new[] { bars.BarsFilled, bars.Close(0) });
+				Assert.Empty(Errors());
+			}
+		}
+
+		[Fact]
 		public void TheChartItsPanesOverlaysAndPagesAreSavedWithTheWorkspace()
 		{
 			Bars(data, "ABC", 40, 10);

@@ -34,6 +34,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			SuspendLayout();
 			m_toolStrips = toolStrips;
 			m_toolStrips.SetItem(0, m_dataTools);
+			m_dataTools.ChildFocused += delegate { if (m_cell != null) m_cell.Activate(); };
 			m_canvas.CellWindow = this;
 			m_canvas.ScrollContainer = this;
 			m_host.Content = m_canvas;

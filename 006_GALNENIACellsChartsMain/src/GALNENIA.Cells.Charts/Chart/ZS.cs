@@ -266,7 +266,7 @@ namespace A
 		protected override void L()
 		{
 			this.cellSymbol = new ChartSymbolBox(CellStyle.SingleLine | CellStyle.ReadOnly);
-			this.cellInterval = new IntervalDataCell(CellStyle.SingleLine | CellStyle.AllowParse);
+			this.cellInterval = new IntervalDataCell(CellStyle.SingleLine | CellStyle.AllowParse | CellStyle.NotifyChange);
 			this.SuspendLayout();
 			base.L();
 			this.Items.AddRange(new ToolStripItem[] {this.cellSymbol, this.cellInterval});
