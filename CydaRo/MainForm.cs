@@ -222,7 +222,8 @@ namespace CydaRo
 			{
 				return AllowUndoType.DontCommit;
 			}
-			if(m_bShutdown || PSSDK.MaxUndoSteps <= 0)
+			Form form=(parent is Control) ? ((Control)parent).FindForm() : null;
+			if(m_bShutdown || PSSDK.MaxUndoSteps <= 0 || parent == null || (form != null && form.Modal))
 			{
 				return AllowUndoType.None;
 			}

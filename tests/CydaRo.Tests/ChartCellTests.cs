@@ -376,14 +376,20 @@ namespace CydaRo.Tests
 					nInDialog = chart.ChartPanes.Count;
 					dialog.AcceptButton.PerformClick();
 				};
+				ToolStripItemCollection edit = BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&Edit").DropDownItems;
+				Func<string[]> steps = () => edit.Cast<ToolStripItem>().Take(2).Select(i => i.Enabled + " " + i.Text).ToArray();
+				string[] before = steps();
 				Application.Idle += idle;
 				run.Window.EditCell();
 				Assert.Equal(2, nInDialog);
 				Assert.Equal(2, chart.ChartPanes.Count);
+				string[] done = steps();
 				run.Main.Undo();
 				Assert.Equal(1, chart.ChartPanes.Count);
+				Assert.Equal(new[] { before[0], done[0].Replace("True &Undo", "True &Redo") }, steps());
 				run.Main.Redo();
 				Assert.Equal(2, chart.ChartPanes.Count);
+				Assert.Equal(done, steps());
 				Assert.Empty(Errors());
 			}
 		}
