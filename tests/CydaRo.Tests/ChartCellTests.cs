@@ -285,6 +285,17 @@ namespace CydaRo.Tests
 				On(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 300, y + 40, 0));
 				Assert.Equal(new[] { nUpper + 40, nLower - 40 }, new[] { (int)first.Height, (int)pane.Height });
 
+				// a right-click on the line, then a move into the upper pane with no button held, leave the line where it was
+				Rectangle rc = pane.Pane.Bounds;
+				Point pt;
+				using (Bitmap bitmap = Paint(chart))
+					pt = Enumerable.Range(rc.Left + rc.Width / 2, rc.Width / 4).SelectMany(x => Enumerable.Range(rc.Top, rc.Height).Select(yLine => new Point(x, yLine)))
+						.First(p => bitmap.GetPixel(p.X, p.Y).ToArgb() == Color.Blue.ToArgb());
+				On(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, pt.X, pt.Y, 0));
+				On(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, pt.X, pt.Y, 0));
+				On(chart, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, pt.X, first.Pane.Bounds.Top + 20, 0));
+				Assert.Equal(new[] { 1, 1 }, new[] { (int)first.ObjectCount, (int)pane.ObjectCount });
+
 				pane.RemoveObject(line);
 				Assert.Equal(0, pane.ObjectCount);
 				chart.RemoveObject(pane);

@@ -1313,7 +1313,7 @@ namespace GALNENIA.Cells.Charts.Chart
             {
                 base.OnMouseUp(e);
 
-                if (e.Button == MouseButtons.Left && Enabled && m_chartStack.IsDragging)
+                if (Enabled && m_chartStack.IsDragging)
                 {
                     // Make sure that we are tracking to the last mouse
                     // position before doing anything.
