@@ -165,6 +165,18 @@ namespace CydaRo.Tests
 					Assert.NotEmpty(fill);
 					Assert.DoesNotContain(fill, pt => !Enumerable.Range(pt.X - 4, 9).Any(x => line[x].Any(y => y >= pt.Y - 1)));
 				}
+
+				// with its upper and lower lines shown it is drawn over every bar, the white lines across the whole plot
+				((dynamic)threshold.OverlayPlugin).ShowUpperLine = true;
+				((dynamic)threshold.OverlayPlugin).ShowLowerLine = true;
+				((dynamic)chart).UpdateCell();
+				ChartCellTests.Settle(chart);
+				using (Bitmap bitmap = ChartCellTests.Paint(chart))
+				{
+					Rectangle plot = Plot(pane);
+					Assert.Equal(plot.Width, Ink(bitmap, plot, Color.White).Select(pt => pt.X).Distinct().Count());
+					Assert.NotEmpty(Ink(bitmap, new Rectangle(plot.Left, plot.Top, plot.Width / 4, plot.Height), Color.Blue));
+				}
 				Assert.Empty(ChartCellTests.Errors());
 			}
 		}

@@ -152,11 +152,11 @@ namespace CydaRo.SDK.Plugins
 			return colors != null && !colors.IsConstant;
 		}
 
-		public void ScrollColors(IDisplayInfo displayInfo, int nIndex, IValuePlugin colors, int nTotalBars, BarScroll barScroll, int nNewBars)
+		public void ScrollColors(IDisplayInfo displayInfo, int nIndex, IValuePlugin colors, int nSource, BarScroll barScroll, int nNewBars)
 		{
 			m_displayInfo = displayInfo;
 			if (colors != null && m_nDataIndex != -1 && m_nValuesIndex != -1)
-				displayInfo.ScrollValues(m_nDataIndex, m_nValuesIndex + nIndex, typeof(ColorSeries), colors, nTotalBars, barScroll, nNewBars);
+				displayInfo.ScrollValues(m_nDataIndex, m_nValuesIndex + nIndex, typeof(ColorSeries), colors, TotalBars, barScroll, nNewBars);
 		}
 
 		public void ScrollValues(IDisplayInfo displayInfo, int nIndex, Type resultType, IValuePlugin values, BarScroll barScroll, int nNewBars)
@@ -166,11 +166,11 @@ namespace CydaRo.SDK.Plugins
 				displayInfo.ScrollValues(m_nDataIndex, m_nValuesIndex + nIndex, resultType, values, TotalBars, barScroll, nNewBars);
 		}
 
-		public void UpdateColors(IDisplayInfo displayInfo, int nIndex, IValuePlugin colors, int nTotalBars, int nChangedBars)
+		public void UpdateColors(IDisplayInfo displayInfo, int nIndex, IValuePlugin colors, int nSource, int nChangedBars)
 		{
 			m_displayInfo = displayInfo;
 			if (colors != null && m_nDataIndex != -1 && m_nValuesIndex != -1)
-				displayInfo.UpdateValues(m_nDataIndex, m_nValuesIndex + nIndex, typeof(ColorSeries), colors, nTotalBars, nChangedBars);
+				displayInfo.UpdateValues(m_nDataIndex, m_nValuesIndex + nIndex, typeof(ColorSeries), colors, TotalBars, nChangedBars);
 		}
 
 		public void UpdateValues(IDisplayInfo displayInfo, int nIndex, Type resultType, IValuePlugin values, int nChangedBars)
