@@ -10,6 +10,7 @@ using A;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Controls;
 using CydaRo.SDK.MessageLog;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
@@ -284,6 +285,17 @@ namespace CydaRo.Tests
 				On(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 300, y + 40, 0));
 				Assert.Equal(new[] { nUpper + 40, nLower - 40 }, new[] { (int)first.Height, (int)pane.Height });
 
+				// a right-click on the line, then a move into the upper pane with no button held, leave the line where it was
+				Rectangle rc = pane.Pane.Bounds;
+				Point pt;
+				using (Bitmap bitmap = Paint(chart))
+					pt = Enumerable.Range(rc.Left + rc.Width / 2, rc.Width / 4).SelectMany(x => Enumerable.Range(rc.Top, rc.Height).Select(yLine => new Point(x, yLine)))
+						.First(p => bitmap.GetPixel(p.X, p.Y).ToArgb() == Color.Blue.ToArgb());
+				On(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, pt.X, pt.Y, 0));
+				On(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, pt.X, pt.Y, 0));
+				On(chart, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, pt.X, first.Pane.Bounds.Top + 20, 0));
+				Assert.Equal(new[] { 1, 1 }, new[] { (int)first.ObjectCount, (int)pane.ObjectCount });
+
 				pane.RemoveObject(line);
 				Assert.Equal(0, pane.ObjectCount);
 				chart.RemoveObject(pane);
@@ -375,14 +387,98 @@ namespace CydaRo.Tests
 					nInDialog = chart.ChartPanes.Count;
 					dialog.AcceptButton.PerformClick();
 				};
+				ToolStripItemCollection edit = BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&Edit").DropDownItems;
+				Func<string[]> steps = () => edit.Cast<ToolStripItem>().Take(2).Select(i => i.Enabled + " " + i.Text).ToArray();
+				string[] before = steps();
 				Application.Idle += idle;
 				run.Window.EditCell();
 				Assert.Equal(2, nInDialog);
 				Assert.Equal(2, chart.ChartPanes.Count);
+				string[] done = steps();
 				run.Main.Undo();
 				Assert.Equal(1, chart.ChartPanes.Count);
+				Assert.Equal(new[] { before[0], done[0].Replace("True &Undo", "True &Redo") }, steps());
 				run.Main.Redo();
 				Assert.Equal(2, chart.ChartPanes.Count);
+				Assert.Equal(done, steps());
+				Assert.Empty(Errors());
+			}
+		}
+
+		/// <summary>The symbols the drop-down of a symbol row offers once its symbol-list button has picked the first list.</summary>
+		static string[] PickSymbolList(PropertyList list, int nRow)
+		{
+			list.ActiveRowIndex = nRow;
+			SymbolCell symbol = ((SymbolPropertyItem)list.GetItem(nRow)).SymbolCell;
+			symbol.GetType().GetMethod("EditSymbolList", Any).Invoke(symbol, null);
+			return ((System.Collections.IEnumerable)Get(symbol.CreateDropDown(), "m_items")).Cast<object>().Select(o => (string)Get(o, "Name")).ToArray();
+		}
+
+		[Fact]
+		public void TheSettingsSymbolListButtonsPickAListWhoseSymbolsTheDropDownsOffer()
+		{
+			Bars(data, "ABC", 40, 10);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				((SymbolListObject)ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.SymbolList, "Symbols")).Tickers = "ABC XYZ";
+				CellPlugin chart = run.NewChart();
+				chart.Activate();
+				string[] onData = null, onPage = null;
+				int nStep = 0;
+				EventHandler idle = null;
+				idle = delegate
+				{
+					Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+					if (top != null && top.GetType().Name == "ObjectRebindView")
+						top.AcceptButton.PerformClick();
+					else if (top != null && nStep == 0)
+					{
+						nStep = 1;
+						onData = PickSymbolList(BasicCellsTests.Find<PropertyList>(top, l => l.Parent.GetType().Name == "ChartCellPropertyListForm"), 1);
+						((ObjectItem)BasicCellsTests.Find<CellGrid>(top, g => g.GetType().Name == "IS").GetRow(0)).EditCell(null);
+						Application.Idle -= idle;
+						top.AcceptButton.PerformClick();
+					}
+					else if (top != null && nStep == 1 && top.GetType() == typeof(Form))
+					{
+						nStep = 2;
+						onPage = PickSymbolList(BasicCellsTests.Find<PropertyList>(top, l => true), 0);
+						top.AcceptButton.PerformClick();
+					}
+				};
+				Application.Idle += idle;
+				run.Window.EditCell();
+				Assert.Equal(new[] { "ABC", "XYZ" }, onData.Take(2));
+				Assert.Equal(new[] { "ABC", "XYZ" }, onPage.Take(2));
+				Assert.Empty(Errors());
+			}
+		}
+
+		[Fact]
+		public void TheChartsIntervalBoxLoadsTheBarsOfTheIntervalChosen()
+		{
+			Bars(data, "ABC", 40, 10);
+			string minutes = Path.Combine(fixture.Folder, "Minutes");
+			Directory.CreateDirectory(minutes);
+			File.WriteAllLines(Path.Combine(minutes, "ABC.txt"), new[] { "01/02/2020,10:00,12,13,11,12.5,300", "01/02/2020,10:05,12.5,14,12,13.5,400" });
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic fives = ((dynamic)((ProviderObject)((WorkspaceObject)PSSDK.ClientManager.Workspace).DataSource).Provider).CreateObject(null);
+				fives.Interval = new Interval(IntervalUnits.Minutes, 5);
+				fives.RootPath = minutes;
+				AsciiProviderTests.Set(fives.CreateObject(fives.GetObject(1)), "Type", "Time");
+				dynamic chart = run.NewChart();
+				run.NewChart();
+
+				// the user picks 5 Minutes in the first chart's interval box while the other chart is the active one
+				IntervalCellControl box = ((dynamic)Get(Get(((CellPlugin)chart).Control, "m_dataTools"), "cellInterval")).ICC;
+				BasicCellsTests.Raise(box, "OnGotFocus", EventArgs.Empty);
+				box.IntervalData.Interval = new Interval(IntervalUnits.Minutes, 5);
+				box.IntervalCell.Changed();
+				Settle(chart);
+				IBars bars = ((Tracker)chart.Tracker).DisplayInfo.Bars(0);
+				Assert.Equal(new Interval(IntervalUnits.Minutes, 5).ToString(), bars.Interval.ToString());
+				Assert.Equal(new[] { 2, 13.5 }, new[] { bars.BarsFilled, bars.Close(0) });
 				Assert.Empty(Errors());
 			}
 		}

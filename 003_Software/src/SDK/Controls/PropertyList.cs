@@ -200,10 +200,10 @@ namespace CydaRo.SDK.Controls
 		public override IDataLink CellSelfLink(Cell cell)
 		{
 			PropertyListForm form = Parent as PropertyListForm;
-			PluginUserControl pluginForm = Parent as PluginUserControl;
 			if (form != null)
 				return form.CellSelfLink(cell);
-			return (pluginForm != null) ? pluginForm.CellSelfLink(cell) : base.CellSelfLink(cell);
+			PluginUserControl control = Parent as PluginUserControl;
+			return (control != null) ? control.CellSelfLink(cell) : base.CellSelfLink(cell);
 		}
 
 		public override void CopyCell(Cell cell)
