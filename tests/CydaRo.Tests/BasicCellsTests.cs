@@ -244,14 +244,17 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
-		public void UndoAndRedoOfARenameRelabelTheObjectInTheTree()
+		public void UndoAndRedoOfARenameRelabelTheObjectInEveryObjectManager()
 		{
+			CellPlugin second = AddCell(PluginNames.ObjectManagerCell);
 			CellPlugin cell = ObjectManagerWithNew("Symbol List");
 			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
 			string oldName = tree.SelectedNode.Text;
 			Rename(cell, "Banks");
 			form.Undo();
 			Assert.Equal(oldName, tree.SelectedNode.Text);
+			Assert.Equal(oldName, Find<TreeView>((Control)second.Control, t => true).SelectedNode.Text);
+			Assert.Equal(oldName, Find<TextBox>((Control)second.Control, b => b.Name == "nameBox").Text);
 			form.Redo();
 			Assert.Equal("Banks", tree.SelectedNode.Text);
 		}

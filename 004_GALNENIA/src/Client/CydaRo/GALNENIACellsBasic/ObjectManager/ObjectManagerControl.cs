@@ -239,6 +239,9 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
                     SelectObjectItem(node, true);
 
+                    if (node.Text != node.ObjectName)
+                        PropertyEditEntityObject.UpdateObjectName(m, m.NestedName.Remove(m.NestedName.Length - m.Name.Length) + node.Text, true);
+
                     if (sImageKey != node.ImageKey || node.Text != node.ObjectName)
                     {
                         m_objectsTreeView.ModifySortedNode(node, true);

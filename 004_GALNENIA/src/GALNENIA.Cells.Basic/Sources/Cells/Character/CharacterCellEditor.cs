@@ -34,7 +34,7 @@ namespace GALNENIA.Cells.Basic
 		}
 
 
-		private void UpdateObjectName(NamedObject common, string parentPath, bool modified)
+		internal void UpdateObjectName(NamedObject common, string parentPath, bool modified)
 		{
 			string shortName = common.NestedName;
 			PSSDK.BroadcastMessage(MessageCode.ObjectRenamed,
