@@ -224,8 +224,11 @@ namespace CydaRo.Tests
 		{
 			CellPlugin cell = ObjectManagerWithNew("Market");
 			Rename(cell, "NYSE");
+			form.SaveAll();
 			Rename(cell, "nyse");
+			form.SaveAll();
 			Assert.Equal("nyse", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Market).Name);
+			Assert.Equal(new[] { "nyse.xml" }, Directory.GetFiles(Path.Combine(fixture.Folder, "Library", "User"), "*.xml").Select(Path.GetFileName));
 			Assert.Empty(ChartCellTests.Errors());
 		}
 

@@ -500,7 +500,7 @@ namespace A {
                     for (pos = 0; pos < count; pos++) {
                         curObj = objects[pos];
 
-                        if (string.Compare(sName, curObj.Name, true) == 0) {
+                        if (string.Compare(sName, curObj.Name, true) == 0 && (sName == curObj.Name || Array.IndexOf(fileList, Path.Combine(folder, curObj.Name + FileExtension)) < 0)) {
                             obj = curObj;
                             break;
                         }
