@@ -224,8 +224,11 @@ namespace CydaRo.Tests
 		{
 			CellPlugin cell = ObjectManagerWithNew("Market");
 			Rename(cell, "NYSE");
+			form.SaveAll();
 			Rename(cell, "nyse");
+			form.SaveAll();
 			Assert.Equal("nyse", ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Market).Name);
+			Assert.Equal(new[] { "nyse.xml" }, Directory.GetFiles(Path.Combine(fixture.Folder, "Library", "User"), "*.xml").Select(Path.GetFileName));
 			Assert.Empty(ChartCellTests.Errors());
 		}
 
@@ -244,14 +247,17 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
-		public void UndoAndRedoOfARenameRelabelTheObjectInTheTree()
+		public void UndoAndRedoOfARenameRelabelTheObjectInEveryObjectManager()
 		{
+			CellPlugin second = AddCell(PluginNames.ObjectManagerCell);
 			CellPlugin cell = ObjectManagerWithNew("Symbol List");
 			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
 			string oldName = tree.SelectedNode.Text;
 			Rename(cell, "Banks");
 			form.Undo();
 			Assert.Equal(oldName, tree.SelectedNode.Text);
+			Assert.Equal(oldName, Find<TreeView>((Control)second.Control, t => true).SelectedNode.Text);
+			Assert.Equal(oldName, Find<TextBox>((Control)second.Control, b => b.Name == "nameBox").Text);
 			form.Redo();
 			Assert.Equal("Banks", tree.SelectedNode.Text);
 		}
