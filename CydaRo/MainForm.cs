@@ -136,10 +136,9 @@ namespace CydaRo
 		private void EditWorkspace()
 		{
 			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
-			if(PSSDK.ObjectLibrary.EditObject(this,workspace,workspace.ObjectTypeName,true))
-			{
-				ShowWorkspace();
-			}
+			StoreWindows();
+			PSSDK.ObjectLibrary.EditObject(this,workspace,workspace.ObjectTypeName,true);
+			ShowWorkspace();
 		}
 		private void StoreWindows()
 		{

@@ -76,6 +76,26 @@ namespace CydaRo.Tests
 			return items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
 		}
 
+		/// <summary>Does what opens a modal dialog, and presses the dialog's button as soon as it is shown.</summary>
+		static void Press(Func<Form, IButtonControl> button, Action open)
+		{
+			EventHandler idle = delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (dialog != null)
+					button(dialog).PerformClick();
+			};
+			Application.Idle += idle;
+			try
+			{
+				open();
+			}
+			finally
+			{
+				Application.Idle -= idle;
+			}
+		}
+
 		internal static void Raise(Control control, string handler, EventArgs e)
 		{
 			typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
@@ -135,7 +155,8 @@ namespace CydaRo.Tests
 		{
 			AddCell("Message Log");
 			form.ActiveMdiChild.WindowState = FormWindowState.Maximized;
-			form.ShowWorkspace();
+			Press(d => d.AcceptButton, () => Item(Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick());
+			Restart();
 			Assert.Equal(FormWindowState.Maximized, form.MdiChildren.Single().WindowState);
 			Assert.Equal(2, ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.ChildCount);
 		}
@@ -353,15 +374,7 @@ namespace CydaRo.Tests
 		public void CancelInACellsSettingsLogsNoError()
 		{
 			form.NewWindow();
-			EventHandler idle = delegate
-			{
-				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-				if (dialog != null)
-					((Button)dialog.CancelButton).PerformClick();
-			};
-			Application.Idle += idle;
-			Exception cancel = Record.Exception(() => ((WindowForm)form.ActiveMdiChild).EditCell());
-			Application.Idle -= idle;
+			Exception cancel = Record.Exception(() => Press(d => d.CancelButton, ((WindowForm)form.ActiveMdiChild).EditCell));
 			PSSDK.ShowError(cancel);
 			Assert.Empty(ChartCellTests.Errors());
 		}
