@@ -131,6 +131,7 @@ namespace CydaRo.Tests
 			Assert.Equal(131.5, bars.High(0));
 			Assert.Equal(131.5, quotes.DailyHigh);
 			Assert.Equal(30, quotes.DailyVolume);
+			Assert.Equal(128, quotes.PriorDailyClose);
 			Assert.Equal(new DateTime(2025, 3, 14, 10, 0, 2), quotes.LastTick.TradeTime);
 		}
 

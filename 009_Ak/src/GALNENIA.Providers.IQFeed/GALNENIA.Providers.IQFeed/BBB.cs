@@ -152,6 +152,7 @@ namespace A
                         quotes.DailyHigh = message.GetDouble(8);
                         quotes.DailyLow = message.GetDouble(9);
                         quotes.DailyOpen = message.GetDouble(0x13);
+                        quotes.PriorDailyClose = message.GetDouble(0x14);
                         quotes.DailyVolume = message.GetDouble(6);
                         quotes.OpenInterest = message.GetInt(0x12);
                     }
