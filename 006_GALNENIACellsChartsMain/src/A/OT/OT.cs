@@ -571,6 +571,13 @@ namespace GALNENIA.Cells.Charts.Chart
                     m_owner.DataLinkRefList.UpdateLink(dataLink);
                     m_owner.ObjectRefList.UpdateLink(dataLink);
 
+                    // The bars come in on the provider's thread: the handle
+                    // lets OnBarsChanged hand them on to this one.
+                    if (!IsHandleCreated)
+                    {
+                        CreateHandle();
+                    }
+
                     // Update the DisplayRange
                     m_displayRange.Initialize(m_owner, dataLink, this);
 
