@@ -257,6 +257,18 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ABlockChartTakingANewControlGetsToolsOfItsOwn()
+		{
+			CellPlugin chart = Add(Desk("ABC", "ABC 10 11"), BlockChart);
+			ICellPluginContainer container = chart.PluginContainer;
+			Control old = (Control)chart.Control;
+			chart.PluginContainer = null;
+			old.Dispose();
+			chart.PluginContainer = container;
+			Assert.False(((Control)chart.Control).Controls.OfType<ToolStrip>().Single().IsDisposed);
+		}
+
+		[Fact]
 		public void SymbolWithoutDataShowsNoValueAndAnEmptyListNoRows()
 		{
 			WindowForm window = Desk("ABC QQQ", "ABC 10 11");

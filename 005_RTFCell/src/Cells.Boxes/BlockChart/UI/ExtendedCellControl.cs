@@ -458,6 +458,8 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       set
       {
         m_control.Cell = value as BlockChartCell;
+        if (value == null && OverlayTools != null)
+          PluginSettings.SetToolStrip(0, null);
         base.NotifyCellUpdated();
       }
     }
