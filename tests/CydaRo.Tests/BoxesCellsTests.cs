@@ -257,15 +257,17 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
-		public void ABlockChartTakingANewControlGetsToolsOfItsOwn()
+		public void ABlockChartTakingANewControlGetsToolsOfItsOwnShowingItsActiveOverlay()
 		{
-			CellPlugin chart = Add(Desk("ABC", "ABC 10 11"), BlockChart);
+			CellPlugin chart = Add(Desk("ABC", "ABC 10 11"), BlockChart, true);
 			ICellPluginContainer container = chart.PluginContainer;
 			Control old = (Control)chart.Control;
 			chart.PluginContainer = null;
 			old.Dispose();
 			chart.PluginContainer = container;
-			Assert.False(((Control)chart.Control).Controls.OfType<ToolStrip>().Single().IsDisposed);
+			ToolStrip tools = ((Control)chart.Control).Controls.OfType<ToolStrip>().Single();
+			Assert.False(tools.IsDisposed);
+			Assert.Equal("Net %", tools.Items[1].Text);
 		}
 
 		[Fact]
