@@ -257,6 +257,20 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ABlockChartTakingANewControlGetsToolsOfItsOwnShowingItsActiveOverlay()
+		{
+			CellPlugin chart = Add(Desk("ABC", "ABC 10 11"), BlockChart, true);
+			ICellPluginContainer container = chart.PluginContainer;
+			Control old = (Control)chart.Control;
+			chart.PluginContainer = null;
+			old.Dispose();
+			chart.PluginContainer = container;
+			ToolStrip tools = ((Control)chart.Control).Controls.OfType<ToolStrip>().Single();
+			Assert.False(tools.IsDisposed);
+			Assert.Equal("Net %", tools.Items[1].Text);
+		}
+
+		[Fact]
 		public void SymbolWithoutDataShowsNoValueAndAnEmptyListNoRows()
 		{
 			WindowForm window = Desk("ABC QQQ", "ABC 10 11");
