@@ -242,7 +242,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
                     if (node.Text != node.ObjectName)
                         PropertyEditEntityObject.UpdateObjectName(m, m.NestedName.Remove(m.NestedName.Length - m.Name.Length) + node.Text, true);
 
-                    if (sImageKey != node.ImageKey || node.Text != node.ObjectName)
+                    if (sImageKey != node.ImageKey)
                     {
                         m_objectsTreeView.ModifySortedNode(node, true);
                         SortObjects();
