@@ -189,6 +189,19 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ObjectManagerShownAgainAfterTheWorkspaceEditorAddsANewObjectToItsTree()
+		{
+			AddCell(PluginNames.ObjectManagerCell);
+			Press(d => d.AcceptButton, () => Item(Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick());
+			CydaRo.Client.CellTables.CellStrip cells = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip;
+			CellPlugin cell = Enumerable.Range(0, cells.ChildCount).Select(i => ((CydaRo.Client.CellTables.CellItem)cells.Children[i]).Cell as CellPlugin).Single(c => c.Item.Name == PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
+			Application.DoEvents();
+			Assert.Single(Find<TreeView>((Control)cell.Control, t => true).Nodes[0].Nodes);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
 		public void ObjectManagerKeepsThePluginChosenForAProviderAsAStepUndoTakesBack()
 		{
 			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);

@@ -75,6 +75,11 @@ namespace GALNENIA.Cells.Basic.ObjectManager
             {
                 components.Dispose();
             }
+            if (disposing && m_objectsTreeView.ObjectTypeInfo != null)
+            {
+                m_objectsTreeView.ObjectTypeInfo.ObjectAdded -= new EventHandler<NamedObjectEventArgs>(OnObjectCreate);
+                m_objectsTreeView.ObjectTypeInfo.ObjectRemoved -= new EventHandler<NamedObjectEventArgs>(OnObjectDelete);
+            }
             base.Dispose(disposing);
         }
 
