@@ -470,6 +470,24 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void SignalShowsTwoNewInputsAndAfterANewStartSelectsWithoutError()
+		{
+			CellPlugin cell = ObjectManagerWithNew("Signal");
+			ToolStripMenuItem insert = Item(Item(cell.Menu.Items, "Signal").DropDownItems, "Insert Input");
+			insert.PerformClick();
+			insert.PerformClick();
+
+			Restart();
+			cell = AddCell(PluginNames.ObjectManagerCell);
+			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Application.DoEvents();
+			NamedObject signal = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Signal);
+			Assert.Equal(2, Find<ObjectItemList>((Control)cell.Control, l => l.Object == signal && l.Parent.Text == "Inputs").RowCount);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
 		public void ScreenItemWithNoValueLeavesTheScreenWithoutResult()
 		{
 			ScreenItem item = new ScreenItem();

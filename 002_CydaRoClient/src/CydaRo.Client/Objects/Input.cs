@@ -26,7 +26,7 @@ namespace CydaRo.Client.Objects
 		/// <summary>
 		/// The highest <see cref="InputType"/> value an input may hold.
 		/// </summary>
-		public const InputType MaxInputType = InputType.Series;
+		public const InputType MaxInputType = InputType.Volume;
 
 		#endregion
 
@@ -550,7 +550,7 @@ namespace CydaRo.Client.Objects
 			base.Clear();
 
 			m_sName = PSSDK.Unnamed;
-			m_inputType = InputType.Value;
+			m_inputType = InputType.Numeric;
 			m_bChecked = false;
 			this.Value = null;
 
@@ -630,61 +630,54 @@ namespace CydaRo.Client.Objects
 				switch (m_inputType)
 				{
 					case InputType.Boolean:
+						lAllowedStyles = 0x8000000L;
+						break;
+					case InputType.Color:
+						lAllowedStyles = 0x40000000L;
+						break;
 					case InputType.Condition:
 						lAllowedStyles = 0x8000000L;
 						break;
 					case InputType.Date:
-						lAllowedStyles = 0x40000000L;
-						break;
-					case InputType.DateTime:
-						lAllowedStyles = 0x8000000L;
-						break;
-					case InputType.Real:
-					case InputType.Price:
 						lAllowedStyles = 0x10000000L;
 						break;
-					case InputType.Numeric:
+					case InputType.DateTime:
 						lAllowedStyles = 0x30000000L;
 						break;
-					case InputType.Volume:
+					case InputType.DayOfWeek:
 						lAllowedStyles = 0x800000L;
 						break;
-					case InputType.Source:
+					case InputType.Integer:
 						lAllowedStyles = 0x1L;
 						break;
-					case InputType.Plugin:
+					case InputType.Length:
 						lAllowedStyles = lDeRefStyles = 0x0100000000000001L;
 						break;
-					case InputType.String:
+					case InputType.MarketSession:
 						lAllowedStyles = 0x2000000L;
 						break;
-					case InputType.Time:
-					case InputType.TimeSpan:
+					case InputType.Month:
 						lAllowedStyles = 0x1000000L;
 						break;
-					case InputType.Value:
+					case InputType.Numeric:
 						lAllowedStyles = 0xFL;
 						break;
-					case InputType.Expression:
+					case InputType.Price:
 						lAllowedStyles = 0x7L;
 						break;
-					case InputType.Constant:
+					case InputType.Real:
 						lAllowedStyles = 0x2L;
 						break;
-					case InputType.Color:
+					case InputType.String:
 						lAllowedStyles = 0x4000000L;
 						break;
-					case InputType.Integer:
-					case InputType.DayOfWeek:
-					case InputType.Length:
-					case InputType.MarketSession:
-					case InputType.Month:
+					case InputType.Time:
 						lAllowedStyles = 0x20000000L;
 						break;
-					case InputType.Symbol:
+					case InputType.TimeSpan:
 						lAllowedStyles = 0x80000000L;
 						break;
-					case InputType.Series:
+					case InputType.Volume:
 						lAllowedStyles = 0xBL;
 						break;
 					default:

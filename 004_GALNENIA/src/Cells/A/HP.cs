@@ -38,7 +38,9 @@ namespace A
         public override object CreateObject(object nextObject)
         {
             IInput objNext = nextObject as IInput;
-            return Inputs.CreateObject(objNext);
+            IInput input = Inputs.CreateObject(objNext);
+            OnAddObject(input);
+            return input;
         }
 
         public override void ForEachObject(System.Action<object> action)

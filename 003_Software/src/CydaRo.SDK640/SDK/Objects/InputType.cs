@@ -26,12 +26,5 @@ namespace CydaRo.SDK.Objects
 		Time,
 		TimeSpan,
 		Volume,
-		Source,
-		Plugin,
-		Value,
-		Expression,
-		Constant,
-		Symbol,
-		Series,
 	}
 }
