@@ -350,6 +350,19 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void MessageLogAfterClearKeepsShowingANewMessageWhenItsStyleIsTickedAgain()
+		{
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Error, MessageStyle.Error, out menu);
+			Item(menu, "&Clear").PerformClick();
+			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
+			Application.DoEvents();
+			Item(menu, "Error").PerformClick();
+			Item(menu, "Error").PerformClick();
+			Assert.Equal(1, grid.RowCount);
+		}
+
+		[Fact]
 		public void MessageLogListsTheNewestMessageFirst()
 		{
 			ToolStripItemCollection menu;

@@ -274,6 +274,11 @@ namespace App.Interop
 		/// </summary>
 		protected virtual bool Close()
 		{
+			return this.CloseFile();
+		}
+
+		private bool CloseFile()
+		{
 			if (this.stream == null)
 			{
 				return false;
@@ -295,7 +300,7 @@ namespace App.Interop
 
 		protected virtual void ReleaseResources()
 		{
-			this.Close();
+			this.CloseFile();
 		}
 
 		/// <summary>
@@ -338,6 +343,7 @@ namespace App.Interop
 			bool result = base.PerformDisposeOperation();
 			if (result)
 			{
+				this.Close();
 				this.ReleaseResources();
 			}
 			return result;
