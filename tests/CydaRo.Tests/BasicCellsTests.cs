@@ -202,6 +202,20 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ObjectManagerKeepsADescriptionOfTheObjectLibraryAsAStepUndoTakesBack()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			TextBox note = Find<TextBox>((Control)cell.Control, b => b.Name == "noteBox");
+			note.Text = "Mine";
+			Raise(note, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Mine", ClientEnvironment.ObjectManager.Description);
+			form.Undo();
+			Assert.Equal("", ClientEnvironment.ObjectManager.Description);
+			Raise(note, "OnLeave", EventArgs.Empty);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
 		public void ObjectManagerKeepsThePluginChosenForAProviderAsAStepUndoTakesBack()
 		{
 			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);

@@ -17,11 +17,15 @@ namespace A {
         private EventHandler<NamedObjectEventArgs> objectAdded;
         private EventHandler<NamedObjectEventArgs> objectRemoved;
 
+        public ObjectLibrary() : this(string.Empty) {
+        }
+
         public ObjectLibrary(string folder) {
             libraryFolder = string.Empty;
             this.objectTypes = new CydaRo.Client.Objects.ObjectTypeInfo[(uint)SdkObjects.ObjectType.MaxType];
             libraryFolder = folder;
             Name = DefaultName;
+            Description = string.Empty;
 
             RegisterType(SdkObjects.ObjectType.Library, IH.sObjectLibrary, typeof(ObjectLibrary), ObjectImage.Group, ObjectImage.OpenGroup);
             RegisterType(SdkObjects.ObjectType.Group, IH.sGroup, typeof(CydaRo.Client.Objects.GroupObject), ObjectImage.Group, ObjectImage.OpenGroup);
@@ -278,7 +282,7 @@ namespace A {
         }
 
         public override void Copy(object o, bool bSet, bool bTotal) {
-            throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotSupported);
+            base.Copy(o, bSet, bTotal);
         }
 
         private void LoadFolder(object parent, NamedObjectList children, string rootFolder, string subFolder, bool isUser) {
