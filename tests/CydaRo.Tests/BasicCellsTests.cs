@@ -189,6 +189,33 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ObjectManagerShownAgainAfterTheWorkspaceEditorAddsANewObjectToItsTree()
+		{
+			AddCell(PluginNames.ObjectManagerCell);
+			Press(d => d.AcceptButton, () => Item(Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick());
+			CydaRo.Client.CellTables.CellStrip cells = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip;
+			CellPlugin cell = Enumerable.Range(0, cells.ChildCount).Select(i => ((CydaRo.Client.CellTables.CellItem)cells.Children[i]).Cell as CellPlugin).Single(c => c.Item.Name == PluginNames.ObjectManagerCell);
+			Item(((ToolStripMenuItem)cell.Menu.Items[0]).DropDownItems, "Symbol List").PerformClick();
+			Application.DoEvents();
+			Assert.Single(Find<TreeView>((Control)cell.Control, t => true).Nodes[0].Nodes);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
+		public void ObjectManagerKeepsADescriptionOfTheObjectLibraryAsAStepUndoTakesBack()
+		{
+			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
+			TextBox note = Find<TextBox>((Control)cell.Control, b => b.Name == "noteBox");
+			note.Text = "Mine";
+			Raise(note, "OnLeave", EventArgs.Empty);
+			Assert.Equal("Mine", ClientEnvironment.ObjectManager.Description);
+			form.Undo();
+			Assert.Equal("", ClientEnvironment.ObjectManager.Description);
+			Raise(note, "OnLeave", EventArgs.Empty);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
 		public void ObjectManagerKeepsThePluginChosenForAProviderAsAStepUndoTakesBack()
 		{
 			CellPlugin cell = AddCell(PluginNames.ObjectManagerCell);
@@ -337,6 +364,19 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void MessageLogAfterClearKeepsShowingANewMessageWhenItsStyleIsTickedAgain()
+		{
+			ToolStripItemCollection menu;
+			CellGrid grid = MessageLog(MessageStyle.Error, MessageStyle.Error, out menu);
+			Item(menu, "&Clear").PerformClick();
+			PSSDK.AddMessage("Disk full", "Quotes", MessageStyle.Error);
+			Application.DoEvents();
+			Item(menu, "Error").PerformClick();
+			Item(menu, "Error").PerformClick();
+			Assert.Equal(1, grid.RowCount);
+		}
+
+		[Fact]
 		public void MessageLogListsTheNewestMessageFirst()
 		{
 			ToolStripItemCollection menu;
@@ -454,6 +494,24 @@ namespace CydaRo.Tests
 			Restart();
 			parent = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == type);
 			Assert.Equal(3, parent is ScreenObject ? ((ScreenObject)parent).ObjectCount : ((SignalObject)parent).ObjectCount);
+		}
+
+		[Fact]
+		public void SignalShowsTwoNewInputsAndAfterANewStartSelectsWithoutError()
+		{
+			CellPlugin cell = ObjectManagerWithNew("Signal");
+			ToolStripMenuItem insert = Item(Item(cell.Menu.Items, "Signal").DropDownItems, "Insert Input");
+			insert.PerformClick();
+			insert.PerformClick();
+
+			Restart();
+			cell = AddCell(PluginNames.ObjectManagerCell);
+			TreeView tree = Find<TreeView>((Control)cell.Control, t => true);
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Application.DoEvents();
+			NamedObject signal = ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Signal);
+			Assert.Equal(2, Find<ObjectItemList>((Control)cell.Control, l => l.Object == signal && l.Parent.Text == "Inputs").RowCount);
+			Assert.Empty(ChartCellTests.Errors());
 		}
 
 		[Fact]
