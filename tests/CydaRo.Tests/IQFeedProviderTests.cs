@@ -163,6 +163,18 @@ namespace CydaRo.Tests
 			Assert.Equal(Enumerable.Range(385, 5).Sum(i => 100 + i), minutes.Volume(0));
 		}
 
+		/// <summary>A second chart on the symbol and interval of a filled one copies its bars.</summary>
+		[Fact]
+		public void ASecondChartOnTheSameSymbolAndIntervalGetsTheBars()
+		{
+			Interval minutes = new Interval(IntervalUnits.Minutes, 5);
+			IBars first = source.CreateHistoryBars(client, Ticker("DEF"), minutes, 20, BarScroll.Newest);
+			Wait(() => first.BarsFilled == 20 && !first.IsRequestPending);
+			IBars second = source.CreateHistoryBars(new Client(), Ticker("DEF"), minutes, 20, BarScroll.Newest);
+			Wait(() => second.BarsFilled == 20);
+			Assert.Equal(first.Close(19), second.Close(19));
+		}
+
 		[Fact]
 		public void FundamentalFieldsArriveFromLevel1()
 		{

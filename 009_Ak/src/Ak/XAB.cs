@@ -79,7 +79,7 @@ namespace GALNENIA.Providers.IQFeed
 								if (base.UsageStyle == sourceBars.UsageStyle)
 								{
 									InitializeBars();
-									copiedBars = sourceBars.TotalBars;
+									copiedBars = sourceBars.BarsFilled;
 									if (copiedBars > totalBars)
 									{
 										copiedBars = totalBars;
@@ -88,6 +88,7 @@ namespace GALNENIA.Providers.IQFeed
 									{
 										CopyBar(i, sourceBars, i);
 									}
+									base.BarsFilled = copiedBars;
 								}
 							}
 						}
