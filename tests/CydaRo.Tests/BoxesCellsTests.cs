@@ -202,6 +202,22 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void BlockChartSortedBeforeItsDataArrivesShowsItsBlocksInOrderAlsoAfterANewStart()
+		{
+			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 30", "XYZ 20 18"), BlockChart);
+			((dynamic)chart).ActiveOverlayIndex = 0;
+			((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).PerformClick();
+			Rows(chart);
+			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
+			form.SaveAll();
+			Stop();
+			Start();
+			chart = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
+			Rows(chart);
+			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
+		}
+
+		[Fact]
 		public void NetPercentShowsEachSymbolsChangeFromItsPriorClose()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");

@@ -598,6 +598,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       {
         m_cell.Overlays.ScrollValues(row.DisplayInfo, barScroll, nBars);
         row.NeedsRecalc = true;
+        m_cell.UpdateSort = true;
       }
       row.IsDirty = true;
       Updated(row);

@@ -1340,9 +1340,11 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// <summary>
     /// Gets the child sort overlays
     /// </summary>
+    [XmlArray("SortOverlays"), XmlArrayItem("SortOverlay")]
     public PSList<OverlaySort> SortOverlays
     {
       get { return m_sortOverlays; }
+      set { m_sortOverlays = value; }
     }
 
     /// <summary>
