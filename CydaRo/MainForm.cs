@@ -25,6 +25,7 @@ namespace CydaRo
 		private readonly ToolStripStatusLabel m_status=new ToolStripStatusLabel();
 		private readonly ToolStripMenuItem m_undoItem;
 		private readonly ToolStripMenuItem m_redoItem;
+		private readonly ToolStripMenuItem m_cellItem=new ToolStripMenuItem("&Cell");
 		private bool m_bShutdown=false;
 		private int m_nForm=0;
 		private readonly string m_sApplicationPath;
@@ -45,7 +46,7 @@ namespace CydaRo
 			edit.DropDownItems.Add(m_undoItem);
 			edit.DropDownItems.Add(m_redoItem);
 			edit.DropDownItems.Add("&Workspace...",null,(s,e)=>EditWorkspace());
-			ToolStripMenuItem cell=new ToolStripMenuItem("&Cell");
+			ToolStripMenuItem cell=m_cellItem;
 			cell.DropDownItems.Add(string.Empty);
 			cell.DropDownOpening+=(s,e)=>FillCellMenu(cell.DropDownItems,ActiveMdiChild as WindowForm);
 			menu.Items.AddRange(new ToolStripItem[] { file,edit,cell });
@@ -66,6 +67,7 @@ namespace CydaRo
 			IWorkspaceObject workspace=PSSDK.ClientManager.Workspace;
 			Text=PSString.JoinSpace(c_sName,workspace.Name);
 			workspace.ForEachObject(w=>ShowWindow(w as WindowObject));
+			FillCellMenu(m_cellItem.DropDownItems,ActiveMdiChild as WindowForm);
 			ShowStatus(string.Empty);
 		}
 		public WindowObject NewWindow()

@@ -338,6 +338,30 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ThePageKeysStepTheChartShownAfterEditWorkspaceOK()
+		{
+			Bars(data, "ABC", 40, 10);
+			Bars(data, "XYZ", 50, 100);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic chart = run.NewChart();
+				AddPage(chart, "XYZ");
+				ToolStripMenuItem cell = BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&Cell");
+				cell.ShowDropDown();
+				cell.HideDropDown();
+				run.Main.ShowWorkspace();
+				Settle(chart);
+				Control canvas = Canvas(chart);
+				foreach (Keys key in new[] { Keys.F9, Keys.F9 | Keys.Shift, Keys.F9 })
+				{
+					object[] args = { Message.Create(canvas.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), key };
+					Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", Any).Invoke(canvas, args));
+					Assert.Equal(key == Keys.F9 ? 1 : 0, (int)chart.PageIndex);
+				}
+			}
+		}
+
+		[Fact]
 		public void TheBarUnderTheMouseIsReportedToTheTrackerCell()
 		{
 			Bars(data, "ABC", 40, 10);

@@ -57,6 +57,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			if (disposing)
 			{
 				m_canvas.Owner = null;
+				m_pageMenu.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -114,10 +115,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			get
 			{
-				int nPage = (m_cell != null) ? m_cell.PageIndex : 0;
-				int nPages = (m_cell != null) ? m_cell.ChartSymbolPages.Count : 0;
-				m_nextPageMenuItem.Enabled = nPage + 1 < nPages;
-				m_prevPageMenuItem.Enabled = nPage > 0;
+				UpdatePageItems();
 				MenuStrip menu = new MenuStrip();
 				menu.Items.Add(m_pageMenu);
 				return menu;
@@ -129,6 +127,15 @@ namespace GALNENIA.Cells.Charts.Chart
 			int nPage = m_cell.PageIndex + nStep;
 			if (nPage >= 0 && nPage < m_cell.ChartSymbolPages.Count)
 				m_cell.SelectedPage = m_cell.ChartSymbolPages[nPage];
+			UpdatePageItems();
+		}
+
+		private void UpdatePageItems()
+		{
+			int nPage = (m_cell != null) ? m_cell.PageIndex : 0;
+			int nPages = (m_cell != null) ? m_cell.ChartSymbolPages.Count : 0;
+			m_nextPageMenuItem.Enabled = nPage + 1 < nPages;
+			m_prevPageMenuItem.Enabled = nPage > 0;
 		}
 
 		public ToolStripSettings ToolSettings
