@@ -429,6 +429,52 @@ namespace CydaRo.Tests
 			}
 		}
 
+		[Fact]
+		public void AnOverlaysTickInItsPanesListHidesAndShowsItWithAnUndoStepEach()
+		{
+			Bars(data, "ABC", 40, 10);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic chart = run.NewChart();
+				chart.ChartPanes[0].CreateObject(null);
+				foreach (bool bEnabled in new[] { false, true })
+				{
+					int nStep = 0;
+					EventHandler idle = null;
+					idle = delegate
+					{
+						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+						CellGrid panes = (top != null && nStep != 1) ? (CellGrid)Get(BasicCellsTests.Find<Control>(top, c => c.GetType().Name == "OS"), "panesGrid") : null;
+						if (panes != null && nStep++ == 0)
+							panes.GetType().GetMethod("OnKeyDown", Any, null, new[] { typeof(KeyEventArgs) }, null).Invoke(panes, new object[] { new KeyEventArgs(Keys.Return) });
+						else if (panes != null)
+						{
+							Application.Idle -= idle;
+							top.AcceptButton.PerformClick();
+						}
+						else if (top != null)
+						{
+							// the left button pressed and let go on the candlestick's tick
+							Control overlays = (Control)Get(top, "chartItemList");
+							foreach (int nMessage in new[] { 0x201, 0x202 })
+								typeof(Control).GetMethod("WndProc", Any).Invoke(overlays, new object[] { Message.Create(overlays.Handle, nMessage, (IntPtr)(0x202 - nMessage), (IntPtr)(12 << 16 | 8)) });
+							nStep++;
+							top.AcceptButton.PerformClick();
+						}
+					};
+					Application.Idle += idle;
+					run.Window.EditCell();
+					Settle(chart);
+					Assert.Equal(bEnabled, ((Overlay)chart.ChartPanes[0].Overlays[0]).Enabled);
+					using (Bitmap bitmap = Paint(chart))
+						Assert.Equal(bEnabled, Pixels(bitmap, Color.Red) > 0);
+				}
+				run.Main.Undo();
+				Assert.False(((Overlay)chart.ChartPanes[0].Overlays[0]).Enabled);
+				Assert.Empty(Errors());
+			}
+		}
+
 		/// <summary>The symbols the drop-down of a symbol row offers once its symbol-list button has picked the first list.</summary>
 		static string[] PickSymbolList(PropertyList list, int nRow)
 		{

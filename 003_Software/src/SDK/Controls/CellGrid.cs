@@ -1250,6 +1250,7 @@ namespace CydaRo.SDK.Controls
 					m_mouseCell = col.Cell;
 					m_mouseCellBounds = rcCell;
 					SetCellFocus(ActiveCellColumn);
+					Capture = false;
 					m_mouseCell.OnMouseDown(rcCell, e);
 				}
 			}

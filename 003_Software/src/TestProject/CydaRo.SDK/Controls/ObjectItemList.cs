@@ -768,6 +768,11 @@ namespace CydaRo.SDK.Controls
 		{
 			get {return false;}
 		}
+
+		public override bool IsCellEnabled(Cell cell)
+		{
+			return Enabled;
+		}
 		#endregion
 
 		#region Properties
