@@ -60,6 +60,29 @@ namespace CydaRo.Tests
 			}
 		}
 
+		[Fact]
+		public void AfterAnAddedCellIsUndoneCellsAreAddedAndRedoPutsItBackWhereItWas()
+		{
+			fixture.Clear();
+			using (MainForm main = new MainForm(fixture.Folder))
+			{
+				Program.Start(main);
+				WindowObject window = main.NewWindow();
+				WindowForm form = (WindowForm)main.MdiChildren[0];
+				PluginItem log = PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Message Log");
+				form.AddCell(log);
+				object added = window.Table.RootStrip[0];
+				main.Undo();
+				main.Redo();
+				Assert.Same(added, window.Table.RootStrip[0]);
+				main.Undo();
+				form.AddCell(log);
+				Assert.Equal(2, window.Table.RootStrip.ChildCount);
+				Assert.Equal(0, Errors());
+				Program.Stop();
+			}
+		}
+
 		static int Errors()
 		{
 			MessageFilter filter = new MessageFilter();

@@ -145,7 +145,7 @@ namespace CydaRo.Client.CellTables
 
          if (undo != null)
          {
-            undo.AddClipObject(focusItem, -1, true, eType, node);
+            undo.AddClipObject(focusItem, target.IndexOf(focusItem), true, eType, node);
 
             if (strip != null)
             {
@@ -1102,6 +1102,7 @@ namespace CydaRo.Client.CellTables
 
          if (m_focusItem == node)
          {
+            FixTable();
             ciFocus = strip.FindCellItem(m_focusItem);
          }
 
