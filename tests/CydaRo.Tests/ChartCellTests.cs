@@ -436,7 +436,6 @@ namespace CydaRo.Tests
 			using (Run run = new Run(fixture.Folder, data, "ABC"))
 			{
 				dynamic chart = run.NewChart();
-				chart.ChartPanes[0].CreateObject(null);
 				foreach (bool bEnabled in new[] { false, true })
 				{
 					int nStep = 0;

@@ -521,8 +521,13 @@ namespace GALNENIA.Cells.Charts.Chart
 
 		public override void Draw(IChartDraw draw)
 		{
-			base.Draw(draw);
 			List<ChartPane> panes = Panes;
+			if (panes.Count == 0)
+			{
+				Canvas.FillRectangle(draw.Graphics, BackColor, draw.ClipBounds);
+				return;
+			}
+			base.Draw(draw);
 			if (DividerType == DividerType.None)
 				return;
 			for (int n = 0; n < panes.Count - 1; n++)
