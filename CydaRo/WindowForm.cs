@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using A;
@@ -23,6 +24,7 @@ namespace CydaRo
 		private readonly CellTable m_table;
 		private readonly CellTableBack m_back;
 		private readonly ContextMenuStrip m_menu=new ContextMenuStrip();
+		private readonly List<Control> m_removed=new List<Control>();
 		public WindowForm(MainForm host,WindowObject window)
 		{
 			m_host=host;
@@ -85,6 +87,12 @@ namespace CydaRo
 		{
 			base.OnControlAdded(e);
 			e.Control.BringToFront();
+			m_removed.Remove(e.Control);
+		}
+		protected override void OnControlRemoved(ControlEventArgs e)
+		{
+			base.OnControlRemoved(e);
+			m_removed.Add(e.Control);
 		}
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
@@ -105,6 +113,13 @@ namespace CydaRo
 				m_host.OnWindowClosed(this);
 				m_back.Dispose();
 				m_menu.Dispose();
+				foreach(Control control in m_removed)
+				{
+					if(control.Parent == null)
+					{
+						control.Dispose();
+					}
+				}
 			}
 			base.Dispose(disposing);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using A;
+using CydaRo.Client.CellTables;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
 using CydaRo.SDK.MessageLog;
@@ -72,6 +73,7 @@ namespace CydaRo.Tests
 				PluginItem log = PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Message Log");
 				form.AddCell(log);
 				object added = window.Table.RootStrip[0];
+				System.Windows.Forms.Control control = (System.Windows.Forms.Control)((CellItem)added).CellControl;
 				main.Undo();
 				main.Redo();
 				Assert.Same(added, window.Table.RootStrip[0]);
@@ -79,6 +81,8 @@ namespace CydaRo.Tests
 				form.AddCell(log);
 				Assert.Equal(2, window.Table.RootStrip.ChildCount);
 				Assert.Equal(0, Errors());
+				form.Dispose();
+				Assert.True(control.IsDisposed);
 				Program.Stop();
 			}
 		}
