@@ -338,6 +338,30 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ThePageKeysStepTheChartShownAfterEditWorkspaceOK()
+		{
+			Bars(data, "ABC", 40, 10);
+			Bars(data, "XYZ", 50, 100);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic chart = run.NewChart();
+				AddPage(chart, "XYZ");
+				ToolStripMenuItem cell = BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&Cell");
+				cell.ShowDropDown();
+				cell.HideDropDown();
+				run.Main.ShowWorkspace();
+				Settle(chart);
+				Control canvas = Canvas(chart);
+				foreach (Keys key in new[] { Keys.F9, Keys.F9 | Keys.Shift, Keys.F9 })
+				{
+					object[] args = { Message.Create(canvas.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), key };
+					Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", Any).Invoke(canvas, args));
+					Assert.Equal(key == Keys.F9 ? 1 : 0, (int)chart.PageIndex);
+				}
+			}
+		}
+
+		[Fact]
 		public void TheBarUnderTheMouseIsReportedToTheTrackerCell()
 		{
 			Bars(data, "ABC", 40, 10);
@@ -401,6 +425,51 @@ namespace CydaRo.Tests
 				run.Main.Redo();
 				Assert.Equal(2, chart.ChartPanes.Count);
 				Assert.Equal(done, steps());
+				Assert.Empty(Errors());
+			}
+		}
+
+		[Fact]
+		public void AnOverlaysTickInItsPanesListHidesAndShowsItWithAnUndoStepEach()
+		{
+			Bars(data, "ABC", 40, 10);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic chart = run.NewChart();
+				foreach (bool bEnabled in new[] { false, true })
+				{
+					int nStep = 0;
+					EventHandler idle = null;
+					idle = delegate
+					{
+						Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+						CellGrid panes = (top != null && nStep != 1) ? (CellGrid)Get(BasicCellsTests.Find<Control>(top, c => c.GetType().Name == "OS"), "panesGrid") : null;
+						if (panes != null && nStep++ == 0)
+							panes.GetType().GetMethod("OnKeyDown", Any, null, new[] { typeof(KeyEventArgs) }, null).Invoke(panes, new object[] { new KeyEventArgs(Keys.Return) });
+						else if (panes != null)
+						{
+							Application.Idle -= idle;
+							top.AcceptButton.PerformClick();
+						}
+						else if (top != null)
+						{
+							// the left button pressed and let go on the candlestick's tick
+							Control overlays = (Control)Get(top, "chartItemList");
+							foreach (int nMessage in new[] { 0x201, 0x202 })
+								typeof(Control).GetMethod("WndProc", Any).Invoke(overlays, new object[] { Message.Create(overlays.Handle, nMessage, (IntPtr)(0x202 - nMessage), (IntPtr)(12 << 16 | 8)) });
+							nStep++;
+							top.AcceptButton.PerformClick();
+						}
+					};
+					Application.Idle += idle;
+					run.Window.EditCell();
+					Settle(chart);
+					Assert.Equal(bEnabled, ((Overlay)chart.ChartPanes[0].Overlays[0]).Enabled);
+					using (Bitmap bitmap = Paint(chart))
+						Assert.Equal(bEnabled, Pixels(bitmap, Color.Red) > 0);
+				}
+				run.Main.Undo();
+				Assert.False(((Overlay)chart.ChartPanes[0].Overlays[0]).Enabled);
 				Assert.Empty(Errors());
 			}
 		}

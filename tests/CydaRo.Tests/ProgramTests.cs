@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using A;
+using CydaRo.Client.CellTables;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
 using CydaRo.SDK.MessageLog;
@@ -56,6 +57,32 @@ namespace CydaRo.Tests
 				Assert.Equal(2, (workspace.GetObject(0) as WindowObject).Table.RootStrip.ChildCount);
 				Assert.Single(second.MdiChildren);
 				Assert.Equal(0, Errors());
+				Program.Stop();
+			}
+		}
+
+		[Fact]
+		public void AfterAnAddedCellIsUndoneCellsAreAddedAndRedoPutsItBackWhereItWas()
+		{
+			fixture.Clear();
+			using (MainForm main = new MainForm(fixture.Folder))
+			{
+				Program.Start(main);
+				WindowObject window = main.NewWindow();
+				WindowForm form = (WindowForm)main.MdiChildren[0];
+				PluginItem log = PSSDK.PluginManager.FindPluginItem(PluginType.Cell, "Message Log");
+				form.AddCell(log);
+				object added = window.Table.RootStrip[0];
+				System.Windows.Forms.Control control = (System.Windows.Forms.Control)((CellItem)added).CellControl;
+				main.Undo();
+				main.Redo();
+				Assert.Same(added, window.Table.RootStrip[0]);
+				main.Undo();
+				form.AddCell(log);
+				Assert.Equal(2, window.Table.RootStrip.ChildCount);
+				Assert.Equal(0, Errors());
+				form.Dispose();
+				Assert.True(control.IsDisposed);
 				Program.Stop();
 			}
 		}
