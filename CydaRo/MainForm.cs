@@ -157,6 +157,7 @@ namespace CydaRo
 		{
 			WindowForm form=new WindowForm(this,window);
 			form.MdiParent=this;
+			form.Activated+=(s,e)=>FillCellMenu(m_cellItem.DropDownItems,form);
 			form.Show();
 		}
 		public void Undo()

@@ -358,6 +358,18 @@ namespace CydaRo.Tests
 					Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", Any).Invoke(canvas, args));
 					Assert.Equal(key == Keys.F9 ? 1 : 0, (int)chart.PageIndex);
 				}
+				dynamic other = run.NewChart();
+				AddPage(other, "XYZ");
+				dynamic[] charts = { chart, other };
+				for (int n = 0; n < 2; n++)
+				{
+					canvas = Canvas(charts[n]);
+					canvas.FindForm().Activate();
+					object[] args = { Message.Create(canvas.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), n == 0 ? Keys.F9 | Keys.Shift : Keys.F9 };
+					typeof(Control).GetMethod("ProcessCmdKey", Any).Invoke(canvas, args);
+				}
+				Assert.Equal(0, (int)chart.PageIndex);
+				Assert.Equal(1, (int)other.PageIndex);
 			}
 		}
 

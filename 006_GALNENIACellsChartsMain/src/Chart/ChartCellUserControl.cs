@@ -49,6 +49,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			m_prevPageMenuItem.ShortcutKeys = Keys.F9 | Keys.Shift;
 			m_prevPageMenuItem.Click += delegate { StepPage(-1); };
 			m_pageMenu.DropDownItems.AddRange(new ToolStripItem[] { m_nextPageMenuItem, m_prevPageMenuItem });
+			m_pageMenu.OwnerChanged += delegate { UpdatePageItems(); };
 			ResumeLayout(false);
 		}
 
@@ -134,8 +135,9 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			int nPage = (m_cell != null) ? m_cell.PageIndex : 0;
 			int nPages = (m_cell != null) ? m_cell.ChartSymbolPages.Count : 0;
-			m_nextPageMenuItem.Enabled = nPage + 1 < nPages;
-			m_prevPageMenuItem.Enabled = nPage > 0;
+			bool bShown = m_pageMenu.Owner != null;
+			m_nextPageMenuItem.Enabled = bShown && nPage + 1 < nPages;
+			m_prevPageMenuItem.Enabled = bShown && nPage > 0;
 		}
 
 		public ToolStripSettings ToolSettings
