@@ -198,6 +198,7 @@ namespace CydaRo.Tests
 		public void NoFeedEndsInTheProvidersErrorMessage()
 		{
 			Environment.CurrentDirectory = data;
+			manager.GetField("reportConnectErrors", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
 			try
 			{
 				source.Connect();
