@@ -20,7 +20,7 @@ namespace GALNENIA.Cells.Charts.Chart
 		{
 			SuspendLayout();
 			PropertyItem[] items = new PropertyItem[]{
-				new TextPropertyItem(Caption, PropertyCaption.Caption, CydaRo.SDK.Controls.CellStyle.SingleLine, 32),
+				new TextPropertyItem(Caption, PropertyCaption.Caption, CydaRo.SDK.Controls.CellStyle.SingleLine | CydaRo.SDK.Controls.CellStyle.AllowParse, 32),
 			};
 			PropertyList.AddPropertyItems(items);
 			this.Initialized = true;

@@ -514,6 +514,51 @@ namespace CydaRo.Tests
 			Assert.Empty(ChartCellTests.Errors());
 		}
 
+		/// <summary>Presses the left button on a grid's first row at x, types the text into the box the press opens and presses Enter.</summary>
+		static void TypeInFirstRow(CellGrid grid, int x, string text)
+		{
+			Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0));
+			TextBox box = Find<TextBox>(grid, b => true);
+			box.Text = text;
+			Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+		}
+
+		[Fact]
+		public void SignalInputRenamedInItsNameCellKeepsTheNameAfterANewStart()
+		{
+			CellPlugin cell = ObjectManagerWithNew("Signal");
+			Item(Item(cell.Menu.Items, "Signal").DropDownItems, "Insert Input").PerformClick();
+			SignalObject signal = (SignalObject)ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Signal);
+			ObjectItemList inputs = Find<ObjectItemList>((Control)cell.Control, l => l.Object == signal && l.Parent.Text == "Inputs");
+			((TabControl)inputs.Parent.Parent).SelectedTab = (TabPage)inputs.Parent;
+			Application.DoEvents();
+			TypeInFirstRow(inputs, 5, "len");
+
+			Restart();
+			signal = (SignalObject)ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Signal);
+			Assert.NotNull(signal.InputManager.FindInput("len"));
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
+		[Fact]
+		public void ScreenItemShortNameTypedInItsSettingsIsKeptAfterANewStart()
+		{
+			CellPlugin cell = ObjectManagerWithNew("Screen");
+			ScreenObject screen = (ScreenObject)ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Screen);
+			ObjectItemList items = Find<ObjectItemList>((Control)cell.Control, l => l.Object == screen && l.Parent.Text == "Items");
+			Press(d =>
+			{
+				PropertyList list = Find<PropertyList>(d, l => true);
+				TypeInFirstRow(list, list.Width / 2, "Rising");
+				return d.AcceptButton;
+			}, () => items.EditCell(null));
+
+			Restart();
+			screen = (ScreenObject)ClientEnvironment.ObjectManager.Children.Single(o => o.ObjectType == ObjectType.Screen);
+			Assert.Equal("Rising", ((ScreenItem)screen.GetObject(0)).ShortName);
+			Assert.Empty(ChartCellTests.Errors());
+		}
+
 		[Fact]
 		public void ScreenItemWithNoValueLeavesTheScreenWithoutResult()
 		{

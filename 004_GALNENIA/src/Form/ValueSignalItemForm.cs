@@ -19,7 +19,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 
 			PropertyItem[] items = new PropertyItem[]
 			{
-				new TextPropertyItem( PropertyName.ShortName, PropertyCaption.ShortName, CellStyle.SingleLine, 32),
+				new TextPropertyItem( PropertyName.ShortName, PropertyCaption.ShortName, CellStyle.SingleLine | CellStyle.AllowParse, 32),
 				new PluginPropertyItem(pluginList, 0),
 				new PluginPropertyItem(pluginList, 1),
 				new CheckboxPropertyItem(Resources.sRequired)

@@ -11,6 +11,11 @@ namespace CydaRo.SDK.Controls
 			Cell = new TextCell(style, nMaxLength);
 		}
 
+		public override void OnParse()
+		{
+			UpdateData(true);
+		}
+
 		public override void UpdateData(bool bSave)
 		{
 			TextCellData data = CellData as TextCellData;

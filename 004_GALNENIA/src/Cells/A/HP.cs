@@ -17,7 +17,7 @@ namespace A
 	{
 		public HP()
 		{
-            AddColumn(new TextColumn("I/O " + Resources.sName + "I/O ", CellStyle.SingleLine, 32));
+            AddColumn(new TextColumn("I/O " + Resources.sName + "I/O ", CellStyle.SingleLine | CellStyle.AllowParse, 32));
 			AddColumn(new GQ(Resources.sInputType));
             AddColumn(new VariantColumn(Resources.sDefault, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
 

@@ -16,7 +16,7 @@ namespace A
 
             PropertyItem[] propertyItems = new PropertyItem[]
             {
-                new TextPropertyItem(CydaRo.SDK.PropertyName.ShortName, CydaRo.SDK.PropertyCaption.ShortName, CellStyle.SingleLine, 32),
+                new TextPropertyItem(CydaRo.SDK.PropertyName.ShortName, CydaRo.SDK.PropertyCaption.ShortName, CellStyle.SingleLine | CellStyle.AllowParse, 32),
                 new PluginPropertyItem(pluginList, 0),
             };
 
