@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Controls;
+using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 
 namespace GALNENIA.Values.Basic
@@ -35,6 +37,59 @@ namespace GALNENIA.Values.Basic
 			usage.SetUsage(BadIndex, UsageStyle.None, 1, 1, 1);
 			usage.SelfResults = 1;
 			usage.AddTotalResults(1);
+		}
+
+		/// <summary>
+		/// The value editor's page: one row that edits the constant's value
+		/// </summary>
+		protected static IPluginForm ValueForm(PropertyItem item)
+		{
+			PluginPropertyListForm form = new PluginPropertyListForm();
+			form.PropertyList.AddPropertyItems(new PropertyItem[] { item });
+			return form;
+		}
+	}
+
+	/// <summary>
+	/// Edits a date, time, date and time or time span property as text, shown in the format given
+	/// </summary>
+	internal class TextValuePropertyItem<T> : PropertyItem where T : IFormattable
+	{
+		readonly string m_sFormat;
+
+		public TextValuePropertyItem(string sProperty, string sCaption, string sFormat)
+			: base(sProperty, string.Empty, sCaption)
+		{
+			m_sFormat = sFormat;
+			Cell = new TextCell(CellStyle.SingleLine | CellStyle.AllowParse, 32);
+		}
+
+		public override void OnParse()
+		{
+			UpdateData(true);
+		}
+
+		public override void UpdateData(bool bSave)
+		{
+			TextCellData data = (TextCellData)CellData;
+			if (bSave)
+				PSReflection.SetProperty<T>(ParentObject, Property, (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromString(data.Text));
+			else
+				data.Text = PSReflection.GetProperty<T>(ParentObject, Property).ToString(m_sFormat, null);
+		}
+	}
+
+	internal class DayOfWeekPropertyItem : EnumPropertyItem<DayOfWeek>
+	{
+		public DayOfWeekPropertyItem(string sProperty, string sName, string sCaption)
+			: base(sProperty, sName, sCaption)
+		{
+			Cell = new DayOfWeekCell();
+		}
+
+		protected override DayOfWeek default_value
+		{
+			get { return DayOfWeek.Monday; }
 		}
 	}
 
@@ -189,6 +244,317 @@ namespace GALNENIA.Values.Basic
 		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
 		{
 			return m_bCondition.ToString();
+		}
+	}
+
+	[Serializable]
+	public class DateConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(DateConstant), PluginType.Value, PluginNames.DateConstant, 0x2000000010000000L);
+		DateTime m_date;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(DateTimeSeries); } }
+
+		public DateTime Date
+		{
+			get { return m_date; }
+			set { m_date = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((DateTimeSeries)results)[nIndex] = m_date;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_date = DateTime.Today;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_date = ((DateConstant)o).m_date;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return PSDateTime.FormatShortDate(m_date);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new TextValuePropertyItem<DateTime>(nameof(Date), PropertyCaption.Date, "d"));
+		}
+	}
+
+	/// <summary>
+	/// A time of day: the time of its date and time
+	/// </summary>
+	[Serializable]
+	public class TimeConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(TimeConstant), PluginType.Value, PluginNames.TimeConstant, 0x2000000020000000L);
+		DateTime m_time;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(DateTimeSeries); } }
+
+		public DateTime Time
+		{
+			get { return m_time; }
+			set { m_time = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((DateTimeSeries)results)[nIndex] = m_time;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_time = DateTime.Today;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_time = ((TimeConstant)o).m_time;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return PSDateTime.FormatShortTime(m_time);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new TextValuePropertyItem<DateTime>(nameof(Time), PropertyCaption.Time, "t"));
+		}
+	}
+
+	[Serializable]
+	public class DateTimeConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(DateTimeConstant), PluginType.Value, PluginNames.DateTimeConstant, 0x2000000030000000L);
+		DateTime m_dateTime;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(DateTimeSeries); } }
+
+		public DateTime DateTime
+		{
+			get { return m_dateTime; }
+			set { m_dateTime = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((DateTimeSeries)results)[nIndex] = m_dateTime;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_dateTime = DateTime.Today;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_dateTime = ((DateTimeConstant)o).m_dateTime;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return PSDateTime.FormatShortDateTime(m_dateTime);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new TextValuePropertyItem<DateTime>(nameof(DateTime), Name, "g"));
+		}
+	}
+
+	[Serializable]
+	public class TimeSpanConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(TimeSpanConstant), PluginType.Value, PluginNames.TimeSpanConstant, 0x2000000080000000L);
+		TimeSpan m_timeSpan;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(TimeSpanSeries); } }
+
+		public TimeSpan TimeSpan
+		{
+			get { return m_timeSpan; }
+			set { m_timeSpan = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((TimeSpanSeries)results)[nIndex] = m_timeSpan;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_timeSpan = TimeSpan.Zero;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_timeSpan = ((TimeSpanConstant)o).m_timeSpan;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return PSDateTime.FormatTime(m_timeSpan);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new TextValuePropertyItem<TimeSpan>(nameof(TimeSpan), Name, "g"));
+		}
+	}
+
+	[Serializable]
+	public class DayOfWeekConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(DayOfWeekConstant), PluginType.Value, PluginNames.DayOfWeekConstant, 0x2000000000800000L);
+		DayOfWeek m_dayOfWeek;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(IntSeries); } }
+
+		public DayOfWeek DayOfWeek
+		{
+			get { return m_dayOfWeek; }
+			set { m_dayOfWeek = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((IntSeries)results)[nIndex] = (int)m_dayOfWeek;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_dayOfWeek = DayOfWeek.Monday;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_dayOfWeek = ((DayOfWeekConstant)o).m_dayOfWeek;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return PSDateTime.GetDayOfWeekName(m_dayOfWeek);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new DayOfWeekPropertyItem(nameof(DayOfWeek), string.Empty, Name));
+		}
+	}
+
+	[Serializable]
+	public class MonthConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(MonthConstant), PluginType.Value, PluginNames.MonthConstant, 0x2000000001000000L);
+		Month m_month;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(IntSeries); } }
+
+		public Month Month
+		{
+			get { return m_month; }
+			set { m_month = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((IntSeries)results)[nIndex] = (int)m_month;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_month = Month.January;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_month = ((MonthConstant)o).m_month;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return MonthCell.GetTypeString(m_month);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new MonthPropertyItem(nameof(Month), string.Empty, Name));
+		}
+	}
+
+	[Serializable]
+	public class MarketSessionConstant : ConstantValue
+	{
+		public static readonly PluginItem TheItem = new PluginItem(typeof(MarketSessionConstant), PluginType.Value, PluginNames.MarketSessionConstant, 0x2000000002000000L);
+		MarketSession m_session;
+
+		public override PluginItem Item { get { return TheItem; } }
+
+		public override Type SeriesType { get { return typeof(IntSeries); } }
+
+		public MarketSession Session
+		{
+			get { return m_session; }
+			set { m_session = value; }
+		}
+
+		protected override void SetResult(ISeries results, int nIndex)
+		{
+			((IntSeries)results)[nIndex] = (int)m_session;
+		}
+
+		public override void Clear()
+		{
+			base.Clear();
+			m_session = MarketSession.Regular;
+		}
+
+		public override void Copy(object o, bool bSet, bool bTotal)
+		{
+			base.Copy(o, bSet, bTotal);
+			m_session = ((MarketSessionConstant)o).m_session;
+		}
+
+		public override string GetText(int nLevel, int nTotalLevels, bool bAllowWrap)
+		{
+			return MarketSessionCell.GetTypeString(m_session);
+		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new MarketSessionPropertyItem(nameof(Session), string.Empty, Name));
 		}
 	}
 }

@@ -5,6 +5,7 @@ using A;
 using CydaRo.Client;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using Xunit;
 
@@ -97,6 +98,23 @@ namespace CydaRo.Tests
 			Assert.Equal(new[] { 10.0, 10 }, Numbers(holder.GetPlugin(1), 2));
 			Assert.Equal(new[] { 6.0, 7, 9 }, Numbers(holder.GetPlugin(2), 3));
 			Assert.Equal("High", holder.GetPlugin(2).Text);
+		}
+
+		[Fact]
+		public void ClientGivesEachDateAndTimeKindItsConstant()
+		{
+			var kinds = new (InputType, object)[]
+			{
+				(InputType.Date, DateTime.Today), (InputType.Time, DateTime.Today), (InputType.DateTime, DateTime.Today),
+				(InputType.TimeSpan, TimeSpan.Zero), (InputType.DayOfWeek, (int)DayOfWeek.Monday),
+				(InputType.Month, (int)CydaRo.SDK.Controls.Month.January), (InputType.MarketSession, (int)MarketSession.Regular),
+			};
+			foreach (var (kind, value) in kinds)
+			{
+				CydaRo.Client.Objects.Input input = new CydaRo.Client.Objects.Input { InputType = kind };
+				ISeries results = Calc(input.Value, 3, bars);
+				Assert.Equal(Enumerable.Repeat(Convert.ToString(value), 3), Enumerable.Range(0, results.Filled).Select(i => results.GetAsString(i, 0)));
+			}
 		}
 
 		[Fact]
