@@ -160,6 +160,13 @@ namespace CydaRo
 			form.Activated+=(s,e)=>FillCellMenu(m_cellItem.DropDownItems,form);
 			form.Show();
 		}
+		internal void UpdateCellMenu(WindowForm form)
+		{
+			if(form == ActiveMdiChild)
+			{
+				FillCellMenu(m_cellItem.DropDownItems,form);
+			}
+		}
 		public void Undo()
 		{
 			m_undo.Undo();

@@ -133,7 +133,11 @@ namespace CydaRo
 		public CellItem FocusItem
 		{
 			get { return m_table.FocusItem; }
-			set { m_table.FocusItem=value; }
+			set
+			{
+				m_table.FocusItem=value;
+				m_host.UpdateCellMenu(this);
+			}
 		}
 		public Rectangle TableBounds
 		{
@@ -223,6 +227,7 @@ namespace CydaRo
 		{
 			m_table.UpdateTable();
 			Invalidate(true);
+			m_host.UpdateCellMenu(this);
 		}
 		public void ChangeObject(object o)
 		{

@@ -374,6 +374,55 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void AfterANewStartThePageKeysStepTheChartLastClickedAlsoRightAfterAPageIsAdded()
+		{
+			Bars(data, "ABC", 40, 10);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				AddPage(run.NewChart(), "ABC");
+				run.Window.AddCell(PSSDK.PluginManager.FindPluginItem(PluginType.Cell, PluginNames.ChartCell));
+				run.Main.SaveAll();
+			}
+			using (Run run = new Run(fixture.Folder, null, null))
+			{
+				dynamic[] charts = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children
+					.OfType<CydaRo.Client.CellTables.CellItem>().Select(i => i.Cell).OrderByDescending(c => ((dynamic)c).ChartSymbolPages.Count).ToArray();
+				Action<int> click = n => On(charts[n], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+				Action<int, Keys> press = (n, key) =>
+				{
+					Control canvas = Canvas(charts[n]);
+					object[] args = { Message.Create(canvas.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), key };
+					typeof(Control).GetMethod("ProcessCmdKey", Any).Invoke(canvas, args);
+				};
+				click(0);
+				press(0, Keys.F9);
+				Assert.Equal(1, (int)charts[0].PageIndex);
+
+				// the second chart clicked, a page added in its settings, OK, F9
+				click(1);
+				EventHandler idle = null;
+				idle = delegate
+				{
+					Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+					if (dialog == null)
+						return;
+					Application.Idle -= idle;
+					((ToolStrip)Get(BasicCellsTests.Find<Control>(dialog, c => c.GetType().Name == "OS"), "pieceTools")).Items["newToolStripButton"].PerformClick();
+					dialog.AcceptButton.PerformClick();
+				};
+				Application.Idle += idle;
+				run.Window.EditCell();
+				press(1, Keys.F9);
+				Assert.Equal(new[] { 1, 1 }, charts.Select(c => (int)c.PageIndex));
+
+				click(0);
+				press(0, Keys.F9 | Keys.Shift);
+				Assert.Equal(new[] { 0, 1 }, charts.Select(c => (int)c.PageIndex));
+				Assert.Empty(Errors());
+			}
+		}
+
+		[Fact]
 		public void TheBarUnderTheMouseIsReportedToTheTrackerCell()
 		{
 			Bars(data, "ABC", 40, 10);
