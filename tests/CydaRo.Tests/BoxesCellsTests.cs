@@ -218,6 +218,22 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ASortedBlockChartListsItsOverlaysByNameWithTheActiveOneChosenAfterANewStart()
+		{
+			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), BlockChart, true);
+			((IObjectParent<Overlay>)chart).CreateObject(null);
+			((dynamic)chart).ActiveOverlayIndex = 1;
+			((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).PerformClick();
+			form.SaveAll();
+			Stop();
+			Start();
+			chart = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
+			ToolStripComboBox overlays = (ToolStripComboBox)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[1];
+			Assert.Equal(new[] { "Net %", "Close" }, overlays.Items.Cast<object>());
+			Assert.Equal(1, overlays.SelectedIndex);
+		}
+
+		[Fact]
 		public void NetPercentShowsEachSymbolsChangeFromItsPriorClose()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");

@@ -243,6 +243,8 @@ namespace GALNENIA.Cells.Boxes.BlockChart
         UpdateColumns();
         UpdateRows(link);
         m_cell.Overlays.UpdateInstances();
+        if (ControlParent != null && ControlParent.OverlayTools != null)
+          ControlParent.OverlayTools.InitItemWidths(false);
         m_cell.Overlays.AssignDataSourceIndex(1);
         m_displayInfo.DataLink = link;
       }

@@ -460,8 +460,6 @@ namespace GALNENIA.Cells.Boxes.BlockChart
         m_control.Cell = value as BlockChartCell;
         if (value == null && OverlayTools != null)
           PluginSettings.SetToolStrip(0, null);
-        else if (OverlayTools != null)
-          OverlayTools.InitItemWidths(false);
         base.NotifyCellUpdated();
       }
     }
