@@ -77,7 +77,7 @@ namespace CydaRo.Tests
 		}
 
 		/// <summary>Does what opens a modal dialog, and presses the dialog's button as soon as it is shown.</summary>
-		static void Press(Func<Form, IButtonControl> button, Action open)
+		internal static void Press(Func<Form, IButtonControl> button, Action open)
 		{
 			EventHandler idle = delegate
 			{

@@ -400,18 +400,11 @@ namespace CydaRo.Tests
 
 				// the second chart clicked, a page added in its settings, OK, F9
 				click(1);
-				EventHandler idle = null;
-				idle = delegate
+				BasicCellsTests.Press(d =>
 				{
-					Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-					if (dialog == null)
-						return;
-					Application.Idle -= idle;
-					((ToolStrip)Get(BasicCellsTests.Find<Control>(dialog, c => c.GetType().Name == "OS"), "pieceTools")).Items["newToolStripButton"].PerformClick();
-					dialog.AcceptButton.PerformClick();
-				};
-				Application.Idle += idle;
-				run.Window.EditCell();
+					((ToolStrip)Get(BasicCellsTests.Find<Control>(d, c => c.GetType().Name == "OS"), "pieceTools")).Items["newToolStripButton"].PerformClick();
+					return d.AcceptButton;
+				}, () => run.Window.EditCell());
 				press(1, Keys.F9);
 				Assert.Equal(new[] { 1, 1 }, charts.Select(c => (int)c.PageIndex));
 
