@@ -234,6 +234,33 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ASortedBlockChartStaysSortedAfterEditWorkspaceOK()
+		{
+			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), BlockChart, true);
+			((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).PerformClick();
+			Rows(chart);
+			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
+			BasicCellsTests.Press(d => d.AcceptButton, () => BasicCellsTests.Item(BasicCellsTests.Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick());
+			chart = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
+			Assert.True(((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).Checked);
+			Rows(chart);
+			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
+		}
+
+		[Fact]
+		public void CancelInTheBlockChartsSettingsDisposesTheBlocksItReplaces()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			CellPlugin chart = Add(window, BlockChart, true);
+			Rows(chart);
+			GridRowCollection rows = Page(chart).Rows;
+			GridRow[] blocks = Enumerable.Range(0, rows.RowCount).Select(rows.GetRow).ToArray();
+			Record.Exception(() => BasicCellsTests.Press(d => d.CancelButton, window.EditCell));
+			Assert.All(blocks, b => Assert.True(b.IsDisposed));
+			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(chart).Select(r => r[0]));
+		}
+
+		[Fact]
 		public void NetPercentShowsEachSymbolsChangeFromItsPriorClose()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");

@@ -742,6 +742,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
         DataLinkRefList = src.m_dataLinkRefList.Clone(bSet, true) as DataLinkRefList;
         ObjectRefList = src.m_objectRefList.Clone(bSet, true) as ObjectRefList;
         Overlays = src.m_overlays.Clone(bSet, true) as OverlayCollection;
+        SortOverlays = src.m_sortOverlays.Clone(bSet, true);
         SymbolSectionsPages = src.m_pages.Clone(bSet, true);
       }
       if (bSet)
@@ -779,6 +780,10 @@ namespace GALNENIA.Cells.Boxes.BlockChart
           page.Parent = this;
           page.Index = i;
         }
+        if (m_pages != null && m_pages != pages)
+          foreach (SymbolSectionsPage old in m_pages)
+            while (old.Rows.RowCount > 0)
+              old.Rows.RemoveRow(0).Dispose();
         m_pages = pages;
       }
     }
@@ -1344,7 +1349,11 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     public PSList<OverlaySort> SortOverlays
     {
       get { return m_sortOverlays; }
-      set { m_sortOverlays = value; }
+      set
+      {
+        value.ForEach(sort => sort.Parent = this);
+        m_sortOverlays = value;
+      }
     }
 
     /// <summary>
