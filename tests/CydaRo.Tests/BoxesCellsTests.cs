@@ -139,6 +139,17 @@ namespace CydaRo.Tests
 			return ((DataLinkOwner)cell.SelfDataLink).Link.GetSymbol(0, false).Ticker;
 		}
 
+		static ToolStripButton SortButton(CellPlugin chart)
+		{
+			return (ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2];
+		}
+
+		/// <summary>The block chart of the workspace's first window, as the program shows it now.</summary>
+		static CellPlugin ShownBlockChart()
+		{
+			return ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
+		}
+
 		[Fact]
 		public void QuoteSheetFillsARowForEachSymbolAndAColumnForEachOverlay()
 		{
@@ -206,13 +217,13 @@ namespace CydaRo.Tests
 		{
 			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 30", "XYZ 20 18"), BlockChart);
 			((dynamic)chart).ActiveOverlayIndex = 0;
-			((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).PerformClick();
+			SortButton(chart).PerformClick();
 			Rows(chart);
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
 			form.SaveAll();
 			Stop();
 			Start();
-			chart = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
+			chart = ShownBlockChart();
 			Rows(chart);
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
 		}
@@ -223,11 +234,11 @@ namespace CydaRo.Tests
 			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), BlockChart, true);
 			((IObjectParent<Overlay>)chart).CreateObject(null);
 			((dynamic)chart).ActiveOverlayIndex = 1;
-			((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).PerformClick();
+			SortButton(chart).PerformClick();
 			form.SaveAll();
 			Stop();
 			Start();
-			chart = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
+			chart = ShownBlockChart();
 			ToolStripComboBox overlays = (ToolStripComboBox)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[1];
 			Assert.Equal(new[] { "Net %", "Close" }, overlays.Items.Cast<object>());
 			Assert.Equal(1, overlays.SelectedIndex);
@@ -237,12 +248,12 @@ namespace CydaRo.Tests
 		public void ASortedBlockChartStaysSortedAfterEditWorkspaceOK()
 		{
 			CellPlugin chart = Add(Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18"), BlockChart, true);
-			((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).PerformClick();
+			SortButton(chart).PerformClick();
 			Rows(chart);
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
 			BasicCellsTests.Press(d => d.AcceptButton, () => BasicCellsTests.Item(BasicCellsTests.Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick());
-			chart = ((WindowObject)PSSDK.ClientManager.Workspace.GetObject(0)).Table.RootStrip.Children.OfType<CellItem>().Select(i => (CellPlugin)i.Cell).Single(c => c.Item.Name == BlockChart);
-			Assert.True(((ToolStripButton)((Control)chart.Control).Controls.OfType<ToolStrip>().Single().Items[2]).Checked);
+			chart = ShownBlockChart();
+			Assert.True(SortButton(chart).Checked);
 			Rows(chart);
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
 		}
