@@ -159,6 +159,7 @@ namespace CydaRo
 			form.MdiParent=this;
 			form.Activated+=(s,e)=>FillCellMenu(m_cellItem.DropDownItems,form);
 			form.Show();
+			form.WindowState=window.WindowState;
 		}
 		internal void UpdateCellMenu(WindowForm form)
 		{

@@ -36,7 +36,6 @@ namespace CydaRo
 				StartPosition=FormStartPosition.Manual;
 				Bounds=window.Bounds;
 			}
-			WindowState=window.WindowState;
 			m_back=new CellTableBack(m_table);
 			m_back.Dock=DockStyle.Fill;
 			Controls.Add(m_back);
