@@ -95,6 +95,7 @@ namespace CydaRo
 		internal void OnWindowClosed(WindowForm form)
 		{
 			m_undo.RemoveTarget(form);
+			UpdateUndoItems();
 		}
 		internal CellPlugin FindCell(WindowForm except,CellPluginStyle style)
 		{
@@ -226,7 +227,8 @@ namespace CydaRo
 		}
 		public void AddUndo(IUndo undo)
 		{
-			m_undo.Add(new UndoManagerRequest(undo,ActiveMdiChild));
+			BaseUndo step=undo as BaseUndo;
+			m_undo.Add(new UndoManagerRequest(undo,(step != null && step.Parent == this) ? null : ActiveMdiChild));
 			UpdateUndoItems();
 		}
 		public AllowUndoType AllowUndo(IUndoParent parent)

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using A;
 using CydaRo.Client.CellTables;
 using CydaRo.Client.Objects;
 using CydaRo.SDK;
+using CydaRo.SDK.Controls;
 using CydaRo.SDK.MessageLog;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
@@ -84,6 +86,44 @@ namespace CydaRo.Tests
 				form.Dispose();
 				Assert.True(control.IsDisposed);
 				Program.Stop();
+			}
+		}
+
+		[Fact]
+		public void UndoWorkspaceAfterItsEditorPutsTheEarlierIntervalBackInTheChartAndRedoTheNewOne()
+		{
+			fixture.Clear();
+			string data = Path.Combine(fixture.Folder, "Daily"), minutes = Path.Combine(fixture.Folder, "Minutes");
+			Directory.CreateDirectory(data);
+			Directory.CreateDirectory(minutes);
+			ChartCellTests.Bars(data, "ABC", 40, 10);
+			File.WriteAllLines(Path.Combine(minutes, "ABC.txt"), new[] { "01/02/2020,10:00,12,13,11,12.5,300", "01/02/2020,10:05,12.5,14,12,13.5,400" });
+			using (ChartCellTests.Run run = new ChartCellTests.Run(fixture.Folder, data, "ABC"))
+			{
+				WorkspaceObject workspace = (WorkspaceObject)PSSDK.ClientManager.Workspace;
+				dynamic fives = ((dynamic)((ProviderObject)workspace.DataSource).Provider).CreateObject(null);
+				fives.Interval = new Interval(IntervalUnits.Minutes, 5);
+				fives.RootPath = minutes;
+				AsciiProviderTests.Set(fives.CreateObject(fives.GetObject(1)), "Type", "Time");
+				run.NewChart();
+				ToolStripItemCollection edit = BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&Edit").DropDownItems;
+				BasicCellsTests.Press(d =>
+				{
+					PropertyList list = BasicCellsTests.Find<PropertyList>(d, l => l.ParentObject == workspace && l.GetItem(3) is IntervalPropertyItem);
+					IntervalPropertyItem item = (IntervalPropertyItem)list.GetItem(3);
+					item.IntervalData.Interval = fives.Interval;
+					list.CellChanged(item.Cell, CellChangeStyle.Value);
+					return d.AcceptButton;
+				}, () => BasicCellsTests.Item(edit, "&Workspace...").PerformClick());
+				foreach (string sStep in new[] { "&Undo Workspace", "&Redo Workspace" })
+				{
+					BasicCellsTests.Item(edit, sStep).PerformClick();
+					CellPlugin chart = (CellPlugin)((CellItem)((WindowObject)workspace.GetObject(0)).Table.RootStrip[0]).Cell;
+					ChartCellTests.Settle(chart);
+					IBars bars = ((Tracker)((dynamic)chart).Tracker).DisplayInfo.Bars(0);
+					Assert.Equal(sStep == "&Undo Workspace" ? "Daily 40" : "5 Minutes 2", bars.Interval + " " + bars.BarsFilled);
+				}
+				Assert.Equal(0, Errors());
 			}
 		}
 
