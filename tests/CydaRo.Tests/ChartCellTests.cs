@@ -338,6 +338,27 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void TheRightClickMenuShowsThePagesAndStepsThem()
+		{
+			Bars(data, "ABC", 40, 10);
+			Bars(data, "XYZ", 50, 100);
+			using (Run run = new Run(fixture.Folder, data, "ABC"))
+			{
+				dynamic chart = run.NewChart();
+				AddPage(chart, "XYZ");
+				On(chart, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 100, 100, 0));
+				ContextMenuStrip menu = (ContextMenuStrip)Get(run.Window, "m_menu");
+				ToolStripMenuItem page = BasicCellsTests.Item(menu.Items, "&Page");
+				Assert.Same(menu, page.GetCurrentParent());
+				page.ShowDropDown();
+				BasicCellsTests.Item(page.DropDownItems, "&Next").PerformClick();
+				menu.Close();
+				Assert.Equal(1, (int)chart.PageIndex);
+				Assert.Empty(Errors());
+			}
+		}
+
+		[Fact]
 		public void ThePageKeysStepTheChartShownAfterEditWorkspaceOK()
 		{
 			Bars(data, "ABC", 40, 10);

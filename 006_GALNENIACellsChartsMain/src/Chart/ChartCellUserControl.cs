@@ -117,6 +117,8 @@ namespace GALNENIA.Cells.Charts.Chart
 			get
 			{
 				UpdatePageItems();
+				if (m_pageMenu.Owner != null)
+					m_pageMenu.Owner.Items.Remove(m_pageMenu);
 				MenuStrip menu = new MenuStrip();
 				menu.Items.Add(m_pageMenu);
 				return menu;
