@@ -245,6 +245,11 @@ namespace GALNENIA.Values.Basic
 		{
 			return m_bCondition.ToString();
 		}
+
+		public override IPluginForm CreateForm()
+		{
+			return ValueForm(new CheckboxPropertyItem(nameof(Condition), string.Empty, PropertyCaption.Condition));
+		}
 	}
 
 	[Serializable]

@@ -5,6 +5,7 @@ using A;
 using CydaRo.Client;
 using CydaRo.SDK;
 using CydaRo.SDK.Analytics;
+using CydaRo.SDK.Controls;
 using CydaRo.SDK.Objects;
 using CydaRo.SDK.Plugins;
 using Xunit;
@@ -115,6 +116,24 @@ namespace CydaRo.Tests
 				ISeries results = Calc(input.Value, 3, bars);
 				Assert.Equal(Enumerable.Repeat(Convert.ToString(value), 3), Enumerable.Range(0, results.Filled).Select(i => results.GetAsString(i, 0)));
 			}
+		}
+
+		[Fact]
+		public void TrueFalseConstantIsTickedAndUntickedOnItsPage()
+		{
+			ValuePlugin constant = New(PluginItems.TrueFalseConstant);
+			PluginPropertyListForm form = (PluginPropertyListForm)constant.CreateForm();
+			form.Plugin = constant;
+			form.UpdateData(false);
+			CheckboxPropertyItem condition = (CheckboxPropertyItem)form.GetItem(0);
+			Assert.False(condition.Check);
+			condition.Check = true;
+			form.UpdateData(true);
+			Assert.Equal("True", constant.Text);
+			Assert.True(((BoolSeries)Calc(constant, 1, bars))[0]);
+			condition.Check = false;
+			form.UpdateData(true);
+			Assert.Equal("False", constant.Text);
 		}
 
 		[Fact]
