@@ -160,7 +160,10 @@ namespace CydaRo
 			form.MdiParent=this;
 			form.Activated+=(s,e)=>FillCellMenu(m_cellItem.DropDownItems,form);
 			form.Show();
-			form.WindowState=window.WindowState;
+			if(window.WindowState != FormWindowState.Normal)
+			{
+				form.WindowState=window.WindowState;
+			}
 		}
 		internal void UpdateCellMenu(WindowForm form)
 		{

@@ -90,6 +90,22 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void NewWindowWhileAWindowIsMaximizedOpensMaximizedInFront()
+		{
+			fixture.Clear();
+			using (ChartCellTests.Run run = new ChartCellTests.Run(fixture.Folder, null, null))
+			{
+				run.Main.NewWindow();
+				WindowForm first = run.Window;
+				first.WindowState = FormWindowState.Maximized;
+				BasicCellsTests.Item(BasicCellsTests.Item(run.Main.MainMenuStrip.Items, "&File").DropDownItems, "&New window").PerformClick();
+				Assert.Equal(2, run.Main.MdiChildren.Length);
+				Assert.NotSame(first, run.Window);
+				Assert.Equal(FormWindowState.Maximized, run.Window.WindowState);
+			}
+		}
+
+		[Fact]
 		public void UndoWorkspaceAfterItsEditorPutsTheEarlierIntervalBackInTheChartAndRedoTheNewOne()
 		{
 			fixture.Clear();
