@@ -49,8 +49,9 @@ namespace CydaRo.Tests
 				foreach (CellItem item in ((WindowObject)workspace.GetObject(i)).Table.RootStrip.Children.OfType<CellItem>())
 				{
 					CellPlugin cell = item.Cell as CellPlugin;
-					if (cell is IObjectParent<SymbolSectionsPage>)
-						for (GridRowCollection rows = Page(cell).Rows; rows.RowCount > 0; )
+					IObjectParent<SymbolSectionsPage> pages = cell as IObjectParent<SymbolSectionsPage>;
+					for (int n = 0; pages != null && n < pages.ObjectCount; n++)
+						for (GridRowCollection rows = pages.GetObject(n).Rows; rows.RowCount > 0; )
 							rows.RemoveRow(0).Dispose();
 					cell.Dispose();
 				}
@@ -269,6 +270,46 @@ namespace CydaRo.Tests
 			Record.Exception(() => BasicCellsTests.Press(d => d.CancelButton, window.EditCell));
 			Assert.All(blocks, b => Assert.True(b.IsDisposed));
 			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(chart).Select(r => r[0]));
+		}
+
+		/// <summary>The view as the screen shows it.</summary>
+		static System.Drawing.Bitmap Shown(Control view)
+		{
+			System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(view.Width, view.Height);
+			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+				g.CopyFromScreen(view.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, view.Size);
+			return bitmap;
+		}
+
+		[Fact]
+		public void AfterANewStartOnItsSecondPageTheBlockChartShowsTheFirstPageSortedWithItsOwnValues()
+		{
+			CellPlugin chart = Add(Desk("AXP IBM MSFT", "AXP 100 103", "IBM 100 98", "MSFT 100 100.1"), BlockChart, true);
+			SortButton(chart).PerformClick();
+			((ToolStripComboBox)SortButton(chart).Owner.Items[3]).SelectedIndex = 1;
+			SymbolListObject list = (SymbolListObject)ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.SymbolList, "Two");
+			list.ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.Market, "Stocks");
+			list.Tickers = "MSFT IBM";
+			list.Modified = true;
+			((IObjectParent<SymbolSectionsPage>)chart).CreateObject(null).SymbolSections[0].ObjectRefList[0].Object = list;
+			((dynamic)chart).PageIndex = 1;
+			form.SaveAll();
+			Stop();
+			Start();
+			chart = ShownBlockChart();
+			Rows(chart);
+			UserControl blocks = ((Control)chart.Control).Controls[0].Controls.OfType<UserControl>().Single();
+			((dynamic)chart).SelectedPage = ((IObjectParent<SymbolSectionsPage>)chart).GetObject(0);
+			for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < 1000; Thread.Sleep(20))
+			{
+				PSSDK.BroadcastMessage(MessageCode.UpdateUI, null);
+				Application.DoEvents();
+			}
+			System.Drawing.Bitmap shown = Shown(blocks);
+			blocks.Refresh();
+			System.Drawing.Bitmap whole = Shown(blocks);
+			Assert.True(Enumerable.Range(0, shown.Width * shown.Height).All(n => shown.GetPixel(n % shown.Width, n / shown.Width) == whole.GetPixel(n % shown.Width, n / shown.Width)));
+			Assert.Equal(new[] { new[] { "AXP", "3.00" }, new[] { "MSFT", "0.10" }, new[] { "IBM", "-2.00" } }, Rows(chart));
 		}
 
 		[Fact]

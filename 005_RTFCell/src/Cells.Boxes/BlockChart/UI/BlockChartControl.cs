@@ -461,7 +461,8 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       InTransition = false;
       foreach (GridColumn column in m_columns)
         column.Sorting = ((OverlayDisplayColumn)column).Process.Sorting;
-      m_cell.DoUpdateGraphics(m_draw);
+      if (m_cell.DoUpdateGraphics(m_draw))
+        Invalidate();
       m_nNextSort = (nNow + m_cell.SortSeconds * 1000) & int.MaxValue;
     }
 
