@@ -272,6 +272,19 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void OKInTheQuoteSheetsSettingsDisposesTheRowsItReplaces()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			CellPlugin sheet = Add(window, QuoteSheet, true);
+			Rows(sheet);
+			GridRowCollection rows = Page(sheet).Rows;
+			GridRow[] replaced = Enumerable.Range(0, rows.RowCount).Select(rows.GetRow).ToArray();
+			Record.Exception(() => BasicCellsTests.Press(d => d.AcceptButton, window.EditCell));
+			Assert.All(replaced, r => Assert.True(r.IsDisposed));
+			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(sheet).Select(r => r[0]));
+		}
+
+		[Fact]
 		public void NetPercentShowsEachSymbolsChangeFromItsPriorClose()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
@@ -382,6 +395,28 @@ namespace CydaRo.Tests
 			BasicCellsTests.Item(BasicCellsTests.Item(form.MainMenuStrip.Items, "&File").DropDownItems, "E&xit").PerformClick();
 			Assert.All(controls, c => Assert.True(c.IsDisposed));
 			Assert.All(rows, r => Assert.True(r.IsDisposed));
+		}
+
+		[Fact]
+		public void ExitAfterAStepToAnotherPagePutsAwayTheRowsOfThePageLeft()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			ToolStripMenuItem menu = BasicCellsTests.Item(form.MainMenuStrip.Items, "&Cell");
+			List<GridRow> left = new List<GridRow>();
+			foreach (string name in new[] { QuoteSheet, BlockChart })
+			{
+				CellPlugin cell = Add(window, name, true);
+				((IObjectParent<SymbolSectionsPage>)cell).CreateObject(null).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
+				Rows(cell);
+				GridRowCollection rows = Page(cell).Rows;
+				left.AddRange(Enumerable.Range(0, rows.RowCount).Select(rows.GetRow));
+				menu.ShowDropDown();
+				menu.DropDownItems.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.ShortcutKeys == Keys.F9).PerformClick();
+				menu.HideDropDown();
+				Assert.Equal(1, (int)((dynamic)cell).PageIndex);
+			}
+			BasicCellsTests.Item(BasicCellsTests.Item(form.MainMenuStrip.Items, "&File").DropDownItems, "E&xit").PerformClick();
+			Assert.All(left, r => Assert.True(r.IsDisposed));
 		}
 
 		[Fact]

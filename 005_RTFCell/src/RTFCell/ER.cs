@@ -364,6 +364,16 @@ namespace A
             }
             set
             {
+                if (value == null)
+                {
+                    this.ForAll(page =>
+                    {
+                        while (page.Rows.RowCount > 0)
+                        {
+                            page.Rows.RemoveRow(0).Dispose();
+                        }
+                    });
+                }
                 this.sheet.Cell = value as QuoteSheetCell;
                 base.NotifyCellUpdated();
             }

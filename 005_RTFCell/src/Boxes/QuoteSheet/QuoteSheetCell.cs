@@ -641,6 +641,16 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
                     page.Parent = this;
                     page.Index = i;
                 }
+                if (this.m_pages != null && this.m_pages != value)
+                {
+                    foreach (SymbolSectionsPage old in this.m_pages)
+                    {
+                        while (old.Rows.RowCount > 0)
+                        {
+                            old.Rows.RemoveRow(0).Dispose();
+                        }
+                    }
+                }
                 this.m_pages = value;
             }
         }

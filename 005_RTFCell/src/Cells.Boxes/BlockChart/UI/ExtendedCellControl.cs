@@ -457,6 +457,12 @@ namespace GALNENIA.Cells.Boxes.BlockChart
       get { return m_control.Cell; }
       set
       {
+        if (value == null)
+          ForAll(page =>
+          {
+            while (page.Rows.RowCount > 0)
+              page.Rows.RemoveRow(0).Dispose();
+          });
         m_control.Cell = value as BlockChartCell;
         if (value == null && OverlayTools != null)
           PluginSettings.SetToolStrip(0, null);
