@@ -259,17 +259,19 @@ namespace CydaRo.Tests
 			Assert.Equal(new[] { "XYZ", "ABC" }, Rows(chart).Select(r => r[0]));
 		}
 
-		[Fact]
-		public void CancelInTheBlockChartsSettingsDisposesTheBlocksItReplaces()
+		[Theory]
+		[InlineData(BlockChart, false)]
+		[InlineData(QuoteSheet, true)]
+		public void CancelOrOKInABoxCellsSettingsDisposesTheRowsItReplaces(string name, bool ok)
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
-			CellPlugin chart = Add(window, BlockChart, true);
-			Rows(chart);
-			GridRowCollection rows = Page(chart).Rows;
-			GridRow[] blocks = Enumerable.Range(0, rows.RowCount).Select(rows.GetRow).ToArray();
-			Record.Exception(() => BasicCellsTests.Press(d => d.CancelButton, window.EditCell));
-			Assert.All(blocks, b => Assert.True(b.IsDisposed));
-			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(chart).Select(r => r[0]));
+			CellPlugin cell = Add(window, name, true);
+			Rows(cell);
+			GridRowCollection rows = Page(cell).Rows;
+			GridRow[] replaced = Enumerable.Range(0, rows.RowCount).Select(rows.GetRow).ToArray();
+			Record.Exception(() => BasicCellsTests.Press(d => ok ? d.AcceptButton : d.CancelButton, window.EditCell));
+			Assert.All(replaced, r => Assert.True(r.IsDisposed));
+			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(cell).Select(r => r[0]));
 		}
 
 		/// <summary>The view as the screen shows it.</summary>
@@ -310,19 +312,6 @@ namespace CydaRo.Tests
 			System.Drawing.Bitmap whole = Shown(blocks);
 			Assert.True(Enumerable.Range(0, shown.Width * shown.Height).All(n => shown.GetPixel(n % shown.Width, n / shown.Width) == whole.GetPixel(n % shown.Width, n / shown.Width)));
 			Assert.Equal(new[] { new[] { "AXP", "3.00" }, new[] { "MSFT", "0.10" }, new[] { "IBM", "-2.00" } }, Rows(chart));
-		}
-
-		[Fact]
-		public void OKInTheQuoteSheetsSettingsDisposesTheRowsItReplaces()
-		{
-			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
-			CellPlugin sheet = Add(window, QuoteSheet, true);
-			Rows(sheet);
-			GridRowCollection rows = Page(sheet).Rows;
-			GridRow[] replaced = Enumerable.Range(0, rows.RowCount).Select(rows.GetRow).ToArray();
-			Record.Exception(() => BasicCellsTests.Press(d => d.AcceptButton, window.EditCell));
-			Assert.All(replaced, r => Assert.True(r.IsDisposed));
-			Assert.Equal(new[] { "ABC", "XYZ" }, Rows(sheet).Select(r => r[0]));
 		}
 
 		[Fact]
