@@ -112,6 +112,17 @@ namespace CydaRo
 		}
 		internal void FillCellMenu(ToolStripItemCollection items,WindowForm form)
 		{
+			// Under Mono the shortcut keys of items taken out of a menu still work: they are disabled here, and their cell enables them again as its menu is read
+			foreach(ToolStripItem item in items)
+			{
+				ToolStripMenuItem parent=item as ToolStripMenuItem;
+				for(int i=0;parent != null && parent.HasDropDownItems && i<parent.DropDownItems.Count;i++)
+				{
+					ToolStripMenuItem child=parent.DropDownItems[i] as ToolStripMenuItem;
+					if(child != null && child.ShortcutKeys != Keys.None)
+						child.Enabled=false;
+				}
+			}
 			items.Clear();
 			PSSDK.PluginManager.ForEachPlugin(PluginType.Cell,TypeStyles.Full,item=>items.Add(item.Name,null,(s,e)=>form.AddCell(item)).Enabled=form != null);
 			items.Add(new ToolStripSeparator());

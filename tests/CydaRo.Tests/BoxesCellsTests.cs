@@ -450,6 +450,25 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void F9AndShiftF9OneAfterTheOtherStepTheTwoPageCellLastClicked()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			foreach (string name in new[] { QuoteSheet, BlockChart })
+			{
+				CellPlugin cell = Add(window, name, true);
+				((IObjectParent<SymbolSectionsPage>)cell).CreateObject(null).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
+				Rows(cell);
+				Click(((Control)cell.Control).Controls[0].Controls.Cast<Control>().Last(), new System.Drawing.Point(2, 2));
+				foreach (Keys key in new[] { Keys.F9, Keys.F9 | Keys.Shift })
+				{
+					object[] args = { Message.Create(form.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), key };
+					typeof(Form).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, args);
+					Assert.Equal(key == Keys.F9 ? 1 : 0, (int)((dynamic)cell).PageIndex);
+				}
+			}
+		}
+
+		[Fact]
 		public void CellsAreSavedWithTheWorkspaceAndShownAgain()
 		{
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");

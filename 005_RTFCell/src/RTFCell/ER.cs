@@ -417,6 +417,7 @@ namespace A
                     throw new PSSDKException(PSSDKExceptionCode.NullPointerException);
                 }
                 cell.SelectedPage = value;
+                this.RefreshMenuItems();
             }
         }
 

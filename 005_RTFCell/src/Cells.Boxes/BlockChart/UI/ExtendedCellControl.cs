@@ -191,6 +191,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
         if (cell == null)
           throw new CydaRo.SDK.PSSDKException(PSSDKExceptionCode.NullPointerException);
         cell.SelectedPage = value;
+        UpdateContextMenuItems();
       }
     }
 
