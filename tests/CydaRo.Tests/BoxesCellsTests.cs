@@ -427,6 +427,15 @@ namespace CydaRo.Tests
 			Assert.All(rows, r => Assert.True(r.IsDisposed));
 		}
 
+		/// <summary>Adds the cell with a second page of the same symbol list, once its first page shows its rows.</summary>
+		static CellPlugin AddWithTwoPages(WindowForm window, string name)
+		{
+			CellPlugin cell = Add(window, name, true);
+			((IObjectParent<SymbolSectionsPage>)cell).CreateObject(null).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
+			Rows(cell);
+			return cell;
+		}
+
 		[Fact]
 		public void ExitAfterAStepToAnotherPagePutsAwayTheRowsOfThePageLeft()
 		{
@@ -435,9 +444,7 @@ namespace CydaRo.Tests
 			List<GridRow> left = new List<GridRow>();
 			foreach (string name in new[] { QuoteSheet, BlockChart })
 			{
-				CellPlugin cell = Add(window, name, true);
-				((IObjectParent<SymbolSectionsPage>)cell).CreateObject(null).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
-				Rows(cell);
+				CellPlugin cell = AddWithTwoPages(window, name);
 				GridRowCollection rows = Page(cell).Rows;
 				left.AddRange(Enumerable.Range(0, rows.RowCount).Select(rows.GetRow));
 				menu.ShowDropDown();
@@ -455,9 +462,7 @@ namespace CydaRo.Tests
 			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
 			foreach (string name in new[] { QuoteSheet, BlockChart })
 			{
-				CellPlugin cell = Add(window, name, true);
-				((IObjectParent<SymbolSectionsPage>)cell).CreateObject(null).SymbolSections[0].ObjectRefList[0].Object = ClientEnvironment.ObjectManager.GetObject(ObjectType.SymbolList, "Watch");
-				Rows(cell);
+				CellPlugin cell = AddWithTwoPages(window, name);
 				Click(((Control)cell.Control).Controls[0].Controls.Cast<Control>().Last(), new System.Drawing.Point(2, 2));
 				foreach (Keys key in new[] { Keys.F9, Keys.F9 | Keys.Shift })
 				{
