@@ -42,6 +42,11 @@ namespace CydaRo
 			m_table.CellTableParent=this;
 			window.SetActive(true);
 			m_table.SetBounds(ClientRectangle);
+			m_menu.Closed+=(s,e)=>
+			{
+				m_host.FillCellMenu(m_menu.Items,null);
+				m_host.UpdateCellMenu(this);
+			};
 		}
 		public void AddCell(PluginItem item)
 		{

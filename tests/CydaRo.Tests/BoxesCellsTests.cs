@@ -436,6 +436,13 @@ namespace CydaRo.Tests
 			return cell;
 		}
 
+		/// <summary>The key sent to the main window, as a key press there reaches it.</summary>
+		void Press(Keys key)
+		{
+			object[] args = { Message.Create(form.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), key };
+			typeof(Form).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, args);
+		}
+
 		[Fact]
 		public void ExitAfterAStepToAnotherPagePutsAwayTheRowsOfThePageLeft()
 		{
@@ -466,11 +473,24 @@ namespace CydaRo.Tests
 				Click(((Control)cell.Control).Controls[0].Controls.Cast<Control>().Last(), new System.Drawing.Point(2, 2));
 				foreach (Keys key in new[] { Keys.F9, Keys.F9 | Keys.Shift })
 				{
-					object[] args = { Message.Create(form.Handle, 0x100, (IntPtr)(int)Keys.F9, IntPtr.Zero), key };
-					typeof(Form).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, args);
+					Press(key);
 					Assert.Equal(key == Keys.F9 ? 1 : 0, (int)((dynamic)cell).PageIndex);
 				}
 			}
+		}
+
+		[Fact]
+		public void F9AfterTheChartsRightClickMenuStepsTheCellClickedNextAndLeavesTheChart()
+		{
+			WindowForm window = Desk("ABC XYZ", "ABC 10 11", "XYZ 20 18");
+			dynamic chart = window.FocusItem.Cell;
+			ChartCellTests.AddPage(chart, "XYZ");
+			((CellPlugin)chart).ShowCellContextMenu(System.Drawing.Point.Empty);
+			((ContextMenuStrip)ChartCellTests.Get(window, "m_menu")).Close();
+			CellPlugin cell = AddWithTwoPages(window, BlockChart);
+			Click(((Control)cell.Control).Controls[0].Controls.Cast<Control>().Last(), new System.Drawing.Point(2, 2));
+			Press(Keys.F9);
+			Assert.Equal(new[] { 1, 0 }, new[] { (int)((dynamic)cell).PageIndex, (int)chart.PageIndex });
 		}
 
 		[Fact]

@@ -189,7 +189,7 @@ namespace CydaRo.Tests
 		}
 
 		/// <summary>A new symbol page of the chart for the symbol given.</summary>
-		static void AddPage(dynamic chart, string sSymbol)
+		internal static void AddPage(dynamic chart, string sSymbol)
 		{
 			dynamic page = Create(chart, chart.ChartSymbolPages[0]);
 			page.ChartSymbol.SymbolLink = null;
