@@ -57,6 +57,7 @@ namespace App.Interop
 		private TypeRegistry m_TypeRegistry = new TypeRegistry();											// type table
 		private System.Version m_currentDocumentVersion = new System.Version(1, 0);							// version of the document format
 		private XmlWriterSettings m_xmlWriterSettings = new XmlWriterSettings();
+		private System.Type m_PendingValueType = null;														// type written into the next value element
 
 		private static bool m_bSerializationChanged = false;
 		private static object m_LastDecodedHolder = null;													// object currently being decoded
@@ -1024,7 +1025,7 @@ namespace App.Interop
 			if (type.IsValueType)
 				ret = handleValueType(aNode, type);
 			else if (type == typeof(string))
-				ret = aNode.InnerText;
+				ret = (null == typeDef && aNode.InnerXml == CONST_XML_NULL) ? null : aNode.InnerText;
 			else if (typeof(Array).IsAssignableFrom(type))					/// array? int[], etc.
 				ret = this.handleArray(aNode, type);
 			else if (typeof(IList).IsAssignableFrom(type))
@@ -1100,7 +1101,7 @@ namespace App.Interop
 			}
 			else if (aType == typeof(char))
 			{
-				obj = (char)Convert.ToInt16(aNode.InnerText);
+				obj = (char)Convert.ToInt32(aNode.InnerText);
 			}
 			else if (aType == typeof(ushort))
 			{
@@ -1313,7 +1314,7 @@ namespace App.Interop
 				Array a = aValue as Array;
 				foreach (object item in a)
 				{
-					encodeMemberElement(itemName, item);
+					encodeTypedMemberElement(itemName, item, tp.GetElementType());
 				}
 			}
 			else
@@ -1342,12 +1343,13 @@ namespace App.Interop
 				}
 
 				IList list = aValue as IList;
+				PropertyInfo pi = tp.GetProperty("Item", new Type[] { typeof(int) });
 				int nLength = list.Count;
 				if (nLength > 0)
 				{
 					for (int i = 0; i < nLength; i++)
 					{
-						encodeMemberElement(itemName, list[i]);
+						encodeTypedMemberElement(itemName, list[i], (null != pi) ? pi.PropertyType : null);
 					}
 				}
 				else
@@ -1370,6 +1372,7 @@ namespace App.Interop
 		private void encodeComplexElement(string elementName, object value, System.Type aType)
 		{
 			m_xmlWriter.WriteStartElement(XmlConvert.EncodeName(elementName));
+			m_PendingValueType = null;
 			if (null != value)
 			{
 				bool bIsNewObject = false;
@@ -1545,7 +1548,7 @@ namespace App.Interop
 		{
 			foreach (SerializationEntry se in info)
 			{
-				encodeMemberElement(se.Name, se.Value);
+				encodeTypedMemberElement(se.Name, se.Value, null);
 			}
 		}
 
@@ -1578,7 +1581,7 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as its character code</param>
 		private void encodeSingleValue(string aMemberName, char aValue)
 		{
-			m_xmlWriter.WriteStartElement(XmlConvert.EncodeName(aMemberName));
+			writeStartValueElement(aMemberName);
 			m_xmlWriter.WriteValue((int)aValue);
 			m_xmlWriter.WriteEndElement();
 		}
@@ -1724,7 +1727,7 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as name or "r,g,b"</param>
 		private void encodeSingleValue(string aMemberName, System.Drawing.Color aValue)
 		{
-			m_xmlWriter.WriteStartElement(XmlConvert.EncodeName(aMemberName));
+			writeStartValueElement(aMemberName);
 			if (false == aValue.IsEmpty)
 			{
 				String valueString;
@@ -1757,7 +1760,7 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as "x,y,width,height"</param>
 		private void encodeSingleValue(string aMemberName, System.Drawing.Rectangle aValue)
 		{
-			m_xmlWriter.WriteStartElement(XmlConvert.EncodeName(aMemberName));
+			writeStartValueElement(aMemberName);
 			if (false == aValue.IsEmpty)
 			{
 				String value = string.Format("{0},{1},{2},{3}", aValue.X, aValue.Y, aValue.Width, aValue.Height);
@@ -1785,9 +1788,36 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as a raw string</param>
 		private void rawWrite(string aMemberName, string aValue)
 		{
-			m_xmlWriter.WriteStartElement(XmlConvert.EncodeName(aMemberName));
+			writeStartValueElement(aMemberName);
 			m_xmlWriter.WriteValue(aValue);
 			m_xmlWriter.WriteEndElement();
+		}
+
+		/// <summary>
+		/// Starts a value element and writes the pending value type into it, if one is set.
+		/// </summary>
+		/// <param name="aMemberName">Name of the element</param>
+		private void writeStartValueElement(string aMemberName)
+		{
+			m_xmlWriter.WriteStartElement(XmlConvert.EncodeName(aMemberName));
+			if (null != m_PendingValueType)
+			{
+				encodeType(m_PendingValueType);
+				m_PendingValueType = null;
+			}
+		}
+
+		/// <summary>
+		/// Encodes a value as an element that records its type if it is not the declared type, so it can be read back.
+		/// </summary>
+		/// <param name="aElemName">Name of element</param>
+		/// <param name="aValue">Object instance to encode</param>
+		/// <param name="aDeclaredType">Type the reader expects for the element, or null</param>
+		private void encodeTypedMemberElement(string aElemName, object aValue, System.Type aDeclaredType)
+		{
+			m_PendingValueType = (null != aValue && aValue.GetType() != aDeclaredType) ? aValue.GetType() : null;
+			encodeMemberElement(aElemName, aValue);
+			m_PendingValueType = null;
 		}
 
 		/// <summary>
