@@ -68,7 +68,7 @@ namespace App.Interop
 				int num = directoryRoot.IndexOf(':');
 				if (num >= 1)
 				{
-					return directoryRoot.Substring(num + 1);
+					return directoryRoot.Substring(0, num + 1);
 				}
 			}
 			throw new PSSDKException(PSSDKExceptionCode.ArgumentError, path);
