@@ -16,6 +16,7 @@ namespace App.Interop
 		string host = string.Empty;
 		int port;
 		bool connected;
+		bool remoteClosed;
 		string lockName = string.Empty;
 		int connectStart;
 		NetworkStream stream;
@@ -57,7 +58,7 @@ namespace App.Interop
 					else
 					{
 						bool flag2 = false;
-						if (!this.client.Connected)
+						if (!this.client.Connected || this.remoteClosed)
 						{
 							flag2 = true;
 						}
@@ -220,6 +221,7 @@ namespace App.Interop
 		void Disconnect()
 		{
 			this.connected = false;
+			this.remoteClosed = false;
 			this.reading = false;
 			this.writing = false;
 			this.lineReady.Reset();
@@ -418,6 +420,10 @@ namespace App.Interop
 					{
 						this.connectionLock.EnterLock();
 						num = networkStream.EndRead(result);
+						if (num == 0)
+						{
+							this.remoteClosed = true;
+						}
 					}
 					finally
 					{
