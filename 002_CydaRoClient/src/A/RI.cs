@@ -159,6 +159,7 @@ namespace A
             }
             catch (Exception e)
             {
+                this.DialogResult = DialogResult.None;
                 PSSDK.ShowError(e);
             };
         }
