@@ -982,7 +982,7 @@ public class HG : Form,
 		if (this.showDescription) {
 			Plugin plugin = this.pluginComboBox.Plugin;
 
-			string text = plugin.GetText(0, int.MaxValue, false);
+			string text = (plugin != null) ? plugin.GetText(0, int.MaxValue, false) : string.Empty;
 			this.descriptionTextBox.Text = text;
 		} else {
 			    this.descriptionTextBox.Text = string.Empty;
