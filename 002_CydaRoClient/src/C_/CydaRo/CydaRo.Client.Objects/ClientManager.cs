@@ -330,9 +330,10 @@ namespace CydaRo.Client.Objects
 					&& !objectLibrary.HasStyle(NamedObjectStyle.Modified, true))
 					Modified = false;
 			}
-			catch
+			catch (Exception e)
 			{
 				System.Diagnostics.Debug.Assert(false);
+				PSSDK.ShowError(e);
 			}
 		}
 	}
