@@ -516,7 +516,7 @@ namespace CydaRo.Client.Charting
             if (rc.Left < rcGrid.Right && rc.Right > rcGrid.Left)
             {
                 LabelOrientation lo = LabelOrientation;
-                if (lo != LabelOrientation.Default && lo != LabelOrientation.ToOppositeSide)
+                if (lo != LabelOrientation.ToOppositeSide)
                 {
                     if (rc.Left < rcGrid.Left)
                     {
