@@ -145,7 +145,7 @@ namespace CydaRo.Client.CellTables
 
          if (undo != null)
          {
-            undo.AddClipObject(focusItem, target.IndexOf(focusItem), true, eType, node);
+            undo.AddClipObject(focusItem, (target ?? m_rootStrip).IndexOf(focusItem), true, eType, node);
 
             if (strip != null)
             {
