@@ -32,7 +32,7 @@ namespace CydaRo.Client.Objects
                         break;
                 }
             }
-            return null;
+            return result;
         }
 
         //-====-====
