@@ -369,6 +369,7 @@ namespace A
             set
             {
                 m_sTitleString = value;
+                RequestRedraw(false);
             }
         }
 
@@ -486,6 +487,8 @@ namespace A
 
 				if (m_bGraphicsResourcesLoaded)
 				{
+					ComputeTitle(g);
+
 					if (m_nTitleHeight > 0)
 					{
 						Canvas.DrawText(
