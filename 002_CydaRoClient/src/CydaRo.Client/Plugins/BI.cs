@@ -68,7 +68,7 @@ namespace CydaRo.Client.Plugins
             MaxBar = Bar + oPlugin.MaxBars;
             IOverlayArea ds = m_pane.OverlayArea;
             int sn = ds.StackedValues;
-            int stackedValueY = ((sn > 0) ? ca.TotalBarSize / sn : 0);
+            int stackedValueY = ((sn > 0 && ca != null) ? ca.TotalBarSize / sn : 0);
             ds.StackedValueY = stackedValueY;
             Client.Charting.ValueAxis va = m_pane.YAxis as Client.Charting.ValueAxis;
             if (va != null)
