@@ -263,12 +263,11 @@ namespace CydaRo.Client.Charting
 		public bool CanMoveNodeUp(ChartNode node)
 		{
 			int nIndex = m_nodes.IndexOf(node);
-			return nIndex >= 0 && (nIndex != 0 || nIndex != m_nodes.Count - 1);
+			return nIndex > 0;
 		}
 		public void ReplaceNode(ChartNode nodeOld, ChartNode nodeNew)
 		{
-			m_nodes.Remove(nodeOld);
-			Insert(nodeOld, nodeNew);
+			Replace(nodeOld, nodeNew);
 		}
 		public void RelinkNodes()
 		{
@@ -536,7 +535,7 @@ namespace CydaRo.Client.Charting
 					m_nodes[nIndex] = value;
 					ChartNode node = value;
 					if(node != null)
-						node.Parent = this.Parent;
+						node.Parent = this;
 				}
 				else
 					throw new PSSDKException(PSSDKExceptionCode.IndexedObjectNotFound);
