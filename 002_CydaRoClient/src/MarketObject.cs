@@ -78,6 +78,7 @@ namespace CydaRo.Client.Objects
 				catch
 				{
 				}
+				return DateTime.MinValue;
 			}
 			return new DateTime(cur.Year, cur.Month, cur.Day, span.Hours, span.Minutes, span.Seconds);
 		}
@@ -86,6 +87,10 @@ namespace CydaRo.Client.Objects
 		{
 			int nDays = 0;
 			int nSession = (int)sessionRange;
+			if (m_bUpdate)
+			{
+				Update();
+			}
 			if ((nTotalBars > 0) && (nSession >= 0) && (nSession < MarketObject.CountSessions) && 
 				(m_barSpans != null) && (m_nOpenDays > 0))
 			{
@@ -98,7 +103,7 @@ namespace CydaRo.Client.Objects
 						int barsPerDay = interval.BarsPerDay(span);
 						if (barsPerDay > 0)
 						{
-							nDays = (int)Math.Ceiling((nTotalBars * m_nOpenDays) / (double)barsPerDay);
+							nDays = (int)Math.Ceiling(nTotalBars / (double)barsPerDay);
 						}
 					}
 				}
