@@ -155,7 +155,12 @@ public class LegendArea : ChartArea, ILegendArea
 			rcRect = new Rectangle(m_rcLegendLine.Left, m_rcLegendLine.Top, nWidthThumb, size.Height);
 			
 			if (!rcRect.IntersectsWith(rcDrawPane))
-				break;
+			{
+				nToRight = Math.Min(nRight + nLabelGap, m_rcLegend.Right);
+				m_rcLegendLine.X = nToRight;
+				m_rcLegendLine.Width = m_rcLegend.Right - nToRight;
+				return;
+			}
 				
 			if (nIndex != -1)
 			{
