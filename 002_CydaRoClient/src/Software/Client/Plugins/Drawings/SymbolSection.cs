@@ -100,7 +100,7 @@ public class SymbolSection : ChildObject, IObjectRefListParent
 	
 	public bool IsObjectUsed(object o, bool bMarket)
 	{
-		if (Linked && m_objectRefList != null)
+		if (m_objectRefList != null)
 			if (m_objectRefList.IsObjectUsed(o, bMarket))
 				return true;
 			
