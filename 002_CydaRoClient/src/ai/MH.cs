@@ -188,7 +188,7 @@ namespace CydaRo.Client.Undo
             int maxUndoSteps = PSSDK.MaxUndoSteps;
             if (RequestCount >= maxUndoSteps)
             {
-                int num2 = RequestCount - maxUndoSteps + 1;
+                int num2 = maxUndoSteps > 0 ? RequestCount - maxUndoSteps + 1 : RequestCount;
                 m_requests.RemoveRange(0, num2);
                 m_requests.TrimExcess();
                 if (m_nTargetIndex > num2)
