@@ -1746,7 +1746,7 @@ namespace CydaRo.SDK.Analytics
 					if (source.GetAsDouble(out dCurrent, i) && source.GetAsDouble(out dPrevious, i + nLength) && source.GetAsDouble(out dBefore, i + nTemp))
 					{
 						double dVelocity = (dCurrent - dPrevious) * dLengthInverse;
-						double dVelocityBefore = (dCurrent - dBefore) * dLengthInverse;
+						double dVelocityBefore = (dPrevious - dBefore) * dLengthInverse;
 
 						dResult = (dVelocity - dVelocityBefore) * dLengthInverse;
 					}
@@ -5294,7 +5294,7 @@ namespace CydaRo.SDK.Analytics
 				return false;
 			}
 
-			int nStop = Math.Min(nLength + i, nMaxBarsBack - nPreBars);
+			int nStop = Math.Min(nLength + i, nMaxBarsBack - nPreBars - nPostBars);
 			dValue = double.NaN;
 			nBarOffset = i;
 			bool bIsSwing = false;
