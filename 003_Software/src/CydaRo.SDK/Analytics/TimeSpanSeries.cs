@@ -96,7 +96,7 @@ namespace CydaRo.SDK.Analytics
 		public override int GetAsInt(int nIndex)
 		{
 			long lValue = this[nIndex].Ticks;
-			return Convert.ToInt32(lValue);
+			return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, lValue));
 		}
 
 		/// <summary>
