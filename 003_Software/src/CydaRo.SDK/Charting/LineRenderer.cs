@@ -263,7 +263,7 @@ namespace CydaRo.SDK.Charting
 				g.DrawLine(m_oPen, p0, p1);
 			}
 			//.....................................
-			if(nPts >= pts.Length)
+			if(nPts >= pts.Length && pts.Length > 1)
 			{
 				g.DrawLines(m_oPen, pts);
 			}
