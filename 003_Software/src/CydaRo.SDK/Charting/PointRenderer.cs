@@ -338,20 +338,20 @@ namespace CydaRo.SDK.Charting
 			Point[] pts = new Point[16];
 			pts[0].X = nBaseR; pts[0].Y = nBaseB;
 			pts[1].X = nThickR; pts[1].Y = nBaseB;
-			pts[2].X = nPtcX; pts[2].Y = nThickT;
+			pts[2].X = nPtcX; pts[2].Y = nThickB;
 			pts[3].X = nThickL; pts[3].Y = nBaseB;
 			pts[4].X = nBaseL; pts[4].Y = nBaseB;
-			pts[5].X = nBaseL; pts[5].Y = nThickT;
+			pts[5].X = nBaseL; pts[5].Y = nThickB;
 			pts[6].X = nThickL; pts[6].Y = nPtcY;
-			pts[7].X = nBaseL; pts[7].Y = nThickB;
+			pts[7].X = nBaseL; pts[7].Y = nThickT;
 			pts[8].X = nBaseL; pts[8].Y = nBaseT;
 			pts[9].X = nThickL; pts[9].Y = nBaseT;
-			pts[10].X = nPtcX; pts[10].Y = nThickB;
+			pts[10].X = nPtcX; pts[10].Y = nThickT;
 			pts[11].X = nThickR; pts[11].Y = nBaseT;
 			pts[12].X = nBaseR; pts[12].Y = nBaseT;
-			pts[13].X = nBaseR; pts[13].Y = nThickB;
+			pts[13].X = nBaseR; pts[13].Y = nThickT;
 			pts[14].X = nThickR; pts[14].Y = nPtcY;
-			pts[15].X = nBaseR; pts[15].Y = nThickT;
+			pts[15].X = nBaseR; pts[15].Y = nThickB;
 			//.....................................
 			g.FillPolygon(m_oBrush, pts);
 			g.DrawPolygon(m_oPen, pts);
