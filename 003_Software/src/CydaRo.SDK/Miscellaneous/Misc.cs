@@ -110,7 +110,7 @@ namespace CydaRo.SDK
 			{
 				if (timRight != PSTimeSpan.Disabled && timRight != TimeSpan.MinValue)
 				{
-					return timRight;
+					return timRight.Negate();
 				}
 				else
 				{
