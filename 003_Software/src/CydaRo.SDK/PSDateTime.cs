@@ -85,6 +85,11 @@ namespace CydaRo.SDK
 				nMonth -= 12;
 				nYear++;
 			}
+			else if (nMonth < 1)
+			{
+				nMonth += 12;
+				nYear--;
+			}
 			int nDaysInMonth = DateTime.DaysInMonth(nYear, nMonth);
 			if (nDay > nDaysInMonth)
 			{
