@@ -31,7 +31,7 @@ namespace CydaRo.SDK.MessageLog
 		Strategy			= 0x400000,
 		TradeManager		= 0x800000,
 		ObjectReference		= 0x1000000,
-		SourceMask			= Account | Application | Cell | DataSource | Portfolio | Provider | Rule | Scan | Scanner | Strategy | TradeManager | ObjectReference,
+		SourceMask			= Account | Application | Cell | DataSource | ObjectLibrary | Portfolio | Provider | Rule | Scan | Scanner | Strategy | TradeManager | ObjectReference,
 
 		All					= Int32.MaxValue,
 	}
