@@ -737,7 +737,7 @@ namespace CydaRo.SDK.Plugins
 		[DefaultValue(false)]
 		public bool ShowTimeArea { get { return (m_style & OverlayPluginStyle.ShowTimeArea) != 0; } set { SetStyle(OverlayPluginStyle.ShowTimeArea, value); } }
 
-		[DefaultValue(false)]
+		[DefaultValue(true)]
 		public bool ShowValueLabels { get { return (m_style & OverlayPluginStyle.ShowValueLabels) != 0; } set { SetStyle(OverlayPluginStyle.ShowValueLabels, value); } }
 
 		[DefaultValue(false)]
