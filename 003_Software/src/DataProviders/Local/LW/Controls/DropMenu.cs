@@ -45,6 +45,7 @@ namespace CydaRo.SDK.Internal
         {
             string sTicker = symbolData.Ticker;
             this[sTicker] = symbolData;
+            m_lastSymbolData = null;
         }
         public CydaRo.SDK.Plugins.SymbolData FindSymbolData(CydaRo.SDK.ISymbol symbol)
         {
