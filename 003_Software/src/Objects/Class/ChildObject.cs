@@ -291,7 +291,7 @@ namespace CydaRo.SDK.Controls
         /// <summary>
         /// the maximum number of conditions
         /// </summary>
-        public const byte MaxConditions = 32;
+        public const byte MaxConditions = 16;
 
         /// <summary>
         /// a true value
