@@ -263,7 +263,7 @@ namespace CydaRo.SDK.Analytics
                 {
                     evals = (ISeries)Series.CreateSeries(typeSource, nCount);
                     m_results = evals;
-                    m_bar = 0;
+                    m_bar = nBarCopy + nOffset;
 
                     if (source.Evaluate(this))
                         iRef.ConvertFrom(0, m_results, 0, m_results.Filled, DecimalPlaces);
