@@ -36,11 +36,6 @@ namespace CydaRo.SDK.Internal
         /// </summary>
         public override int CompareTo(DataField other)
         {
-            SymbolField f = other as SymbolField;
-            // Check if neither field has fields
-            if (Fields == null && other.Fields == null)
-                return Fields.CompareTo(f.Fields);
-
             return base.CompareTo(other);
         }
 
