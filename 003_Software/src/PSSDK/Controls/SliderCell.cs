@@ -358,6 +358,7 @@ namespace CydaRo.SDK.Controls
 					sliderData.Level = level;
 					Rectangle rect = this.GetBounds(rcCell, RectPart.Level);
 					base.Invalidate(rect, false);
+					this.Invalidate(rcCell, RectPart.Label);
 					this.Changed();
 					e.Handled = true;
 				}
