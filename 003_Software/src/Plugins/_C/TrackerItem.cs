@@ -150,8 +150,16 @@ namespace CydaRo.SDK.Plugins
 
         public void Unlink()
         {
-            Next = null;
-            Previous = null;
+            if (m_previous != null)
+            {
+                m_previous.m_next = m_next;
+            }
+            if (m_next != null)
+            {
+                m_next.m_previous = m_previous;
+            }
+            m_next = null;
+            m_previous = null;
         }
 
         public virtual void UpdateStyle()
