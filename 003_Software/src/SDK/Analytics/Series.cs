@@ -514,7 +514,7 @@ namespace CydaRo.SDK.Analytics
 		public void Sort()
 		{
 			if (m_nLength > 1)
-				Array.Sort(m_values);
+				Array.Sort(m_values, 0, m_nFilled);
 		}
 	}
 }
