@@ -110,7 +110,8 @@ namespace CydaRo.SDK.Analytics
 		/// </summary>
 		public override double GetAsDouble(int nIndex)
 		{
-			return Convert.ToDouble(this[nIndex]);
+			double dValue;
+			return GetAsDouble(out dValue, nIndex) ? dValue : double.NaN;
 		}
 
 		/// <summary>
@@ -118,7 +119,10 @@ namespace CydaRo.SDK.Analytics
 		/// </summary>
 		public override bool GetAsDouble(out double dValue, int nIndex)
 		{
-			dValue = Convert.ToDouble(this[nIndex]);
+			if (!double.TryParse(this[nIndex], out dValue))
+			{
+				return false;
+			}
 			return !double.IsNaN(dValue);
 		}
 
@@ -127,7 +131,8 @@ namespace CydaRo.SDK.Analytics
 		/// </summary>
 		public override int GetAsInt(int nIndex)
 		{
-			return Convert.ToInt32(this[nIndex]);
+			int nValue;
+			return int.TryParse(this[nIndex], out nValue) ? nValue : int.MinValue;
 		}
 
 		/// <summary>
