@@ -230,7 +230,7 @@ namespace CydaRo.SDK.Links
 				if ( linkRef.Link == oldLink )
 				{
 					linkRef.Link = newLink;
-					return false;
+					return true;
 				}
 			}
 			return false;
