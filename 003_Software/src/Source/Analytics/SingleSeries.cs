@@ -140,7 +140,10 @@ namespace CydaRo.SDK.Analytics
 		/// <returns>see <see cref="ISeries.GetAsInt"/></returns>
 		public override int GetAsInt(int nIndex)
 		{
-			return Convert.ToInt32(this[nIndex]);
+			float fValue = this[nIndex];
+			if (float.IsNaN(fValue))
+				return int.MinValue;
+			return Convert.ToInt32(fValue);
 		}
 
 		/// <summary>
