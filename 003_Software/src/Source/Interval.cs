@@ -334,11 +334,24 @@ namespace CydaRo.SDK
 				case IntervalUnits.Quarters:
 					switch (uUnits)
 					{
+						case IntervalUnits.Quarters:
+						    is_valid = ((uScale % uBaseScale) == 0);
+						    break;
 						case IntervalUnits.Years:
 							if (uBaseScale == 1)
 							    is_valid = uScale <= 2;
 						    else if (uBaseScale <= 5)
 							    is_valid = uScale <= 4;
+						    break;
+						default:
+							throw new PSSDKException(PSSDKExceptionCode.InvalidType);
+					}
+					break;
+				case IntervalUnits.Years:
+					switch (uUnits)
+					{
+						case IntervalUnits.Years:
+						    is_valid = ((uScale % uBaseScale) == 0);
 						    break;
 						default:
 							throw new PSSDKException(PSSDKExceptionCode.InvalidType);
