@@ -76,7 +76,7 @@ namespace CydaRo.SDK.Plugins
 					m_providerClients.EnterLock();
 					int n = m_providerClients.Count;
 					IProviderRequestManagerClient client;
-					for (int i = 0; i < n; i++)
+					for (int i = 0; i < n && i < m_providerClients.Count; i++)
 					{
 						client = m_providerClients[i];
 						try
@@ -116,7 +116,7 @@ namespace CydaRo.SDK.Plugins
 				m_providerClients.EnterLock();
 				int n = m_providerClients.Count;
 				IProviderRequestManagerClient client;
-				for (int i = 0; i < n; i++)
+				for (int i = 0; i < n && i < m_providerClients.Count; i++)
 				{
 					client = m_providerClients[i];
 					try
@@ -151,7 +151,7 @@ namespace CydaRo.SDK.Plugins
 				m_providerClients.EnterLock();
 				int n = m_providerClients.Count;
 				IProviderRequestManagerClient client;
-				for (int i = 0; i < n; i++)
+				for (int i = 0; i < n && i < m_providerClients.Count; i++)
 				{
 					client = m_providerClients[i];
 					try
@@ -187,7 +187,7 @@ namespace CydaRo.SDK.Plugins
 				m_providerClients.EnterLock();
 				int n = m_providerClients.Count;
 				IProviderRequestManagerClient client;
-				for (int i = 0; i < n; i++)
+				for (int i = 0; i < n && i < m_providerClients.Count; i++)
 				{
 					client = m_providerClients[i];
 					try
