@@ -280,6 +280,7 @@ namespace CydaRo.SDK
 		{
 			LockThreadQueue();
 			m_threadQueue.Clear();
+			m_requestEvent.Reset();
 			UnlockThreadQueue();
 		}
 		#region DoRequest
