@@ -246,6 +246,10 @@ namespace CydaRo.SDK.Plugins
 					m_activeRequests.ExitLock();
 				}
             }
+            if (m_recentRequestObj == request)
+            {
+                m_recentRequestObj = null;
+            }
             request.Dispose();
 			return bRemoved;
 		}
