@@ -841,7 +841,7 @@ namespace CydaRo.SDK.Plugins
 			ChartPointPlugin point = parent.GetPlugin(nIndex) as ChartPointPlugin;
 			if (point == null)
 			{
-				PSSDK.PluginManager.SetPlugin((IPluginParent)parent, nIndex, PluginItems.ChartFill);
+				PSSDK.PluginManager.SetPlugin((IPluginParent)parent, nIndex, PluginItems.ChartPoint);
 				point = parent.GetPlugin(nIndex) as ChartPointPlugin;
 			}
 			point.PointFill = fill;
