@@ -21,7 +21,7 @@ namespace A
 
         public override void CellChanged(Cell cell, CellChangeStyle change)
         {
-            if (change != CellChangeStyle.Validate)
+            if (change == CellChangeStyle.Validate)
             {
                 throw new PSSDKException(PSSDKExceptionCode.NotSupported);
             }
