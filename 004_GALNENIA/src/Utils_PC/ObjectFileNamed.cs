@@ -193,7 +193,7 @@ namespace A
                             if (read > 0)
                                 s_baseWrite.Write(write, 0, read);
 
-                        } while (read >= block);
+                        } while (read > 0);
 
                         crypted = s_baseWrite;
                     }
