@@ -998,7 +998,7 @@ public class QuoteSheet : CellGrid, IChartParent, IClipTarget, IDataSourceSink, 
 				int now = Environment.TickCount & int.MaxValue;
 				if (this.nextSortTicks != int.MaxValue)
 				{
-					if (this.nextSortTicks >= now || now - this.nextSortTicks > 60000) return false;
+					if (((now - this.nextSortTicks) & int.MaxValue) > int.MaxValue / 2) return false;
 				}
 				if (IsDataInvalid)
 				{
