@@ -30,7 +30,7 @@ namespace A
             bool arg = plugin.AlternateRowColors;
             propertyList.SetItemEnabled(0, arg);
             propertyList.SetItemEnabled(1, arg);
-            propertyList.SetItemEnabled(6, plugin.ShowGridLines);
+            propertyList.SetItemEnabled(8, plugin.ShowGridLines);
             bool showUpdates = plugin.ShowUpdates;
             propertyList.SetItemEnabled(12, showUpdates);
             propertyList.SetItemEnabled(13, showUpdates);
