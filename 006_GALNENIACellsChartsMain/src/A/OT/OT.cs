@@ -1554,6 +1554,19 @@ namespace GALNENIA.Cells.Charts.Chart
         {
             if (!m_bUpdateFundamentals)
                 return;
+            if (this.InvokeRequired)
+            {
+                try
+                {
+                    DSSinkOnFundamentalsChangedCallback callback = OnFundamentalsChanged;
+                    object[] args = { dataSource, clientObject, fundamentals };
+                    this.BeginInvoke(callback, args);
+                }
+                catch
+                {
+                }
+                return;
+            }
             if (m_window != null && m_window.Drawing)
                 m_window.RefreshCanvas(this);
         }
@@ -1562,6 +1575,19 @@ namespace GALNENIA.Cells.Charts.Chart
         {
             if (!m_bUpdateTicks)
                 return;
+            if (this.InvokeRequired)
+            {
+                try
+                {
+                    DSSinkOnTickCallback callback = OnTick;
+                    object[] args = { dataSource, clientObject, tick };
+                    this.BeginInvoke(callback, args);
+                }
+                catch
+                {
+                }
+                return;
+            }
             if (m_window != null && m_window.Drawing)
                 m_window.RefreshCanvas(this);
         }
