@@ -270,6 +270,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			}
 			catch(Exception ex)
 			{
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 				PSSDK.ShowError(ex);
 			}
 		}
