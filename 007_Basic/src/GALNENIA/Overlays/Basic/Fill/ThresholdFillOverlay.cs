@@ -743,7 +743,8 @@ namespace GALNENIA.Overlays.Basic.Fill
                             && yValue > yLower)
                         {
 
-                            if (nDrawBar > 0 && valueAxis.OffsetFromValue(out yLowerOther, seriesLower[nDrawBar -1], axisScale))
+                            if (nDrawBar > 0 && valueAxis.OffsetFromValue(out yLowerOther, seriesLower[nDrawBar -1], axisScale)
+                                && valueAxis.OffsetFromValue(out yValueOther, seriesValue[nDrawBar -1], axisScale))
                             {
                                 xNext       = xRight + barSize;
                             
@@ -762,7 +763,8 @@ namespace GALNENIA.Overlays.Basic.Fill
                                 if (hit != 0) return hit;
                             }
                             if (nDrawBar + 1 < regionEnd 
-                                && valueAxis.OffsetFromValue(out yLowerOther, seriesLower[nDrawBar + 1], axisScale))
+                                && valueAxis.OffsetFromValue(out yLowerOther, seriesLower[nDrawBar + 1], axisScale)
+                                && valueAxis.OffsetFromValue(out yValueOther, seriesValue[nDrawBar + 1], axisScale))
                             {
                                 xPrevious   = xRight - barSize;
 
@@ -787,7 +789,8 @@ namespace GALNENIA.Overlays.Basic.Fill
                         if (valueAxis.OffsetFromValue(out yUpper, seriesUpper[nDrawBar], axisScale)
                             && yValue < yUpper)
                         {
-                            if (nDrawBar > 0 && valueAxis.OffsetFromValue(out yUpperOther, seriesUpper[nDrawBar -1], axisScale))
+                            if (nDrawBar > 0 && valueAxis.OffsetFromValue(out yUpperOther, seriesUpper[nDrawBar -1], axisScale)
+                                && valueAxis.OffsetFromValue(out yValueOther, seriesValue[nDrawBar -1], axisScale))
                             {
                                 xNext       = xRight + barSize;
                             
@@ -806,7 +809,8 @@ namespace GALNENIA.Overlays.Basic.Fill
                                 if (hit != 0) return hit;
                             }
                             if (nDrawBar + 1 < regionEnd
-                                && valueAxis.OffsetFromValue(out yUpperOther, seriesUpper[nDrawBar + 1], axisScale))
+                                && valueAxis.OffsetFromValue(out yUpperOther, seriesUpper[nDrawBar + 1], axisScale)
+                                && valueAxis.OffsetFromValue(out yValueOther, seriesValue[nDrawBar + 1], axisScale))
                             {
                                 xPrevious   = xRight - barSize;
 
