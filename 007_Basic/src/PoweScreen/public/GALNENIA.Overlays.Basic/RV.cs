@@ -14,8 +14,8 @@ namespace GALNENIA.Overlays.Basic
 {
     class DashStyleCell : ComboBoxCell
     {
-        #region private static data
-        private static bool m_bIncludeNormal;
+        #region private data
+        private bool m_bIncludeNormal;
         #endregion
 
         #region Constructors
