@@ -219,7 +219,7 @@ namespace GALNENIA.Providers.ASCII {
 
 		private void m_cboVScale_SelectionChangeCommitted (object sender, EventArgs e) {
 			double dScale = Double.NaN;
-			if (Double.TryParse (m_cboVScale.SelectedText, out dScale)) {
+			if (Double.TryParse (m_cboVScale.GetItemText (m_cboVScale.SelectedItem), out dScale)) {
 				m_Interval.Format.VolumeScale = dScale;
 			}
 			string sVScale = ((int) m_Interval.Format.VolumeScale).ToString ();
