@@ -225,7 +225,8 @@ namespace GALNENIA.Providers.ASCII
 				}
 			}
 			catch
-			{	// Just ignore exceptions in this function.
+			{	// Just ignore exceptions in this function; no bars are reported.
+				barsToFill = 0;
 			}
 			return barsToFill;
 		}
@@ -699,6 +700,10 @@ namespace GALNENIA.Providers.ASCII
 								position = bPROCFS[0];
 							}
 							barsMoved = LoadData( request, backwards, forward, isReload, totalBars);
+							if ( barsMoved <= 0 )
+							{
+								break;
+							}
 						}
 					}
 					catch ( PSSDKException ex )
