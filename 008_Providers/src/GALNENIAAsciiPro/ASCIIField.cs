@@ -481,15 +481,17 @@ namespace GALNENIA.Providers.ASCII
         return false;
       }  // fi
       int nTime, nTimeChars;
-      if (sField[nAct - 6] == ' ')
+      int nShort = m_cTimeSeparator != '\0' ? 5 : 4;
+      int nLong = m_cTimeSeparator != '\0' ? 8 : 6;
+      if (sField[nAct - nShort - 1] == ' ')
       {
-        nTime = nAct - 5;
-        nTimeChars = 5;
+        nTime = nAct - nShort;
+        nTimeChars = nShort;
       }  // fi
-      else if (nChars >= 9 && sField[nAct - 9] == ' ')
+      else if (nChars > nLong && sField[nAct - nLong - 1] == ' ')
       {
-        nTime = nAct - 8;
-        nTimeChars = 8;
+        nTime = nAct - nLong;
+        nTimeChars = nLong;
       }  // fi
       else
       {
