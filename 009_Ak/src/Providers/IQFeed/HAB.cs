@@ -107,7 +107,7 @@ namespace A
                     index++;
                 }
 
-                if (index >= 0 && index < fieldCount)
+                if (index >= 0 && index < fields.Length)
                 {
                     return fields[index];
                 }
