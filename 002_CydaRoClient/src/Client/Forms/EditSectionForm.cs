@@ -519,7 +519,7 @@ namespace CydaRo.Client
                 m_buttonOk.Focus();
                 m_lastSize = Size;
             }
-            catch (Exception ex) { PSSDK.ShowError(ex); }
+            catch (Exception ex) { DialogResult = DialogResult.None; PSSDK.ShowError(ex); }
         }
 
         private void OnTextLabelTextChanged(object sender, EventArgs e)
