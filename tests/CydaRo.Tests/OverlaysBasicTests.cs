@@ -352,6 +352,16 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void AThresholdFillIsHitOnlyBetweenItsValueAndItsThreshold()
+		{
+			OverlayPlugin threshold = Overlay(PluginNames.ThresholdFillOverlay, null, null, null, Line(), Fill(FillType.Solid), Fill(FillType.Solid), Line(), Line());
+			Show(threshold, 0, 100, Numbers(75, 45, 45), Numbers(70, 70, 70), Numbers(30, 30, 30), Colors(Color.Black, 3),
+				Colors(Color.Green, 3), null, Colors(Color.Red, 3));
+			Assert.Equal(HitTestMatch.Exact, threshold.HitTest(draw, new Point(Width - 4, 27)));
+			Assert.Equal(HitTestMatch.None, threshold.HitTest(draw, new Point(Width - 6, 18)));
+		}
+
+		[Fact]
 		public void AnEmptySeriesDrawsNothingAndValuesWithoutNumbersLeaveTheRangeOpen()
 		{
 			OverlayPlugin area = Overlay(PluginNames.AreaFillOverlay, null, Fill(FillType.Solid), Line());
