@@ -121,7 +121,10 @@ namespace CydaRo.SDK.Analytics
 		/// <returns></returns>
 		public override int GetAsInt(int nIndex)
 		{
-			return Convert.ToInt32(this[nIndex]);
+			double dValue = this[nIndex];
+			if (double.IsNaN(dValue))
+				return int.MinValue;
+			return Convert.ToInt32(dValue);
 		}
 
 		/// <summary>
