@@ -166,6 +166,25 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void DateAndTimeInOneFieldAreReadWithoutATimeSeparator()
+		{
+			ProviderPlugin provider = Provider("Files");
+			dynamic minutes = ((dynamic)provider).GetObject(0);
+			minutes.Interval = new Interval(IntervalUnits.Minutes, 5);
+			minutes.RootPath = Folder("Minutes", "XYZ.txt", "20240131 1000,12,12.5,11.5,12.25,300", "20240131 1005,12.25,13,12,12.75,400");
+			Set(minutes.Format, "DateType", "YYYYMMDD");
+			Set(minutes.Format, "DateSeparator", "None");
+			Set(minutes.Format, "TimeSeparator", "None");
+			Set(minutes.GetObject(0), "Type", "DateTime");
+
+			IBars bars = Request(provider, "XYZ", new Interval(IntervalUnits.Minutes, 5));
+			Assert.Null(bars.Exception);
+			Assert.Equal(2, bars.BarsFilled);
+			Assert.Equal(new DateTime(2024, 1, 31, 10, 5, 0), bars.DateTime(0));
+			Assert.Equal(12.75, bars.Close(0));
+		}
+
+		[Fact]
 		public void MissingFileAndBadRowEndInTheMessageLog()
 		{
 			ProviderPlugin provider = Provider("Files");

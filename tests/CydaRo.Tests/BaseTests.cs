@@ -135,6 +135,15 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void NullStringIsReadBackAsNull()
+		{
+			Node copy = Assert.IsType<Node>(RoundTrip(new XmlGraphSerializer(typeof(Node)), new Node { Count = 3 }));
+
+			Assert.Null(copy.Name);
+			Assert.Equal(3, copy.Count);
+		}
+
+		[Fact]
 		public void RecordsAreWrittenAndReadBackThroughTheIndex()
 		{
 			using (NoteTable table = new NoteTable(folder, "notes"))
@@ -196,6 +205,7 @@ namespace CydaRo.Tests
 						Assert.True(PollUntil(client, () => server.Available >= 5));
 						Assert.Equal("ping", new StreamReader(stream).ReadLine());
 					}
+					Assert.True(PollUntil(client, () => !client.IsConnected));
 				}
 			}
 			finally

@@ -262,5 +262,17 @@ namespace Probe
 			Assert.False(host.Undo.CanUndo);
 			Assert.Null(PSSDK.LastUndo);
 		}
+
+		[Fact]
+		public void ChangeMadeWithUndoTurnedOffIsKeptAndLeavesNothingToUndo()
+		{
+			WorkspaceObject workspace = PSSDK.ClientManager.Workspace as WorkspaceObject;
+			workspace.MaxUndoSteps = 0;
+			ObjectUndo undo = ObjectUndo.Start(workspace, host, "Edit workspace", false, false);
+			workspace.ExprLevels = 5;
+			undo.Finish(true, true);
+			Assert.Equal(5, workspace.ExprLevels);
+			Assert.False(host.Undo.CanUndo);
+		}
 	}
 }

@@ -147,6 +147,15 @@ namespace CydaRo.Tests
 		}
 
 		[Fact]
+		public void ASourceOfAnotherTypeIsFilledFromTheOffsetBar()
+		{
+			DoubleSeries results = null;
+			int bars = 2;
+			Assert.True(DoubleSeries.Fill(ref results, new Evaluation(false), ref bars, B(1, 0, 0, 1), 2));
+			Assert.Equal(new[] { 0.0, 1 }, new[] { results[0], results[1] });
+		}
+
+		[Fact]
 		public void LinearRegressionTypeIsSetInItsPropertyGrid()
 		{
 			ValuePlugin regression = Value("Linear Regression", N(4), N(10, 8, 6, 4));
