@@ -65,7 +65,7 @@ namespace A
 		public override bool EditCell(Cell cell)
 		{
 			SymbolSectionsPage pss = Object as SymbolSectionsPage;
-			bool bModified = RI.OH(m_symbols, pss);
+			bool bModified = SymbolSectionsForm.Edit(m_symbols, pss);
 			if (bModified)
             {
 				m_symbols.UpdateParent();

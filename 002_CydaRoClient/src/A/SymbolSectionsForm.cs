@@ -10,7 +10,7 @@ using CydaRo.Client.Plugins;
 
 namespace A
 {
-    public class RI : Form, IObjectItemUndoParent
+    public class SymbolSectionsForm : Form, IObjectItemUndoParent
     {
         private static SymbolSectionsDialogPage lastPage = SymbolSectionsDialogPage.Sections;
         private static Size lastSize = Size.Empty;
@@ -27,14 +27,14 @@ namespace A
         private ItemTools itemTools;
         private SymbolSectionsPageSettings settingsPanel;
 
-        public RI()
+        public SymbolSectionsForm()
         {
             SuspendLayout();
             InitializeComponent();
             ResumeLayout(true);
         }
 
-        public RI(SymbolSectionsPage A)
+        public SymbolSectionsForm(SymbolSectionsPage sectionsPage)
         {
             SuspendLayout();
             InitializeComponent();
@@ -46,7 +46,7 @@ namespace A
             this.itemTools.MaximumItems = 20;
             this.itemTools.ToolsParent = sectionsGrid;
             this.settingsTab.Text = PropertyCaption.Settings;
-            this.SectionsPage = A;
+            this.SectionsPage = sectionsPage;
             this.SelectedPage = LastPage;
             ResumeLayout(false);
             this.PerformLayout(); 
@@ -105,73 +105,73 @@ namespace A
                 this.page = value;
                 this.sectionsGrid.SetObject(value);
                 this.settingsPanel.Page = value;
-                OG(false);
+                UpdateData(false);
             }
         }
         #endregion
 
-        static public bool OH(Control A,
-            SymbolSectionsPage B)
+        static public bool Edit(Control owner,
+            SymbolSectionsPage sectionsPage)
         {
-            bool e = false;
+            bool bModified = false;
             PSSDK.EnterForm();
 
             try
             {
-                SymbolSectionsPage g = B.Clone(true, true) as SymbolSectionsPage;
-                RI m = new RI(g);
+                SymbolSectionsPage copy = sectionsPage.Clone(true, true) as SymbolSectionsPage;
+                SymbolSectionsForm form = new SymbolSectionsForm(copy);
 
-                DialogResult o = PSSDK.ShowDialog(m, A);
-                if (o == DialogResult.OK)
+                DialogResult result = PSSDK.ShowDialog(form, owner);
+                if (result == DialogResult.OK)
                 {
-                    B.Copy(g, true, true);
-                    e = true;
+                    sectionsPage.Copy(copy, true, true);
+                    bModified = true;
                 };
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                PSSDK.ShowError(x);
+                PSSDK.ShowError(ex);
             }
             finally
             {
                 PSSDK.LeaveForm();
-                A.Update();
+                owner.Update();
             };
-            return e;
+            return bModified;
         }
 
         public void KG()
         {
         }
 
-        private void HelpButton_Click(object A, EventArgs B)
+        private void HelpButton_Click(object sender, EventArgs e)
         {
             PSSDK.ShowHelp(null, 1890);
         }
 
-        private void OkButton_Click(object A, EventArgs B)
+        private void OkButton_Click(object sender, EventArgs e)
         {
             try
             {
-                OG(true);
+                UpdateData(true);
                 okButton.Focus();
                 lastSize = Size;
             }
-            catch (Exception e)
+            catch (Exception ex)
             {
                 this.DialogResult = DialogResult.None;
-                PSSDK.ShowError(e);
+                PSSDK.ShowError(ex);
             };
         }
 
-        private void TabControl_SelectedIndexChanged(object A, EventArgs B)
+        private void TabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             LastPage = (SymbolSectionsDialogPage)tabControl.SelectedIndex;
         }
 
-        public void OG(bool A) 
+        public void UpdateData(bool bSave) 
         {
-            this.settingsPanel.UpdateData(A);
+            this.settingsPanel.UpdateData(bSave);
             this.KG();
         }
 
@@ -300,7 +300,7 @@ namespace A
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new EventHandler(this.OkButton_Click);
             // 
-            // RI
+            // SymbolSectionsForm
             // 
             this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new SizeF(6f, 13f);
