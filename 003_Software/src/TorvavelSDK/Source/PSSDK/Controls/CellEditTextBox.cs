@@ -59,7 +59,7 @@ namespace CydaRo.SDK.Controls
 		/// appropriate grid or form
 		/// </summary>
 		public static CellEditTextBox Show(CydaRo.SDK.Controls.Cell cell, Rectangle rc, string strValue, 
-			int nMaxLength, StringFormat sf, bool bMultiline, bool bPassword)
+			int nMaxLength, StringFormat sf, bool bSingleLine, bool bPassword)
 		{
 			Control pc = cell.ParentControl;
 			CellEditTextBox tb = null;
@@ -74,13 +74,13 @@ namespace CydaRo.SDK.Controls
 				g = pc.CreateGraphics();
 
 				int nWidth = rc.Width;
-				if (bMultiline || string.IsNullOrEmpty(strValue))
+				if (bSingleLine || string.IsNullOrEmpty(strValue))
 					nWidth = int.MaxValue;
 				
 				Size sizBase = Canvas.MeasureText(g, string.Empty, f, nWidth, sf);
 				Size sizText = Canvas.MeasureText(g, strValue, f, nWidth, sf);
 
-				if (!bMultiline)
+				if (!bSingleLine)
 					tb.Multiline = true;
 				else if (sizText.Height < sizBase.Height)
 					sizText.Height = sizBase.Height;
