@@ -350,11 +350,11 @@ namespace CydaRo.SDK {
 		}
 
 		public static void FinishOffscreenDraw(Graphics screen, Rectangle rcBitmap, Graphics bitmap) {
-			A.GL.A(screen, rcBitmap, bitmap);
+			A.OffscreenDrawing.A(screen, rcBitmap, bitmap);
 		}
 
 		public static Bitmap GetOffscreenBitmap(Graphics bitmap) {
-			return A.GL.A(bitmap);
+			return A.OffscreenDrawing.A(bitmap);
 		}
 
 		public static bool IgnoreUndoError {
@@ -403,7 +403,7 @@ namespace CydaRo.SDK {
 		}
 
 		public static void OffscreenDraw(Control control, PaintEventArgs e) {
-			A.GL.A(control, e);
+			A.OffscreenDrawing.A(control, e);
 		}
 
 		public static void RemoveUndo(IUndo undo) {
@@ -451,7 +451,7 @@ namespace CydaRo.SDK {
 
 
 		public static Graphics StartOffscreenDraw(Graphics screen, Rectangle rcBitmap) {
-			return A.GL.A(screen, rcBitmap);
+			return A.OffscreenDrawing.A(screen, rcBitmap);
 		}
 
 		public static void AddMessage(string sMessage, string sContext, CydaRo.SDK.MessageLog.MessageStyle style) {
@@ -531,7 +531,7 @@ namespace CydaRo.SDK {
 			set {
 				Host = value;
 				if(Host == null) { //if shut down then cleanup
-					A.GL.A();
+					A.OffscreenDrawing.A();
 				}
 			}
 		} //PluginHost

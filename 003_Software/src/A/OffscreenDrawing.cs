@@ -8,7 +8,7 @@ namespace A
     /// <summary>
     /// Double-buffered drawing: draws into an offscreen bitmap, then copies it to the screen.
     /// </summary>
-    internal static class GL
+    internal static class OffscreenDrawing
     {
         private static readonly object m_lock = new object();
         private static readonly Dictionary<Graphics, Bitmap> m_active = new Dictionary<Graphics, Bitmap>();
