@@ -13,7 +13,7 @@ namespace CydaRo.SDK.Drawing
 
         #region Win32
 
-        enum WM : uint
+        enum RasterOperation : uint
         {
             WHITENESS           = 0x00FF0062,   /* dest = WHITE                 */
             BLACKNESS           = 0x00000042,   /* dest = BLACK                 */
@@ -104,11 +104,11 @@ namespace CydaRo.SDK.Drawing
             int nTop    = rcInside.Top    - rc.Top;
             int nBottom = rc.Bottom       - rcInside.Bottom;
 
-            if (nTop > 0)       PatBlt(m_hdc, rc.Left, rc.Top, rc.Width, nTop, (int)WM.DSTINVERT);
-            if (nBottom > 0)    PatBlt(m_hdc, rc.Left, rc.Bottom - nBottom, rc.Width, nBottom, (int)WM.DSTINVERT);
+            if (nTop > 0)       PatBlt(m_hdc, rc.Left, rc.Top, rc.Width, nTop, (int)RasterOperation.DSTINVERT);
+            if (nBottom > 0)    PatBlt(m_hdc, rc.Left, rc.Bottom - nBottom, rc.Width, nBottom, (int)RasterOperation.DSTINVERT);
 
-            if (nLeft > 0)      PatBlt(m_hdc, rc.Left, rc.Top + nTop, nLeft, rc.Height - (nTop+nBottom), (int)WM.DSTINVERT);
-            if (nRight > 0)     PatBlt(m_hdc, rc.Right - nRight, rc.Top + nTop, nRight, rc.Height - (nTop + nBottom), (int)WM.DSTINVERT);
+            if (nLeft > 0)      PatBlt(m_hdc, rc.Left, rc.Top + nTop, nLeft, rc.Height - (nTop+nBottom), (int)RasterOperation.DSTINVERT);
+            if (nRight > 0)     PatBlt(m_hdc, rc.Right - nRight, rc.Top + nTop, nRight, rc.Height - (nTop + nBottom), (int)RasterOperation.DSTINVERT);
         }
 
         /// <summary>
@@ -118,12 +118,12 @@ namespace CydaRo.SDK.Drawing
         /// <param name="rc">The rectangle to invert.</param>
         public void DrawInvertedRect(Rectangle rc)
         {
-            PatBlt(m_hdc, rc.Left, rc.Top, rc.Width, rc.Height, (int)WM.DSTINVERT);
+            PatBlt(m_hdc, rc.Left, rc.Top, rc.Width, rc.Height, (int)RasterOperation.DSTINVERT);
         }
 
         public void DrawInvertedRect(int nLeft, int nTop, int nWidth, int nHeight)
         {
-            PatBlt(m_hdc, nLeft, nTop, nWidth, nHeight, (int)WM.DSTINVERT);
+            PatBlt(m_hdc, nLeft, nTop, nWidth, nHeight, (int)RasterOperation.DSTINVERT);
         }
 
         /// <summary>
