@@ -33,7 +33,7 @@ namespace App.Interop
             }
         }
 
-        [QL(Exclude = true)]
+        [System.Reflection.Obfuscation(Exclude = true)]
         public override string ToString()
         {
             return wrapped.Text;

@@ -11,7 +11,7 @@ namespace A
     {
         private CR blockChartView;
 
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), QL(Exclude = true), XmlIgnore]
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), System.Reflection.Obfuscation(Exclude = true), XmlIgnore]
         public CR BlockChartView
         {
             get

@@ -202,7 +202,7 @@ namespace CydaRo.Client
 
     [Serializable]
     [Flags]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum ClientType
     {
         None = 0,
@@ -226,7 +226,7 @@ namespace CydaRo.Client.CellTables
 
     [Serializable]
     [Flags]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum CellNodeStyle
     {
         None = 0,
@@ -235,7 +235,7 @@ namespace CydaRo.Client.CellTables
     }
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum CellSizeType
     {
         None = 0,
@@ -246,7 +246,7 @@ namespace CydaRo.Client.CellTables
     }
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum CellStripType
     {
         Empty = 0,
@@ -261,7 +261,7 @@ namespace CydaRo.Client.Charting
     using System;
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     [Flags]
     public enum ChartNodeStyle
     {
@@ -271,7 +271,7 @@ namespace CydaRo.Client.Charting
     }
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum ChartSizeType
     {
         None = 0,
@@ -282,7 +282,7 @@ namespace CydaRo.Client.Charting
     }
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum ChartStripType
     {
         Empty = 0,
@@ -293,7 +293,7 @@ namespace CydaRo.Client.Charting
 
     [Serializable]
     [Flags]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum ChartStyle
     {
         None = 0,
@@ -309,7 +309,7 @@ namespace CydaRo.Client.Charting
     }
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     [Flags]
     public enum ChartViewStyle
     {
@@ -327,7 +327,7 @@ namespace CydaRo.Client.Objects
     using System;
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     [Flags]
     public enum WorkspaceStyle
     {
@@ -345,7 +345,7 @@ namespace CydaRo.Client.Plugins
     using System;
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     [Flags]
     public enum SymbolSectionStyle
     {
@@ -355,7 +355,7 @@ namespace CydaRo.Client.Plugins
     }
 
     [Serializable]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum SymbolSectionType
     {
         Embedded = 0,
@@ -364,7 +364,7 @@ namespace CydaRo.Client.Plugins
 
     [Serializable]
     [Flags]
-    [global::A.QL(Exclude = true)]
+    [global::System.Reflection.Obfuscation(Exclude = true)]
     public enum SymbolSectionsPageStyle
     {
         None = 0,

@@ -323,7 +323,7 @@ namespace CydaRo.SDK
 	#region Named Enums
 	#region D
 
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	public enum DecimalFormatType
 	{
 		Default,
@@ -336,7 +336,7 @@ namespace CydaRo.SDK
 	#endregion
 	#region F
 
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	public enum FontType
 	{
 		/// <summary>
@@ -370,7 +370,7 @@ namespace CydaRo.SDK
 	#endregion
 	#region H
 
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	public enum HelpContext
 	{
 		WelcomeToCydaRo = 0,

@@ -6,7 +6,7 @@ namespace CydaRo.SDK
 	///////////////////////////////////////////////////////////////////////
 	// Interval
 
-	[Serializable, A.QL(Exclude=true), TypeConverter(typeof(IntervalConverter))]
+	[Serializable, System.Reflection.Obfuscation(Exclude=true), TypeConverter(typeof(IntervalConverter))]
 	public struct Interval : ICloneable, IComparable<Interval>
 	{
 		///////////////////////////////////////////////////////////////////

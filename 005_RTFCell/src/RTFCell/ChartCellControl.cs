@@ -25,7 +25,7 @@ namespace A
         }
 
         // Properties
-        [XmlIgnore, QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [XmlIgnore, System.Reflection.Obfuscation(Exclude = true), Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public CR BlockChartView
         {
             get

@@ -58,7 +58,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets the data link reference.
         /// </summary>
-        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
+        [Browsable(false), XmlIgnore, System.Reflection.Obfuscation(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IDataLink DataLink
         {
@@ -76,7 +76,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets or sets the index to the interval in the IntervalArray of the DataLink this cell represents.
         /// </summary>
-        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
+        [Browsable(false), XmlIgnore, System.Reflection.Obfuscation(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int Index
         {
@@ -93,7 +93,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets or sets the interval of the DataLink at the index.
         /// </summary>
-        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
+        [Browsable(false), XmlIgnore, System.Reflection.Obfuscation(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Interval Interval
         {
@@ -139,7 +139,7 @@ namespace GALNENIA.Cells.Charts
         /// <summary>
         /// Gets or sets the Interval Link.
         /// </summary>
-        [Browsable(false), XmlIgnore, A.QL(Exclude = true),
+        [Browsable(false), XmlIgnore, System.Reflection.Obfuscation(Exclude = true),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IDataLink IntervalLink
         {

@@ -3,7 +3,7 @@ using System;
 namespace GALNENIA.Cells.Charts.Chart
 {
 	[Serializable,
-	 A.QL(Exclude = true),
+	 System.Reflection.Obfuscation(Exclude = true),
 	 Flags]
 	public enum ChartSymbolPageStyle
 	{
@@ -13,7 +13,7 @@ namespace GALNENIA.Cells.Charts.Chart
 
 	[Serializable, 
 	 Flags, 
-	 A.QL(Exclude = true)]
+	 System.Reflection.Obfuscation(Exclude = true)]
 	public enum ChartCellStyle
 	{    
 		None = 0,

@@ -5,7 +5,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 {
 	[Serializable]
 	[Flags]
-	[QL(Exclude=true)]
+	[System.Reflection.Obfuscation(Exclude=true)]
 	public enum AreaFillOverlayStyle
 	{
 		None = 0x0000,

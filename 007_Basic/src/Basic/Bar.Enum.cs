@@ -9,7 +9,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 {
 	[Serializable]
 	[Flags]
-    [QL(Exclude=true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
 	public enum BarOverlayStyle
 	{
 		None = 0x0000,

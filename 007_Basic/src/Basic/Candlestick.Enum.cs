@@ -8,7 +8,7 @@ using A;
 namespace GALNENIA.Overlays.Basic.Candlestick
 {
 	[Serializable]
-    [QL(Exclude = true)]
+    [System.Reflection.Obfuscation(Exclude = true)]
 	[Flags]
 	public enum CandlestickOverlayStyle
 	{

@@ -5,7 +5,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
 {
 	[Serializable]
 	[Flags]
-	[QL(Exclude=true)]
+	[System.Reflection.Obfuscation(Exclude=true)]
 	public enum HISTOGRAM_STYLE
 	{
 		NONE = 0x0000,

@@ -5,7 +5,7 @@ namespace GALNENIA.Overlays.Basic.Line
 {
 	[Serializable]
 	[Flags]
-	[QL(Exclude=true)]
+	[System.Reflection.Obfuscation(Exclude=true)]
 	public enum LineOverlayStyle
 	{
 		Default = 0x0000,

@@ -5,7 +5,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
 {
 	[Serializable]
 	[Flags]
-	[QL(Exclude=true)]
+	[System.Reflection.Obfuscation(Exclude=true)]
 	public enum PointLineStyle
 	{
 		None = 0x0000,

@@ -9,7 +9,7 @@ namespace GALNENIA.Overlays.Basic.Text
 {
 	[Serializable]
 	[Flags]
-    [QL(Exclude=true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
 	public enum TextOverlayStyle
 	{
 		None = 0x0000,

@@ -9,7 +9,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 {
 	[Serializable]
 	[Flags]
-    [QL(Exclude=true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
 	public enum ValueGaugeOverlayStyle
 	{
 		None = 0x0000,

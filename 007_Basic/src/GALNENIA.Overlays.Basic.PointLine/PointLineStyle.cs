@@ -24,7 +24,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             return m_fThick.CompareTo(other.m_fThick);
         }
 
-        [QL(Exclude = true)]
+        [System.Reflection.Obfuscation(Exclude = true)]
         public override string ToString()
         {
             return Text;
@@ -40,7 +40,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
             get { return string.Empty; }
         }
 
-        [QL(Exclude = true)]
+        [System.Reflection.Obfuscation(Exclude = true)]
         public float Thickness
         {
             get { return m_fThick; }

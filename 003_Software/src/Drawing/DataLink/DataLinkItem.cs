@@ -111,7 +111,7 @@ namespace CydaRo.SDK.Controls
 
         #endregion
 
-        [global::A.QL(Exclude = true)]
+        [global::System.Reflection.Obfuscation(Exclude = true)]
         public override string ToString()
         {
             return Name;

@@ -3,7 +3,7 @@ using System;
 namespace CydaRo.SDK
 {
 	[Flags()]
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	public enum ScrollType
 	{
 		None = 0x00,
@@ -16,7 +16,7 @@ namespace CydaRo.SDK
 	}
 
 	[Serializable()]
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	public enum IntervalUnits
 	{
 		Default,
@@ -31,7 +31,7 @@ namespace CydaRo.SDK
 	}
 
 	[Serializable()]
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	[Flags()]
 	public enum RoundingStyle
 	{
@@ -47,7 +47,7 @@ namespace CydaRo.SDK
 	/// Indicates the type of a field value.
 	/// </summary>
 	[Serializable()]
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	public enum SortValueType
 	{
 		/// <summary>

@@ -31,7 +31,7 @@ namespace GALNENIA.Cells.Charts.Chart
 			symbolCellControl.SymbolLinkProperty = PropertyName.SymbolLink;
 			symbolCellControl.SymbolTextProperty = PropertyName.SymbolText;
 		}
-		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, System.Reflection.Obfuscation(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public IDataLink DataLink
 		{
 			get
@@ -44,7 +44,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				this.UpdateData(false);
 			}
 		}
-		[XmlIgnore, Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), A.QL(Exclude = true)]
+		[XmlIgnore, Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), System.Reflection.Obfuscation(Exclude = true)]
 		public int Index
 		{
 			get
@@ -68,7 +68,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				this.linkManager = value;
 			}
 		}
-		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, System.Reflection.Obfuscation(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public ISymbol Symbol
 		{
 			get
@@ -101,7 +101,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				return base.Control as SymbolCellControl;
 			}
 		}
-		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, System.Reflection.Obfuscation(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public IDataLink SymbolLink
 		{
 			get
@@ -120,7 +120,7 @@ namespace GALNENIA.Cells.Charts.Chart
 				}
 			}
 		}
-		[XmlIgnore, A.QL(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+		[XmlIgnore, System.Reflection.Obfuscation(Exclude = true), Browsable(false), DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
 		public string SymbolText
 		{
 			get

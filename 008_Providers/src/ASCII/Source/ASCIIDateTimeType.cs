@@ -4,7 +4,7 @@ namespace GALNENIA.Providers.ASCII
 {
 	#region ASCIIProviderChild
 	#region ASCIISettingsType
-	[A.QL(Exclude = true)]
+	[System.Reflection.Obfuscation(Exclude = true)]
 	[System.Serializable]
 	public enum ASCIIDateTimeType
 	{

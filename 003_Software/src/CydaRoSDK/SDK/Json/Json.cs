@@ -10,7 +10,7 @@ namespace CydaRo.SDK
     /// TypeConverter used with <see cref="Interval"/>. You should never
     /// have to use this class directly.
     /// </summary>
-    [QL(Exclude = true)]
+    [System.Reflection.Obfuscation(Exclude = true)]
     public class IntervalConverter : TypeConverter
     {
         /// <summary>

@@ -162,7 +162,7 @@ namespace CydaRo.SDK.Controls
             return string.Compare(Value, other.Value, false);
         }
 
-        [global::A.QL(Exclude = true)]
+        [global::System.Reflection.Obfuscation(Exclude = true)]
         public override string ToString()
         {
             return Value;

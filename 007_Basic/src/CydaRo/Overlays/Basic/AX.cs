@@ -53,13 +53,13 @@ namespace GALNENIA.Overlays.Basic
 			return m_hatchStyle.CompareTo(other.m_hatchStyle);
 		}
 
-		[QL(Exclude=true)]
+		[System.Reflection.Obfuscation(Exclude=true)]
 		public override string ToString()
 		{
 			return this.Text;
 		}
 
-		[QL(Exclude=true)]
+		[System.Reflection.Obfuscation(Exclude=true)]
 		public HatchStyle HatchStyle { get { return m_hatchStyle; } }
 
 		public static int ItemHeight { get { return Charts.ChartManager.TotalThumbHeight; } }

@@ -53,7 +53,7 @@ namespace GALNENIA.Overlays.Basic
         #endregion
 
         #region public properties
-        [QL(Exclude=true)]
+        [System.Reflection.Obfuscation(Exclude=true)]
         public override string ToString()
         {
             return DisplayName;
@@ -61,7 +61,7 @@ namespace GALNENIA.Overlays.Basic
         #endregion
 
         #region public static properties
-        [QL(Exclude = true)]
+        [System.Reflection.Obfuscation(Exclude = true)]
         public DashStyle DashStyle
         {
             get

@@ -22,10 +22,10 @@ namespace A
         public static int ItemHeight { get {
             return ChartManager.TotalThumbHeight; } }
 
-        [QL(Exclude = true)]
+        [System.Reflection.Obfuscation(Exclude = true)]
         public override string ToString() { return this.DisplayText; }
 
-        [QL(Exclude = true)]
+        [System.Reflection.Obfuscation(Exclude = true)]
         public PointType PointType { get {
             return m_pointType; } }
 

@@ -3,7 +3,7 @@ using CydaRo.Client.Objects;
 
 namespace GALNENIA.Cells.Basic.Tracker
 {
-	[Flags, Serializable, global::A.QL(Exclude = true)]
+	[Flags, Serializable, global::System.Reflection.Obfuscation(Exclude = true)]
 	public enum TrackerCellStyle
 	{
 		/// <summary>
