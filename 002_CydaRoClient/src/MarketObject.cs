@@ -71,7 +71,7 @@ namespace CydaRo.Client.Objects
 			{
 				try
 				{
-					global::A.RJ exception = new global::A.RJ(global::A.QJ.B, myDay.ToString(),
+					global::A.MarketException exception = new global::A.MarketException(global::A.MarketExceptionCode.B, myDay.ToString(),
 						base.GetDisplayName(false));
 					PSSDK.AddMessage(exception.Message, global::A.IH.sClient, CydaRo.SDK.MessageLog.MessageStyle.Information);
 				}
@@ -889,7 +889,7 @@ namespace CydaRo.Client.Objects
 					if (!bValid) // can't create a schedule (no need to continue)
 					{
 						DayOfWeek dow = (DayOfWeek)i;
-						throw new global::A.RJ(global::A.QJ.D, dow.ToString(),
+						throw new global::A.MarketException(global::A.MarketExceptionCode.D, dow.ToString(),
 							GetDisplayName(false));
 					}
 					if (current != MarketSession.Closed)
@@ -928,7 +928,7 @@ namespace CydaRo.Client.Objects
 					if (!bOpen)
 					{
 						DayOfWeek dow = (DayOfWeek)i;
-						throw new global::A.RJ(global::A.QJ.B, dow.ToString(),
+						throw new global::A.MarketException(global::A.MarketExceptionCode.B, dow.ToString(),
 							GetDisplayName(false));
 					}
 					else

@@ -3,7 +3,7 @@ namespace A
   /// <summary>
   /// Errors found when a market's sessions are checked.
   /// </summary>
-  public enum QJ
+  public enum MarketExceptionCode
   {
     /// <summary>No error.</summary>
     A,
