@@ -186,11 +186,11 @@ namespace CydaRo
 			m_host.FillCellMenu(m_menu.Items,this);
 			PSSDK.ShowContextMenu(location,m_menu);
 		}
-		public void BeginEdit(bool enable,PJ item)
+		public void BeginEdit(bool enable,CellMoveUndo item)
 		{
 			m_table.UnStoreMove(enable,item);
 		}
-		public void EndEdit(bool enable,GH item)
+		public void EndEdit(bool enable,CellSizeUndo item)
 		{
 			m_table.UnStoreWidth(enable,item);
 		}

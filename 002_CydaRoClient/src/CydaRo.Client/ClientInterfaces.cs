@@ -72,9 +72,9 @@ namespace CydaRo.Client
 
     public interface ICellEditParent : IObjectUndoParent, IPropertyEditParent, IUndoParent
     {
-        void BeginEdit(bool enable, global::A.PJ item);
+        void BeginEdit(bool enable, global::A.CellMoveUndo item);
 
-        void EndEdit(bool enable, global::A.GH item);
+        void EndEdit(bool enable, global::A.CellSizeUndo item);
     }
 
     public interface ICellTable : ICellEditParent, IObjectUndoParent, IPropertyEditParent, IUndoParent, IMessageHandler

@@ -441,7 +441,7 @@ namespace CydaRo.Client.CellTables
       /// </summary>
       /// <param name="fOld">if set to <c>true</c> [old].</param>
       /// <param name="fst">The move undo.</param>
-      public void UnStoreMove(bool fOld, A.PJ fst)
+      public void UnStoreMove(bool fOld, A.CellMoveUndo fst)
       {
          CellStrip strip = fst.Object as CellStrip;
          CellNode currentNode = null;
@@ -484,10 +484,10 @@ namespace CydaRo.Client.CellTables
       /// </summary>
       /// <param name="fOld">if set to <c>true</c> [old].</param>
       /// <param name="wst">The width undo.</param>
-      public void UnStoreWidth(bool fOld, A.GH wst)
+      public void UnStoreWidth(bool fOld, A.CellSizeUndo wst)
       {
          CellStrip strip = wst.Object as CellStrip;
-         A.FH wi = wst.SizeInfo;
+         A.CellSizeInfo wi = wst.SizeInfo;
          CellNode currentNode = wi.CurrentNode;
          CellNode nextNode = wi.NextNode;
 

@@ -8,11 +8,11 @@ using CydaRo.Client.CellTables;
 
 namespace A
 {
-  public class PJ : BaseUndo
+  public class CellMoveUndo : BaseUndo
   {
     PSList<CellNodeTriple> m_arItemChanges = new PSList<CellNodeTriple>();
 
-    public PJ( AllowUndoType nAllowUndo ) : base( nAllowUndo )
+    public CellMoveUndo( AllowUndoType nAllowUndo ) : base( nAllowUndo )
     {
     }
 
@@ -64,7 +64,7 @@ namespace A
 
     //--------------------------------------------------------------------
 
-    public static PJ BeginUndo(CellStrip cs, ICellTable eg, string strLabel)
+    public static CellMoveUndo BeginUndo(CellStrip cs, ICellTable eg, string strLabel)
     {
       if (null == cs)
         return null;
@@ -74,11 +74,11 @@ namespace A
       if (AllowUndoType.None == nAllowUndo)
         return null;
 
-      PJ result = null;
+      CellMoveUndo result = null;
 
       try
       {
-        result = new PJ( nAllowUndo );
+        result = new CellMoveUndo( nAllowUndo );
 
         result.Object = cs;
         result.Parent = eg;

@@ -8,7 +8,7 @@ namespace A
   /// <summary>
   /// The units of two neighbouring cell nodes before and after a resize.
   /// </summary>
-  public class FH
+  public class CellSizeInfo
   {
     CellNode m_currentNode;
     CellNode m_nextNode;
@@ -18,7 +18,7 @@ namespace A
     SizeF m_left;
     SizeF m_right;
 
-    public FH(CellNode currentNode, CellNode nextNode, CellSizeType sizeType)
+    public CellSizeInfo(CellNode currentNode, CellNode nextNode, CellSizeType sizeType)
     {
       m_currentNode = currentNode;
       m_nextNode = nextNode;

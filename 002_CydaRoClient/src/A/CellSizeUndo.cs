@@ -10,11 +10,11 @@ namespace A
   /// <summary>
   /// Undo of a resize between two neighbouring nodes of a cell strip.
   /// </summary>
-  public class GH : BaseUndo
+  public class CellSizeUndo : BaseUndo
   {
-    FH m_sizeInfo;
+    CellSizeInfo m_sizeInfo;
 
-    public GH( AllowUndoType nAllowUndo ) : base( nAllowUndo )
+    public CellSizeUndo( AllowUndoType nAllowUndo ) : base( nAllowUndo )
     {
     }
 
@@ -55,7 +55,7 @@ namespace A
 
     //--------------------------------------------------------------------
 
-    public static GH BeginUndo(CellStrip cs, ICellTable eg, string strLabel,
+    public static CellSizeUndo BeginUndo(CellStrip cs, ICellTable eg, string strLabel,
       CellNode currentNode, CellNode nextNode, CellSizeType sizeType)
     {
       if (null == cs)
@@ -66,13 +66,13 @@ namespace A
       if (AllowUndoType.None == nAllowUndo)
         return null;
 
-      GH result = null;
+      CellSizeUndo result = null;
 
       try
       {
-        result = new GH( nAllowUndo );
+        result = new CellSizeUndo( nAllowUndo );
 
-        result.m_sizeInfo = new FH( currentNode, nextNode, sizeType );
+        result.m_sizeInfo = new CellSizeInfo( currentNode, nextNode, sizeType );
         result.Object = cs;
         result.Parent = eg;
         result.MenuText = strLabel;
@@ -92,6 +92,6 @@ namespace A
 
     //--------------------------------------------------------------------
 
-    public FH SizeInfo { get { return m_sizeInfo; } }
+    public CellSizeInfo SizeInfo { get { return m_sizeInfo; } }
   }
 }
