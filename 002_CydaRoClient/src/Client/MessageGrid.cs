@@ -67,7 +67,7 @@ namespace A
 		}
 		protected override GridRowCollection CreateRows()
 		{
-			WH<CydaRo.SDK.MessageLog.IMessage> oRows=new WH<CydaRo.SDK.MessageLog.IMessage>(this);
+			CustomGridRowCollection<CydaRo.SDK.MessageLog.IMessage> oRows=new CustomGridRowCollection<CydaRo.SDK.MessageLog.IMessage>(this);
 			oRows.NewestFirst=true;
 			return oRows;
 		}

@@ -53,7 +53,7 @@ namespace CydaRo.Client.CellTables
 
     #region Methods
 
-    public override void Draw(KI e)
+    public override void Draw(CellDrawInfo e)
     {
       Graphics gr = e.Graphics;
 

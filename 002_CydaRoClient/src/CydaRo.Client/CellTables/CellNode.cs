@@ -120,7 +120,7 @@ namespace CydaRo.Client.CellTables
       /// Draws the node.
       /// </summary>
       /// <param name="info">Draw info structure.</param>
-      public abstract void Draw(A.KI info);
+      public abstract void Draw(A.CellDrawInfo info);
 
       /// <summary>
       /// Creates a cell node.

@@ -72,7 +72,7 @@ namespace CydaRo.Client.CellTables
       /// Draws the node.
       /// </summary>
       /// <param name="info">Draw info structure.</param>
-      public override void Draw(A.KI info)
+      public override void Draw(A.CellDrawInfo info)
       {
          Rectangle rcBounds = Bounds;
 

@@ -41,7 +41,7 @@ namespace CydaRo.Client.CellTables
 
          if (m_table != null)
          {
-            m_table.Draw(new A.KI(e.Graphics, e.ClipRectangle));
+            m_table.Draw(new A.CellDrawInfo(e.Graphics, e.ClipRectangle));
          }
       }
    }

@@ -54,7 +54,7 @@ namespace A
 		/// <summary>
 		/// The drawing information.
 		/// </summary>
-		private KI m_lockPCRI;
+		private CellDrawInfo m_lockPCRI;
 
 		/// <summary>
 		/// The title font.
@@ -259,7 +259,7 @@ namespace A
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [XmlIgnore]
-        public KI DrawingInfo
+        public CellDrawInfo DrawingInfo
         {
             get
             {

@@ -37,7 +37,7 @@ namespace CydaRo.Client.Utilities
 		{
 
 
-			return new A.WH<C>(this);
+			return new A.CustomGridRowCollection<C>(this);
 		}
 
 
@@ -190,7 +190,7 @@ namespace CydaRo.Client.Utilities
 			{
 
 
-				A.WH<C> wh = this.Rows as A.WH<C>;
+				A.CustomGridRowCollection<C> wh = this.Rows as A.CustomGridRowCollection<C>;
 
 
 				if(wh != null)
@@ -205,7 +205,7 @@ namespace CydaRo.Client.Utilities
 			{
 
 
-				A.WH<C> wh = this.Rows as A.WH<C>;
+				A.CustomGridRowCollection<C> wh = this.Rows as A.CustomGridRowCollection<C>;
 
 
 				if(wh == null)
@@ -233,7 +233,7 @@ namespace CydaRo.Client.Utilities
 			{
 
 
-				A.WH<C> wh = this.Rows as A.WH<C>;
+				A.CustomGridRowCollection<C> wh = this.Rows as A.CustomGridRowCollection<C>;
 
 
 				if(wh != null)
@@ -247,7 +247,7 @@ namespace CydaRo.Client.Utilities
 			{
 
 
-				A.WH<C> wh = this.Rows as A.WH<C>;
+				A.CustomGridRowCollection<C> wh = this.Rows as A.CustomGridRowCollection<C>;
 
 
 				if(wh == null)

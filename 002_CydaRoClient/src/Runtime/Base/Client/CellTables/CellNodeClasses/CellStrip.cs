@@ -31,7 +31,7 @@ namespace CydaRo.Client.CellTables {
 		  : base(node)
 		  {}
 
-		public override void Draw(global::A.KI viewer) {
+		public override void Draw(global::A.CellDrawInfo viewer) {
 			Graphics graphics        = viewer.Graphics;
 			Rectangle r           = this.Bounds;
 			int nChildren=this.ChildCount;

@@ -6,13 +6,13 @@ namespace A
 	/// <summary>
 	/// The rows of a grid showing items of type T taken from a data source that can be filtered.
 	/// </summary>
-	public class WH<T> : GridRowCollection where T : class
+	public class CustomGridRowCollection<T> : GridRowCollection where T : class
 	{
 		private IFilter<T> m_filter;
 		private App.Interop.RecordTable m_dataSource;
 		private bool m_bNewestFirst;
 
-		public WH(CellGrid grid) : base(grid)
+		public CustomGridRowCollection(CellGrid grid) : base(grid)
 		{
 		}
 

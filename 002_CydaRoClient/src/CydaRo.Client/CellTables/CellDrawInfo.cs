@@ -5,14 +5,14 @@ namespace A
 	/// <summary>
 	/// Draw information passed down a cell table's nodes while it paints.
 	/// </summary>
-	public class KI
+	public class CellDrawInfo
 	{
 		private Graphics m_graphics;
 		private Rectangle m_rcClip;
 		private Rectangle m_rcCell;
 		private Region m_clipRegion;
 
-		public KI(Graphics graphics, Rectangle rcClip)
+		public CellDrawInfo(Graphics graphics, Rectangle rcClip)
 		{
 			m_graphics = graphics;
 			m_rcClip = rcClip;
