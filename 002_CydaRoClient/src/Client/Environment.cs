@@ -14,14 +14,14 @@ namespace A
 	public static class ClientEnvironment
 	{
 		public static readonly string TaskBarInfo=DK.A(8679);
-		private static QB m_baseManager=null;
+		private static ClientBaseManager m_baseManager=null;
 		private static bool m_bModified=false;
 		private static ClientManager m_clientManager=null;
 		private static ClientType m_clientType=CydaRo.Client.ClientType.None;
 		private static MessageLog m_message=null;
 		private static ObjectLibrary m_objectManager=null;
 		private static PluginManager m_pluginManager=null;
-		private static MF m_symbolManager=null;
+		private static ClientSymbolManager m_symbolManager=null;
 		private static DateTime m_rtupdate=DateTime.MinValue;
 		public static void Shutdown()
 		{
@@ -64,7 +64,7 @@ namespace A
 			m_clientType=eClientType;
 			RecordTable.Prefix=DK.A(8661);
 			OffsetIndex.IndexPrefix=DK.A(8670);
-			m_baseManager=new QB();
+			m_baseManager=new ClientBaseManager();
 			PSSDK.BaseManager=m_baseManager;
 			m_clientManager=new ClientManager();
 			PSSDK.ClientManager=m_clientManager;
@@ -73,7 +73,7 @@ namespace A
 			m_message=new MessageLog(AppDomain.CurrentDomain.BaseDirectory,IH.sMessages);
 			if(HasClientType(ClientType.General))
 			{
-				m_symbolManager=new MF();
+				m_symbolManager=new ClientSymbolManager();
 				PSSDK.SymbolManager=m_symbolManager;
 			}
 			m_pluginManager.OnInitializing(m_clientManager.PluginsFolder);
@@ -132,7 +132,7 @@ namespace A
 		{
 			return null;
 		}
-		public static QB BaseManager
+		public static ClientBaseManager BaseManager
 		{
 			get
 			{

@@ -7,7 +7,7 @@ using CydaRo.SDK.Objects;
 namespace A
 {
 	/// <summary>The client's ISymbolManager: finds symbols by ticker and keeps the recently used ones.</summary>
-	internal sealed class MF : DisposableObject, ISymbolManager
+	internal sealed class ClientSymbolManager : DisposableObject, ISymbolManager
 	{
 		private SymbolListObject m_recentSymbols=null;
 		public void CheckSymbol(ISymbol symbol,IMarketObject defaultMarket)

@@ -8,7 +8,7 @@ using CydaRo.SDK;
 namespace A
 {
 	/// <summary>The client's IBaseManager: clipboard copies of objects, value encoding and key and message forwarding.</summary>
-	public sealed class QB : DisposableObject, IBaseManager
+	public sealed class ClientBaseManager : DisposableObject, IBaseManager
 	{
 		private object m_formatterParent=null;
 		private int m_nFormatterChild=0;
