@@ -31,9 +31,9 @@ namespace CydaRo.Client
 
 		private object[] items;
 
-		private UH target;
+		private IUpdateBatcherTarget target;
 
-		public UpdateBatcher(UH target, int capacity, int flushThreshold)
+		public UpdateBatcher(IUpdateBatcherTarget target, int capacity, int flushThreshold)
 		{
 			this.capacity = capacity;
 			this.flushThreshold = flushThreshold;
@@ -42,7 +42,7 @@ namespace CydaRo.Client
 			items = new object[this.capacity];
 		}
 
-		public UpdateBatcher(UH target) : this(target, 20, 15)
+		public UpdateBatcher(IUpdateBatcherTarget target) : this(target, 20, 15)
 		{
 		}
 

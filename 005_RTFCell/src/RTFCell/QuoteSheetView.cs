@@ -13,7 +13,7 @@ namespace A
     using GALNENIA.Cells.Boxes;
     using GALNENIA.Cells.Boxes.QuoteSheet;
 
-    internal class QuoteSheetView : ExtendedCellControlBase, IMessageHandler, IScrollContainer, UH
+    internal class QuoteSheetView : ExtendedCellControlBase, IMessageHandler, IScrollContainer, IUpdateBatcherTarget
     {
         // Fields
         private IContainer components;
@@ -448,7 +448,7 @@ namespace A
             }
         }
 
-        string UH.JB
+        string IUpdateBatcherTarget.JB
         {
             get
             {

@@ -18,7 +18,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
   /// <summary>
   /// A BlockChart extended cell
   /// </summary>
-  internal class ExtendedCellControl : ExtendedCellControlBase, IMessageHandler, IScrollContainer, UH
+  internal class ExtendedCellControl : ExtendedCellControlBase, IMessageHandler, IScrollContainer, IUpdateBatcherTarget
   {
     public ExtendedCellControl()
       : base()
@@ -334,7 +334,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     private System.Windows.Forms.ToolStripMenuItem cmPageTransitionTime;
     #endregion Component Designer generated members
 
-    string UH.JB
+    string IUpdateBatcherTarget.JB
     {
       get { return this.Name; }
     }

@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// A view whose items an <see cref="CydaRo.Client.UpdateBatcher"/> redraws in batches.
 	/// </summary>
-	public interface UH
+	public interface IUpdateBatcherTarget
 	{
 		/// <summary>
 		/// The name of the batcher's lock.
