@@ -190,7 +190,7 @@ namespace CydaRo.Tests
 			PluginUserControl form = (PluginUserControl)sheet.CreateForm();
 			form.Plugin = sheet;
 			form.UpdateData(false);
-			EH list = BasicCellsTests.Find<EH>(form, l => true);
+			OverlaySortList list = BasicCellsTests.Find<OverlaySortList>(form, l => true);
 			System.Drawing.Rectangle bounds;
 			System.Drawing.Point cell = Enumerable.Range(0, 400).SelectMany(y => Enumerable.Range(0, 400).Select(x => new System.Drawing.Point(x, y)))
 				.First(p => list.GetRowFromPoint(p, out bounds) == 0 && list.GetColumnFromPoint(p, out bounds) == 1);

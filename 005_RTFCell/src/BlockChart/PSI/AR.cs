@@ -30,7 +30,7 @@ namespace A
 		private CellLinkDataAsSettings _cellLinkDataAsSettings;
 		private OverlayList _overlayList;
 		private ItemTools _overlayTools;
-		private A.VJ _sectionsList;
+		private A.SymbolSectionsList _sectionsList;
 		private ItemTools _sectionsTools;
 		private A.BlockChartCellControl _reportTemplateControl;
         //**********************************************
@@ -84,7 +84,7 @@ namespace A
             this._overlayList = new OverlayList();
             this._overlayTools = new ItemTools();
             this._pageSections = new System.Windows.Forms.TabPage();
-            this._sectionsList = new A.VJ();
+            this._sectionsList = new A.SymbolSectionsList();
             this._sectionsTools = new ItemTools();
             this._pageSettings = new System.Windows.Forms.TabPage();
             this._reportTemplateControl = new A.BlockChartCellControl();

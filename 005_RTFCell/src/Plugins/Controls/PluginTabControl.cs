@@ -26,10 +26,10 @@ namespace A {
         private CydaRo.SDK.Plugins.CellLinkDataAsSettings m_uiLinkDataAs;
         private CydaRo.SDK.Plugins.OverlayList m_listOverlays;
         private CydaRo.SDK.Controls.ItemTools m_toolsOverlays;
-        private VJ m_listSymbols;
+        private SymbolSectionsList m_listSymbols;
         private CydaRo.SDK.Controls.ItemTools m_toolsSymbols;
         private QuoteSheetCellControl m_uiMain;
-        private EH m_listOverlaysSort;
+        private OverlaySortList m_listOverlaysSort;
         private CydaRo.SDK.Controls.ItemTools m_toolsOverlaysSort;
 
         //----init-----------------------------------------------------------------
@@ -91,12 +91,12 @@ namespace A {
             this.m_listOverlays = new CydaRo.SDK.Plugins.OverlayList();
             this.m_toolsOverlays = new CydaRo.SDK.Controls.ItemTools();
             this.m_tabSymbols = new System.Windows.Forms.TabPage();
-            this.m_listSymbols = new A.VJ();
+            this.m_listSymbols = new A.SymbolSectionsList();
             this.m_toolsSymbols = new CydaRo.SDK.Controls.ItemTools();
             this.m_tabSettings = new System.Windows.Forms.TabPage();
             this.m_uiMain = new A.QuoteSheetCellControl();
             this.m_tabOverlaysSort = new System.Windows.Forms.TabPage();
-            this.m_listOverlaysSort = new A.EH();
+            this.m_listOverlaysSort = new A.OverlaySortList();
             this.m_toolsOverlaysSort = new CydaRo.SDK.Controls.ItemTools();
             this.m_tabsetMain.SuspendLayout();
             this.m_tabBaseCell.SuspendLayout();

@@ -12,11 +12,11 @@ namespace A
 	/// <summary>
 	/// Lists the sort overlays of a cell: each enabled or not, the overlay it sorts by and in which order.
 	/// </summary>
-	public class EH : ObjectItemList
+	public class OverlaySortList : ObjectItemList
 	{
 		private static DataFormats.Format s_sortFormat = DataFormats.GetFormat(typeof(OverlaySort).FullName);
 
-		public EH()
+		public OverlaySortList()
 		{
 			AddColumn(new CheckboxColumn(PropertyCaption.Enabled));
 			AddColumn(new TextColumn(IH.sOverlaySort, (GridColumnStyle)85, CellStyle.SingleLine | CellStyle.NotifyEdit));

@@ -16,7 +16,7 @@ namespace A
 
 		// ReSharper disable InconsistentNaming
 
-		private VJ m_symbols;
+		private SymbolSectionsList m_symbols;
 
 		#endregion
 		//
@@ -32,7 +32,7 @@ namespace A
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SymbolSectionsItem"/> class.
 		/// </summary>
-		public SymbolSectionsItem(VJ symbols)
+		public SymbolSectionsItem(SymbolSectionsList symbols)
 		{
 			m_symbols = symbols;
 		}

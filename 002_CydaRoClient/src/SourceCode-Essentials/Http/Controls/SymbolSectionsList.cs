@@ -11,11 +11,11 @@ namespace A
 	/// <summary>
 	/// Lists the symbol sections pages of a cell, each enabled or not, for editing.
 	/// </summary>
-	public class VJ : ObjectItemList
+	public class SymbolSectionsList : ObjectItemList
 	{
 		private static DataFormats.Format s_pageFormat = DataFormats.GetFormat(typeof(SymbolSectionsPage).FullName);
 
-		public VJ()
+		public SymbolSectionsList()
 		{
 			AddColumn(new CheckboxColumn(PropertyCaption.Enabled));
 			AddColumn(new TextColumn(IH.sSymbolSections, (GridColumnStyle)85, (CellStyle)8));
