@@ -851,7 +851,7 @@ namespace GALNENIA.Cells.Boxes.QuoteSheet
             new QuoteSheetView();
 
         public override IPluginForm CreateForm() => 
-            new MR(this);
+            new QuoteSheetCellForm(this);
 
         public override int GetMinHeight(Graphics graphics, int nWidth) => 
             40;

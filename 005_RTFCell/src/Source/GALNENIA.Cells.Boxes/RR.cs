@@ -3,7 +3,7 @@ namespace A
     /// <summary>
     /// The page a cell's settings open on (the index of its tab).
     /// </summary>
-    internal enum RR
+    internal enum CellFormPage
     {
         F = 5
     }

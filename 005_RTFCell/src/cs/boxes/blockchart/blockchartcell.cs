@@ -1555,7 +1555,7 @@ namespace GALNENIA.Cells.Boxes.BlockChart
     /// </summary>
     public override IPluginForm CreateForm()
     {
-      return new A.AR(this);
+      return new A.BlockChartCellForm(this);
     }
 
     /// <summary>

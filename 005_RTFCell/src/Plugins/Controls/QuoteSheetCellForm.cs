@@ -11,7 +11,7 @@ namespace A {
     using CydaRo.SDK.Plugins;
     using GALNENIA.Cells.Boxes;
 
-    internal class MR : PluginUserControl, IItemToolsParent, IObjectItemUndoParent {
+    internal class QuoteSheetCellForm : PluginUserControl, IItemToolsParent, IObjectItemUndoParent {
         IContainer components = null;
         private System.Windows.Forms.TabControl m_tabsetMain;
         private System.Windows.Forms.TabPage m_tabBaseCell;
@@ -33,12 +33,12 @@ namespace A {
         private CydaRo.SDK.Controls.ItemTools m_toolsOverlaysSort;
 
         //----init-----------------------------------------------------------------
-        public MR() {
+        public QuoteSheetCellForm() {
             SuspendLayout();
             InitializeComponent();
             ResumeLayout(true);}
         //-------------------------------------------------------------------------
-        public MR(GALNENIA.Cells.Boxes.QuoteSheet.QuoteSheetCell cell) {
+        public QuoteSheetCellForm(GALNENIA.Cells.Boxes.QuoteSheet.QuoteSheetCell cell) {
             SuspendLayout();
             InitializeComponent();
 
@@ -72,7 +72,7 @@ namespace A {
             Page = PageLastSelected;
 
             ResumeLayout(true);}
-        static private RR s_pageLastSelected = RR.F;
+        static private CellFormPage s_pageLastSelected = CellFormPage.F;
         //-------------------------------------------------------------------------
         protected override void Dispose(System.Boolean disposing){
             if( disposing && components != null ) components.Dispose();
@@ -312,7 +312,7 @@ namespace A {
             this.m_toolsOverlaysSort.TabIndex = 2;
             this.m_toolsOverlaysSort.TabStop = true;
             // 
-            // MR
+            // QuoteSheetCellForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -466,11 +466,11 @@ namespace A {
         #endregion
 
         //----private-----------------------------------------------------------
-        internal RR Page {
-            get {return (RR)m_tabsetMain.SelectedIndex;}
+        internal CellFormPage Page {
+            get {return (CellFormPage)m_tabsetMain.SelectedIndex;}
             set {m_tabsetMain.SelectedIndex = (int)value;}}
         //-------------------------------------------------------------------------
-        protected static RR PageLastSelected {
+        protected static CellFormPage PageLastSelected {
             get {return s_pageLastSelected;}
             set {s_pageLastSelected = value;}}
         //----------------------------------------------------------------------
@@ -488,7 +488,7 @@ namespace A {
             DesiredSize = size;}
 
         private void m_tabsetMain_SelectedIndexChanged(object sender, EventArgs e) {
-            PageLastSelected = (RR)m_tabsetMain.SelectedIndex;
+            PageLastSelected = (CellFormPage)m_tabsetMain.SelectedIndex;
         }
     }
 }

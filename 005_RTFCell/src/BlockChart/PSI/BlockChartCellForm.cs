@@ -15,7 +15,7 @@ using CydaRo.SDK.Plugins;
 
 namespace A
 {
-	internal class AR : PluginUserControl, CydaRo.SDK.Undo.IObjectItemUndoParent
+	internal class BlockChartCellForm : PluginUserControl, CydaRo.SDK.Undo.IObjectItemUndoParent
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.TabControl _tabControl;
@@ -34,7 +34,7 @@ namespace A
 		private ItemTools _sectionsTools;
 		private A.BlockChartCellControl _reportTemplateControl;
         //**********************************************
-        public AR()
+        public BlockChartCellForm()
             : base()
 		{
 			this.SuspendLayout();
@@ -42,7 +42,7 @@ namespace A
             this.ResumeLayout(true);
         }
 		//**********************************************
-        public AR(GALNENIA.Cells.Boxes.BlockChart.BlockChartCell cell)
+        public BlockChartCellForm(GALNENIA.Cells.Boxes.BlockChart.BlockChartCell cell)
             : base()
 		{
 			this.SuspendLayout();
@@ -286,7 +286,7 @@ namespace A
             this.ResumeLayout(false);
         }
 		//**********************************************
-		private static RR sm_iPageIndex = RR.F;
+		private static CellFormPage sm_iPageIndex = CellFormPage.F;
 		//**********************************************
 		public void UndoItemClip(bool bInsert,CydaRo.SDK.Undo.ObjectItemClipUndo undo)
     	{
@@ -310,11 +310,11 @@ namespace A
 				throw new CydaRo.SDK.PSSDKException(CydaRo.SDK.PSSDKExceptionCode.NotImplemented);
 		}
 		//**********************************************
-		internal RR Index
+		internal CellFormPage Index
     	{
     		get
     		{
-    			return (RR)_tabControl.SelectedIndex;
+    			return (CellFormPage)_tabControl.SelectedIndex;
     		}
     		set
     		{
@@ -330,7 +330,7 @@ namespace A
     		}
     	}
 		//**********************************************
-    	protected static RR SavedPageIndex
+    	protected static CellFormPage SavedPageIndex
     	{
     		get
     		{
@@ -431,7 +431,7 @@ namespace A
     	//**********************************************
 		private void SelectedIndexChanged(object sender,EventArgs e)
 		{
-            SavedPageIndex=(RR) _tabControl.SelectedIndex;
+            SavedPageIndex=(CellFormPage) _tabControl.SelectedIndex;
         }
 		//**********************************************
 		public override void UpdateData(bool bSave)
