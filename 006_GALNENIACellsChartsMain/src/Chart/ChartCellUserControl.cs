@@ -20,7 +20,7 @@ namespace GALNENIA.Cells.Charts.Chart
 	internal class ChartCellUserControl : PluginUserControl, ICellUserControl, IMessageHandler, IScrollContainer
 	{
 		private readonly ToolStripRegistry m_toolStrips;
-		private readonly ZS m_dataTools = new ZS();
+		private readonly ChartDataToolStrip m_dataTools = new ChartDataToolStrip();
 		private readonly ChartCanvas m_canvas = new ChartCanvas();
 		private readonly CellViewHost m_host = new CellViewHost();
 		private readonly ToolStripMenuItem m_nextPageMenuItem = new ToolStripMenuItem("&Next");

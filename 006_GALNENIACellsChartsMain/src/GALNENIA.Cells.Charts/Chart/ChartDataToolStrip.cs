@@ -11,16 +11,16 @@ namespace A
 	using GALNENIA.Cells.Charts;
 	using GALNENIA.Cells.Charts.Chart;
 
-	internal class ZS : OB, ICellParent
+	internal class ChartDataToolStrip : CellToolStrip, ICellParent
 	{
 		private IDataLink dataLink;
 		private IntervalDataCell cellInterval;
 		private ChartSymbolBox cellSymbol;
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="ZS" /> class.
+		/// Initializes a new instance of the <see cref="ChartDataToolStrip" /> class.
 		/// </summary>
-		public ZS()
+		public ChartDataToolStrip()
 		{
 		}
 

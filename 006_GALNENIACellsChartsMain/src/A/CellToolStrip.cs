@@ -6,9 +6,9 @@ namespace A
 	/// <summary>
 	/// A tool strip of a cell that builds its items as it is created and tells the sides it can be docked to.
 	/// </summary>
-	internal class OB : ToolItem
+	internal class CellToolStrip : ToolItem
 	{
-		public OB()
+		public CellToolStrip()
 		{
 			L();
 		}
