@@ -255,7 +255,7 @@ namespace A
 		private TabPage panesPage;
 		private TabPage settingsPage;
 		private CellLinkDataAsSettings linkDataAs;
-		private YS generalSettings;
+		private ChartDisplaySettings generalSettings;
 		private ChartColorPropertyForm colorsSettings;
 		private ChartCellPropertyListForm dataSettings;
 		private IS piecesGrid;
@@ -279,7 +279,7 @@ namespace A
 			panesGrid = new ChartPropertyListForm();
 			paneTools = new ItemTools();
 			settingsPage = new TabPage();
-			generalSettings = new YS();
+			generalSettings = new ChartDisplaySettings();
 			pageTabs.SuspendLayout();
 			colorsPage.SuspendLayout();
 			dataPage.SuspendLayout();

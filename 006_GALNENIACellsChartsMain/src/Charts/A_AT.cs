@@ -41,7 +41,7 @@ namespace A
 		{
 			ChartSymbolPage page = Object as ChartSymbolPage;
 
-			bool result = AT.A(this.listView, page);
+			bool result = SymbolPageDialog.A(this.listView, page);
 
 			this.listView.UpdateParent();
 			return result;

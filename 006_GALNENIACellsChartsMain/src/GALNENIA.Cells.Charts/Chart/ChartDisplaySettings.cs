@@ -11,7 +11,7 @@ namespace A
 	
 	using GALNENIA.Cells.Charts.Chart;
 
-	internal class YS : PluginUserControl
+	internal class ChartDisplaySettings : PluginUserControl
 	{
 		private IContainer components;
 		private System.Windows.Forms.NumericUpDown numBarScale;
@@ -39,7 +39,7 @@ namespace A
 		private const string ShowValuesOnLeftProperty = "ShowValuesOnLeft";
 		private const string ShowValuesOnRightProperty = "ShowValuesOnRight";
 
-		public YS()
+		public ChartDisplaySettings()
 		{
 			this.InitializeComponent();
 		}

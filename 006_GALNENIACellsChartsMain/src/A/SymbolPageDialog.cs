@@ -10,7 +10,7 @@ namespace A
 	/// <summary>
 	/// The dialog that edits the symbol and interval of a symbol page.
 	/// </summary>
-	internal static class AT
+	internal static class SymbolPageDialog
 	{
 		internal static bool A(Control owner, ChartSymbolPage page)
 		{
