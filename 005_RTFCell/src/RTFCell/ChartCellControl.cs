@@ -10,17 +10,17 @@ namespace A
         private CR blockChartView;
 
         // Methods
-        public ChartCellControl() : base(new NJ(CellStyle.Expandable))
+        public ChartCellControl() : base(new RichTextViewDisplay(CellStyle.Expandable))
         {
         }
 
-        public ChartCellControl(CellStyle style) : base(new NJ(style))
+        public ChartCellControl(CellStyle style) : base(new RichTextViewDisplay(style))
         {
         }
 
         public void SetDisplayOption(bool value)
         {
-            NJ display = (NJ) base.Control;
+            RichTextViewDisplay display = (RichTextViewDisplay) base.Control;
             display.OG(value);
         }
 
@@ -35,11 +35,11 @@ namespace A
             set
             {
                 this.blockChartView = value;
-                ((NJ) base.Control).OH = (DH) this.blockChartView;
+                ((RichTextViewDisplay) base.Control).OH = (DH) this.blockChartView;
             }
         }
 
-        public PH RichTextView
+        public RichTextView RichTextView
         {
             get
             {
@@ -47,11 +47,11 @@ namespace A
             }
         }
 
-        public NJ RichTextViewDisplay
+        public RichTextViewDisplay RichTextViewDisplay
         {
             get
             {
-                return (NJ) base.Control;
+                return (RichTextViewDisplay) base.Control;
             }
         }
     }

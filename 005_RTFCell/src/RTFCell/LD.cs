@@ -24,14 +24,14 @@ namespace A
     /// <summary>
     /// A text view.
     /// </summary>
-    public class PH : CR
+    public class RichTextView : CR
     {
     }
 
     /// <summary>
     /// A text view as a display control shows it.
     /// </summary>
-    public class DH : PH
+    public class DH : RichTextView
     {
     }
 
@@ -77,9 +77,9 @@ namespace A
     /// <summary>
     /// Shows a text view.
     /// </summary>
-    public class NJ : Control
+    public class RichTextViewDisplay : Control
     {
-        public NJ(CellStyle style)
+        public RichTextViewDisplay(CellStyle style)
         {
         }
 
