@@ -867,10 +867,10 @@ namespace GALNENIA.Overlays.Basic.PointLine
             switch (PaneType)
             {
                 case ChartPaneType.Box:
-                    return new EditControl(new HU(m_pluginList));
+                    return new EditControl(new PointLinePropertyForm(m_pluginList));
 
                 case ChartPaneType.Chart:
-                    return new RF(new HU(m_pluginList));
+                    return new RF(new PointLinePropertyForm(m_pluginList));
 
                 default:
                     return null;

@@ -580,8 +580,8 @@ namespace GALNENIA.Overlays.Basic.Fill
 		{ 
 			switch(PaneType)
 			{
-				case ChartPaneType.Box: return new EditControl(new KU(m_pluginList));
-				case ChartPaneType.Chart: return new RF(new KU(m_pluginList));
+				case ChartPaneType.Box: return new EditControl(new ConditionFillPropertyForm(m_pluginList));
+				case ChartPaneType.Chart: return new RF(new ConditionFillPropertyForm(m_pluginList));
 			}
 			return null;
 		}

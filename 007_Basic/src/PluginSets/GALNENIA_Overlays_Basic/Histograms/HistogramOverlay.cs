@@ -735,9 +735,9 @@ namespace GALNENIA.Overlays.Basic.Histogram
             switch (PaneType)
                 {
                 case ChartPaneType.Box:
-                    return new CydaRo.Client.FEZAV.EditControl(new A.FU(m_pluginList));
+                    return new CydaRo.Client.FEZAV.EditControl(new A.HistogramPropertyForm(m_pluginList));
                 case ChartPaneType.Chart:
-                    return new A.RF(new A.FU(m_pluginList));
+                    return new A.RF(new A.HistogramPropertyForm(m_pluginList));
                 default:
                     return null;
                 }

@@ -449,9 +449,9 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
   public override IPluginForm CreateForm() {
     switch (PaneType) {
       case ChartPaneType.Box:
-        return new CydaRo.Client.FEZAV.EditControl(new ZV(m_pluginList));
+        return new CydaRo.Client.FEZAV.EditControl(new LinePropertyForm(m_pluginList));
       case ChartPaneType.Chart:
-        return new RF(new ZV(m_pluginList));
+        return new RF(new LinePropertyForm(m_pluginList));
       default:
         return null;
     }

@@ -469,7 +469,7 @@ namespace GALNENIA.Overlays.Basic.Text {
 
 			switch (this.PaneType) {
 				case ChartPaneType.Box:
-					return new CydaRo.Client.FEZAV.EditControl(new WU(this.m_pluginList));
+					return new CydaRo.Client.FEZAV.EditControl(new TextPropertyForm(this.m_pluginList));
 
 				default:
 					return null;

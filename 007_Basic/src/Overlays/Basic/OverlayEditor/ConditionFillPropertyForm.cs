@@ -7,34 +7,28 @@ using CydaRo.SDK.Plugins;
 
 namespace A
 {
-    internal class FU : PluginPropertyListForm
+    internal class ConditionFillPropertyForm : PluginPropertyListForm
     {
-        const string m_sPluginName = "ShowFrame";
-        const string ZeroBasedValue = "ZeroBased";
+        const string m_sPluginName = "ShowEdge";
 
         System.ComponentModel.IContainer components;
 
-        public FU()
+        public ConditionFillPropertyForm()
         {
             InitializeComponent();
         }
 
-        public FU(PluginList pluginList)
+        public ConditionFillPropertyForm(PluginList pluginList)
 		{
 			this.SuspendLayout();
 			InitializeComponent();
-			PropertyItem[] items = new PropertyItem[]
-				{ 
-					new PluginPropertyItem(pluginList,0)
-					 ,
-					 new ChartFillPropertyItem(pluginList,1)
-					 ,
-					 new CheckboxPropertyItem(PSString.Border,Strings.sShowFrame)
-					 ,
-					 new PluginPropertyItem(pluginList,2)
-					 ,
-					 new CheckboxPropertyItem(PSString.ZeroBasedLabel,Strings.sZeroBased)
-					};
+            PropertyItem[] items = new PropertyItem[]
+                { 
+					new PluginPropertyItem(pluginList,0),
+					 new ChartFillPropertyItem(pluginList,1),
+					 new CheckboxPropertyItem(PSString.Edge,Strings.sShowEdge),
+					 new ChartLinePropertyItem(pluginList,2)
+				};
 
 			this.PluginList = new FormPluginList(pluginList, this, items);
 
@@ -73,24 +67,15 @@ namespace A
 
         #endregion
 
-
         public override void EnableControls()
         {
-            PropertyList propList = this.PropertyList;
-
-            OverlayPlugin overlayPlugin = this.Plugin as OverlayPlugin;
-            IHistogramOverlay histogram = overlayPlugin as IHistogramOverlay;
-
-            propList.SetItemEnabled(3, histogram.ShowFrame);
-            switch (overlayPlugin.RangeType)
-			{
-			case OverlayRange.EntireSeries:
-			case OverlayRange.VisibleBars:
-                propList.SetItemEnabled(4, true);
-				break;
-			default:                propList.SetItemEnabled(4, overlayPlugin.PluginType == PluginType.Overlay && overlayPlugin.RangeType == OverlayRange.Default);
-				break;                
+            IConditionFillOverlay conditionFillOverlay = this.Plugin as IConditionFillOverlay;
+            if (conditionFillOverlay != null)
+            {                
+                PropertyList propList = this.PropertyList;
+                propList.SetItemEnabled(3, conditionFillOverlay.ShowEdge);
             }
         }
     }
+
 }

@@ -7,35 +7,34 @@ using CydaRo.SDK.Plugins;
 
 namespace A
 {
-    internal class HU : PluginPropertyListForm
+    internal class HistogramPropertyForm : PluginPropertyListForm
     {
-        const string m_sPluginName = "ShowLine";
-        const string StepValue = "UseStep";
+        const string m_sPluginName = "ShowFrame";
+        const string ZeroBasedValue = "ZeroBased";
 
         System.ComponentModel.IContainer components;
 
-        public HU()
+        public HistogramPropertyForm()
         {
             InitializeComponent();
         }
 
-        public HU(PluginList pluginList)
+        public HistogramPropertyForm(PluginList pluginList)
 		{
 			this.SuspendLayout();
 			InitializeComponent();
-            PropertyItem[] items = new PropertyItem[]
-                { 
+			PropertyItem[] items = new PropertyItem[]
+				{ 
 					new PluginPropertyItem(pluginList,0)
-					, 
-					new ChartPointPropertyItem(pluginList,1)
-					, 					
-					new CheckboxPropertyItem(PSString.Connect,Strings.sShowLine)
-					, 
-					new ChartLinePropertyItem(pluginList,2)
-					,
-					new CheckboxPropertyItem(PSString.Step,Strings.sUseStep)
-				}; 
-
+					 ,
+					 new ChartFillPropertyItem(pluginList,1)
+					 ,
+					 new CheckboxPropertyItem(PSString.Border,Strings.sShowFrame)
+					 ,
+					 new PluginPropertyItem(pluginList,2)
+					 ,
+					 new CheckboxPropertyItem(PSString.ZeroBasedLabel,Strings.sZeroBased)
+					};
 
 			this.PluginList = new FormPluginList(pluginList, this, items);
 
@@ -44,19 +43,6 @@ namespace A
             propList.AddPropertyItems(items);
 
             this.ResumeLayout(true);
-        }
-
-
-        public override void EnableControls()
-        {
-            IPointLineOverlay pointLine = this.Plugin as IPointLineOverlay;
-            if (pointLine != null)
-            {
-                Boolean enabled = pointLine.ShowLine;
-                PropertyList propList = this.PropertyList;
-                propList.SetItemEnabled(3, enabled);
-                propList.SetItemEnabled(4, enabled);
-            }
         }
 
         /// <summary>
@@ -86,5 +72,25 @@ namespace A
 
 
         #endregion
+
+
+        public override void EnableControls()
+        {
+            PropertyList propList = this.PropertyList;
+
+            OverlayPlugin overlayPlugin = this.Plugin as OverlayPlugin;
+            IHistogramOverlay histogram = overlayPlugin as IHistogramOverlay;
+
+            propList.SetItemEnabled(3, histogram.ShowFrame);
+            switch (overlayPlugin.RangeType)
+			{
+			case OverlayRange.EntireSeries:
+			case OverlayRange.VisibleBars:
+                propList.SetItemEnabled(4, true);
+				break;
+			default:                propList.SetItemEnabled(4, overlayPlugin.PluginType == PluginType.Overlay && overlayPlugin.RangeType == OverlayRange.Default);
+				break;                
+            }
+        }
     }
 }

@@ -6,9 +6,9 @@ namespace A {
 	/// <summary>
 	/// Settings of the text overlay: its source and colors, alignment, decimal places and update display.
 	/// </summary>
-	internal class WU : PluginPropertyListForm {
+	internal class TextPropertyForm : PluginPropertyListForm {
 
-		public WU(PluginList pluginList) {
+		public TextPropertyForm(PluginList pluginList) {
 
 			this.SuspendLayout();
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
@@ -28,8 +28,8 @@ namespace A {
 			propertyList.AddPropertyItems(items);
 
 			this.ResumeLayout(true);
-		} // WU
+		} // TextPropertyForm
 
-	} // WU
+	} // TextPropertyForm
 
 } // A

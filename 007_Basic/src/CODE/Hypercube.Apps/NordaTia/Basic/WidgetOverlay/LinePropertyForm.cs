@@ -8,7 +8,7 @@ namespace A {
 	/// <summary>
 	/// Plugin property editor form
 	/// </summary>
-	internal class ZV : PluginPropertyListForm {
+	internal class LinePropertyForm : PluginPropertyListForm {
 
 		// Properties
 
@@ -23,10 +23,10 @@ namespace A {
 
 		// Constructors + Destructors
 
-		public ZV() {
-		} // ZV
+		public LinePropertyForm() {
+		} // LinePropertyForm
 
-		public ZV(PluginList pluginList) {
+		public LinePropertyForm(PluginList pluginList) {
 
 			this.SuspendLayout();
 			this.InitializeComponent();
@@ -44,7 +44,7 @@ namespace A {
 			propertyList.AddPropertyItems(items);
 
 			this.ResumeLayout(true);
-		} // ZV
+		} // LinePropertyForm
 
 		protected override void Dispose(bool disposing) {
 
@@ -65,6 +65,6 @@ namespace A {
 			this.AutoScaleMode = AutoScaleMode.Font;
 		} // InitializeComponent
 
-	} // ZV
+	} // LinePropertyForm
 
 } // A

@@ -7,28 +7,35 @@ using CydaRo.SDK.Plugins;
 
 namespace A
 {
-    internal class KU : PluginPropertyListForm
+    internal class PointLinePropertyForm : PluginPropertyListForm
     {
-        const string m_sPluginName = "ShowEdge";
+        const string m_sPluginName = "ShowLine";
+        const string StepValue = "UseStep";
 
         System.ComponentModel.IContainer components;
 
-        public KU()
+        public PointLinePropertyForm()
         {
             InitializeComponent();
         }
 
-        public KU(PluginList pluginList)
+        public PointLinePropertyForm(PluginList pluginList)
 		{
 			this.SuspendLayout();
 			InitializeComponent();
             PropertyItem[] items = new PropertyItem[]
                 { 
-					new PluginPropertyItem(pluginList,0),
-					 new ChartFillPropertyItem(pluginList,1),
-					 new CheckboxPropertyItem(PSString.Edge,Strings.sShowEdge),
-					 new ChartLinePropertyItem(pluginList,2)
-				};
+					new PluginPropertyItem(pluginList,0)
+					, 
+					new ChartPointPropertyItem(pluginList,1)
+					, 					
+					new CheckboxPropertyItem(PSString.Connect,Strings.sShowLine)
+					, 
+					new ChartLinePropertyItem(pluginList,2)
+					,
+					new CheckboxPropertyItem(PSString.Step,Strings.sUseStep)
+				}; 
+
 
 			this.PluginList = new FormPluginList(pluginList, this, items);
 
@@ -37,6 +44,19 @@ namespace A
             propList.AddPropertyItems(items);
 
             this.ResumeLayout(true);
+        }
+
+
+        public override void EnableControls()
+        {
+            IPointLineOverlay pointLine = this.Plugin as IPointLineOverlay;
+            if (pointLine != null)
+            {
+                Boolean enabled = pointLine.ShowLine;
+                PropertyList propList = this.PropertyList;
+                propList.SetItemEnabled(3, enabled);
+                propList.SetItemEnabled(4, enabled);
+            }
         }
 
         /// <summary>
@@ -66,16 +86,5 @@ namespace A
 
 
         #endregion
-
-        public override void EnableControls()
-        {
-            IConditionFillOverlay conditionFillOverlay = this.Plugin as IConditionFillOverlay;
-            if (conditionFillOverlay != null)
-            {                
-                PropertyList propList = this.PropertyList;
-                propList.SetItemEnabled(3, conditionFillOverlay.ShowEdge);
-            }
-        }
     }
-
 }
