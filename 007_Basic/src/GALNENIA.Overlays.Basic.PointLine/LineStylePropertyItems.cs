@@ -14,7 +14,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
         public ThicknessPropertyItem(string sProperty, string sDisplayName)
             : base(sProperty, sDisplayName, string.Empty)
         {
-            Cell = new DX();
+            Cell = new LineThicknessCell();
         }
 
         public override void UpdateData(bool bSave)

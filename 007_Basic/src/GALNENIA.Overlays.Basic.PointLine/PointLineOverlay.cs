@@ -870,7 +870,7 @@ namespace GALNENIA.Overlays.Basic.PointLine
                     return new EditControl(new PointLinePropertyForm(m_pluginList));
 
                 case ChartPaneType.Chart:
-                    return new RF(new PointLinePropertyForm(m_pluginList));
+                    return new ChartOverlaySettings(new PointLinePropertyForm(m_pluginList));
 
                 default:
                     return null;

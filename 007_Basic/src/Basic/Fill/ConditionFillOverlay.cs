@@ -581,7 +581,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 			switch(PaneType)
 			{
 				case ChartPaneType.Box: return new EditControl(new ConditionFillPropertyForm(m_pluginList));
-				case ChartPaneType.Chart: return new RF(new ConditionFillPropertyForm(m_pluginList));
+				case ChartPaneType.Chart: return new ChartOverlaySettings(new ConditionFillPropertyForm(m_pluginList));
 			}
 			return null;
 		}

@@ -636,7 +636,7 @@ namespace GALNENIA.Overlays.Basic.Candlestick
                     return new CydaRo.Client.FEZAV.EditControl(new global::A.CandlestickPropertyForm(m_pluginList));
 
                 case ChartPaneType.Chart:
-                    return new global::A.RF(new global::A.CandlestickPropertyForm(m_pluginList));
+                    return new global::A.ChartOverlaySettings(new global::A.CandlestickPropertyForm(m_pluginList));
 
                 default:
                     break;

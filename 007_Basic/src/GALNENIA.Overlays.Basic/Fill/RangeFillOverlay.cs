@@ -1008,7 +1008,7 @@ namespace GALNENIA.Overlays.Basic.Fill
 				}
 				case ChartPaneType.Chart:
 				{
-					form = new RF(new RangeFillOverlayPlugin(m_pluginList));
+					form = new ChartOverlaySettings(new RangeFillOverlayPlugin(m_pluginList));
 					break;
 				}
 				default:

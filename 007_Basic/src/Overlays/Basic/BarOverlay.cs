@@ -602,7 +602,7 @@ namespace GALNENIA.Overlays.Basic.Bar
 				case Charts.ChartPaneType.Box:
 					return new CydaRo.Client.FEZAV.EditControl(new BarOverlayForm(m_pluginList));
 				case Charts.ChartPaneType.Chart:
-					return new global::A.RF(new BarOverlayForm(m_pluginList));
+					return new global::A.ChartOverlaySettings(new BarOverlayForm(m_pluginList));
 			}
 			return null;
 		}

@@ -722,7 +722,7 @@ namespace GALNENIA.Overlays.Basic.Condition
 						ct,
 						m_pluginList));
 				case ChartPaneType.Chart:
-					return new global::A.RF(
+					return new global::A.ChartOverlaySettings(
 						new global::A.ConditionPropertyForm(
 						ct,
 						m_pluginList));

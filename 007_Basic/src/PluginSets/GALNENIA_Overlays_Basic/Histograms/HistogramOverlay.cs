@@ -737,7 +737,7 @@ namespace GALNENIA.Overlays.Basic.Histogram
                 case ChartPaneType.Box:
                     return new CydaRo.Client.FEZAV.EditControl(new A.HistogramPropertyForm(m_pluginList));
                 case ChartPaneType.Chart:
-                    return new A.RF(new A.HistogramPropertyForm(m_pluginList));
+                    return new A.ChartOverlaySettings(new A.HistogramPropertyForm(m_pluginList));
                 default:
                     return null;
                 }

@@ -21,7 +21,7 @@ namespace A
             this.ItemHeight = Math.Max(ThumbCell.Height, this.ItemHeight);
         }
 
-        public LineThicknessListBox(DX cell, int column, int row) : base(cell, column, row)
+        public LineThicknessListBox(LineThicknessCell cell, int column, int row) : base(cell, column, row)
         { }
 
         protected override void OnDrawItem(object sender, DrawItemEventArgs e)

@@ -909,7 +909,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                 case ChartPaneType.Box:
 					return new EditControl(new PointLineOverlayForm(this.m_pluginList));
                 case ChartPaneType.Chart:
-					return new RF(new PointLineOverlayForm(this.m_pluginList));
+					return new ChartOverlaySettings(new PointLineOverlayForm(this.m_pluginList));
 			}
 			return null;
 		}

@@ -451,7 +451,7 @@ public class LineOverlay : OverlayPlugin, ILineOverlay, IPluginListParent
       case ChartPaneType.Box:
         return new CydaRo.Client.FEZAV.EditControl(new LinePropertyForm(m_pluginList));
       case ChartPaneType.Chart:
-        return new RF(new LinePropertyForm(m_pluginList));
+        return new ChartOverlaySettings(new LinePropertyForm(m_pluginList));
       default:
         return null;
     }

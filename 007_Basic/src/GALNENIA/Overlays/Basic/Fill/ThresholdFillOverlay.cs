@@ -1321,7 +1321,7 @@ namespace GALNENIA.Overlays.Basic.Fill
                     return new EditControl(
                         new ThresholdFillPropertyForm(m_pluginList));
                 case ChartPaneType.Chart:
-                    return new RF(
+                    return new ChartOverlaySettings(
                          new ThresholdFillPropertyForm(m_pluginList));
                 default:
                     return null;

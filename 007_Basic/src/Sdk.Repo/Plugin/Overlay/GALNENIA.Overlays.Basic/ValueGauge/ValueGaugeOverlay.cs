@@ -695,7 +695,7 @@ namespace GALNENIA.Overlays.Basic.ValueGauge
 				case ChartPaneType.Box:
 					return new CydaRo.Client.FEZAV.EditControl(new A.ValueRangeFillOverlayDialog(paneType, m_pluginList));
 				case ChartPaneType.Chart:
-					return new A.RF(new A.ValueRangeFillOverlayDialog(paneType, m_pluginList));
+					return new A.ChartOverlaySettings(new A.ValueRangeFillOverlayDialog(paneType, m_pluginList));
 			}
 			return null;
 		}

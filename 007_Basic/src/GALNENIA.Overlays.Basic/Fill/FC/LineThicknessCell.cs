@@ -10,13 +10,13 @@ namespace A
     /// <summary>
     /// Combo box cell for choosing a line thickness.
     /// </summary>
-    internal class DX : ComboBoxCell
+    internal class LineThicknessCell : ComboBoxCell
     {
-        public DX()
+        public LineThicknessCell()
         {
         }
 
-        public DX(CellStyle style)
+        public LineThicknessCell(CellStyle style)
             : base(style)
         {
         }

@@ -10,13 +10,13 @@ namespace A
 	/// <summary>
 	/// Settings of an overlay in a chart pane: its own settings and its scaling, one tab each.
 	/// </summary>
-	internal class RF : PluginUserControl
+	internal class ChartOverlaySettings : PluginUserControl
 	{
 		private TabControl m_tabs = new TabControl();
 		private OverlayScalingSettings m_scaling = new OverlayScalingSettings();
 		private PluginUserControl m_settings;
 
-		public RF(PluginUserControl settings)
+		public ChartOverlaySettings(PluginUserControl settings)
 		{
 			SuspendLayout();
 			m_settings = settings;
