@@ -639,7 +639,7 @@ namespace GALNENIA.Providers.ASCII
 
     public string TypeString
     {
-      get { return YX.OH(m_type); }
+      get { return FieldTypeCell.OH(m_type); }
     }  // p
 
     public UsageStyle UsageStyle

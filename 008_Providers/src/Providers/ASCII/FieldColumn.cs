@@ -3,16 +3,16 @@ namespace A {
 
     public class FieldColumn : GridColumn {
         public FieldColumn() {
-            base.Cell = new YX();
+            base.Cell = new FieldTypeCell();
         }
         public FieldColumn(string headerText) : base(headerText) {
-            base.Cell = new YX();
+            base.Cell = new FieldTypeCell();
         }
         public FieldColumn(string headerText, GridColumnStyle style) : base(headerText, style) {
-            base.Cell = new YX();
+            base.Cell = new FieldTypeCell();
         }
         public FieldColumn(string headerText, GridColumnStyle style, CellStyle cellStyle) : base(headerText, style) {
-            base.Cell = new YX(cellStyle);
+            base.Cell = new FieldTypeCell(cellStyle);
         }
     }
 }

@@ -18,9 +18,9 @@ namespace A {
                 return base.Object as ASCIIInterval;
             }
         }
-        public YX FieldCell {
+        public FieldTypeCell FieldCell {
             get {
-                return (object)base.GetCell(0) as YX;
+                return (object)base.GetCell(0) as FieldTypeCell;
             }
         }
         protected override DataFormats.Format ClipboardFormat {
@@ -89,7 +89,7 @@ namespace A {
         public override void SetObjectEnabled(object o, bool bEnabled) {
         }
         protected override ObjectItem NewItem() {
-            return new BY(this);
+            return new FieldItem(this);
         }
     }
 }

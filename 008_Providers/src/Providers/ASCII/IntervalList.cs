@@ -18,7 +18,7 @@ namespace A {
         }
         private static DataFormats.Format intervalFormat = DataFormats.GetFormat(typeof(ASCIIInterval).FullName);
         protected override ObjectItem NewItem() {
-            return new HY(this);
+            return new IntervalItem(this);
         }
         public override object CreateObject(object nextObject) {
             ASCIIInterval next = nextObject as ASCIIInterval;

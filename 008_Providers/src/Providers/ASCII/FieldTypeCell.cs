@@ -6,10 +6,10 @@ namespace A {
     /// <summary>
     /// The cell choosing the type of a field.
     /// </summary>
-    public class YX : EnumCell<ASCIIFieldType> {
-        public YX() {
+    public class FieldTypeCell : EnumCell<ASCIIFieldType> {
+        public FieldTypeCell() {
         }
-        public YX(CellStyle style) : base(style) {
+        public FieldTypeCell(CellStyle style) : base(style) {
         }
         public override string FormatValue(ASCIIFieldType value) {
             return OH(value);

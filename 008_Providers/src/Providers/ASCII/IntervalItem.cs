@@ -5,11 +5,11 @@ namespace A {
     /// <summary>
     /// A row of the interval list; editing it opens the interval editor.
     /// </summary>
-    public sealed class HY : ObjectItem {
+    public sealed class IntervalItem : ObjectItem {
         private IntervalList owner;
-        public HY() {
+        public IntervalItem() {
         }
-        public HY(IntervalList owner) {
+        public IntervalItem(IntervalList owner) {
             this.owner = owner;
         }
         public override bool EditCell(Cell cell) {

@@ -5,10 +5,10 @@ namespace A {
     /// <summary>
     /// A row of the field list: the type of a field.
     /// </summary>
-    public sealed class BY : ObjectItem {
-        public BY() {
+    public sealed class FieldItem : ObjectItem {
+        public FieldItem() {
         }
-        public BY(FieldList owner) {
+        public FieldItem(FieldList owner) {
         }
         public override void UpdateData(bool bSave) {
             ASCIIField field = base.Object as ASCIIField;
