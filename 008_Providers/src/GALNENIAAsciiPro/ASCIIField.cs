@@ -122,7 +122,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateDDMMYYYY(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.A(out d, out m, out y, sField, nIndex))
+      if (!FieldValueReader.A(out d, out m, out y, sField, nIndex))
       {
         return false;
       }  // fi
@@ -135,7 +135,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateDDMMYYYYSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.A(out d, out m, out y, sField, nIndex, m_cDateSeparator))
+      if (!FieldValueReader.A(out d, out m, out y, sField, nIndex, m_cDateSeparator))
       {
         return false;
       }  // fi
@@ -148,7 +148,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateDMYYYYSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.B(out d, out m, out y, sField, nIndex, m_cDateSeparator))
+      if (!FieldValueReader.B(out d, out m, out y, sField, nIndex, m_cDateSeparator))
       {
         return false;
       }  // fi
@@ -161,7 +161,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateMDYYYYSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.C(out d, out m, out y, sField, nIndex, m_cDateSeparator))
+      if (!FieldValueReader.C(out d, out m, out y, sField, nIndex, m_cDateSeparator))
       {
         return false;
       }  // fi
@@ -174,7 +174,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateMMDDYYYY(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.B(out d, out m, out y, sField, nIndex))
+      if (!FieldValueReader.B(out d, out m, out y, sField, nIndex))
       {
         return false;
       }  // fi
@@ -187,7 +187,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateMMDDYYYYSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.D(out d, out m, out y, sField, nIndex, m_cDateSeparator))
+      if (!FieldValueReader.D(out d, out m, out y, sField, nIndex, m_cDateSeparator))
       {
         return false;
       }  // fi
@@ -200,7 +200,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateYYYYDDMM(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.C(out d, out m, out y, sField, nIndex))
+      if (!FieldValueReader.C(out d, out m, out y, sField, nIndex))
       {
         return false;
       }  // fi
@@ -213,7 +213,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateYYYYDDMMSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.E(out d, out m, out y, sField, nIndex, m_cDateSeparator))
+      if (!FieldValueReader.E(out d, out m, out y, sField, nIndex, m_cDateSeparator))
       {
         return false;
       }  // fi
@@ -226,7 +226,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateYYYYMMDD(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.D(out d, out m, out y, sField, nIndex))
+      if (!FieldValueReader.D(out d, out m, out y, sField, nIndex))
       {
         return false;
       }  // fi
@@ -239,7 +239,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseDateYYYYMMDDSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int d, m, y;
-      if (!FE.F(out d, out m, out y, sField, nIndex, m_cDateSeparator))
+      if (!FieldValueReader.F(out d, out m, out y, sField, nIndex, m_cDateSeparator))
       {
         return false;
       }  // fi
@@ -253,7 +253,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseTimeHHMM(BarData bar, string sField, int nIndex, int nChars)
     {
       int h, m;
-      if (!FE.A(out h, out m, sField, nIndex))
+      if (!FieldValueReader.A(out h, out m, sField, nIndex))
       {
         return false;
       }  // fi
@@ -266,7 +266,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseTimeHHMMSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int h, m;
-      if (!FE.A(out h, out m, sField, nIndex, m_cTimeSeparator))
+      if (!FieldValueReader.A(out h, out m, sField, nIndex, m_cTimeSeparator))
       {
         return false;
       }  // fi
@@ -279,7 +279,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseTimeHHMMSS(BarData bar, string sField, int nIndex, int nChars)
     {
       int h, m, s;
-      if (!FE.E(out h, out m, out s, sField, nIndex))
+      if (!FieldValueReader.E(out h, out m, out s, sField, nIndex))
       {
         return false;
       }  // fi
@@ -292,7 +292,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseTimeHHMMSSSeparated(BarData bar, string sField, int nIndex, int nChars)
     {
       int h, m, s;
-      if (!FE.G(out h, out m, out s, sField, nIndex, m_cTimeSeparator))
+      if (!FieldValueReader.G(out h, out m, out s, sField, nIndex, m_cTimeSeparator))
       {
         return false;
       }  // fi
@@ -460,7 +460,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseClose(BarData bar, string sField, int nIndex, int nChars)
     {
       double d;
-      if (!FE.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
+      if (!FieldValueReader.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
         m_cSeparator))
       {
         return false;
@@ -505,7 +505,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseHigh(BarData bar, string sField, int nIndex, int nChars)
     {
       double d;
-      if (!FE.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
+      if (!FieldValueReader.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
         m_cSeparator))
       {
         return false;
@@ -517,7 +517,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseLow(BarData bar, string sField, int nIndex, int nChars)
     {
       double d;
-      if (!FE.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
+      if (!FieldValueReader.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
         m_cSeparator))
       {
         return false;
@@ -529,7 +529,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseOpen(BarData bar, string sField, int nIndex, int nChars)
     {
       double d;
-      if (!FE.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
+      if (!FieldValueReader.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
         m_cSeparator))
       {
         return false;
@@ -541,7 +541,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseOpenInterest(BarData bar, string sField, int nIndex, int nChars)
     {
       int i;
-      if (!FE.B(out i, sField, nIndex, nChars))
+      if (!FieldValueReader.B(out i, sField, nIndex, nChars))
       {
         return false;
       }  // fi
@@ -557,7 +557,7 @@ namespace GALNENIA.Providers.ASCII
     public bool ParseVolume(BarData bar, string sField, int nIndex, int nChars)
     {
       double d;
-      if (!FE.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
+      if (!FieldValueReader.C(out d, sField, nIndex, nChars, m_cDecimalPoint,
         m_cSeparator))
       {
         return false;

@@ -112,7 +112,7 @@ namespace GALNENIA.Providers.ASCII
       if (!bParsed || bar.DateTime == DateTime.MinValue)
       {
         PSSDKException ex = new PSSDKException(PSSDKExceptionCode.ParseError, line);
-        A.ZX.OH(ex);
+        A.ASCIIRequestManager.OH(ex);
         throw ex;
       }  // fi
     }  // AddBarData
@@ -128,7 +128,7 @@ namespace GALNENIA.Providers.ASCII
       string path = Path.Combine(FullRootPath, m_sFileMask.Replace("*", ticker));
       if (!File.Exists(path))
       {
-        A.ZX.OH(new PSSDKException(PSSDKExceptionCode.FileNotFound, path));
+        A.ASCIIRequestManager.OH(new PSSDKException(PSSDKExceptionCode.FileNotFound, path));
       }  // fi
       return path;
     }  // DataSource

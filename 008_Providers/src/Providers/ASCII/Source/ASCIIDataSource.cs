@@ -22,7 +22,7 @@ namespace GALNENIA.Providers.ASCII
 
 		private bool m_bInitError;
 		private PSList<ASCIIInterval> m_intervals;
-		private A.ZX m_manager;
+		private A.ASCIIRequestManager m_manager;
 
 		/// <summary>
 		/// The plugin item associated with this plugin.
@@ -42,13 +42,13 @@ namespace GALNENIA.Providers.ASCII
 		/// <returns>Returns the resulting bars on success, or null.</returns>
 		public IBars CreateBars(IProviderChildClient client, ISymbol symbol, Interval interval, int nTotalBars)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			return manager.CreateBars(null, this, client, symbol, interval, nTotalBars);
 		}
 
 		public IFundamentals CreateFundamentals(IProviderChildClient client, ISymbol symbol)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			return manager.CreateFundamentals(null, this, client, symbol);
 		}
 
@@ -72,13 +72,13 @@ namespace GALNENIA.Providers.ASCII
 		/// <returns>Returns the resulting bars on success, or null.</returns>
 		public IBars CreateHistoryBars(IProviderChildClient client, ISymbol symbol, Interval interval, int nTotalBars, BarScroll barScroll)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			return manager.CreateHistoryBars(null, this, client, symbol, interval, nTotalBars, barScroll);
 		}
 
 		public IQuotes CreateQuotes(IProviderChildClient client, ISymbol symbol)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			return manager.CreateQuotes(null, this, client, symbol);
 		}
 
@@ -91,7 +91,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <param name="barReference">How to move them.</param>
 		public void MoveBarsToReference(IBars bars, IBarReference barReference)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			manager.MoveBarsToReference(null, bars as Bars, barReference);
 		}
 
@@ -109,13 +109,13 @@ namespace GALNENIA.Providers.ASCII
 		/// </param>
 		public void ScrollBars(IBars bars, BarScroll barScroll, int nDefaultBars)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			manager.ScrollBars(null, bars as Bars, barScroll, nDefaultBars);
 		}
 
 		public void ScrollBarsToTime(IBars bars, DateTime tim)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			manager.ScrollBarsToTime(null, bars as Bars, tim);
 		}
 
@@ -170,7 +170,7 @@ namespace GALNENIA.Providers.ASCII
 			return new A.IntervalsEditControl();
 		}
 		
-        private A.ZX Manager
+        private A.ASCIIRequestManager Manager
         {
             get
             {
@@ -178,7 +178,7 @@ namespace GALNENIA.Providers.ASCII
             }
         }
         
-		private A.ZX GetManager(bool bCreate)
+		private A.ASCIIRequestManager GetManager(bool bCreate)
 		{
 			try
 			{
@@ -189,7 +189,7 @@ namespace GALNENIA.Providers.ASCII
 					{
 						try
 						{
-							m_manager = new A.ZX();
+							m_manager = new A.ASCIIRequestManager();
 							m_bInitError = false;
 						}
 						catch (Exception ex)
@@ -197,7 +197,7 @@ namespace GALNENIA.Providers.ASCII
 							if (!m_bInitError)
 							{
 								m_bInitError = true;
-								A.ZX.OH(ex);
+								A.ASCIIRequestManager.OH(ex);
 							}
 						}
 					}
@@ -331,7 +331,7 @@ namespace GALNENIA.Providers.ASCII
 
 		public override void Connect()
 		{
-            A.ZX manager = Manager;
+            A.ASCIIRequestManager manager = Manager;
 			manager.Connect(null);
 		}
 			
@@ -345,7 +345,7 @@ namespace GALNENIA.Providers.ASCII
 		
 		public override void Disconnect()
 		{
-			A.ZX manager = GetManager(false);
+			A.ASCIIRequestManager manager = GetManager(false);
 			if (manager != null)
 			{
 				manager.Disconnect(null);
@@ -368,7 +368,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <returns>True on success, otherwise false.</returns>
 		public override bool RemoveChild(IProviderChildClient client, IProviderChild providerChild)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			return manager.RemoveChild(client, providerChild as ProviderChild);
 		}
 		
@@ -380,7 +380,7 @@ namespace GALNENIA.Providers.ASCII
 		/// <param name="newProvider">The new provider to use.</param>
 		public override void SwapProvider(IProviderPlugin newProvider)
 		{
-			A.ZX manager = Manager;
+			A.ASCIIRequestManager manager = Manager;
 			manager.SwapProvider(this, newProvider);
 		}
 		

@@ -9,9 +9,9 @@ namespace A {
     /// <summary>
     /// The ASCII provider's request manager: its thread reads the bars from the files.
     /// </summary>
-    internal class ZX : ProviderRequestManager {
+    internal class ASCIIRequestManager : ProviderRequestManager {
         private EventWaitHandle[] waitHandles = new EventWaitHandle[2];
-        public ZX() {
+        public ASCIIRequestManager() {
             base.Initialized = true;
             base.FillRequestEvents(ref waitHandles);
             Start();

@@ -6,7 +6,7 @@ namespace A
   /// Reads the dates, times and numbers of the fields of a line: at a
   /// fixed width, or part by part up to a separator.
   /// </summary>
-  internal static class FE
+  internal static class FieldValueReader
   {
     private static bool Digits(out int n0, string s0, int i0, int nChars)
     {
@@ -170,5 +170,5 @@ namespace A
     {
       return Parts(out h, out m, out s, s0, i0, c0, 2, 2, 2);
     }  // G
-  }  // C FE
+  }  // C FieldValueReader
 }  // ns A
