@@ -5,7 +5,7 @@ using System;
 
 namespace GALNENIA.Providers.IQFeed
 {
-	internal class AdminClient : ZZ
+	internal class AdminClient : IQConnectClient
 	{
 		private static readonly string PortName = DBB.A(2509);
 
@@ -25,7 +25,7 @@ namespace GALNENIA.Providers.IQFeed
 
 		private SystemMessage statsMessage = new SystemMessage();
 
-		private TZ timeMessage = new TZ();
+		private TimeMessage timeMessage = new TimeMessage();
 
 		public AdminClient(int port)
 			: base(port, 8192, 2048)
@@ -59,7 +59,7 @@ namespace GALNENIA.Providers.IQFeed
 					{
 						statsMessage.Parse(message, this);
 					}
-					else if (message.IsMessage(TZ.ag))
+					else if (message.IsMessage(TimeMessage.ag))
 					{
 						timeMessage.A(message);
 					}

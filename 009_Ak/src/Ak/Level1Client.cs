@@ -4,7 +4,7 @@ using System;
 
 namespace GALNENIA.Providers.IQFeed
 {
-	internal class Level1Client : ZZ
+	internal class Level1Client : IQConnectClient
 	{
 		private static readonly string PortName = DBB.A(3315);
 
@@ -16,9 +16,9 @@ namespace GALNENIA.Providers.IQFeed
 
 		private IQFeedStatusMessage updateMessage = new IQFeedStatusMessage();
 
-		private WZ systemMessage = new WZ();
+		private Level1SystemMessage systemMessage = new Level1SystemMessage();
 
-		private TZ timeMessage = new TZ();
+		private TimeMessage timeMessage = new TimeMessage();
 
 		public Level1Client(int port)
 			: base(port, 16384, 2048)
@@ -49,7 +49,7 @@ namespace GALNENIA.Providers.IQFeed
 						{
 							updateMessage.Parse(message);
 						}
-						else if (message.IsMessage(TZ.ag))
+						else if (message.IsMessage(TimeMessage.ag))
 						{
 							timeMessage.A(message);
 						}
@@ -57,7 +57,7 @@ namespace GALNENIA.Providers.IQFeed
 						{
 							dataMessage.Parse(message);
 						}
-						else if (message.IsMessage(WZ.ak))
+						else if (message.IsMessage(Level1SystemMessage.ak))
 						{
 							systemMessage.A(message, this);
 						}

@@ -11,7 +11,7 @@ namespace A
     /// <summary> 
     /// PriceClient Class 
     /// </summary> 
-    internal class PriceClient : ZZ
+    internal class PriceClient : IQConnectClient
     {
         /// <summary>  
         ///Constants 

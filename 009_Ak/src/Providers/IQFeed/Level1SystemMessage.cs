@@ -4,7 +4,7 @@ using GALNENIA.Providers.IQFeed;
 namespace A
 {
 	/// <summary>The system messages of the Level 1 port: whether IQConnect is connected to the feed's server.</summary>
-	internal class WZ
+	internal class Level1SystemMessage
 	{
 		public static readonly string ak = "S";
 		private bool connected;

@@ -3,11 +3,11 @@ using App.Interop;
 namespace A
 {
 	/// <summary>A line client of one of the ports IQConnect listens on, on this machine.</summary>
-	internal class ZZ : LineSocketClient
+	internal class IQConnectClient : LineSocketClient
 	{
 		private const string Host = "127.0.0.1";
 
-		public ZZ(int port, int receiveBufferSize, int sendBufferSize)
+		public IQConnectClient(int port, int receiveBufferSize, int sendBufferSize)
 			: base(Host, port, receiveBufferSize, sendBufferSize)
 		{
 		}

@@ -3,7 +3,7 @@ using CydaRo.SDK;
 namespace A
 {
 	/// <summary>The feed's time stamp: T,yyyyMMdd HH:mm:ss.</summary>
-	internal class TZ
+	internal class TimeMessage
 	{
 		public static readonly string ag = "T";
 
