@@ -219,7 +219,7 @@ namespace A
                     if (fieldCount >= 1)
                     {
                         messageType = fields[0];
-                        hasRequestId = XZ.A(out requestId, messageType);
+                        hasRequestId = LookupRequestId.A(out requestId, messageType);
 
                         if (hasRequestId)
                         {

@@ -37,7 +37,7 @@ namespace A
         private ProviderRequestQueue<BarRequest> requests = new ProviderRequestQueue<BarRequest>(ClientName, QueueSize);
         private DailyBarMessage dailyBar = new DailyBarMessage();
         private ErrorMessage error = new ErrorMessage();
-        private RZ intervalBar = new RZ();
+        private IntervalBarMessage intervalBar = new IntervalBarMessage();
         private MessageParser parser = new MessageParser();
 
         /// <summary>  
@@ -299,7 +299,7 @@ namespace A
                 default:
                     throw new PSSDKException(PSSDKExceptionCode.IntervalNotAvailable);
             }
-            string reqId = XZ.A(request.Request);
+            string reqId = LookupRequestId.A(request.Request);
 
             return string.Format(DBB.A(1523), command, bars.Ticker, bars.TotalBars.ToString(), DBB.A(1566), reqId);
         }
@@ -334,7 +334,7 @@ namespace A
                     throw new PSSDKException(PSSDKExceptionCode.IntervalNotAvailable);
             }
 
-            string reqId = XZ.A(request.Request);
+            string reqId = LookupRequestId.A(request.Request);
             string ticker = symbol.Ticker;
 
             if (market.FixedSchedule)

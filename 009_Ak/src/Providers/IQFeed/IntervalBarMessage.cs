@@ -5,7 +5,7 @@ using CydaRo.SDK.Plugins;
 namespace A
 {
 	/// <summary>An interval bar of a lookup answer: time stamp (the bar's end), high, low, open, close, total and period volume.</summary>
-	internal class RZ
+	internal class IntervalBarMessage
 	{
 		private double close = double.NaN;
 		private double high = double.NaN;

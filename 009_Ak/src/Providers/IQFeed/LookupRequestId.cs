@@ -3,7 +3,7 @@ using System.Globalization;
 namespace A
 {
 	/// <summary>The request id that leads a lookup request and each line of its answer.</summary>
-	internal static class XZ
+	internal static class LookupRequestId
 	{
 		public static string A(int request)
 		{
