@@ -6,56 +6,56 @@ namespace GALNENIA.Providers.IQFeed
 {
 	internal sealed class IQFeedException : PSException
 	{
-		private MAB errorCode;
+		private IQFeedErrorCode errorCode;
 
-		public IQFeedException(MAB code)
+		public IQFeedException(IQFeedErrorCode code)
 		{
 			errorCode = code;
 		}
 
-		public IQFeedException(MAB code, string message)
+		public IQFeedException(IQFeedErrorCode code, string message)
 			: base(message)
 		{
 			errorCode = code;
 		}
 
-		public IQFeedException(MAB code, Exception innerException)
+		public IQFeedException(IQFeedErrorCode code, Exception innerException)
 			: base(innerException)
 		{
 			errorCode = code;
 		}
 
-		public IQFeedException(MAB code, string message, Exception innerException)
+		public IQFeedException(IQFeedErrorCode code, string message, Exception innerException)
 			: base(message, innerException)
 		{
 			errorCode = code;
 		}
 
-		public static string GetErrorText(MAB code)
+		public static string GetErrorText(IQFeedErrorCode code)
 		{
 			return code switch
 			{
-				MAB.A => IQFeedResources.sNoError, 
-				MAB.B => IQFeedResources.sBadAdminConnection, 
-				MAB.C => IQFeedResources.sBadAdminPort, 
-				MAB.D => IQFeedResources.sBadLevel1Connection, 
-				MAB.E => IQFeedResources.sBadLevel1Port, 
-				MAB.F => IQFeedResources.sBadLevel2Connection, 
-				MAB.G => IQFeedResources.sBadLevel2Port, 
-				MAB.H => IQFeedResources.sBadLookupConnection, 
-				MAB.I => IQFeedResources.sBadLookupPort, 
-				MAB.J => IQFeedResources.sFeedTerminating, 
-				MAB.K => IQFeedResources.sInvalidVersion, 
-				MAB.L => IQFeedResources.sLoginFailed, 
-				MAB.M => IQFeedResources.sOfflineNotification, 
-				MAB.N => IQFeedResources.sRegisterTimeOut, 
-				MAB.O => IQFeedResources.sServerMessage, 
-				MAB.P => IQFeedResources.sUnknownError, 
+				IQFeedErrorCode.A => IQFeedResources.sNoError, 
+				IQFeedErrorCode.B => IQFeedResources.sBadAdminConnection, 
+				IQFeedErrorCode.C => IQFeedResources.sBadAdminPort, 
+				IQFeedErrorCode.D => IQFeedResources.sBadLevel1Connection, 
+				IQFeedErrorCode.E => IQFeedResources.sBadLevel1Port, 
+				IQFeedErrorCode.F => IQFeedResources.sBadLevel2Connection, 
+				IQFeedErrorCode.G => IQFeedResources.sBadLevel2Port, 
+				IQFeedErrorCode.H => IQFeedResources.sBadLookupConnection, 
+				IQFeedErrorCode.I => IQFeedResources.sBadLookupPort, 
+				IQFeedErrorCode.J => IQFeedResources.sFeedTerminating, 
+				IQFeedErrorCode.K => IQFeedResources.sInvalidVersion, 
+				IQFeedErrorCode.L => IQFeedResources.sLoginFailed, 
+				IQFeedErrorCode.M => IQFeedResources.sOfflineNotification, 
+				IQFeedErrorCode.N => IQFeedResources.sRegisterTimeOut, 
+				IQFeedErrorCode.O => IQFeedResources.sServerMessage, 
+				IQFeedErrorCode.P => IQFeedResources.sUnknownError, 
 				_ => throw new PSSDKException(PSSDKExceptionCode.BadEnum), 
 			};
 		}
 
-		public MAB ErrorCode => errorCode;
+		public IQFeedErrorCode ErrorCode => errorCode;
 
 		public override string Message => IQFeedRequestManager.FormatStatus(ErrorText);
 
@@ -64,8 +64,8 @@ namespace GALNENIA.Providers.IQFeed
 			get
 			{
 				string text = GetErrorText(errorCode);
-				MAB code = errorCode;
-				if (code == MAB.O)
+				IQFeedErrorCode code = errorCode;
+				if (code == IQFeedErrorCode.O)
 				{
 					return base.GetMessage(text);
 				}

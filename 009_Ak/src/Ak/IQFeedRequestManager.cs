@@ -482,10 +482,10 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				if (adminClient == null)
 				{
-					int port = YZ.A;
+					int port = IQConnectPorts.A;
 					if (port == -1)
 					{
-						throw new IQFeedException(MAB.C);
+						throw new IQFeedException(IQFeedErrorCode.C);
 					}
 					adminClient = new AdminClient(port);
 				}
@@ -525,10 +525,10 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				if (lookupClient == null)
 				{
-					int port = YZ.E;
+					int port = IQConnectPorts.E;
 					if (port == -1)
 					{
-						throw new IQFeedException(MAB.I);
+						throw new IQFeedException(IQFeedErrorCode.I);
 					}
 					lookupClient = new PriceClient(port);
 				}
@@ -568,10 +568,10 @@ namespace GALNENIA.Providers.IQFeed
 			{
 				if (level1Client == null)
 				{
-					int port = YZ.B;
+					int port = IQConnectPorts.B;
 					if (port == -1)
 					{
-						throw new IQFeedException(MAB.E);
+						throw new IQFeedException(IQFeedErrorCode.E);
 					}
 					level1Client = new Level1Client(port);
 				}

@@ -123,7 +123,7 @@ namespace A
                 string message = error.Text;
                 if (!string.IsNullOrEmpty(message))
                 {
-                    exception = new IQFeedException(MAB.O, message);
+                    exception = new IQFeedException(IQFeedErrorCode.O, message);
 
                     if (string.Compare(message, DBB.A(1471), true) != 0)
                     {

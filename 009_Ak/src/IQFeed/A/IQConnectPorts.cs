@@ -3,7 +3,7 @@ using Microsoft.Win32;
 namespace A
 {
 	/// <summary>The ports IQConnect listens on, as its setting in the user's registry gives them; -1 when unset.</summary>
-	internal static class YZ
+	internal static class IQConnectPorts
 	{
 		private const string StartupKey = @"Software\DTN\IQFeed\Startup";
 

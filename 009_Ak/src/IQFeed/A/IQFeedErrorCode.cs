@@ -1,6 +1,6 @@
 namespace A
 {
-	internal enum MAB
+	internal enum IQFeedErrorCode
 	{
 		A,
 		B,
