@@ -41,9 +41,9 @@ namespace GALNENIA.Providers.IQFeed
 					}
 					if (message.Parse(line))
 					{
-						if (message.IsMessage(ZAB.ey))
+						if (message.IsMessage(QuoteFieldMap.ey))
 						{
-							ZAB.A(message);
+							QuoteFieldMap.A(message);
 						}
 						else if (message.IsMessage(IQFeedStatusMessage.MessageId))
 						{
@@ -102,11 +102,11 @@ namespace GALNENIA.Providers.IQFeed
 		{
 			get
 			{
-				return ZAB.B;
+				return QuoteFieldMap.B;
 			}
 			set
 			{
-				ZAB.B = value;
+				QuoteFieldMap.B = value;
 			}
 		}
 
@@ -151,8 +151,8 @@ namespace GALNENIA.Providers.IQFeed
 			bool result = false;
 			try
 			{
-				ZAB.ServerFieldNames = fields;
-				fields = ZAB.C;
+				QuoteFieldMap.ServerFieldNames = fields;
+				fields = QuoteFieldMap.C;
 				if (fields != null && fields.Length > 0)
 				{
 					System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();

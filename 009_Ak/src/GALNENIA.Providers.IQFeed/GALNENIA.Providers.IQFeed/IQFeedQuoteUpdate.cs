@@ -111,11 +111,11 @@ namespace A
                     tradeTimeText = message.GetField(0x41);
                     if (!string.IsNullOrEmpty(tradeTimeText))
                     {
-                        FE.C(out tradeTime, tradeTimeText);
+                        FeedFieldParser.C(out tradeTime, tradeTimeText);
                     }
                     else if (!string.IsNullOrEmpty(tickID))
                     {
-                        FE.C(out tradeTime, tickID, 0);
+                        FeedFieldParser.C(out tradeTime, tickID, 0);
                     }
                     if (tradeTime != DateTime.MinValue)
                     {

@@ -18,7 +18,7 @@ namespace A
 			using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StartupKey))
 			{
 				int port;
-				if (key != null && FE.C(out port, key.GetValue(name) as string, 1, 65535))
+				if (key != null && FeedFieldParser.C(out port, key.GetValue(name) as string, 1, 65535))
 				{
 					return port;
 				}

@@ -26,7 +26,7 @@ namespace A
                 if (length > 11)
                 {
                     int split = length - 11;
-                    if (text[split] == ' ' && FE.B(out factor, text, 0, split) && FE.A(out dt, text, split + 1))
+                    if (text[split] == ' ' && FeedFieldParser.B(out factor, text, 0, split) && FeedFieldParser.A(out dt, text, split + 1))
                     {
                         return dt;
                     }

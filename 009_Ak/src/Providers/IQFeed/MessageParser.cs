@@ -26,19 +26,19 @@ namespace A
         public DateTime GetDate(int index)
         {
             DateTime dt;
-            FE.A(out dt, GetField(index));
+            FeedFieldParser.A(out dt, GetField(index));
             return dt;
         }
         public DateTime GetDateTime(int index)
         {
             DateTime dt = default(DateTime);
-            FE.B(ref dt, GetField(index));
+            FeedFieldParser.B(ref dt, GetField(index));
             return dt;
         }
         public DateTime GetTimeStamp(int index)
         {
             DateTime dt;
-            FE.C(out dt, GetField(index));
+            FeedFieldParser.C(out dt, GetField(index));
             return dt;
         }
         public string GetAddress(int index, out int port)
@@ -52,7 +52,7 @@ namespace A
                 try
                 {
                     string[] parts = text.Split(SpaceSeparators);
-                    if (parts != null && parts.Length == 2 && FE.C(out port, parts[1], 0, 65535))
+                    if (parts != null && parts.Length == 2 && FeedFieldParser.C(out port, parts[1], 0, 65535))
                     {
                         return parts[0];
                     }
@@ -66,7 +66,7 @@ namespace A
         public double GetDouble(int index)
         {
             double value;
-            if (FE.A(out value, GetField(index)))
+            if (FeedFieldParser.A(out value, GetField(index)))
             {
                 return value;
             }
@@ -77,21 +77,21 @@ namespace A
         {
             int value;
             string text = GetField(index);
-            FE.A(out value, text);
+            FeedFieldParser.A(out value, text);
             return value;
         }
         public int GetInt32(int index)
         {
             int value;
             string text = GetField(index);
-            FE.A(out value, text);
+            FeedFieldParser.A(out value, text);
             return value;
         }
         public int GetInt(int index, int min, int max, int defaultValue)
         {
             int value;
             string text = GetField(index);
-            if (FE.A(out value, text) && value >= min && value <= max)
+            if (FeedFieldParser.A(out value, text) && value >= min && value <= max)
             {
                 return value;
             }
@@ -136,7 +136,7 @@ namespace A
             int day, hour, minute, month, second, year;
 
             if (text != null && text.Length == 19 && text[4] == '-' && text[7] == '-' && text[10] == ' ' && text[13] == ':' && text[16] == ':'
-                && FE.K(out year, text, 0, 1, 3000) && FE.I(out month, text, 5, 1, 12) && FE.I(out day, text, 8, 1, 31) && FE.I(out hour, text, 11, 0, 23) && FE.I(out minute, text, 14, 0, 59) && FE.I(out second, text, 17, 0, 59))
+                && FeedFieldParser.K(out year, text, 0, 1, 3000) && FeedFieldParser.I(out month, text, 5, 1, 12) && FeedFieldParser.I(out day, text, 8, 1, 31) && FeedFieldParser.I(out hour, text, 11, 0, 23) && FeedFieldParser.I(out minute, text, 14, 0, 59) && FeedFieldParser.I(out second, text, 17, 0, 59))
             {
                 try
                 {
@@ -152,7 +152,7 @@ namespace A
             int day, hour, minute, month, second, year;
 
             if (text != null && text.Length == 15 && text[8] == ' '
-                && FE.K(out year, text, 0, 1, 3000) && FE.I(out month, text, 4, 1, 12) && FE.I(out day, text, 6, 1, 31) && FE.I(out hour, text, 9, 0, 23) && FE.I(out minute, text, 11, 0, 59) && FE.I(out second, text, 13, 0, 59))
+                && FeedFieldParser.K(out year, text, 0, 1, 3000) && FeedFieldParser.I(out month, text, 4, 1, 12) && FeedFieldParser.I(out day, text, 6, 1, 31) && FeedFieldParser.I(out hour, text, 9, 0, 23) && FeedFieldParser.I(out minute, text, 11, 0, 59) && FeedFieldParser.I(out second, text, 13, 0, 59))
             {
                 try
                 {
@@ -168,7 +168,7 @@ namespace A
             int day, hour, minute, month, second, year;
 
             if (text != null && text.Length == 17 && text[8] == ' ' && text[11] == ':' && text[14] == ':'
-                && FE.K(out year, text, 0, 1, 3000) && FE.I(out month, text, 4, 1, 12) && FE.I(out day, text, 6, 1, 31) && FE.I(out hour, text, 9, 0, 23) && FE.I(out minute, text, 12, 0, 59) && FE.I(out second, text, 15, 0, 59))
+                && FeedFieldParser.K(out year, text, 0, 1, 3000) && FeedFieldParser.I(out month, text, 4, 1, 12) && FeedFieldParser.I(out day, text, 6, 1, 31) && FeedFieldParser.I(out hour, text, 9, 0, 23) && FeedFieldParser.I(out minute, text, 12, 0, 59) && FeedFieldParser.I(out second, text, 15, 0, 59))
             {
                 try
                 {

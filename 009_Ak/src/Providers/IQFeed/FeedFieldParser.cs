@@ -4,7 +4,7 @@ using System.Globalization;
 namespace A
 {
 	/// <summary>Reads the numbers, dates and times of the feed's messages without throwing.</summary>
-	internal static class FE
+	internal static class FeedFieldParser
 	{
 		private const string DateFormat = "MM/dd/yyyy";
 		private static readonly string[] TimeFormats = new string[] { "HH:mm:ss", "HH:mm" };

@@ -4,7 +4,7 @@ namespace A
     /// Maps the fields of quote update messages onto the fixed set of quote columns.
     /// Keeps the server's field names, the selected field names and the resulting field map.
     /// </summary>
-    static class ZAB
+    static class QuoteFieldMap
     {
         /// <summary>
         /// Number of quote columns
