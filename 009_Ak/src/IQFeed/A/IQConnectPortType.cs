@@ -1,6 +1,6 @@
 namespace A
 {
-    internal enum UZ
+    internal enum IQConnectPortType
     {
         Admin = 0,
         Level1 = 1,
