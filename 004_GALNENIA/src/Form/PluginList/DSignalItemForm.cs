@@ -20,7 +20,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 		private HP m_inputs;
 		private System.Windows.Forms.TabPage m_pageInputs;
 		private CydaRo.SDK.Controls.ItemTools m_inputItemTools;
-		private KO m_itemPage;
+		private ScreenItemList m_itemPage;
 		private System.Windows.Forms.TabPage m_pageItems;
 		private CydaRo.SDK.Controls.ItemTools m_itemToolsControl;
 		private System.Windows.Forms.TabControl m_tabControl;
@@ -64,7 +64,7 @@ namespace GALNENIA.Cells.Basic.SignalItems
 			this.m_inputs = new HP();
 			this.m_inputItemTools = new CydaRo.SDK.Controls.ItemTools();
 			this.m_pageItems = new System.Windows.Forms.TabPage();
-			this.m_itemPage = new KO();
+			this.m_itemPage = new ScreenItemList();
 			this.m_itemToolsControl = new CydaRo.SDK.Controls.ItemTools();
 			this.m_tabControl = new System.Windows.Forms.TabControl();
 			this.m_pageInputs.SuspendLayout();

@@ -21,7 +21,7 @@ namespace A
         private static ItemDisplayType lastItemDisplayType = ItemDisplayType.Items;
         private HP inputs;
         private ItemTools inputItemTools;
-        private LO items;
+        private SignalItemList items;
         private ItemTools itemTools;
         private TabControl tabControl;
         private TabPage inputsPage;
@@ -32,7 +32,7 @@ namespace A
             SuspendLayout();
             tabControl = new TabControl();
             inputsPage = NewPage(Resources.sInputs, inputs = new HP(), inputItemTools = new ItemTools());
-            itemsPage = NewPage(Resources.sItems, items = new LO(), itemTools = new ItemTools());
+            itemsPage = NewPage(Resources.sItems, items = new SignalItemList(), itemTools = new ItemTools());
             tabControl.Controls.Add(inputsPage);
             tabControl.Controls.Add(itemsPage);
             tabControl.Dock = DockStyle.Fill;

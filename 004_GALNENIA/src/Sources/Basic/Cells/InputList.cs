@@ -24,7 +24,7 @@ namespace GALNENIA.Cells.Basic
 
 		protected override ObjectItem NewItem()
 		{
-			return new WP(this);
+			return new InputListRow(this);
 		}
 
 		public override void ForEachObject(Action<object> action)

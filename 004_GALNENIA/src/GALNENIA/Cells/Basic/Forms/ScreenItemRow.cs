@@ -15,7 +15,7 @@ namespace GALNENIA.Cells.Basic.Forms
 	{
 		#region Construction
 		public ScreenItemRow() { }
-		public ScreenItemRow(KO grid) { this.grid = grid; }
+		public ScreenItemRow(ScreenItemList grid) { this.grid = grid; }
 		#endregion 
 
 		#region Cell data
@@ -103,6 +103,6 @@ namespace GALNENIA.Cells.Basic.Forms
 		}
 		#endregion
 
-		private KO grid;
+		private ScreenItemList grid;
 	}
 }

@@ -16,12 +16,12 @@ namespace A
 	/// <summary>
 	/// Screen item collection item list.
 	/// </summary>
-	public sealed class KO : ObjectItemList
+	public sealed class ScreenItemList : ObjectItemList
 	{
 		/// <summary>
 		/// Screen item item list constructor.
 		/// </summary>
-		public KO()
+		public ScreenItemList()
 		{
 			AddColumn(new CheckboxColumn(PC.Enabled));
 			AddColumn(new PluginColumn(Resources.sItem, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));

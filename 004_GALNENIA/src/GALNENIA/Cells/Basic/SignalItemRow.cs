@@ -5,15 +5,15 @@ namespace A
     using CydaRo.SDK.Controls;
     using System;
 
-    internal sealed class FQ : ObjectItem
+    internal sealed class SignalItemRow : ObjectItem
     {
-        private LO owner;
+        private SignalItemList owner;
 
-        public FQ()
+        public SignalItemRow()
         {
         }
 
-        public FQ(LO owner)
+        public SignalItemRow(SignalItemList owner)
         {
             this.owner = owner;
         }

@@ -14,12 +14,12 @@ namespace A
 	/// <summary>
 	/// Signal item collection item list.
 	/// </summary>
-	public sealed class LO : ObjectItemList
+	public sealed class SignalItemList : ObjectItemList
 	{
 		/// <summary>
 		/// Signal item list constructor.
 		/// </summary>
-		public LO()
+		public SignalItemList()
 		{
 			AddColumn(new CheckboxColumn(PC.Enabled));
 			AddColumn(new PluginColumn(Resources.sItem, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
@@ -185,7 +185,7 @@ namespace A
 		/// <returns>Item.</returns>
 		protected override ObjectItem NewItem()
 		{
-			return new FQ(this);
+			return new SignalItemRow(this);
 		}
 	}
 }

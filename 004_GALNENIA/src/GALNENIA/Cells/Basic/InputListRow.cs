@@ -6,15 +6,15 @@ namespace A
     using System;
     using GALNENIA.Cells.Basic;
 
-    internal sealed class WP : ObjectItem
+    internal sealed class InputListRow : ObjectItem
     {
         private InputList owner;
 
-        public WP()
+        public InputListRow()
         {
         }
 
-        public WP(InputList owner)
+        public InputListRow(InputList owner)
         {
             this.owner = owner;
         }
