@@ -22,7 +22,7 @@ namespace A
 		private static OO activeTab;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.TabPage sessionsPage;
-		private HQ sessionsForm;
+		private MarketSessionsForm sessionsForm;
 		private System.Windows.Forms.TabControl tabControl;
 		/// <summary>
 		/// Market object editor constructor.
@@ -155,7 +155,7 @@ namespace A
 		/// </summary>
 		private void InitializeComponent() {
 			sessionsPage = new System.Windows.Forms.TabPage();
-			sessionsForm = new HQ();
+			sessionsForm = new MarketSessionsForm();
 			tabControl = new System.Windows.Forms.TabControl();
 			sessionsPage.SuspendLayout();
 			tabControl.SuspendLayout();

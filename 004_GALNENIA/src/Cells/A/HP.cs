@@ -18,7 +18,7 @@ namespace A
 		public HP()
 		{
             AddColumn(new TextColumn("I/O " + Resources.sName + "I/O ", CellStyle.SingleLine | CellStyle.AllowParse, 32));
-			AddColumn(new GQ(Resources.sInputType));
+			AddColumn(new InputTypeColumn(Resources.sInputType));
             AddColumn(new VariantColumn(Resources.sDefault, GridColumn.DefaultStyle | GridColumnStyle.PadWidth));
 
 			RefreshGrid();
@@ -108,7 +108,7 @@ namespace A
             Inputs.SetObjectEnabled(input, bEnabled);
         }
 
-        public IQ              InputTypeCell { get { return GetCell(1) as IQ;             } }
+        public InputTypeCell   InputTypeCell { get { return GetCell(1) as InputTypeCell;  } }
         public InputManager    Inputs        { get { EvaluationObject eo = Object as EvaluationObject; return eo.GetInputManager(true);  } }
         public override string ObjectName    { get { return Input.ObjectTypeName; } }
         

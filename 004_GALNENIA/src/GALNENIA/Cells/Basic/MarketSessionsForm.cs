@@ -11,22 +11,22 @@ namespace A
     using System.Windows.Forms;
 
     // A user control class
-    public class HQ : UserControl
+    public class MarketSessionsForm : UserControl
     {
         private IContainer components;
         private EP sessionsControl;
-        private WB timeZoneComboBox;
+        private TimeZoneComboBox timeZoneComboBox;
         private Label timeZoneLabel;
         private bool initialized;
         private IObjectEditParent editParent;
         private MarketObject marketObject;
 
-        public HQ()
+        public MarketSessionsForm()
         {
             SuspendLayout();
             InitializeComponent();
             sessionsControl.SessionsChanged += new EventHandler(SessionsChanged);
-            timeZoneComboBox.TimeZones = WB.AllTimeZones;
+            timeZoneComboBox.TimeZones = TimeZoneComboBox.AllTimeZones;
             ResumeLayout(false);
         }
 
@@ -42,7 +42,7 @@ namespace A
         private void InitializeComponent()
         {
             timeZoneLabel = new Label();
-            timeZoneComboBox = new WB();
+            timeZoneComboBox = new TimeZoneComboBox();
             sessionsControl = new EP();
             SuspendLayout();
             timeZoneLabel.AutoSize = true;

@@ -8,7 +8,7 @@ namespace A
     /// <summary>
     /// Combo box of the system's time zones.
     /// </summary>
-    internal class WB : ComboBox
+    internal class TimeZoneComboBox : ComboBox
     {
         public static TimeZoneCode[] AllTimeZones
         {

@@ -4,13 +4,13 @@ namespace A
     using CydaRo.SDK.Controls;
     using CydaRo.SDK.Objects;
 
-    public class IQ : EnumCell<InputType>
+    public class InputTypeCell : EnumCell<InputType>
     {
-        public IQ()
+        public InputTypeCell()
         {
         }
 
-        public IQ(CellStyle style)
+        public InputTypeCell(CellStyle style)
             : base(style)
         {
         }
