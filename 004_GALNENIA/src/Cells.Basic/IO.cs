@@ -43,7 +43,7 @@ namespace A {
   /// <summary>
   /// Workspace object editor control.
   /// </summary>
-  internal class JO : CellParentControlBase {
+  internal class WorkspaceEditor : CellParentControlBase {
     private static AP activeTab = AP.B;
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.TabControl tabControl;
@@ -57,7 +57,7 @@ namespace A {
     /// <summary>
     /// Workspace object editor constructor.
     /// </summary>
-    public JO() {
+    public WorkspaceEditor() {
       SuspendLayout();
       InitializeComponent();
       colorsPage.Text = PC.Colors;

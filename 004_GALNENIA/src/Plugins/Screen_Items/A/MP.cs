@@ -16,14 +16,14 @@ namespace A
     internal class MP : X
     {
         private YN overviewControl;
-        private PO propertiesForm;
+        private MarketEditor propertiesForm;
         private KP behaviorForm;
         private DSignalItemForm tagsForm;
-        private BO displayForm;
-        private XP errorForm;
+        private SignalEditor displayForm;
+        private SymbolListEditor errorForm;
         private CellItemParentControlBase nnfForm;
-        private BQ fileForm;
-        private JO weightsForm;
+        private WindowEditor fileForm;
+        private WorkspaceEditor weightsForm;
 
         public MP(System.Windows.Forms.Control control)
             : base(control)
@@ -38,7 +38,7 @@ namespace A
 
             AddPage(overviewControl);
 
-            propertiesForm = new PO();
+            propertiesForm = new MarketEditor();
 
             propertiesForm.Location = new System.Drawing.Point(0, 0);
             propertiesForm.Margin = new System.Windows.Forms.Padding(0);
@@ -68,7 +68,7 @@ namespace A
 
             AddPage(tagsForm);
 
-            displayForm = new BO();
+            displayForm = new SignalEditor();
 
             displayForm.Location = new System.Drawing.Point(0, 0);
             displayForm.Margin = new System.Windows.Forms.Padding(0);
@@ -78,7 +78,7 @@ namespace A
 
             AddPage(displayForm);
 
-            errorForm = new XP();
+            errorForm = new SymbolListEditor();
 
             errorForm.Location = new System.Drawing.Point(0, 0);
             errorForm.Margin = new System.Windows.Forms.Padding(0);
@@ -98,7 +98,7 @@ namespace A
 
             AddPage(nnfForm);
 
-            fileForm = new BQ();
+            fileForm = new WindowEditor();
 
             fileForm.Location = new System.Drawing.Point(0, 0);
             fileForm.Margin = new System.Windows.Forms.Padding(0);
@@ -108,7 +108,7 @@ namespace A
 
             AddPage(fileForm);
 
-            weightsForm = new JO();
+            weightsForm = new WorkspaceEditor();
 
             weightsForm.Location = new System.Drawing.Point(0, 0);
             weightsForm.Margin = new System.Windows.Forms.Padding(0);
@@ -161,7 +161,7 @@ namespace A
             }
         }
 
-        public PO PropertiesForm
+        public MarketEditor PropertiesForm
         {
             get
             {
@@ -185,7 +185,7 @@ namespace A
             }
         }
 
-        public BO DisplayForm
+        public SignalEditor DisplayForm
         {
             get
             {
@@ -193,7 +193,7 @@ namespace A
             }
         }
 
-        public XP ErrorForm
+        public SymbolListEditor ErrorForm
         {
             get
             {
@@ -209,7 +209,7 @@ namespace A
             }
         }
 
-        public BQ FileForm
+        public WindowEditor FileForm
         {
             get
             {
@@ -217,7 +217,7 @@ namespace A
             }
         }
 
-        public JO WeightsForm
+        public WorkspaceEditor WeightsForm
         {
             get
             {

@@ -701,7 +701,7 @@ namespace GALNENIA.Cells.Basic.ObjectManager
 
             if (bEnable)
             {
-                BO editEntity = PropertyEditValueObject.DisplayForm;
+                SignalEditor editEntity = PropertyEditValueObject.DisplayForm;
 
                 bool bCommandInput = 
                   (editEntity._ItemDisplayTypes == ItemDisplayType.Inputs);

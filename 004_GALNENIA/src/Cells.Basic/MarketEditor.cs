@@ -17,7 +17,7 @@ namespace A
 	/// <summary>
 	/// Market object editor control.
 	/// </summary>
-	internal class PO : CellParentControlBase
+	internal class MarketEditor : CellParentControlBase
 	{
 		private static OO activeTab;
 		private System.ComponentModel.IContainer components;
@@ -27,7 +27,7 @@ namespace A
 		/// <summary>
 		/// Market object editor constructor.
 		/// </summary>
-		public PO() {
+		public MarketEditor() {
 			SuspendLayout();
 			InitializeComponent();
 			sessionsPage.Text = Resources.sSessions;

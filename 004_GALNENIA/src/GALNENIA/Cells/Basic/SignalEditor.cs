@@ -16,7 +16,7 @@ namespace A
     /// <summary>
     /// Signal object editor: the signal's inputs and its signal items.
     /// </summary>
-    internal class BO : CellParentControlBase, IObjectItemUndoParent
+    internal class SignalEditor : CellParentControlBase, IObjectItemUndoParent
     {
         private static ItemDisplayType lastItemDisplayType = ItemDisplayType.Items;
         private HP inputs;
@@ -27,7 +27,7 @@ namespace A
         private TabPage inputsPage;
         private TabPage itemsPage;
 
-        public BO()
+        public SignalEditor()
         {
             SuspendLayout();
             tabControl = new TabControl();

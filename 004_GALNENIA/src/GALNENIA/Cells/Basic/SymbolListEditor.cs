@@ -13,7 +13,7 @@ namespace A
     using System.Xml.Serialization;
     using CydaRo.Cells.Basic;
 
-    internal class XP : CellParentControlBase
+    internal class SymbolListEditor : CellParentControlBase
     {
         private IContainer components;
         private Label symbolsLabel;
@@ -22,7 +22,7 @@ namespace A
         private Label marketLabel;
         private SymbolListObject symbolList;
 
-        public XP()
+        public SymbolListEditor()
         {
             SuspendLayout();
             InitializeComponent();

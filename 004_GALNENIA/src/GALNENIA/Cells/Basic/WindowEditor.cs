@@ -10,7 +10,7 @@ namespace A
     using System.Xml.Serialization;
     using CydaRo.Cells.Basic;
 
-    internal class BQ : CellParentControlBase
+    internal class WindowEditor : CellParentControlBase
     {
         private IContainer components;
         private TabControl tabControl;
@@ -18,7 +18,7 @@ namespace A
         private CO dataControl;
         private static CQ defaultTab;
 
-        public BQ()
+        public WindowEditor()
         {
             SuspendLayout();
             InitializeComponent();
