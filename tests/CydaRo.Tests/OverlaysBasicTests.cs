@@ -167,7 +167,7 @@ namespace CydaRo.Tests
 		}
 
 		static BoolSeries Conditions(params bool[] values) { return Fill(new BoolSeries(values.Length), values); }
-		static DoubleSeries Numbers(params double[] values) { return Fill(new DoubleSeries(values.Length), values); }
+		internal static DoubleSeries Numbers(params double[] values) { return Fill(new DoubleSeries(values.Length), values); }
 		static ColorSeries Colors(Color color, int n) { return Fill(new ColorSeries(n), Enumerable.Repeat(color, n).ToArray()); }
 
 		static S Fill<S, T>(S series, T[] values) where S : Series<T>

@@ -36,11 +36,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void AccelerationIsTheChangeOfTheVelocity()
 		{
-			DoubleSeries source = new DoubleSeries(5);
-			for (int i = 0; i < 5; i++)
-				source[i] = i * i;
-			source.Filled = 5;
-
+			DoubleSeries source = OverlaysBasicTests.Numbers(0, 1, 4, 9, 16);
 			DoubleSeries acceleration = null;
 			Assert.True(TA.Acceleration(ref acceleration, source, 1));
 			Assert.Equal(new[] { 2.0, 2, 2 }, new[] { acceleration[0], acceleration[1], acceleration[2] });
@@ -49,12 +45,7 @@ namespace CydaRo.Tests
 		[Fact]
 		public void ASwingNeedsAllItsEarlierBars()
 		{
-			DoubleSeries high = new DoubleSeries(5);
-			double[] values = { 1, 2, 3, 5, 4 };
-			for (int i = 0; i < 5; i++)
-				high[i] = values[i];
-			high.Filled = 5;
-
+			DoubleSeries high = OverlaysBasicTests.Numbers(1, 2, 3, 5, 4);
 			DoubleSeries swing = null;
 			Assert.True(TA.Swing(ref swing, SwingType.High, high, high, 1, 2, 1, 10));
 			Assert.True(double.IsNaN(swing[0]));
