@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -122,6 +123,7 @@ namespace CydaRo.Tests
 		{
 			WorkspaceObject workspace = (WorkspaceObject)PSSDK.ClientManager.Workspace;
 			int spacing = workspace.CellSpacingSize;
+			Assert.Equal(Color.Blue, ((SolidBrush)workspace.CellSpacing.SelectionBrush).Color);
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
@@ -134,12 +136,17 @@ namespace CydaRo.Tests
 				IntPropertyItem item = (IntPropertyItem)list.GetItem(0);
 				item.Value = spacing + 3;
 				list.CellChanged(item.Cell, CellChangeStyle.Value);
+				list = Find<PropertyList>(dialog, l => l.ParentObject == workspace && l.GetItem(0).Property == "CellSelectionColor");
+				ColorPropertyItem color = (ColorPropertyItem)list.GetItem(0);
+				color.Color = Color.Black;
+				list.CellChanged(color.Cell, CellChangeStyle.Color);
 				((Button)dialog.AcceptButton).PerformClick();
 			};
 			timer.Start();
 			Item(Item(form.MainMenuStrip.Items, "&Edit").DropDownItems, "&Workspace...").PerformClick();
 			timer.Dispose();
 			Assert.Equal(spacing + 3, workspace.CellSpacingSize);
+			Assert.Equal(Color.Black, ((SolidBrush)workspace.CellSpacing.SelectionBrush).Color);
 			form.Undo();
 			Assert.Equal(spacing, workspace.CellSpacingSize);
 			form.Redo();

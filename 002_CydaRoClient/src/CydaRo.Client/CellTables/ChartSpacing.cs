@@ -115,6 +115,7 @@ namespace CydaRo.Client.Charting
       set
       {
         m_clrDarkShadow = value;
+        Canvas.DisposeBrush(ref m_brDarkShadow);
       }
     }
 
@@ -143,6 +144,7 @@ namespace CydaRo.Client.Charting
       set
       {
         m_clrFill = value;
+        Canvas.DisposeBrush(ref m_brFill);
       }
     }
 
@@ -156,6 +158,7 @@ namespace CydaRo.Client.Charting
       set
       {
         m_clrHighlight = value;
+        Canvas.DisposeBrush(ref m_brHighlight);
       }
     }
 
@@ -169,6 +172,7 @@ namespace CydaRo.Client.Charting
       set
       {
         m_clrLightHighlight = value;
+        Canvas.DisposeBrush(ref m_brLightHighlight);
       }
     }
 
@@ -182,6 +186,7 @@ namespace CydaRo.Client.Charting
       set
       {
         m_clrShadow = value;
+        Canvas.DisposeBrush(ref m_brShadow);
       }
     }
 

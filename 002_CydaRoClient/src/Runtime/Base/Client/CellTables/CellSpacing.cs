@@ -127,6 +127,7 @@ namespace CydaRo.Client.CellTables {
 				}
 			set {
 				m_clrDarkShadow = value;
+				Canvas.DisposeBrush(ref m_brDarkShadow);
 				}
 			}
 
@@ -151,6 +152,7 @@ namespace CydaRo.Client.CellTables {
 				}
 			set {
 				m_clrFill = value;
+				Canvas.DisposeBrush(ref m_brFill);
 				}
 			}
 
@@ -164,6 +166,7 @@ namespace CydaRo.Client.CellTables {
 				}
 			set {
 				m_clrHighlight = value;
+				Canvas.DisposeBrush(ref m_brHighlight);
 				}
 			}
 
@@ -177,6 +180,7 @@ namespace CydaRo.Client.CellTables {
 				}
 			set {
 				m_clrLightHighlight = value;
+				Canvas.DisposeBrush(ref m_brLightHighlight);
 				}
 			}
 
@@ -190,6 +194,7 @@ namespace CydaRo.Client.CellTables {
 				}
 			set {
 				m_clrSelection = value;
+				Canvas.DisposeBrush(ref m_brSelection);
 				}
 			}
 
@@ -203,6 +208,7 @@ namespace CydaRo.Client.CellTables {
 				}
 			set {
 				m_clrShadow = value;
+				Canvas.DisposeBrush(ref m_brShadow);
 				}
 			}
 
