@@ -457,8 +457,8 @@ namespace CydaRo.Client.CellTables
 
       if (bTotal)
       {
-        CellObject = src.m_cell.Clone(
-          bSet, true ) as CellObject;
+        CellObject = (null != src.m_cell) ? src.m_cell.Clone(
+          bSet, true ) as CellObject : null;
       }
     }
 
@@ -541,7 +541,7 @@ namespace CydaRo.Client.CellTables
       {
         if (null != m_cell)
         {
-          UnlinkCell( Cell as CellPlugin );
+          UnlinkCell( (null != value) ? value.Cell as CellPlugin : null );
           m_cell.Parent = null;
         }
 
