@@ -504,8 +504,8 @@ namespace A
 						g.ExcludeClip(m_titleRectangle);
 					}
 
-					DrawRelative(g);
 					g.FillRectangle(m_brTitleBack, rc);
+					DrawRelative(g);
 				}
 				else
 				{
