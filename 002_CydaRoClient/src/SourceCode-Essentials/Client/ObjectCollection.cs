@@ -141,7 +141,7 @@ namespace A
 			T o = B as T;
 			if (o != null)
 			{
-				if (m_filter != null && m_filter.IsAllowed(o))
+				if (m_indexes != null && m_filter.IsAllowed(o))
 				{
 					m_indexes.Add(I);
 					m_iIndexCount = I;
