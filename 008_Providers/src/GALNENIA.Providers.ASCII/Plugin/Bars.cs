@@ -423,7 +423,7 @@ namespace GALNENIA.Providers.ASCII
 					if ( firstBufferPosition < fileEnd )
 					{
                         long firstSeriesPosition = bPROCFS[0];
-                        long lastSeriesPosition = bPROCFS[bPROCFS.Filled - 1];
+                        long lastSeriesPosition = (bPROCFS.Filled > 0) ? bPROCFS[bPROCFS.Filled - 1] : -1;
 
                         if (firstBufferPosition >= firstSeriesPosition && firstBufferPosition <= lastSeriesPosition)
                         {
