@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -22,6 +23,7 @@ namespace CydaRo.Tests
 		public Shade Shade { get; set; }
 		public DateTime Stamp { get; set; }
 		public Color Tint { get; set; }
+		public double Weight { get; set; }
 		public Node Parent { get; set; }
 		public Node Buddy { get; set; }
 		public List<Node> Children { get; set; } = new List<Node>();
@@ -141,6 +143,28 @@ namespace CydaRo.Tests
 
 			Assert.Null(copy.Name);
 			Assert.Equal(3, copy.Count);
+		}
+
+		[Fact]
+		public void NumberWrittenUnderOneCultureIsReadBackWholeUnderAnother()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			XmlGraphSerializer serializer = new XmlGraphSerializer(typeof(Node));
+			using (MemoryStream stream = new MemoryStream())
+			{
+				try
+				{
+					Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+					serializer.WriteObject(new StreamWriter(stream), new Node { Weight = 0.1 + 0.2 });
+					Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+					stream.Position = 0;
+					Assert.Equal(0.1 + 0.2, Assert.IsType<Node>(serializer.ReadObject(new StreamReader(stream), null)).Weight);
+				}
+				finally
+				{
+					Thread.CurrentThread.CurrentCulture = culture;
+				}
+			}
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -1058,14 +1059,14 @@ namespace App.Interop
 				if (isDeprecatedType_FixedIntegerType(aNode))
 					obj = NumberFormatter.ParseSingle(aNode.InnerText);
 				else
-					obj = Convert.ToSingle(aNode.InnerText);
+					obj = Convert.ToSingle(aNode.InnerText, CultureInfo.InvariantCulture);
 			}
 			else if (aType == typeof(double))
 			{
 				if (isDeprecatedType_FixedIntegerType(aNode))
 					obj = NumberFormatter.ParseDouble(aNode.InnerText);
 				else
-					obj = Convert.ToDouble(aNode.InnerText);
+					obj = Convert.ToDouble(aNode.InnerText, CultureInfo.InvariantCulture);
 			}
 			else if (aType == typeof(int))
 			{
@@ -1121,7 +1122,7 @@ namespace App.Interop
 			}
 			else if (aType == typeof(System.Decimal))
 			{
-				obj = Convert.ToDecimal(aNode.InnerText);
+				obj = Convert.ToDecimal(aNode.InnerText, CultureInfo.InvariantCulture);
 			}
 			else
 				obj = handleComplex(aNode, aType);
@@ -1594,7 +1595,7 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as a raw string</param>
 		private void encodeSingleValue(string aMemberName, decimal aValue)
 		{
-			this.rawWrite(aMemberName, aValue.ToString());
+			this.rawWrite(aMemberName, aValue.ToString(CultureInfo.InvariantCulture));
 		}
 
 
@@ -1605,7 +1606,7 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as a raw string</param>
 		private void encodeSingleValue(string aMemberName, double aValue)
 		{
-			this.rawWrite(aMemberName, aValue.ToString());
+			this.rawWrite(aMemberName, aValue.ToString("R", CultureInfo.InvariantCulture));
 		}
 
 
@@ -1672,7 +1673,7 @@ namespace App.Interop
 		/// <param name="aValue">Value to write as a raw string</param>
 		private void encodeSingleValue(string aMemberName, float aValue)
 		{
-			this.rawWrite(aMemberName, aValue.ToString());
+			this.rawWrite(aMemberName, aValue.ToString("R", CultureInfo.InvariantCulture));
 		}
 
 
