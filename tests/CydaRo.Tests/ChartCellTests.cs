@@ -623,6 +623,15 @@ namespace CydaRo.Tests
 				IBars bars = ((Tracker)chart.Tracker).DisplayInfo.Bars(0);
 				Assert.Equal(new Interval(IntervalUnits.Minutes, 5).ToString(), bars.Interval.ToString());
 				Assert.Equal(new[] { 2, 13.5 }, new[] { bars.BarsFilled, bars.Close(0) });
+
+				// then types Daily into the box's text and presses Enter
+				BasicCellsTests.Raise(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, box.Height / 2, 0));
+				TextBox text = BasicCellsTests.Find<TextBox>(box, t => true);
+				text.Text = "Daily";
+				BasicCellsTests.Raise(text, "OnKeyDown", new KeyEventArgs(Keys.Return));
+				Settle(chart);
+				bars = ((Tracker)chart.Tracker).DisplayInfo.Bars(0);
+				Assert.Equal(new[] { Interval.Daily.ToString(), "40" }, new[] { bars.Interval.ToString(), bars.BarsFilled.ToString() });
 				Assert.Empty(Errors());
 			}
 		}

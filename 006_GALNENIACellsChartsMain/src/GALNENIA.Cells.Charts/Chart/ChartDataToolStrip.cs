@@ -213,6 +213,10 @@ namespace A
 				{
 					this.cellSymbol.ParseSymbol();
 				}
+				else if (cell == this.cellInterval.IntervalCell)
+				{
+					this.cellInterval.UpdateData(true);
+				}
 				else
 				{
 					throw new PSSDKException(PSSDKExceptionCode.InvalidObject);
