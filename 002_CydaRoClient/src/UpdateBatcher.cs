@@ -89,11 +89,11 @@ namespace CydaRo.Client
 						refreshAll = true;
 					}
 				}
-				flushing = true;
 				control = (target as Control);
 				if (control != null && control.InvokeRequired)
 				{
 					flag = !flushing;
+					flushing = true;
 				}
 				else
 				{

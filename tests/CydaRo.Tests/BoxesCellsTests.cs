@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using A;
+using CydaRo.Client;
 using CydaRo.Client.CellTables;
 using CydaRo.Client.Objects;
 using CydaRo.Client.Plugins;
@@ -537,6 +538,33 @@ namespace CydaRo.Tests
 			{
 				Environment.CurrentDirectory = directory;
 				Environment.SetEnvironmentVariable("IQCONNECT_DATA", null);
+			}
+		}
+
+		/// <summary>A view as the quote sheet and block chart are to their update batcher: its handle made on this thread, the rows it redraws.</summary>
+		sealed class BatchedView : Control, IUpdateBatcherTarget
+		{
+			public readonly List<object> Redrawn = new List<object>();
+			public string JB { get { return "View"; } }
+			public void PD() { }
+			public void QD() { }
+			public bool RD(object item) { Redrawn.Add(item); return true; }
+			public bool SD() { Redrawn.Add(null); return true; }
+		}
+
+		[Fact]
+		public void RowUpdatesFromTheFeedsThreadAreRedrawnOnceABatchIsFull()
+		{
+			using (BatchedView view = new BatchedView())
+			{
+				Assert.NotEqual(IntPtr.Zero, view.Handle);
+				UpdateBatcher batcher = new UpdateBatcher(view);
+				Thread feed = new Thread(() => { for (int i = 0; i < UpdateBatcher.DefaultFlushThreshold; i++) batcher.Add("Row " + i); });
+				feed.Start();
+				feed.Join();
+				for (Stopwatch watch = Stopwatch.StartNew(); view.Redrawn.Count == 0 && watch.ElapsedMilliseconds < 1000; Thread.Sleep(20))
+					Application.DoEvents();
+				Assert.Equal(Enumerable.Range(0, UpdateBatcher.DefaultFlushThreshold).Select(i => "Row " + i), view.Redrawn);
 			}
 		}
 	}
