@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using A;
 using CydaRo.Client;
 using CydaRo.Client.FEZAV;
@@ -273,6 +274,22 @@ namespace Probe
 			undo.Finish(true, true);
 			Assert.Equal(5, workspace.ExprLevels);
 			Assert.False(host.Undo.CanUndo);
+		}
+
+		[Fact]
+		public void PasteReadsACopiedIntervalButNoOtherTypes()
+		{
+			ProviderObject provider = ClientEnvironment.ObjectManager.CreateObject(null, ObjectType.Provider, "Files") as ProviderObject;
+			object interval = ((dynamic)provider.Provider).GetObject(0);
+			DataFormats.Format format = DataFormats.GetFormat(interval.GetType().FullName);
+			PSSDK.SetClipboardData(interval, format, PSSDK.ApplicationName, PSSDK.Version);
+			object pasted = PSSDK.GetClipboardData(null, format, PSSDK.ApplicationName, PSSDK.Version, false);
+			Assert.Equal(interval.GetType(), pasted.GetType());
+			Assert.Equal(6, ((dynamic)pasted).ObjectCount);
+
+			PSSDK.SetClipboardData(new SortedSet<string> { "AXP" }, format, PSSDK.ApplicationName, PSSDK.Version);
+			PSSDKException e = Assert.Throws<PSSDKException>(() => PSSDK.GetClipboardData(null, format, PSSDK.ApplicationName, PSSDK.Version, false));
+			Assert.Equal(PSSDKExceptionCode.CantPaste, e.Code);
 		}
 	}
 }

@@ -1,9 +1,12 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
 using CydaRo.SDK;
+using CydaRo.SDK.Plugins;
 
 namespace A
 {
@@ -75,7 +78,9 @@ namespace A
 					{
 						m_formatterParent=parent;
 						m_nFormatterChild=0;
-						o=new BinaryFormatter().Deserialize(oStream);
+						BinaryFormatter oFormatter=new BinaryFormatter();
+						oFormatter.Binder=new ClipboardBinder();
+						o=oFormatter.Deserialize(oStream);
 					}
 				}
 			}
@@ -222,6 +227,29 @@ namespace A
 				return ' ';
 			}
 			return '\0';
+		}
+		/// <summary>Reads only types of the program's and its plug-ins' assemblies and the framework types their copies hold.</summary>
+		private sealed class ClipboardBinder : SerializationBinder
+		{
+			private static readonly Type[] s_frameworkTypes={typeof(DayOfWeek),typeof(System.Drawing.Color),typeof(System.Drawing.Rectangle)};
+			public override Type BindToType(string sAssemblyName,string sTypeName)
+			{
+				foreach(Type oType in s_frameworkTypes)
+				{
+					if(oType.FullName == sTypeName && oType.Assembly.FullName == sAssemblyName)
+					{
+						return null;
+					}
+				}
+				foreach(Assembly oAssembly in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					if(oAssembly.FullName == sAssemblyName && (oAssembly.GetName().Name.StartsWith("CydaRo") || Attribute.IsDefined(oAssembly,typeof(PluginProviderAttribute))))
+					{
+						return null;
+					}
+				}
+				throw new SerializationException(sTypeName);
+			}
 		}
 	}
 }

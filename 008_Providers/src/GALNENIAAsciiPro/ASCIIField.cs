@@ -28,8 +28,11 @@ namespace GALNENIA.Providers.ASCII
     private char m_cTimeSeparator;
     private double m_dVolumeScale;
     private ASCIIFieldFormat m_format;
+    [NonSerialized]
     private FieldParser m_parse;
+    [NonSerialized]
     private FieldParser m_parseDate;
+    [NonSerialized]
     private FieldParser m_parseTime;
     private string m_sCustomName;
     private string m_sFormat;
