@@ -228,19 +228,11 @@ namespace A
 			}
 			return '\0';
 		}
-		/// <summary>Reads only types of the program's and its plug-ins' assemblies and the framework types their copies hold.</summary>
+		/// <summary>Reads only types of the program's and its plug-ins' assemblies.</summary>
 		private sealed class ClipboardBinder : SerializationBinder
 		{
-			private static readonly Type[] s_frameworkTypes={typeof(DayOfWeek),typeof(System.Drawing.Color),typeof(System.Drawing.Rectangle)};
 			public override Type BindToType(string sAssemblyName,string sTypeName)
 			{
-				foreach(Type oType in s_frameworkTypes)
-				{
-					if(oType.FullName == sTypeName && oType.Assembly.FullName == sAssemblyName)
-					{
-						return null;
-					}
-				}
 				foreach(Assembly oAssembly in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					if(oAssembly.FullName == sAssemblyName && (oAssembly.GetName().Name.StartsWith("CydaRo") || Attribute.IsDefined(oAssembly,typeof(PluginProviderAttribute))))
